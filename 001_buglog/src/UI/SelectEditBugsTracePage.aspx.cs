@@ -1,0 +1,224 @@
+namespace buglog.UI {
+  using System;
+  using System.Web;
+  using System.Web.Security;
+  using System.Web.SessionState;
+  using System.Web.UI;
+  using System.Web.UI.HtmlControls;
+  using System.Web.UI.WebControls;
+  using System.Web.UI.WebControls.WebParts;
+  using System.Xml.Serialization;
+  using BaseClasses;
+  using BaseClasses.Web.UI.WebControls;
+  using BaseClasses.Data;
+  using BaseClasses.Utils;
+  using buglog.BusinessLogicLayer;
+  using ListControl=System.Web.UI.WebControls.ListControl;
+  using GridView=System.Web.UI.WebControls.GridView;
+  
+  /// <summary>
+  /// Contains the presentation logic for the SelectEditBugsTracePage page.
+  /// Page is used for editing a bugsTrace record.
+  /// </summary>
+  public class SelectEditBugsTracePage : BaseApplicationPage {
+    protected System.Web.UI.WebControls.Literal PageTitle;
+    protected System.Web.UI.HtmlControls.HtmlHead Head1;
+    protected BaseClasses.Web.UI.WebControls.ScrollCoordinates ScrollCoordinates;
+    protected BaseClasses.Web.UI.WebControls.BasePageSettings PageSettings;
+    protected System.Web.UI.ScriptManager scriptManager1;
+    protected Header PageHeader;
+    protected Menu MenuV;
+    protected System.Web.UI.UpdateProgress BugsTraceRecordControl1UpdateProgress;
+    protected System.Web.UI.WebControls.Literal BugsTraceTitle1;
+    protected ThemeButton BugsTraceFilterButton1;
+    protected System.Web.UI.WebControls.Literal AssignedToLabel3;
+    protected System.Web.UI.WebControls.ListBox AssignedToFilter1;
+    protected System.Web.UI.WebControls.Literal FixedByLabel3;
+    protected System.Web.UI.WebControls.ListBox FixedByFilter1;
+    protected System.Web.UI.WebControls.ImageButton BugsTraceNewButton1;
+    protected System.Web.UI.WebControls.ImageButton BugsTraceCopyButton1;
+    protected System.Web.UI.WebControls.ImageButton BugsTraceDeleteButton1;
+    protected System.Web.UI.WebControls.ImageButton BugsTraceSaveButton1;
+    protected System.Web.UI.WebControls.ImageButton BugsTraceRefreshButton1;
+    protected System.Web.UI.WebControls.ImageButton BugsTraceResetButton1;
+    protected PaginationShort BugsTracePagination1;
+    protected System.Web.UI.WebControls.Literal DataLabel1;
+    protected System.Web.UI.WebControls.TextBox Data2;
+    protected System.Web.UI.WebControls.ImageButton Data2PopupButton;
+    protected CalendarExtendarClass Data2CalendarExtender;
+    protected Sample.Web.UI.Compatibility.RequiredFieldValidator Data2RequiredFieldValidator;
+    protected BaseClasses.Web.UI.WebControls.TextBoxMaxLengthValidator Data2TextBoxMaxLengthValidator;
+    protected System.Web.UI.WebControls.Literal PriorityLabel1;
+    protected System.Web.UI.WebControls.DropDownList Priority1;
+    protected Sample.Web.UI.Compatibility.RequiredFieldValidator Priority1RequiredFieldValidator;
+    protected System.Web.UI.WebControls.Literal StatusLabel1;
+    protected System.Web.UI.WebControls.DropDownList Status1;
+    protected Sample.Web.UI.Compatibility.RequiredFieldValidator Status1RequiredFieldValidator;
+    protected System.Web.UI.WebControls.Literal AssignedToLabel2;
+    protected System.Web.UI.WebControls.DropDownList AssignedTo1;
+    protected FvLlsHyperLink AssignedTo1FvLlsHyperLink;
+    protected System.Web.UI.WebControls.ImageButton AssignedTo1AddRecordLink;
+    protected System.Web.UI.WebControls.Literal FixedByLabel2;
+    protected System.Web.UI.WebControls.DropDownList FixedBy1;
+    protected FvLlsHyperLink FixedBy1FvLlsHyperLink;
+    protected System.Web.UI.WebControls.ImageButton FixedBy1AddRecordLink;
+    protected System.Web.UI.WebControls.Literal BugDescriptionLabel1;
+    protected System.Web.UI.WebControls.TextBox BugDescription1;
+    protected BaseClasses.Web.UI.WebControls.TextBoxMaxLengthValidator BugDescription1TextBoxMaxLengthValidator;
+    protected System.Web.UI.WebControls.Literal EnviromentLabel1;
+    protected System.Web.UI.WebControls.TextBox Enviroment1;
+    protected BaseClasses.Web.UI.WebControls.TextBoxMaxLengthValidator Enviroment1TextBoxMaxLengthValidator;
+    protected System.Web.UI.WebControls.Literal StepsToReproduceLabel1;
+    protected System.Web.UI.WebControls.TextBox StepsToReproduce1;
+    protected BaseClasses.Web.UI.WebControls.TextBoxMaxLengthValidator StepsToReproduce1TextBoxMaxLengthValidator;
+    protected System.Web.UI.WebControls.Literal NoteLabel1;
+    protected System.Web.UI.WebControls.TextBox Note1;
+    protected BaseClasses.Web.UI.WebControls.TextBoxMaxLengthValidator Note1TextBoxMaxLengthValidator;
+    protected System.Web.UI.WebControls.Literal UserIDLabel1;
+    protected System.Web.UI.WebControls.DropDownList UserId2;
+    protected FvLlsHyperLink UserId2FvLlsHyperLink;
+    protected Sample.Web.UI.Compatibility.RequiredFieldValidator UserId2RequiredFieldValidator;
+    protected System.Web.UI.WebControls.ImageButton UserId2AddRecordLink;
+    protected System.Web.UI.WebControls.Panel BugsTraceRecordControl1Panel;
+    protected buglog.UI.Controls.SelectEditBugsTracePage.BugsTraceRecordControl1 BugsTraceRecordControl1;
+    protected System.Web.UI.UpdatePanel BugsTraceRecordControl1UpdatePanel;
+    protected Footer PageFooter;
+    protected Sample.Web.UI.Compatibility.ValidationSummary ValidationSummary1;
+    protected System.Web.UI.HtmlControls.HtmlForm Form1;
+    protected System.Web.UI.HtmlControls.HtmlGenericControl Body1;
+
+    public SelectEditBugsTracePage() {
+      this.Initialize();
+    }
+
+    // To customize, override this method in SelectEditBugsTracePage.aspx.cs.
+    public void LoadData() {
+      this.LoadData_Base();
+    } // LoadData
+
+    [System.Web.Services.WebMethod]
+    public static object[] GetRecordFieldValue(string tableName
+                         , string recordID
+                         , string columnName
+                         , string title
+                         , bool   persist
+                         , int    popupWindowHeight
+                         , int    popupWindowWidth
+                         , bool   popupWindowScrollBar) {
+      return GetRecordFieldValue_Base(tableName
+                        , recordID
+                        , columnName
+                        , title
+                        , persist
+                        , popupWindowHeight
+                        , popupWindowWidth
+                        , popupWindowScrollBar);
+    }
+
+    [System.Web.Services.WebMethod]
+    public static object[] GetImage(string tableName
+                         , string recordID
+                         , string columnName
+                         , string title
+                         , bool   persist
+                         , int    popupWindowHeight
+                         , int    popupWindowWidth
+                         , bool   popupWindowScrollBar) {
+      return GetImage_Base(tableName
+                        , recordID
+                        , columnName
+                        , title
+                        , persist
+                        , popupWindowHeight
+                        , popupWindowWidth
+                        , popupWindowScrollBar);
+    }
+
+    protected override void BasePage_PreRender(object sender, EventArgs e) {
+        base.RegisterClientScript();
+    }
+
+    #region Web Form Designer generated code
+    /// <summary>
+    /// This method is required for Web Forms Designer support.
+    /// It must contain the required application logic when using the 
+    /// visual designer for page design, layout and control modification.
+    /// </summary>
+    private void Initialize() {
+      this.Init += new EventHandler(this.Page_InitializeEventHandlers);
+      this.Load += new EventHandler(this.Page_Load);
+    }
+
+    /// <summary>
+    /// Initialize the event handlers.
+    /// </summary>
+    protected virtual void Page_InitializeEventHandlers(object sender, EventArgs e) {
+    } // Init
+
+    /// <summary>
+    /// This method is executed when the page is loaded.
+    /// </summary>
+    protected virtual void Page_Load(object sender, EventArgs e) {
+      this.Authorize(this.GetAuthorizedRoles());
+      if (! this.IsPostBack) {
+        // Set header text of each control.
+        this.ValidationSummary1.HeaderText = this.GetResourceValue("ValidationSummaryHeaderText", "buglog");
+        this.LoadData();
+      } else {
+        if (this.Request["__EVENTTARGET"] == "ChildWindowPostBack") {
+          try {
+            DbUtils.StartTransaction();
+            this.BugsTraceRecordControl1.LoadData();
+            this.DataBind();
+          } catch (Exception ex) {
+            MiscUtils.RegisterJScriptAlert(this, "Page_Load_Error_Message", ex.Message);
+          } finally {
+            DbUtils.EndTransaction();
+          }
+        }
+      }
+    } // Page_Load
+    #endregion
+    public static object[] GetRecordFieldValue_Base(string tableName
+                         , string recordID
+                         , string columnName
+                         , string title
+                         , bool   persist
+                         , int    popupWindowHeight
+                         , int    popupWindowWidth
+                         , bool   popupWindowScrollBar) {
+      string result = null;
+              result = NetUtils.EncodeStringForHtmlDisplay(MiscUtils.GetFieldData(tableName, recordID, columnName));
+              return new object[] {title, result, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar};
+    } // GetRecordFieldValue
+    
+    public static object[] GetImage_Base(string tableName
+                         , string recordID
+                         , string columnName
+                         , string title
+                         , bool   persist
+                         , int    popupWindowHeight
+                         , int    popupWindowWidth
+                         , bool   popupWindowScrollBar) {
+      string result = null;
+              result = "<IMG src =\"../Shared/ExportFieldValue.aspx?Table=" + tableName + "&Field=" + columnName + "&Record=" + recordID + "\"/>";
+              return new object[] {title, result, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar};
+    } // GetImage
+    
+    public void LoadData_Base() {
+      try {
+        if (this.IsPostBack == false) {
+          DbUtils.StartTransaction();
+          this.BugsTraceRecordControl1.LoadData();
+          this.DataBind();
+        }
+      } catch (Exception ex) {
+        MiscUtils.RegisterJScriptAlert(this, "Page_Load_Error_Message", ex.Message);
+      } finally {
+        if (this.IsPostBack == false) {
+          DbUtils.EndTransaction();
+        }
+      }
+    } // LoadData
+  } // class SelectEditBugsTracePage
+} // namespace buglog.UI

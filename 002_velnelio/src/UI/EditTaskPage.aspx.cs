@@ -1,0 +1,25 @@
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+
+using BaseClasses;
+using BaseClasses.Utils;
+using BaseClasses.Data;
+using BaseClasses.Web.UI.WebControls;
+using BaseClasses.Data.SqlProvider;
+
+using velnelio.UI.Controls;
+
+namespace velnelio.UI
+{
+  public partial class EditTaskPage 
+    :  
+      BaseApplicationPage
+    
+  {
+
+  }
+        
+}

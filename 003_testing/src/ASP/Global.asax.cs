@@ -1,0 +1,14 @@
+using System.Web;
+
+namespace ASP {
+public partial class global_asax : System.Web.HttpApplication {
+  /// <summary>
+  /// The cast throws InvalidCastException unless Context.Profile is a DefaultProfile.
+  /// </summary>
+  protected System.Web.Profile.DefaultProfile Profile {
+    get {
+      return ((System.Web.Profile.DefaultProfile)(Context.Profile));
+    }
+  }
+}
+}

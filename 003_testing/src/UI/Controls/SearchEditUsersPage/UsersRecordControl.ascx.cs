@@ -1,0 +1,13 @@
+namespace testing.UI.Controls.SearchEditUsersPage
+{
+
+  /// <summary>
+  /// Adds no behaviour of its own; overrides of BaseUsersRecordControl members belong here.
+  /// </summary>
+  public class UsersRecordControl : BaseUsersRecordControl
+  {
+	      public UsersRecordControl()
+	  {
+	  }
+  }
+}

@@ -1,0 +1,14 @@
+using testing.BLL;
+
+namespace testing.UI.Controls.ShowUsersTablePage {
+	///<summary>
+	/// Summary description for UsersTableControl.
+	///</summary>
+	public class UsersTableControl: BaseUsersTableControl {
+		/// <summary>
+		/// Empty constructor; all table behaviour comes from BaseUsersTableControl.
+		/// </summary>
+		public UsersTableControl() {
+		}
+	}
+}

@@ -1,0 +1,38 @@
+#region "Imports"
+
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+
+using BaseClasses;
+using BaseClasses.Data;
+using BaseClasses.Security;
+
+using testing;
+using testing.Business;
+using testing.Data;
+
+#endregion
+
+namespace testing.UI
+{
+public interface IFooter
+{
+
+       System.Web.UI.WebControls.Literal Copyright
+        {
+            get;
+        }
+
+
+       bool Visible
+        {
+            get; set;
+        }
+
+}
+
+}

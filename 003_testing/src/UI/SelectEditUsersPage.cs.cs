@@ -1,0 +1,241 @@
+namespace testing.UI {
+    using System;
+	using System.Web.Profile;
+	using System.Web.Security;
+    using System.Web;
+    using System.Web.Caching;
+    using System.Web.SessionState;
+    using System.Web.UI;
+    using System.Web.UI.WebControls;
+    using System.Web.UI.HtmlControls;
+    using Sample.Web.UI;
+    using Sample.Web.UI.Controls;
+    using BaseClasses.Web.UI.WebControls;
+    using BaseClasses.Data;
+    using BaseClasses;
+    using BaseClasses.Configuration;
+    using BaseClasses.Security;
+    using BaseClasses.Utils;
+    using BaseClasses.Resources;
+    using BaseClasses.Configuration;
+    using testing.UI.BusinessLogic;
+    using testing.UI.Controls.SelectEditUsersPage;
+
+    
+        public class SelectEditUsersPage : BaseApplicationPage, IRequiresSessionState  {
+
+		#region "Controls"
+
+		protected System.Web.UI.WebControls.Literal PageTitle;
+		protected System.Web.UI.HtmlControls.HtmlHead Head1;
+		protected BaseClasses.Web.UI.WebControls.ScrollCoordinates ScrollCoordinates;
+		protected BaseClasses.Web.UI.WebControls.BasePageSettings PageSettings;
+		protected System.Web.UI.ScriptManager scriptManager1;
+		protected Header PageHeader;
+		protected Menu MenuV;
+		protected System.Web.UI.UpdateProgress UsersRecordControlUpdateProgress;
+		protected System.Web.UI.WebControls.Literal UsersTitle;
+		protected System.Web.UI.WebControls.TextBox UsersSearchArea;
+		protected AjaxControlToolkit.AutoCompleteExtender UsersSearchAreaAutoCompleteExtender;
+		protected ThemeButton UsersSearchButton;
+		protected ThemeButton UsersFilterButton;
+		protected System.Web.UI.WebControls.Literal RegistrationDateLabel;
+		protected System.Web.UI.WebControls.TextBox RegistrationDateFromFilter;
+		protected CalendarExtendarClass RegistrationDateFromFilterCalenderExtender;
+		protected System.Web.UI.WebControls.Label RegistrationDateRangeFilterText;
+		protected System.Web.UI.WebControls.TextBox RegistrationDateToFilter;
+		protected CalendarExtendarClass RegistrationDateToFilterCalenderExtender;
+		protected System.Web.UI.WebControls.Literal UserNameLabel;
+		protected System.Web.UI.WebControls.ListBox UserNameFilter;
+		protected System.Web.UI.WebControls.ImageButton UsersNewButton;
+		protected System.Web.UI.WebControls.ImageButton UsersCopyButton;
+		protected System.Web.UI.WebControls.ImageButton UsersDeleteButton;
+		protected System.Web.UI.WebControls.ImageButton UsersSaveButton;
+		protected System.Web.UI.WebControls.ImageButton UsersRefreshButton;
+		protected System.Web.UI.WebControls.ImageButton UsersResetButton;
+		protected PaginationShort UsersPagination;
+		protected System.Web.UI.WebControls.Literal RegistrationDateLabel1;
+		protected System.Web.UI.WebControls.TextBox RegistrationDate;
+		protected CalendarExtendarClass RegistrationDateCalendarExtender;
+		protected Sample.Web.UI.Compatibility.RequiredFieldValidator RegistrationDateRequiredFieldValidator;
+		protected BaseClasses.Web.UI.WebControls.TextBoxMaxLengthValidator RegistrationDateTextBoxMaxLengthValidator;
+		protected System.Web.UI.WebControls.Literal UserNameLabel1;
+		protected System.Web.UI.WebControls.TextBox UserName1;
+		protected Sample.Web.UI.Compatibility.RequiredFieldValidator UserName1RequiredFieldValidator;
+		protected BaseClasses.Web.UI.WebControls.TextBoxMaxLengthValidator UserName1TextBoxMaxLengthValidator;
+		protected System.Web.UI.WebControls.Literal PasswordLabel;
+		protected System.Web.UI.WebControls.TextBox Password;
+		protected Sample.Web.UI.Compatibility.RequiredFieldValidator PasswordRequiredFieldValidator;
+		protected BaseClasses.Web.UI.WebControls.TextBoxMaxLengthValidator PasswordTextBoxMaxLengthValidator;
+		protected System.Web.UI.WebControls.Literal FirstNameLabel;
+		protected System.Web.UI.WebControls.TextBox FirstName;
+		protected Sample.Web.UI.Compatibility.RequiredFieldValidator FirstNameRequiredFieldValidator;
+		protected BaseClasses.Web.UI.WebControls.TextBoxMaxLengthValidator FirstNameTextBoxMaxLengthValidator;
+		protected System.Web.UI.WebControls.Literal LastNameLabel;
+		protected System.Web.UI.WebControls.TextBox LastName;
+		protected Sample.Web.UI.Compatibility.RequiredFieldValidator LastNameRequiredFieldValidator;
+		protected BaseClasses.Web.UI.WebControls.TextBoxMaxLengthValidator LastNameTextBoxMaxLengthValidator;
+		protected System.Web.UI.WebControls.Literal EmailAddressLabel;
+		protected System.Web.UI.WebControls.TextBox EmailAddress;
+		protected Sample.Web.UI.Compatibility.RequiredFieldValidator EmailAddressRequiredFieldValidator;
+		protected BaseClasses.Web.UI.WebControls.TextBoxMaxLengthValidator EmailAddressTextBoxMaxLengthValidator;
+		protected System.Web.UI.WebControls.Literal RoleLabel;
+		protected System.Web.UI.WebControls.TextBox Role;
+		protected Sample.Web.UI.Compatibility.RequiredFieldValidator RoleRequiredFieldValidator;
+		protected BaseClasses.Web.UI.WebControls.TextBoxMaxLengthValidator RoleTextBoxMaxLengthValidator;
+		protected System.Web.UI.WebControls.Panel UsersRecordControlPanel;
+		protected testing.UI.Controls.SelectEditUsersPage.UsersRecordControl UsersRecordControl;
+		protected System.Web.UI.UpdatePanel UsersRecordControlUpdatePanel;
+		protected Footer PageFooter;
+		protected Sample.Web.UI.Compatibility.ValidationSummary ValidationSummary1;
+		protected System.Web.UI.HtmlControls.HtmlForm Form1;
+		protected System.Web.UI.HtmlControls.HtmlGenericControl Body1;
+
+		#endregion
+
+		#region "Properties"
+
+		
+		// read-only properties to access the Context properties for this page
+			
+		// User Profile
+		protected System.Web.Profile.DefaultProfile Profile {
+			get { return (System.Web.Profile.DefaultProfile)this.Context.Profile; }
+		}
+		
+		
+		// Application Object
+		protected ASP.global_asax ApplicationInstance {
+			get { return (ASP.global_asax)this.Context.ApplicationInstance; }
+		}
+		
+		#endregion
+
+
+
+        public SelectEditUsersPage() : base() {
+            this.Initialize();
+        }
+        #region "Page Load"
+
+        public void LoadData() {
+            this.LoadData_Base();
+        }
+
+        
+        #endregion
+
+        #region "Child Action Event Handlers"
+
+        [System.Web.Services.WebMethod ()]
+        public static object[] GetRecordFieldValue(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar) {
+            return GetRecordFieldValue_Base(tableName, recordID, columnName, title, persist, popupWindowHeight, popupWindowWidth, popupWindowScrollBar);
+        }
+        [System.Web.Services.WebMethod ()]
+        public static object[] GetImage(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar) {
+            return GetImage_Base(tableName, recordID, columnName, title, persist, popupWindowHeight, popupWindowWidth, popupWindowScrollBar);
+        }
+        protected override void BasePage_PreRender(object sender, EventArgs e)
+        {
+            this.RegisterClientScript();
+        }
+
+        [System.Web.Services.WebMethod ()]
+        public static string[] GetAutoCompletionList_UsersSearchArea(string prefixText, int count)
+        {
+            return GetAutoCompletionList_UsersSearchArea_Base(prefixText, count);
+        }
+
+        #endregion  
+
+        #region Event Handlers
+
+        private void Initialize() {
+            this.Init += new System.EventHandler(this.Page_InitializeEventHandlers);
+            this.Load += new System.EventHandler(this.Page_Load);
+        }
+
+        protected virtual void Page_InitializeEventHandlers(object sender, EventArgs e){
+        }
+
+        
+        protected virtual void Page_Load(object sender, System.EventArgs e) {
+            this.Authorize(this.GetAuthorizedRoles());
+
+            if (!this.IsPostBack) {
+                
+                this.ValidationSummary1.HeaderText = this.GetResourceValue("ValidationSummaryHeaderText", "testing");
+                this.LoadData();
+                
+            } else {
+                    
+				
+				string eventArg = Request["__EVENTTARGET"];
+				if (eventArg == "ChildWindowPostBack") {
+				try {
+					DbUtils.StartTransaction ();
+            		this.UsersRecordControl.LoadData();
+                	this.DataBind();
+				} catch (Exception ex) {
+					MiscUtils.RegisterJScriptAlert (this, "Page_Load_Error_Message", ex.Message);
+				} finally {
+					DbUtils.EndTransaction ();
+				}
+				}
+				
+
+            } //end of else of if(!this.IsPostBack)
+        } //Page_Load
+
+		#endregion
+	
+		#region Main Functions
+		
+		
+		public static  object[] GetRecordFieldValue_Base(string tableName, string recordID,string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar) {
+			string val = BaseClasses.Utils.MiscUtils.GetFieldData(tableName, recordID, columnName);
+			val = BaseClasses.Utils.NetUtils.EncodeStringForHtmlDisplay(val);
+			object[] result = {title, val, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar};
+			return result;
+		}
+				
+		public static  object[] GetImage_Base(string tableName, string recordID,string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar) {
+			string val;
+			val = "<IMG src =\""
+			 + "../Shared/ExportFieldValue.aspx?Table="
++ tableName+"&Field="+columnName+"&Record="+recordID
++ "\"/>";
+			object[] result = {title, val, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar};
+			return result;
+		}
+
+        public static string[] GetAutoCompletionList_UsersSearchArea_Base(string prefixText, int count)
+        {
+            testing.UI.Controls.SelectEditUsersPage.UsersRecordControl ctl = new testing.UI.Controls.SelectEditUsersPage.UsersRecordControl();
+            return ctl.GetAutoCompletionList_UsersSearchArea(prefixText, count);
+        }		
+		public void LoadData_Base() {
+        
+            try {
+                if (!this.IsPostBack) {
+                    // Open the Database connection.
+                    DbUtils.StartTransaction();
+            		this.UsersRecordControl.LoadData();
+                	this.DataBind();
+	
+                } //end of if(!this.IsPostBack)
+
+            } catch (Exception ex) {
+                MiscUtils.RegisterJScriptAlert(this, "Page_Load_Error_Message", ex.Message);
+                
+            } finally {
+                if (!this.IsPostBack) {
+                    // Close the Database connection.
+                    DbUtils.EndTransaction();
+                }
+            } //end of try-catch-finally            
+        } //LoadData_Base
+		 
+        #endregion
+    } // SelectEditUsersPage
+} // testing.UI

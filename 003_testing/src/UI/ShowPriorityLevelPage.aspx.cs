@@ -1,0 +1,256 @@
+#region "Imports"
+
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using BaseClasses.Utils;
+using BaseClasses.Data;
+using BaseClasses.Data.SqlProvider;
+using BaseClasses.Web.UI.WebControls;
+using Sample.Web.UI.Compatibility;
+using System.Web.UI.MobileControls;
+using Resources;
+
+#endregion
+
+namespace testing.UI
+{
+#region "Code-Behind Class for P559"
+
+// Web Page: ShowPriorityLevelPage (Rapid Application Development Framework - Transaction Wizard Web Application)
+// Description: The use case page (Use-Case-Page) updates a single (free-standing) table record. The user can view the details of the record.
+
+
+public class ShowPriorityLevelPage
+            : testing.UI.BaseApplicationPage, System.Web.SessionState.IRequiresSessionState
+    {
+
+
+#region "Control Events"
+
+#region "Event Handlers for Event Handlers"
+
+    protected virtual void Page_InitializeEventHandlers(object sender, System.EventArgs e)
+    {
+        this.EditButton.Button.Click += this.EditButton_Click;
+        this.OKButton.Button.Click += this.OKButton_Click;
+    }
+
+#endregion
+
+#region "RecordControl-Defined Events"
+
+#endregion
+
+
+#endregion
+
+
+#region "Declarations"
+
+    protected System.Web.UI.WebControls.Literal PageTitle;
+    protected System.Web.UI.HtmlControls.HtmlHead Head1;
+    protected BaseClasses.Web.UI.WebControls.ScrollCoordinates ScrollCoordinates;
+    protected BaseClasses.Web.UI.WebControls.BasePageSettings PageSettings;
+    protected System.Web.UI.ScriptManager scriptManager1;
+    protected Header PageHeader;
+    protected Menu MenuV;
+    protected System.Web.UI.UpdateProgress PriorityLevelRecordControlUpdateProgress;
+    protected System.Web.UI.WebControls.Literal PriorityLevelTitle;
+    protected System.Web.UI.WebControls.ImageButton PriorityLevelDialogEditButton;
+    protected System.Web.UI.WebControls.Literal PriorityLevelLabel;
+    protected System.Web.UI.WebControls.Literal PriorityLevel;
+    protected testing.UI.Controls.ShowPriorityLevelPage.PriorityLevelRecordControl PriorityLevelRecordControl;
+    protected System.Web.UI.UpdatePanel PriorityLevelRecordControlUpdatePanel;
+    protected ThemeButton OKButton;
+    protected ThemeButton EditButton;
+    protected Footer PageFooter;
+    protected Sample.Web.UI.Compatibility.ValidationSummary ValidationSummary1;
+    protected System.Web.UI.HtmlControls.HtmlForm Form1;
+    protected System.Web.UI.HtmlControls.HtmlGenericControl Body1;
+
+#endregion
+
+
+#region "Constructor (for Initialization)"
+         
+         public ShowPriorityLevelPage()
+   {
+            Initialize();
+   }
+#endregion
+
+
+#region "Events"
+
+    private void Initialize()
+   {
+      this.Init += new EventHandler(Page_InitializeEventHandlers);
+      this.Load += new System.EventHandler(this.Page_Load);
+   }
+
+    protected virtual void Page_Load(Object sender, EventArgs e)
+    {
+        this.Authorize(this.GetAuthorizedRoles());
+        
+        if (!this.IsPostBack) {
+            Sample.Web.UI.Compatibility.ValidationSummary validationSummary = this.ValidationSummary1;
+            validationSummary.HeaderText = GetResourceValue("ValidationSummaryHeaderText", "testing");
+            this.LoadData();
+            return;
+        }
+
+        if (this.Request["__EVENTTARGET"] == "ChildWindowPostBack") {
+            try {
+                BaseClasses.Utils.DbUtils.StartTransaction();
+                this.PriorityLevelRecordControl.LoadData();
+                this.DataBind();
+            }
+            catch (Exception ex) {
+                BaseClasses.Utils.MiscUtils.RegisterJScriptAlert(this, "Page_Load_Error_Message", ex.Message);
+                
+            }
+            finally {
+                BaseClasses.Utils.DbUtils.EndTransaction();
+            }
+        }
+    }
+
+         
+
+#endregion
+
+
+#region "Methods"
+
+    public void LoadData()
+    {
+        this.LoadData_Base();
+    }
+
+    [System.Web.Services.WebMethodAttribute()]
+    public static object[] GetRecordFieldValue(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
+    {
+        return GetRecordFieldValue_Base(tableName, recordID, columnName, title, persist, popupWindowHeight, popupWindowWidth, popupWindowScrollBar);
+    }
+
+    [System.Web.Services.WebMethodAttribute()]
+    public static object[] GetImage(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)        
+    {
+        return GetImage_Base(tableName, recordID, columnName, title, persist, popupWindowHeight, popupWindowWidth, popupWindowScrollBar);
+    }
+
+    public void OKButton_Click(object sender, EventArgs args)
+    {
+        this.OKButton_Click_Base(sender, args);
+    }
+
+    public void EditButton_Click(object sender, EventArgs args)
+    {
+        this.EditButton_Click_Base(sender, args);
+    }
+
+
+
+#endregion
+
+
+#region "Base Methods"
+
+    public static object[] GetRecordFieldValue_Base(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
+    {
+        string content = BaseClasses.Utils.NetUtils.EncodeStringForHtmlDisplay(BaseClasses.Utils.MiscUtils.GetFieldData(tableName, recordID, columnName));
+        return new object[] { title, content, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar };
+    }
+
+    public static object[] GetImage_Base(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
+    {
+        string imageUrl = "../Shared/ExportFieldValue.aspx?Table=" + tableName + "&Field=" + columnName + "&Record=" + recordID;
+        string content = "<IMG src =\"" + HttpUtility.HtmlAttributeEncode(imageUrl) + "\"/>";
+        return new object[] { title, content, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar };
+    }
+
+    public void LoadData_Base()
+    {
+        try {
+            if (!this.IsPostBack) {
+                BaseClasses.Utils.DbUtils.StartTransaction();
+                this.PriorityLevelRecordControl.LoadData();
+                this.DataBind();
+            }
+        }
+        catch (Exception ex) {
+            BaseClasses.Utils.MiscUtils.RegisterJScriptAlert(this, "Page_Load_Error_Message", ex.Message);
+        }
+        finally {
+            if (!this.IsPostBack) {
+                BaseClasses.Utils.DbUtils.EndTransaction();
+            }
+        }
+    }
+
+    public void EditButton_Click_Base(object sender, EventArgs args)
+    {
+        string url = "../PriorityLevel/EditPriorityLevelPage.aspx?PriorityLevel={PK}";
+        bool shouldRedirect = true;
+
+        try {
+            BaseClasses.Utils.DbUtils.StartTransaction();
+            url = this.ModifyRedirectUrl(url, "", false);
+            this.CommitTransaction(sender);
+        }
+        catch (Exception ex) {
+            this.RollBackTransaction(sender);
+            shouldRedirect = false;
+            this.ErrorOnPage = true;
+            BaseClasses.Utils.MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
+        }
+        finally {
+            BaseClasses.Utils.DbUtils.EndTransaction();
+        }
+
+        if (shouldRedirect) {
+            this.ShouldSaveControlsToSession = true;
+            this.Response.Redirect(url);
+        }
+    }
+
+    public void OKButton_Click_Base(object sender, EventArgs args)
+    {
+        bool shouldRedirect = true;
+        string target = null;
+
+        try {
+            target = this.Page.Request.QueryString["Target"];
+            if (target != null) {
+                shouldRedirect = false;
+            }
+        }
+        catch (Exception ex) {
+            shouldRedirect = false;
+            this.ErrorOnPage = true;
+            BaseClasses.Utils.MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
+        }
+
+        if (shouldRedirect) {
+            this.ShouldSaveControlsToSession = true;
+            this.RedirectBack();
+        }
+        else if (target != null) {
+            this.ShouldSaveControlsToSession = true;
+            this.CloseWindow(true);
+        }
+    }
+
+#endregion
+
+
+}
+
+#endregion
+
+}
