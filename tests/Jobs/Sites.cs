@@ -1,0 +1,155 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Xunit;
+
+namespace Tests.Jobs
+{
+    /// <summary>
+    /// Starts the three sites with the README's own start command on a free port, once for all job tests,
+    /// and stops them (SIGTERM, so the start script stops what it started) when the tests end.
+    /// </summary>
+    public sealed class Sites : IDisposable
+    {
+        public static readonly string Root = FindRoot();
+        public readonly string BaseUrl;
+        readonly Process _start;
+
+        public Sites()
+        {
+            int port = FreePort();
+            BaseUrl = "http://127.0.0.1:" + port + "/";
+            var info = new ProcessStartInfo("bash", "start") { WorkingDirectory = Root, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            info.EnvironmentVariables["PORT"] = port.ToString();
+            info.EnvironmentVariables["FCGI_PORT"] = FreePort().ToString();
+            _start = Process.Start(info);
+            _start.OutputDataReceived += (s, e) => { };
+            _start.ErrorDataReceived += (s, e) => { };
+            _start.BeginOutputReadLine();
+            _start.BeginErrorReadLine();
+            var deadline = DateTime.UtcNow.AddMinutes(4);
+            using (var probe = new HttpClient { Timeout = TimeSpan.FromSeconds(60) })
+            {
+                while (true)
+                {
+                    if (_start.HasExited) throw new InvalidOperationException("./start ended with " + _start.ExitCode);
+                    try { probe.GetAsync(BaseUrl + "testing/").Result.Dispose(); break; }
+                    catch (Exception) when (DateTime.UtcNow < deadline) { Thread.Sleep(1000); }
+                }
+            }
+        }
+
+        public Browser NewBrowser() { return new Browser(BaseUrl); }
+
+        public void Dispose()
+        {
+            if (_start.HasExited) return;
+            Process.Start("kill", "-TERM " + _start.Id).WaitForExit();
+            _start.WaitForExit(30000);
+        }
+
+        static string FindRoot()
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (dir != null && !File.Exists(Path.Combine(dir.FullName, "Enterprise.slnx"))) dir = dir.Parent;
+            return dir.FullName;
+        }
+
+        static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+    }
+
+    [CollectionDefinition("sites")]
+    public class SitesCollection : ICollectionFixture<Sites> { }
+
+    /// <summary>A user's browser without script: keeps cookies, reads a WebForms page's form and posts it back.</summary>
+    public sealed class Browser
+    {
+        readonly HttpClient _http;
+        public string Url { get; private set; }
+        public string Html { get; private set; }
+        public HttpStatusCode Status { get; private set; }
+        public Dictionary<string, string> Fields { get; private set; }
+
+        public Browser(string baseUrl)
+        {
+            _http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = true }) { BaseAddress = new Uri(baseUrl), Timeout = TimeSpan.FromMinutes(3) };
+        }
+
+        public Browser Get(string url) { return Read(_http.GetAsync(url).Result); }
+
+        /// <summary>Posts the page's form back: the fields as read, changed by <paramref name="set"/>, with a link button's
+        /// <paramref name="eventTarget"/> or a submit button's name in <paramref name="button"/>.</summary>
+        public Browser Post(IDictionary<string, string> set = null, string eventTarget = null, string button = null)
+        {
+            var fields = new Dictionary<string, string>(Fields);
+            if (set != null) foreach (var kv in set) fields[Resolve(kv.Key)] = kv.Value;
+            fields["__EVENTTARGET"] = eventTarget == null ? "" : Resolve(eventTarget);
+            fields["__EVENTARGUMENT"] = "";
+            if (button != null) fields[Resolve(button)] = "x";
+            var action = Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"", RegexOptions.IgnoreCase).Groups[1].Value;
+            var target = new Uri(new Uri(_http.BaseAddress, Url), WebUtility.HtmlDecode(action));
+            return Read(_http.PostAsync(target, new FormUrlEncodedContent(fields)).Result);
+        }
+
+        /// <summary>The full name of the form field whose name ends with the given control id ($-separated path).</summary>
+        public string Resolve(string id)
+        {
+            if (Fields.ContainsKey(id)) return id;
+            foreach (var name in Fields.Keys) if (name.EndsWith("$" + id)) return name;
+            foreach (Match m in Regex.Matches(Html, "name=\"([^\"]*\\$" + Regex.Escape(id) + ")\"")) return m.Groups[1].Value;
+            return id;
+        }
+
+        Browser Read(HttpResponseMessage r)
+        {
+            Status = r.StatusCode;
+            Url = r.RequestMessage.RequestUri.ToString();
+            Html = r.Content.ReadAsStringAsync().Result;
+            Fields = ReadFields(Html);
+            return this;
+        }
+
+        static Dictionary<string, string> ReadFields(string html)
+        {
+            var fields = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(html, "<input[^>]*>", RegexOptions.IgnoreCase))
+            {
+                string tag = m.Value, name = Attr(tag, "name"), type = (Attr(tag, "type") ?? "text").ToLowerInvariant();
+                if (name == null || type == "submit" || type == "image" || type == "button" || type == "file") continue;
+                if ((type == "checkbox" || type == "radio") && !Regex.IsMatch(tag, "\\bchecked\\b", RegexOptions.IgnoreCase)) continue;
+                fields[name] = WebUtility.HtmlDecode(Attr(tag, "value") ?? (type == "checkbox" ? "on" : ""));
+            }
+            foreach (Match m in Regex.Matches(html, "<textarea[^>]*>(.*?)</textarea>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
+                if (Attr(m.Value, "name") != null) fields[Attr(m.Value, "name")] = WebUtility.HtmlDecode(m.Groups[1].Value.TrimStart('\r', '\n'));
+            foreach (Match m in Regex.Matches(html, "<select[^>]*>(.*?)</select>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
+            {
+                string name = Attr(m.Value, "name");
+                if (name == null) continue;
+                var sel = Regex.Match(m.Groups[1].Value, "<option[^>]*selected[^>]*>", RegexOptions.IgnoreCase);
+                var first = Regex.Match(m.Groups[1].Value, "<option[^>]*>", RegexOptions.IgnoreCase);
+                var opt = sel.Success ? sel : first;
+                if (opt.Success) fields[name] = WebUtility.HtmlDecode(Attr(opt.Value, "value") ?? "");
+            }
+            return fields;
+        }
+
+        static string Attr(string tag, string name)
+        {
+            var m = Regex.Match(tag, "\\b" + name + "=\"([^\"]*)\"", RegexOptions.IgnoreCase);
+            return m.Success ? m.Groups[1].Value : null;
+        }
+    }
+}
