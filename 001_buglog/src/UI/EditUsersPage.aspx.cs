@@ -4,7 +4,7 @@ using BaseClasses;
 using BaseClasses.Data;
 using BaseClasses.Utils;
 using buglog.UI.Controls.EditUsersPage;
-using DataAccessLayer;
+using buglog.Data;
 
 
 namespace buglog.UI
@@ -296,7 +296,7 @@ namespace buglog.UI
 		{
 			get
 			{
-				return (System.Web.Profile.DefaultProfile)((System.Web.UI.Control)this).Context.Profile;
+				return (System.Web.Profile.DefaultProfile)this.Context.Profile;
 			}
 		}
 

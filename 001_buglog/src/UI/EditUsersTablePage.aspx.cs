@@ -3,7 +3,7 @@ using BaseClasses;
 using BaseClasses.Data;
 using BaseClasses.Utils;
 using buglog.UI.Controls.EditUsersTablePage;
-using DataAccessLayer;
+using buglog.Data;
 using CarlosAg.ExcelXmlWriter;
 namespace buglog.UI
 {
@@ -191,7 +191,7 @@ namespace buglog.UI
 		{
 			get
 			{
-				return (System.Web.Profile.DefaultProfile)((System.Web.UI.Control)this).Context.Profile;
+				return (System.Web.Profile.DefaultProfile)this.Context.Profile;
 			}
 		}
 

@@ -27,8 +27,8 @@ using buglog.Business;
 using buglog.Data;
 using buglog.UI;
 using buglog.UI.Controls.SelectEditUsersPage;
-using Validators;
-using Resources;
+using BaseClasses.Web.UI.Validators;
+using BaseClasses.Resources;
 using AjaxControlToolkit;
 
 #endregion

@@ -12,7 +12,7 @@ namespace buglog.UI {
   using BaseClasses.Web.UI.WebControls;
   using BaseClasses.Data;
   using BaseClasses.Utils;
-  using buglog.BusinessLogicLayer;
+  using buglog.Business;
   using ListControl=System.Web.UI.WebControls.ListControl;
   using GridView=System.Web.UI.WebControls.GridView;
   /// <summary>

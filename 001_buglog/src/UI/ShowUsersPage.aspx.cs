@@ -26,8 +26,8 @@ using buglog.Business;
 using buglog.Data;
 using buglog.UI;
 using buglog.UI.Controls.ShowUsersPage;
-using Validators;
-using Resources;
+using BaseClasses.Web.UI.Validators;
+using BaseClasses.Resources;
 
 #endregion
 

@@ -28,8 +28,8 @@ using buglog.Data;
 using buglog.UI;
 
 
-using Validators;
-using Resources;
+using BaseClasses.Web.UI.Validators;
+using BaseClasses.Resources;
 
 #endregion
 

@@ -11,9 +11,9 @@ using BaseClasses.Utils;
 using BaseClasses.Data;
 using BaseClasses.Data.SqlProvider;
 
-using velnelio.BusinessLogicLayer;
+using velnelio.Business;
 using velnelio.Data;
-using velnelio.Data.SqlProvider;
+using BaseClasses.Data.SqlProvider;
 
 namespace velnelio.UI
 {

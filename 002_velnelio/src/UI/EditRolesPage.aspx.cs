@@ -22,7 +22,7 @@ using BaseClasses.Configuration;
 using BaseClasses.Security;
 using BaseClasses.Resources;
 using BaseClasses.Utils;
-using velnelio.ExportImport;
+using velnelio;
 using System.Web.Services;
 using Sample.Web.UI.Compatibility;
 

@@ -9,7 +9,8 @@ using BaseClasses;
 using BaseClasses.Web.UI.WebControls;
 using BaseClasses.Utils;
 
-using velnelio.BusinessLogicLayer;
+using velnelio.Business;
+using Utils = BaseClasses.Utils;
 using velnelio.UI;
 using velnelio.UI.Controls.EditTestCasesPage;
 

@@ -1,7 +1,7 @@
 using System.Web;
 
 namespace ASP {
-public partial class global_asax : System.Web.HttpApplication {
+public partial class global_asax : testing.Global {
   /// <summary>
   /// The cast throws InvalidCastException unless Context.Profile is a DefaultProfile.
   /// </summary>

@@ -39,7 +39,7 @@ public class BaseRolesTable : BaseClasses.Data.PrimaryKeyTable, BaseClasses.IUse
   {
     if (userId != null)
     {
-      filter = BaseClasses.Data.BaseFilter.CombineFilters(BaseClasses.Data.CompoundFilter.CompoundingOperators.And, filter, BaseClasses.Data.BaseFilter.CreateUserIdFilter(this, userId));
+      filter = BaseClasses.Data.BaseFilter.CombineFilters(BaseClasses.Data.CompoundFilter.CompoundingOperators.And_Operator, filter, BaseClasses.Data.BaseFilter.CreateUserIdFilter(this, userId));
     }
     return ((BaseClasses.ITable)(this)).GetRecordList(filter, orderBy, pageNumber, batchSize, ref totalRows);
   }

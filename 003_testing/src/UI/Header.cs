@@ -3,7 +3,7 @@
 using BaseClasses.Data;
 using BaseClasses.Utils;
 using Shared = testing.UI;
-using DataAccessLayer = testing.DataAccessLayer;
+using DataAccessLayer = testing.Data;
 
 using System;
 using System.ComponentModel;

@@ -15,7 +15,7 @@ using BaseClasses.Web.UI;
 using BaseClasses.Web.UI.WebControls;
 using BaseClasses.Data;
 using BaseClasses.Data.SqlProvider;
-using BaseClasses.Utils.NetUtils;
+using static BaseClasses.Utils.NetUtils;
 using BaseClasses.Utils;
 
 using testing.Data;

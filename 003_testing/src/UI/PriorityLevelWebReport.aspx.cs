@@ -13,7 +13,7 @@ using BaseClasses.Data.SqlProvider;
 using BaseClasses.Web.UI.WebControls;
 using Sample.Web.UI.Compatibility;
 using System.Web.UI.MobileControls;
-using Resources;
+using BaseClasses.Resources;
 
 #endregion
 

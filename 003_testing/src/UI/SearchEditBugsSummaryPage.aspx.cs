@@ -17,9 +17,9 @@ namespace testing.UI {
   using BaseClasses.Security;
 
   using Sample.Web.UI.Compatibility;
-  using testing.Security;
+  using testing.Business;
   using testing.Data;
-  using testing.Data.BusinessRules;
+  using testing.Business;
   using testing.UI.Controls;
 
   using FredCK.FCKeditorV2;

@@ -10,6 +10,7 @@ using System.Data.Common;
 using BaseClasses;
 using BaseClasses.Data;
 using BaseClasses.Utils;
+using Utils = BaseClasses.Utils;
 
 using testing.Business;
 using testing.Data;
@@ -113,7 +114,7 @@ public class SelectEditStatusPage
     {
         get
         {
-            return ((System.Web.UI.Page)this).Context.Profile as System.Web.Profile.DefaultProfile;
+            return this.Context.Profile as System.Web.Profile.DefaultProfile;
         }
     }
 

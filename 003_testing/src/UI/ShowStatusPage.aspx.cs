@@ -10,6 +10,7 @@ using System.Data.Common;
 using BaseClasses;
 using BaseClasses.Data;
 using BaseClasses.Utils;
+using Utils = BaseClasses.Utils;
 
 using testing.Business;
 using testing.Data;
@@ -137,7 +138,7 @@ public void EditButton_Click(object sender, EventArgs args)
     {
         get
         {
-            return ((System.Web.UI.Page)this).Context.Profile as System.Web.Profile.DefaultProfile;
+            return this.Context.Profile as System.Web.Profile.DefaultProfile;
         }
     }
 

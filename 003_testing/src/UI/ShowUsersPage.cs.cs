@@ -18,7 +18,7 @@ namespace testing.UI {
     using BaseClasses.Utils;
     using BaseClasses.Resources;
     using BaseClasses.Configuration;
-    using testing.UI.BusinessLogic;
+    using testing.Business;
     using testing.UI.Controls.ShowUsersPage;
 
     

@@ -15,7 +15,7 @@ using BaseClasses.Web.UI;
 using BaseClasses.Web.UI.WebControls;
 using BaseClasses.Data;
 using BaseClasses.Data.SqlProvider;
-using BaseClasses.Utils.NetUtils;
+using static BaseClasses.Utils.NetUtils;
 using BaseClasses.Utils;
 
 using testing.Data;
@@ -27,7 +27,7 @@ using testing.UI;
   namespace testing.UI
   {
   
-    public class ThemeButton : BaseApplicationUserControl, IThemeButton
+    public class ThemeButton : BaseApplicationUserControl, IThemeButton, BaseClasses.Web.UI.WebControls.IThemeButton
     {
       protected LinkButton _Button;
 

@@ -305,7 +305,7 @@ public class BaseBugsTraceRecordControl1 : BaseApplicationRecordControl
         {
             // Column list of the table definition, used only to decide whether the record must be
             // reset before parsing.
-            BaseClasses.Data.ColumnList columns = Business.BaseBugsTraceRecord.TableUtils.TableDefinition.Columns;
+            BaseClasses.Data.ColumnList columns = Business.BaseBugsTraceRecord.TableUtils.TableDefinition.ColumnList;
             // If any column of the table definition has column type 19, the record loaded by
             // LoadData is replaced with a new empty one. All fields are then taken only from the
             // controls below, and values of fields not on the form are not kept.

@@ -13,7 +13,7 @@ namespace buglog.UI.Controls.AddUsersPage
 
   using buglog.Business;
   using buglog.Data;
-  using buglog.Data.SqlProvider;
+  using BaseClasses.Data.SqlProvider;
 
   #endregion
 

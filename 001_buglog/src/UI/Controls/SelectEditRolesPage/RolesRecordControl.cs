@@ -4,8 +4,8 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using Utils;
-using buglog.UI.Controls.EditAdminPage;
+using BaseClasses.Utils;
+using buglog.UI;
 
 namespace buglog.UI.Controls.SelectEditRolesPage
 {

@@ -1,7 +1,7 @@
 namespace buglog.UI.Controls.ShowBugsTracePage
 {
 	#region Using Directives
-	using BusinessLogic;
+	using buglog.Business;
 	
 	#endregion
 	

@@ -1,4 +1,4 @@
-namespace buglog.UI.Controls.ShowBugsTraceTablePage
+namespace buglog.UI.Controls.BugsTraceWebReport
 {
 using System;
 using System.Web;

@@ -20,7 +20,7 @@ using buglog.Data;
 using buglog.UI;
 using buglog.UI.Controls;
 using buglog.UI.Controls.ShowRolesTablePage;
-using Selectors = buglog.UI.Controls.Selectors;
+using Selectors = buglog.UI.Controls;
 
 #endregion
 

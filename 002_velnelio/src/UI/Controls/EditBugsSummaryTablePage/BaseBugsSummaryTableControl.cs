@@ -19,6 +19,7 @@ namespace velnelio.UI.Controls.EditBugsSummaryTablePage
 
   using velnelio.Business;
   using velnelio.UI;
+  using IThemeButton = velnelio.UI.IThemeButton;
 
   #endregion
 

@@ -10,6 +10,7 @@ using System.Globalization;
 using BaseClasses;
 using BaseClasses.Data;
 using BaseClasses.Utils;
+using Utils = BaseClasses.Utils;
 using velnelio.UI;
 using velnelio.Business;
 

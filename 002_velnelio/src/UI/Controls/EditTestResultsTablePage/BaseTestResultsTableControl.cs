@@ -16,7 +16,7 @@ using Microsoft.VisualBasic;
 using System.Collections.Generic;
 using BaseClasses.Web.UI.WebControls;
 
-using Resources;
+using BaseClasses.Resources;
 using ThinkSharp;
 
 

@@ -12,7 +12,7 @@ using velnelio;
 using Microsoft.VisualBasic;
 using BaseClasses.Web.UI.WebControls;
 
-using Resources;
+using BaseClasses.Resources;
 using ThinkSharp;
 
 

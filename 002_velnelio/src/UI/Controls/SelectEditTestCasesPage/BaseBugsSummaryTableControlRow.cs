@@ -11,6 +11,7 @@ using BaseClasses;
 using BaseClasses.Data;
 using BaseClasses.Data.SqlProvider;
 using BaseClasses.Utils;
+using Utils = BaseClasses.Utils;
 
 using velnelio.Business;
 

@@ -14,6 +14,7 @@ using BaseClasses;
 using BaseClasses.Data;
 using BaseClasses.Utils;
 using BaseClasses.Web.UI.WebControls;
+using Utils = BaseClasses.Utils;
 
 using velnelio.Business;
 using velnelio.UI;

@@ -6,6 +6,7 @@ using BaseClasses.Utils;
 using velnelio.Business;
 using velnelio.UI;
 using System.Web;
+using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Collections;
 using System.Text.RegularExpressions;

@@ -12,7 +12,7 @@ using BaseClasses.Utils;
 using BaseClasses.Web.UI.WebControls;
 using BaseClasses.Data;
 
-using velnelio.Resources;
+using BaseClasses.Resources;
 using velnelio.Business;
 using velnelio.Data;
 using AjaxControlToolkit;

@@ -20,7 +20,7 @@ using velnelio.UI;
 using velnelio.Business;
 using velnelio.Data;
 
-using velnelio.Resources;
+using BaseClasses.Resources;
 #endregion
 
 namespace velnelio.UI.Controls.TestCasesWebReport

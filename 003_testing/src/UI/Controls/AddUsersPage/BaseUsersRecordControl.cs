@@ -17,6 +17,7 @@ using BaseClasses.Data;
 using BaseClasses.Data.SqlProvider;
 using BaseClasses.Web.UI.WebControls;
 using BaseClasses.Utils;
+using Utils = BaseClasses.Utils;
 using testing.Business;
 
 // This class is where you can override or add Record Control

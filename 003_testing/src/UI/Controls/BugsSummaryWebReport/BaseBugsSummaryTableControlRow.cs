@@ -35,7 +35,7 @@ namespace testing.UI.Controls.BugsSummaryWebReport
 /// BugsSummaryTableControlRow class.
 ///  </summary>
 ///  
-public class BaseBugsSummaryTableControlRow : testing.BaseApplicationRecordControl
+public class BaseBugsSummaryTableControlRow : testing.UI.BaseApplicationRecordControl
 {
         #region "Private Variables"
 
@@ -874,13 +874,13 @@ public class BaseBugsSummaryTableControlRow : testing.BaseApplicationRecordContr
 
             
             
-            public testing.BaseApplicationPage Page
+            public testing.UI.BaseApplicationPage Page
             {
                 get
                 {
                     // The explicit cast throws if the row is placed on a page not derived from
                     // testing.BaseApplicationPage.
-                    return ((testing.BaseApplicationPage)base.Page);
+                    return ((testing.UI.BaseApplicationPage)base.Page);
                 }
             }
             

@@ -657,7 +657,7 @@ namespace testing.UI.Controls.EditRolesPage
       
       
       // At most maxItems Role values, in ascending order. Each item's text is the formatted value.
-      ArrayList valuesArray = testing.Business.BaseRolesTable.GetValues(testing.Business.BaseRolesTable.Role, wc, orderBy, maxItems);
+      ArrayList valuesArray = new ArrayList(testing.Business.BaseRolesTable.GetValues(testing.Business.BaseRolesTable.Role, wc, orderBy, maxItems));
       foreach (string itemValue in valuesArray) {
         String itemText = (string)testing.Business.BaseRolesTable.Role.Format(itemValue);
         ListItem item = new ListItem(itemText, itemValue);

@@ -10,6 +10,7 @@ using System.Web.UI.HtmlControls;
 
 using BaseClasses;
 using BaseClasses.Utils;
+using Utils = BaseClasses.Utils;
 
 using BaseClasses.Data;
 using BaseClasses.Data.SqlProvider;

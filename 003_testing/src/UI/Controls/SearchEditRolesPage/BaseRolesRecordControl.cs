@@ -17,6 +17,7 @@ using BaseClasses.Data;
 using BaseClasses.Data.SqlProvider;
 using BaseClasses.Resources;
 using BaseClasses.Utils;
+using Utils = BaseClasses.Utils;
 using BaseClasses.Web.UI.WebControls;
 
 using testing.Business;

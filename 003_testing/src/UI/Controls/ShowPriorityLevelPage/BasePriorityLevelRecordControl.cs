@@ -13,6 +13,7 @@ using BaseClasses;
 using BaseClasses.Web;
 using BaseClasses.Data;
 using BaseClasses.Utils;
+using Utils = BaseClasses.Utils;
 using testing.UI;
 using testing.Data;
 using testing.Business;

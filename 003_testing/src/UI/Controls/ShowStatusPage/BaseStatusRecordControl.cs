@@ -12,7 +12,7 @@ using BaseClasses.Utils;
 using BaseClasses.Data;
 using BaseClasses.Web.UI.WebControls;
 using testing.Business;
-using Resources;
+using BaseClasses.Resources;
 
 namespace testing.UI.Controls.ShowStatusPage
 {

@@ -4,7 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using testing.Business;
-using Resources;
+using BaseClasses.Resources;
 
 namespace testing.UI.Controls.ShowStatusPage
 {

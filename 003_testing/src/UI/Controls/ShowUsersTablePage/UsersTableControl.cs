@@ -1,4 +1,4 @@
-using testing.BLL;
+using testing.Business;
 
 namespace testing.UI.Controls.ShowUsersTablePage {
 	///<summary>

@@ -1,0 +1,33 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="buglog.UI.ShowRolesPage" %>
+<%@ Register TagPrefix="buglog" Namespace="buglog.UI.Controls.ShowRolesPage" Assembly="buglog" %>
+<%@ Register TagPrefix="uc" TagName="Header" Src="~/Shared/Header.ascx" %>
+<%@ Register TagPrefix="uc" TagName="Menu" Src="~/Shared/Menu.ascx" %>
+<%@ Register TagPrefix="uc" TagName="Footer" Src="~/Shared/Footer.ascx" %>
+<%@ Register TagPrefix="uc" TagName="ThemeButton" Src="~/Shared/ThemeButton.ascx" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server"><title>Role</title></head>
+<body id="Body1" runat="server">
+<form id="Form1" runat="server">
+<BC:ScrollCoordinates ID="ScrollCoordinates" runat="server" />
+<BC:BasePageSettings ID="PageSettings" runat="server" />
+<asp:ScriptManager ID="scriptManager1" runat="server" EnablePageMethods="true" />
+<uc:Header ID="PageHeader" runat="server" />
+<uc:Menu ID="MenuV" runat="server" />
+<h1><asp:Literal ID="PageTitle" runat="server" Text="Role" /></h1>
+<Compat:ValidationSummary ID="ValidationSummary1" runat="server" />
+<asp:UpdateProgress ID="RolesRecordControlUpdateProgress" runat="server" AssociatedUpdatePanelID="RolesRecordControlUpdatePanel"><ProgressTemplate>Working...</ProgressTemplate></asp:UpdateProgress>
+<asp:UpdatePanel ID="RolesRecordControlUpdatePanel" runat="server" UpdateMode="Conditional"><ContentTemplate>
+<buglog:RolesRecordControl ID="RolesRecordControl" runat="server">
+  <h2><asp:Literal ID="RolesTitle" runat="server" Text="Role" /> <asp:ImageButton ID="RolesDialogEditButton" runat="server" AlternateText="Edit" ToolTip="Edit" CausesValidation="false" /></h2>
+  <table>
+    <tr><th><asp:Literal ID="UserIDLabel" runat="server" Text="User" /></th><td><asp:LinkButton ID="UserId1" runat="server" Text="" CausesValidation="false" /></td></tr>
+    <tr><th><asp:Literal ID="RoleLabel" runat="server" Text="Role" /></th><td><asp:Literal ID="Role" runat="server" Text="" /></td></tr>
+  </table>
+</buglog:RolesRecordControl>
+</ContentTemplate></asp:UpdatePanel>
+<p><uc:ThemeButton ID="OKButton" runat="server" Button-Text="OK" Button-CausesValidation="false" /> <uc:ThemeButton ID="EditButton" runat="server" Button-Text="Edit" Button-CausesValidation="false" /></p>
+<uc:Footer ID="PageFooter" runat="server" />
+</form>
+</body>
+</html>

@@ -1,0 +1,38 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="buglog.UI.AddUsersPage" %>
+<%@ Register TagPrefix="buglog" Namespace="buglog.UI.Controls.AddUsersPage" Assembly="buglog" %>
+<%@ Register TagPrefix="uc" TagName="Header" Src="~/Shared/Header.ascx" %>
+<%@ Register TagPrefix="uc" TagName="Menu" Src="~/Shared/Menu.ascx" %>
+<%@ Register TagPrefix="uc" TagName="Footer" Src="~/Shared/Footer.ascx" %>
+<%@ Register TagPrefix="uc" TagName="ThemeButton" Src="~/Shared/ThemeButton.ascx" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server"><title>Add User</title></head>
+<body id="Body1" runat="server">
+<form id="Form1" runat="server">
+<BC:ScrollCoordinates ID="ScrollCoordinates" runat="server" />
+<BC:BasePageSettings ID="PageSettings" runat="server" />
+<asp:ScriptManager ID="scriptManager1" runat="server" EnablePageMethods="true" />
+<uc:Header ID="PageHeader" runat="server" />
+<uc:Menu ID="MenuV" runat="server" />
+<h1><asp:Literal ID="PageTitle" runat="server" Text="Add User" /></h1>
+<Compat:ValidationSummary ID="ValidationSummary1" runat="server" />
+<asp:UpdateProgress ID="UsersRecordControlUpdateProgress" runat="server" AssociatedUpdatePanelID="UsersRecordControlUpdatePanel"><ProgressTemplate>Working...</ProgressTemplate></asp:UpdateProgress>
+<asp:UpdatePanel ID="UsersRecordControlUpdatePanel" runat="server" UpdateMode="Conditional"><ContentTemplate>
+<buglog:UsersRecordControl ID="UsersRecordControl" runat="server">
+  <h2><asp:Literal ID="UsersTitle" runat="server" Text="Add User" /></h2>
+  <table>
+    <tr><th><asp:Literal ID="DataRegistrationLabel" runat="server" Text="Data Registration" /></th><td><asp:TextBox ID="DataRegistration" runat="server" Columns="10" /> <asp:ImageButton ID="DataRegistrationPopupButton" runat="server" AlternateText="..." CausesValidation="false" OnClientClick="return false;" /> <ajax:CalendarExtender ID="DataRegistrationCalendarExtender" runat="server" TargetControlID="DataRegistration" PopupButtonID="DataRegistrationPopupButton" /> <Compat:RequiredFieldValidator ID="DataRegistrationRequiredFieldValidator" runat="server" ControlToValidate="DataRegistration" ErrorMessage="Data Registration is required." Text="*" Display="Dynamic" /> <BC:TextBoxMaxLengthValidator ID="DataRegistrationTextBoxMaxLengthValidator" runat="server" ControlToValidate="DataRegistration" MaxLength="20" ErrorMessage="Data Registration is too long (at most 20 characters)." Text="*" Display="Dynamic" /></td></tr>
+    <tr><th><asp:Literal ID="UserNameLabel" runat="server" Text="User Name" /></th><td><asp:TextBox ID="UserName1" runat="server" MaxLength="25" /> <Compat:RequiredFieldValidator ID="UserName1RequiredFieldValidator" runat="server" ControlToValidate="UserName1" ErrorMessage="User Name is required." Text="*" Display="Dynamic" /> <BC:TextBoxMaxLengthValidator ID="UserName1TextBoxMaxLengthValidator" runat="server" ControlToValidate="UserName1" MaxLength="25" ErrorMessage="User Name is too long (at most 25 characters)." Text="*" Display="Dynamic" /></td></tr>
+    <tr><th><asp:Literal ID="PasswordLabel" runat="server" Text="Password" /></th><td><asp:TextBox ID="Password" runat="server" MaxLength="25" TextMode="Password" /> <Compat:RequiredFieldValidator ID="PasswordRequiredFieldValidator" runat="server" ControlToValidate="Password" ErrorMessage="Password is required." Text="*" Display="Dynamic" /> <BC:TextBoxMaxLengthValidator ID="PasswordTextBoxMaxLengthValidator" runat="server" ControlToValidate="Password" MaxLength="25" ErrorMessage="Password is too long (at most 25 characters)." Text="*" Display="Dynamic" /></td></tr>
+    <tr><th><asp:Literal ID="FirstNameLabel" runat="server" Text="First Name" /></th><td><asp:TextBox ID="FirstName" runat="server" MaxLength="25" /> <Compat:RequiredFieldValidator ID="FirstNameRequiredFieldValidator" runat="server" ControlToValidate="FirstName" ErrorMessage="First Name is required." Text="*" Display="Dynamic" /> <BC:TextBoxMaxLengthValidator ID="FirstNameTextBoxMaxLengthValidator" runat="server" ControlToValidate="FirstName" MaxLength="25" ErrorMessage="First Name is too long (at most 25 characters)." Text="*" Display="Dynamic" /></td></tr>
+    <tr><th><asp:Literal ID="LastNameLabel" runat="server" Text="Last Name" /></th><td><asp:TextBox ID="LastName" runat="server" MaxLength="25" /> <Compat:RequiredFieldValidator ID="LastNameRequiredFieldValidator" runat="server" ControlToValidate="LastName" ErrorMessage="Last Name is required." Text="*" Display="Dynamic" /> <BC:TextBoxMaxLengthValidator ID="LastNameTextBoxMaxLengthValidator" runat="server" ControlToValidate="LastName" MaxLength="25" ErrorMessage="Last Name is too long (at most 25 characters)." Text="*" Display="Dynamic" /></td></tr>
+    <tr><th><asp:Literal ID="RoleLabel" runat="server" Text="Role" /></th><td><asp:DropDownList ID="Role" runat="server" /> <Compat:RequiredFieldValidator ID="RoleRequiredFieldValidator" runat="server" ControlToValidate="Role" ErrorMessage="Role is required." Text="*" Display="Dynamic" InitialValue="--PLEASE_SELECT--" /></td></tr>
+    <tr><th><asp:Literal ID="TesterEMailLabel" runat="server" Text="Tester E Mail" /></th><td><asp:TextBox ID="TesterEMail" runat="server" MaxLength="50" /> <Compat:RequiredFieldValidator ID="TesterEMailRequiredFieldValidator" runat="server" ControlToValidate="TesterEMail" ErrorMessage="Tester E Mail is required." Text="*" Display="Dynamic" /> <BC:TextBoxMaxLengthValidator ID="TesterEMailTextBoxMaxLengthValidator" runat="server" ControlToValidate="TesterEMail" MaxLength="50" ErrorMessage="Tester E Mail is too long (at most 50 characters)." Text="*" Display="Dynamic" /></td></tr>
+  </table>
+</buglog:UsersRecordControl>
+</ContentTemplate></asp:UpdatePanel>
+<p><uc:ThemeButton ID="SaveButton" runat="server" Button-Text="Save" /> <uc:ThemeButton ID="CancelButton" runat="server" Button-Text="Cancel" Button-CausesValidation="false" /></p>
+<uc:Footer ID="PageFooter" runat="server" />
+</form>
+</body>
+</html>

@@ -1,0 +1,56 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="velnelio.UI.EditRolesTablePage" %>
+<%@ Register TagPrefix="sel" Namespace="velnelio.UI.Controls.EditRolesTablePage" Assembly="velnelio" %>
+<%@ Register TagPrefix="uc" TagName="Footer" Src="~/Shared/Footer.ascx" %>
+<%@ Register TagPrefix="uc" TagName="Header" Src="~/Shared/Header.ascx" %>
+<%@ Register TagPrefix="uc" TagName="Menu" Src="~/Shared/Menu.ascx" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+  <title><asp:Literal ID="PageTitle" runat="server" Text="Edit Roles" /></title>
+  <script type="text/javascript" src="../Shared/popup.js"></script>
+</head>
+<body id="Body1" runat="server">
+  <form id="Form1" runat="server">
+    <BaseClasses:ScrollCoordinates ID="ScrollCoordinates" runat="server" />
+    <BaseClasses:BasePageSettings ID="PageSettings" runat="server" />
+    <asp:ScriptManager ID="scriptManager1" runat="server" EnablePartialRendering="false" EnablePageMethods="true" />
+    <uc:Header ID="PageHeader" runat="server" />
+    <uc:Menu ID="MenuV" runat="server" />
+    <div>
+      <Compat:ValidationSummary ID="ValidationSummary1" runat="server" />
+      <asp:UpdatePanel ID="RolesTableControlUpdatePanel" runat="server" UpdateMode="Conditional">
+        <ContentTemplate>
+          <sel:RolesTableControl ID="RolesTableControl" runat="server">
+            <table>
+              <tr><td colspan="2">
+                <asp:Literal ID="RolesTitle" runat="server" Text="Roles" />
+                <asp:Label ID="RolesTotalItems" runat="server" />
+              </td></tr>
+            </table>
+            <table border="1">
+              <tr>
+                <th><asp:CheckBox ID="RolesToggleAll" runat="server" /></th>
+                <th><asp:Literal ID="RoleLabel1" runat="server" Text="Role" /></th>
+                <th><asp:Literal ID="UserIDLabel1" runat="server" Text="User" /></th>
+              </tr>
+              <asp:Repeater ID="RolesTableControlRepeater" runat="server">
+                <ItemTemplate>
+                  <sel:RolesTableControlRow ID="RolesTableControlRow" runat="server">
+                    <tr>
+                      <td><asp:CheckBox ID="RolesRecordRowSelection" runat="server" /> <asp:ImageButton ID="RolesRowDeleteButton" runat="server" AlternateText="Delete" CausesValidation="false" /> <asp:ImageButton ID="RolesRowEditButton" runat="server" AlternateText="Edit" CausesValidation="false" /> <asp:ImageButton ID="RolesRowViewButton" runat="server" AlternateText="View" CausesValidation="false" /></td>
+                      <td><asp:TextBox ID="Role" runat="server" /></td>
+                      <td><asp:DropDownList ID="UserId1" runat="server" /> <asp:ImageButton ID="UserId1AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" /></td>
+                    </tr>
+                  </sel:RolesTableControlRow>
+                </ItemTemplate>
+              </asp:Repeater>
+            </table>
+          </sel:RolesTableControl>
+        </ContentTemplate>
+      </asp:UpdatePanel>
+      <asp:UpdateProgress ID="RolesTableControlUpdateProgress" runat="server" AssociatedUpdatePanelID="RolesTableControlUpdatePanel"><ProgressTemplate>Loading…</ProgressTemplate></asp:UpdateProgress>
+    </div>
+    <uc:Footer ID="PageFooter" runat="server" />
+  </form>
+</body>
+</html>

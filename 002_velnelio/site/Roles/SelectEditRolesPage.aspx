@@ -1,0 +1,51 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="velnelio.UI.SelectEditRolesPage" %>
+<%@ Register TagPrefix="sel" Namespace="velnelio.UI.Controls.SelectEditRolesPage" Assembly="velnelio" %>
+<%@ Register TagPrefix="uc" TagName="Footer" Src="~/Shared/Footer.ascx" %>
+<%@ Register TagPrefix="uc" TagName="Header" Src="~/Shared/Header.ascx" %>
+<%@ Register TagPrefix="uc" TagName="Menu" Src="~/Shared/Menu.ascx" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+  <title><asp:Literal ID="PageTitle" runat="server" Text="Select and Edit Roles" /></title>
+  <script type="text/javascript" src="../Shared/popup.js"></script>
+</head>
+<body id="Body1" runat="server">
+  <form id="Form1" runat="server">
+    <BaseClasses:ScrollCoordinates ID="ScrollCoordinates" runat="server" />
+    <BaseClasses:BasePageSettings ID="PageSettings" runat="server" />
+    <asp:ScriptManager ID="scriptManager1" runat="server" EnablePartialRendering="false" EnablePageMethods="true" />
+    <uc:Header ID="PageHeader" runat="server" />
+    <uc:Menu ID="MenuV" runat="server" />
+    <div>
+      <Compat:ValidationSummary ID="ValidationSummary1" runat="server" />
+      <asp:UpdatePanel ID="RolesRecordControlUpdatePanel" runat="server" UpdateMode="Conditional">
+        <ContentTemplate>
+          <sel:RolesRecordControl ID="RolesRecordControl" runat="server">
+            <table>
+              <tr><td colspan="2">
+                <asp:Literal ID="RolesTitle" runat="server" Text="Roles" />
+              </td></tr>
+            </table>
+            <asp:Panel ID="RolesRecordControlPanel" runat="server">
+              <table>
+                <tr><td>
+                  <asp:Literal ID="RoleLabel1" runat="server" Text="Role" />
+                </td><td>
+                  <asp:TextBox ID="Role" runat="server" />
+                </td></tr>
+                <tr><td>
+                  <asp:Literal ID="UserIDLabel1" runat="server" Text="User" />
+                </td><td>
+                  <asp:DropDownList ID="UserId1" runat="server" />
+                  <asp:ImageButton ID="UserId1AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+                </td></tr>
+              </table>
+            </asp:Panel>
+          </sel:RolesRecordControl>
+        </ContentTemplate>
+      </asp:UpdatePanel>
+    </div>
+    <uc:Footer ID="PageFooter" runat="server" />
+  </form>
+</body>
+</html>

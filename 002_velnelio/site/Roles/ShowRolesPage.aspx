@@ -1,0 +1,52 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="velnelio.UI.ShowRolesPage" %>
+<%@ Register TagPrefix="sel" Namespace="velnelio.UI.Controls.ShowRolesPage" Assembly="velnelio" %>
+<%@ Register TagPrefix="uc" TagName="Footer" Src="~/Shared/Footer.ascx" %>
+<%@ Register TagPrefix="uc" TagName="Header" Src="~/Shared/Header.ascx" %>
+<%@ Register TagPrefix="uc" TagName="Menu" Src="~/Shared/Menu.ascx" %>
+<%@ Register TagPrefix="uc" TagName="ThemeButton" Src="~/Shared/ThemeButton.ascx" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+  <title><asp:Literal ID="PageTitle" runat="server" Text="Show Roles" /></title>
+  <script type="text/javascript" src="../Shared/popup.js"></script>
+</head>
+<body id="Body1" runat="server">
+  <form id="Form1" runat="server">
+    <BaseClasses:ScrollCoordinates ID="ScrollCoordinates" runat="server" />
+    <BaseClasses:BasePageSettings ID="PageSettings" runat="server" />
+    <asp:ScriptManager ID="scriptManager1" runat="server" EnablePartialRendering="false" EnablePageMethods="true" />
+    <uc:Header ID="PageHeader" runat="server" />
+    <uc:Menu ID="MenuV" runat="server" />
+    <div>
+      <Compat:ValidationSummary ID="ValidationSummary1" runat="server" />
+      <asp:UpdatePanel ID="RolesRecordControlUpdatePanel" runat="server" UpdateMode="Conditional">
+        <ContentTemplate>
+          <sel:RolesRecordControl ID="RolesRecordControl" runat="server">
+            <table>
+              <tr><td colspan="2">
+                <asp:Literal ID="RolesTitle" runat="server" Text="Roles" />
+                <asp:ImageButton ID="RolesDialogEditButton" runat="server" AlternateText="Dialog Edit" CausesValidation="false" />
+              </td></tr>
+              <tr><td>
+                <asp:Literal ID="RoleLabel" runat="server" Text="Role" />
+              </td><td>
+                <asp:Literal ID="Role" runat="server" />
+              </td></tr>
+              <tr><td>
+                <asp:Literal ID="UserIDLabel" runat="server" Text="User" />
+              </td><td>
+                <asp:LinkButton ID="UserId1" runat="server" CausesValidation="false" />
+              </td></tr>
+            </table>
+          </sel:RolesRecordControl>
+        </ContentTemplate>
+      </asp:UpdatePanel>
+      <div>
+        <uc:ThemeButton ID="OKButton" runat="server" Button-Text="OK" Button-CausesValidation="false" />
+        <uc:ThemeButton ID="EditButton" runat="server" Button-Text="Edit" Button-CausesValidation="false" />
+      </div>
+    </div>
+    <uc:Footer ID="PageFooter" runat="server" />
+  </form>
+</body>
+</html>

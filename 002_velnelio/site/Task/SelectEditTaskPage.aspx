@@ -1,0 +1,86 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="velnelio.UI.SelectEditTaskPage" %>
+<%@ Register TagPrefix="sel" Namespace="velnelio.UI.Controls.SelectEditTaskPage" Assembly="velnelio" %>
+<%@ Register TagPrefix="uc" TagName="Footer" Src="~/Shared/Footer.ascx" %>
+<%@ Register TagPrefix="uc" TagName="Header" Src="~/Shared/Header.ascx" %>
+<%@ Register TagPrefix="uc" TagName="Menu" Src="~/Shared/Menu.ascx" %>
+<%@ Register TagPrefix="uc" TagName="PaginationShort" Src="~/Shared/PaginationShort.ascx" %>
+<%@ Register TagPrefix="uc" TagName="ThemeButton" Src="~/Shared/ThemeButton.ascx" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+  <title><asp:Literal ID="PageTitle" runat="server" Text="Select and Edit Tasks" /></title>
+  <script type="text/javascript" src="../Shared/popup.js"></script>
+</head>
+<body id="Body1" runat="server">
+  <form id="Form1" runat="server">
+    <BaseClasses:ScrollCoordinates ID="ScrollCoordinates" runat="server" />
+    <BaseClasses:BasePageSettings ID="PageSettings" runat="server" />
+    <asp:ScriptManager ID="scriptManager1" runat="server" EnablePartialRendering="false" EnablePageMethods="true" />
+    <uc:Header ID="PageHeader" runat="server" />
+    <uc:Menu ID="MenuV" runat="server" />
+    <div>
+      <Compat:ValidationSummary ID="ValidationSummary1" runat="server" />
+      <asp:UpdatePanel ID="TaskRecordControlUpdatePanel" runat="server" UpdateMode="Conditional">
+        <ContentTemplate>
+          <sel:TaskRecordControl ID="TaskRecordControl" runat="server">
+            <table>
+              <tr><td colspan="2">
+                <asp:Literal ID="TaskTitle" runat="server" Text="Tasks" />
+                <asp:ImageButton ID="TaskSaveButton" runat="server" AlternateText="Save" />
+              </td></tr>
+              <tr><td>
+                <asp:Literal ID="StartedDateLabel" runat="server" Text="Started Date" />
+              </td><td>
+                <asp:TextBox ID="StartedDateFromFilter" runat="server" />
+              </td></tr>
+              <tr><td colspan="2">
+                <asp:TextBox ID="StartedDateToFilter" runat="server" />
+                <asp:ImageButton ID="TaskCopyButton" runat="server" AlternateText="Copy" CausesValidation="false" />
+                <asp:ImageButton ID="TaskDeleteButton" runat="server" AlternateText="Delete" CausesValidation="false" />
+                <uc:ThemeButton ID="TaskFilterButton" runat="server" Button-Text="Filter" Button-CausesValidation="false" />
+                <asp:ImageButton ID="TaskNewButton" runat="server" AlternateText="New" CausesValidation="false" />
+                <uc:PaginationShort ID="TaskPagination" runat="server" />
+                <asp:ImageButton ID="TaskRefreshButton" runat="server" AlternateText="Refresh" CausesValidation="false" />
+                <asp:ImageButton ID="TaskResetButton" runat="server" AlternateText="Reset" CausesValidation="false" />
+                <asp:TextBox ID="TaskSearchArea" runat="server" />
+                <uc:ThemeButton ID="TaskSearchButton" runat="server" Button-Text="Search" Button-CausesValidation="false" />
+              </td></tr>
+              <tr><td>
+                <asp:Literal ID="UserIDLabel" runat="server" Text="User" />
+              </td><td>
+                <asp:ListBox ID="UserIDFilter" runat="server" SelectionMode="Multiple" Rows="4" />
+              </td></tr>
+            </table>
+            <asp:Panel ID="TaskRecordControlPanel" runat="server">
+              <table>
+                <tr><td>
+                  <asp:Literal ID="StartedDateLabel1" runat="server" Text="Started Date" />
+                </td><td>
+                  <asp:TextBox ID="StartedDate" runat="server" />
+                </td></tr>
+                <tr><td>
+                  <asp:Literal ID="TaskDscriptionLabel" runat="server" Text="Description" />
+                </td><td>
+                  <asp:TextBox ID="TaskDscription" runat="server" />
+                </td></tr>
+                <tr><td>
+                  <asp:Literal ID="ExpectedEndDateLabel" runat="server" Text="Expected End Date" />
+                </td><td>
+                  <asp:TextBox ID="ExpectedEndDate" runat="server" />
+                </td></tr>
+                <tr><td>
+                  <asp:Literal ID="UserIDLabel1" runat="server" Text="User" />
+                </td><td>
+                  <asp:DropDownList ID="UserId1" runat="server" />
+                  <asp:ImageButton ID="UserId1AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+                </td></tr>
+              </table>
+            </asp:Panel>
+          </sel:TaskRecordControl>
+        </ContentTemplate>
+      </asp:UpdatePanel>
+    </div>
+    <uc:Footer ID="PageFooter" runat="server" />
+  </form>
+</body>
+</html>

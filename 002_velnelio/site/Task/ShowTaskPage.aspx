@@ -1,0 +1,63 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="velnelio.UI.ShowTaskPage" %>
+<%@ Register TagPrefix="sel" Namespace="velnelio.UI.Controls.ShowTaskPage" Assembly="velnelio" %>
+<%@ Register TagPrefix="uc" TagName="Footer" Src="~/Shared/Footer.ascx" %>
+<%@ Register TagPrefix="uc" TagName="Header" Src="~/Shared/Header.ascx" %>
+<%@ Register TagPrefix="uc" TagName="Menu" Src="~/Shared/Menu.ascx" %>
+<%@ Register TagPrefix="uc" TagName="ThemeButton" Src="~/Shared/ThemeButton.ascx" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+  <title><asp:Literal ID="PageTitle" runat="server" Text="Show Tasks" /></title>
+  <script type="text/javascript" src="../Shared/popup.js"></script>
+</head>
+<body id="Body1" runat="server">
+  <form id="Form1" runat="server">
+    <BaseClasses:ScrollCoordinates ID="ScrollCoordinates" runat="server" />
+    <BaseClasses:BasePageSettings ID="PageSettings" runat="server" />
+    <asp:ScriptManager ID="scriptManager1" runat="server" EnablePartialRendering="false" EnablePageMethods="true" />
+    <uc:Header ID="PageHeader" runat="server" />
+    <uc:Menu ID="MenuV" runat="server" />
+    <div>
+      <Compat:ValidationSummary ID="ValidationSummary1" runat="server" />
+      <asp:UpdatePanel ID="TaskRecordControlUpdatePanel" runat="server" UpdateMode="Conditional">
+        <ContentTemplate>
+          <sel:TaskRecordControl ID="TaskRecordControl" runat="server">
+            <table>
+              <tr><td colspan="2">
+                <asp:Literal ID="TaskTitle" runat="server" Text="Tasks" />
+                <asp:ImageButton ID="TaskDialogEditButton" runat="server" AlternateText="Dialog Edit" CausesValidation="false" />
+              </td></tr>
+              <tr><td>
+                <asp:Literal ID="StartedDateLabel" runat="server" Text="Started Date" />
+              </td><td>
+                <asp:Literal ID="StartedDate" runat="server" />
+              </td></tr>
+              <tr><td>
+                <asp:Literal ID="TaskDscriptionLabel" runat="server" Text="Description" />
+              </td><td>
+                <asp:Literal ID="TaskDscription" runat="server" />
+              </td></tr>
+              <tr><td>
+                <asp:Literal ID="ExpectedEndDateLabel" runat="server" Text="Expected End Date" />
+              </td><td>
+                <asp:Literal ID="ExpectedEndDate" runat="server" />
+              </td></tr>
+              <tr><td>
+                <asp:Literal ID="UserIDLabel" runat="server" Text="User" />
+              </td><td>
+                <asp:LinkButton ID="UserId1" runat="server" CausesValidation="false" />
+              </td></tr>
+            </table>
+          </sel:TaskRecordControl>
+        </ContentTemplate>
+      </asp:UpdatePanel>
+      <asp:UpdateProgress ID="TaskRecordControlUpdateProgress" runat="server" AssociatedUpdatePanelID="TaskRecordControlUpdatePanel"><ProgressTemplate>Loading…</ProgressTemplate></asp:UpdateProgress>
+      <div>
+        <uc:ThemeButton ID="OKButton" runat="server" Button-Text="OK" Button-CausesValidation="false" />
+        <uc:ThemeButton ID="EditButton" runat="server" Button-Text="Edit" Button-CausesValidation="false" />
+      </div>
+    </div>
+    <uc:Footer ID="PageFooter" runat="server" />
+  </form>
+</body>
+</html>

@@ -1,0 +1,85 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="velnelio.UI.AddTestCasesPage" %>
+<%@ Register TagPrefix="sel" Namespace="velnelio.UI.Controls.AddTestCasesPage" Assembly="velnelio" %>
+<%@ Register TagPrefix="uc" TagName="Footer" Src="~/Shared/Footer.ascx" %>
+<%@ Register TagPrefix="uc" TagName="Header" Src="~/Shared/Header.ascx" %>
+<%@ Register TagPrefix="uc" TagName="Menu" Src="~/Shared/Menu.ascx" %>
+<%@ Register TagPrefix="uc" TagName="ThemeButton" Src="~/Shared/ThemeButton.ascx" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+  <title><asp:Literal ID="PageTitle" runat="server" Text="Add Test Cases" /></title>
+  <script type="text/javascript" src="../Shared/popup.js"></script>
+</head>
+<body id="Body1" runat="server">
+  <form id="Form1" runat="server">
+    <BaseClasses:ScrollCoordinates ID="ScrollCoordinates" runat="server" />
+    <BaseClasses:BasePageSettings ID="PageSettings" runat="server" />
+    <asp:ScriptManager ID="scriptManager1" runat="server" EnablePartialRendering="false" EnablePageMethods="true" />
+    <uc:Header ID="PageHeader" runat="server" />
+    <uc:Menu ID="MenuV" runat="server" />
+    <div>
+      <Compat:ValidationSummary ID="ValidationSummary1" runat="server" />
+      <asp:UpdatePanel ID="TestCasesRecordControlUpdatePanel" runat="server" UpdateMode="Conditional">
+        <ContentTemplate>
+          <sel:TestCasesRecordControl ID="TestCasesRecordControl" runat="server">
+            <table>
+              <tr><td colspan="2">
+                <asp:Literal ID="TestCasesTitle" runat="server" Text="Test Cases" />
+              </td></tr>
+              <tr><td>
+                <asp:Literal ID="taskIDLabel" runat="server" Text="Task" />
+              </td><td>
+                <asp:DropDownList ID="taskID" runat="server" />
+                <asp:ImageButton ID="taskIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+              </td></tr>
+              <tr><td>
+                <asp:Literal ID="TestCaseNameLabel" runat="server" Text="Test Case Name" />
+              </td><td>
+                <asp:TextBox ID="TestCaseName" runat="server" />
+              </td></tr>
+              <tr><td>
+                <asp:Literal ID="RequirementsLabel" runat="server" Text="Requirements" />
+              </td><td>
+                <asp:TextBox ID="Requirements" runat="server" />
+              </td></tr>
+              <tr><td>
+                <asp:Literal ID="PrerequisiteLabel" runat="server" Text="Prerequisite" />
+              </td><td>
+                <asp:TextBox ID="Prerequisite" runat="server" />
+              </td></tr>
+              <tr><td>
+                <asp:Literal ID="ReprStepsLabel" runat="server" Text="Repro Steps" />
+              </td><td>
+                <FCKeditorV2:FCKeditor ID="ReprSteps" runat="server" />
+              </td></tr>
+              <tr><td>
+                <asp:Literal ID="ExpectedResultLabel" runat="server" Text="Expected Result" />
+              </td><td>
+                <asp:TextBox ID="ExpectedResult" runat="server" />
+              </td></tr>
+              <tr><td>
+                <asp:Literal ID="TestResultLabel" runat="server" Text="Test Result" />
+              </td><td>
+                <asp:DropDownList ID="TestResult" runat="server" />
+                <asp:ImageButton ID="TestResultAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+              </td></tr>
+              <tr><td>
+                <asp:Literal ID="userIDLabel" runat="server" Text="User" />
+              </td><td>
+                <asp:DropDownList ID="UserId1" runat="server" />
+                <asp:ImageButton ID="UserId1AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+              </td></tr>
+            </table>
+          </sel:TestCasesRecordControl>
+        </ContentTemplate>
+      </asp:UpdatePanel>
+      <asp:UpdateProgress ID="TestCasesRecordControlUpdateProgress" runat="server" AssociatedUpdatePanelID="TestCasesRecordControlUpdatePanel"><ProgressTemplate>Loading…</ProgressTemplate></asp:UpdateProgress>
+      <div>
+        <uc:ThemeButton ID="SaveButton" runat="server" Button-Text="Save" />
+        <uc:ThemeButton ID="CancelButton" runat="server" Button-Text="Cancel" Button-CausesValidation="false" />
+      </div>
+    </div>
+    <uc:Footer ID="PageFooter" runat="server" />
+  </form>
+</body>
+</html>

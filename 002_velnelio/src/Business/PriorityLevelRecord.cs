@@ -1,0 +1,11 @@
+using System;
+
+namespace velnelio.Business {
+	[Serializable]
+	public class PriorityLevelRecord : BasePriorityLevelRecord
+	{
+		public PriorityLevelRecord() : base() {}
+	}
+	
+
+}

@@ -1,0 +1,18 @@
+namespace velnelio.Business
+{
+	/// <summary>
+	/// Definition of the Roles table (connection DatabaseVELNELIO1): identity key RoleID, the role name and the user (UserID) that holds it.
+	/// </summary>
+	public class RolesDefinition
+	{
+		/// <summary>
+		/// Returns a string containing the XML Definition for this class.
+		/// </summary>
+		public static string GetXMLString()
+		{
+			return _DefinitionString;
+		}
+
+		private static string _DefinitionString = "<XMLDefinition Version=\"5.2\" Type=\"USER\"><ColumnDefinition><Column InternalName=\"0\" Priority=\"1\" ColumnNum=\"0\"><columnName>RoleID</columnName><columnUIName>Role</columnUIName><columnType>Number</columnType><columnDBType>int</columnDBType><columnLengthSet>10.0</columnLengthSet><columnDefault></columnDefault><columnDBDefault></columnDBDefault><columnIndex>Y</columnIndex><columnUnique>Y</columnUnique><columnFunction>notrim</columnFunction><columnDBFormat></columnDBFormat><columnPK>Y</columnPK><columnPermanent>N</columnPermanent><columnComputed>Y</columnComputed><columnIdentity>Y</columnIdentity><columnReadOnly>Y</columnReadOnly><columnRequired>N</columnRequired><columnNotNull>Y</columnNotNull><columnVisibleWidth></columnVisibleWidth><columnTableAliasName></columnTableAliasName></Column><Column InternalName=\"1\" Priority=\"2\" ColumnNum=\"1\"><columnName>Role</columnName><columnUIName>Role</columnUIName><columnType>String</columnType><columnDBType>varchar</columnDBType><columnLengthSet>25</columnLengthSet><columnDefault></columnDefault><columnDBDefault></columnDBDefault><columnIndex>N</columnIndex><columnUnique>N</columnUnique><columnFunction></columnFunction><columnDBFormat></columnDBFormat><columnPK>N</columnPK><columnPermanent>N</columnPermanent><columnComputed>N</columnComputed><columnIdentity>N</columnIdentity><columnReadOnly>N</columnReadOnly><columnRequired>N</columnRequired><columnNotNull>N</columnNotNull><columnVisibleWidth></columnVisibleWidth><columnTableAliasName></columnTableAliasName></Column><Column InternalName=\"2\" Priority=\"3\" ColumnNum=\"2\"><columnName>UserID</columnName><columnUIName>User</columnUIName><columnType>Number</columnType><columnDBType>int</columnDBType><columnLengthSet>10.0</columnLengthSet><columnDefault></columnDefault><columnDBDefault></columnDBDefault><columnIndex>N</columnIndex><columnUnique>N</columnUnique><columnFunction>notrim</columnFunction><columnDBFormat></columnDBFormat><columnPK>N</columnPK><columnPermanent>N</columnPermanent><columnComputed>N</columnComputed><columnIdentity>N</columnIdentity><columnReadOnly>N</columnReadOnly><columnRequired>Y</columnRequired><columnNotNull>Y</columnNotNull><columnVisibleWidth></columnVisibleWidth><columnTableAliasName></columnTableAliasName><foreignKey><columnFKName>FK_Roles_Users</columnFKName><columnFKTable>velnelio.Business.UsersTable, App_Code</columnFKTable><columnFKOwner>dbo</columnFKOwner><columnFKColumn>UserID</columnFKColumn><columnFKColumnDisplay>UserName</columnFKColumnDisplay><foreignKeyType>Explicit</foreignKeyType></foreignKey></Column></ColumnDefinition><TableName>Roles</TableName><Version></Version><Owner>dbo</Owner><TableCodeName>Roles</TableCodeName><TableAliasName>Roles_</TableAliasName><ConnectionName>DatabaseVELNELIO1</ConnectionName><canCreateRecords Source=\"Database\">Y</canCreateRecords><canEditRecords Source=\"Database\">Y</canEditRecords><canDeleteRecords Source=\"Database\">Y</canDeleteRecords><canViewRecords Source=\"Database\">Y</canViewRecords><ConcurrencyMethod>BinaryChecksum</ConcurrencyMethod><AppShortName>velnelio</AppShortName><TableStoredProcPrefix>pvelnelioRoles</TableStoredProcPrefix><IsRoleTable>Y</IsRoleTable><RoleRoleID>Role</RoleRoleID><RoleUserID>UserID</RoleUserID></XMLDefinition>";
+	}
+}

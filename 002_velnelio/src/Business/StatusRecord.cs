@@ -1,0 +1,11 @@
+using System;
+
+namespace velnelio.Business {
+	[Serializable]
+	public class StatusRecord : BaseStatusRecord
+	{
+		public StatusRecord() : base() {}
+	}
+	
+
+}

@@ -1,0 +1,294 @@
+using System;
+using System.Collections;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+using BaseClasses;
+using BaseClasses.Data;
+using BaseClasses.Utils;
+using BaseClasses.Web.UI.WebControls;
+
+using velnelio;
+using velnelio.Business;
+using velnelio.UI;
+
+namespace velnelio.UI.Controls.UsersWebReport
+{
+#region "Section 2: Place your customizations here."
+
+/// <summary>
+/// Adds no members of its own, so all behaviour comes from BaseUsersTableControl.
+/// </summary>
+public class UsersTableControl : BaseUsersTableControl
+{
+}
+
+#endregion
+
+#region "Base Class Definition"
+
+/// <summary>
+/// The read-only report of the users: one UsersTableControlRow per user.
+/// </summary>
+public class BaseUsersTableControl : BaseApplicationTableControl
+{
+	private string _DeletedRecordIds;
+	private int _PageSize;
+	private int _PageIndex;
+	private int _TotalRecords;
+	private int _TotalPages;
+	private bool _DataChanged = false;
+	private bool _ResetData = false;
+	private UsersRecord[] _DataSource;
+	private OrderBy _CurrentSortOrder;
+
+	public BaseUsersTableControl()
+	{
+		this.Init += new EventHandler(Control_Init);
+		this.Load += new EventHandler(Control_Load);
+		this.PreRender += new EventHandler(Control_PreRender);
+	}
+
+	protected virtual void Control_Init(object sender, System.EventArgs e)
+	{
+		// The sort order, page size and page saved in session when the page was last left.
+		if (this.InSession(this, "Order_By"))
+			this.CurrentSortOrder = OrderBy.FromXmlString(this.GetFromSession(this, "Order_By", null));
+		else
+			this.CurrentSortOrder = new OrderBy(true, true);
+		this.PageSize = Convert.ToInt32(GetFromSession(this, "Page_Size", "500"));
+		this.PageIndex = Convert.ToInt32(GetFromSession(this, "Page_Index", "0"));
+		ClearControlsFromSession();
+	}
+
+	protected virtual void Control_Load(object sender, System.EventArgs e)
+	{
+	}
+
+	// Reads the page of records to show.
+	public virtual void LoadData()
+	{
+		WhereClause wc = CreateWhereClause();
+		OrderBy orderBy = CreateOrderBy();
+		this.TotalRecords = UsersTable.GetRecordCount(wc);
+		if (this.TotalPages <= 0 || this.PageIndex < 0) {
+			this.PageIndex = 0;
+		} else if (this.PageIndex >= this.TotalPages) {
+			this.PageIndex = this.TotalPages - 1;
+		}
+		this.DataSource = UsersTable.GetRecords(wc, orderBy, this.PageIndex, this.PageSize);
+	}
+
+	// Binds the rows of the repeater to the records read by LoadData.
+	public override void DataBind()
+	{
+		base.DataBind();
+		if (this.DataSource == null) {
+			return;
+		}
+		Repeater rep = (Repeater)this.FindControl("UsersTableControlRepeater");
+		rep.DataSource = this.DataSource;
+		rep.DataBind();
+		int index = 0;
+		foreach (RepeaterItem repItem in rep.Items)
+		{
+			UsersTableControlRow recControl = (UsersTableControlRow)(repItem.FindControl("UsersTableControlRow"));
+			recControl.DataSource = this.DataSource[index];
+			recControl.DataBind();
+			recControl.Visible = !this.InDeletedRecordIds(recControl);
+			index++;
+		}
+	}
+
+	public virtual OrderBy CreateOrderBy()
+	{
+		return this.CurrentSortOrder;
+	}
+
+	public virtual WhereClause CreateWhereClause()
+	{
+		UsersTable.Instance.InnerFilter = null;
+		WhereClause wc = new WhereClause();
+		return wc;
+	}
+
+	private void Control_PreRender(object sender, System.EventArgs e)
+	{
+		// Reads and binds again after a change, a reset or a browser refresh.
+		try {
+			DbUtils.StartTransaction();
+			if (!this.Page.ErrorOnPage && (this.Page.IsPageRefresh || this.DataChanged || this.ResetData))
+			{
+				this.LoadData();
+				this.DataBind();
+			}
+		} catch (Exception ex) {
+			MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
+		} finally {
+			DbUtils.EndTransaction();
+		}
+	}
+
+	public override string ModifyRedirectUrl(string url, string arg, bool bEncrypt)
+	{
+		bool needToProcess = AreAnyUrlParametersForMe(url, arg);
+		if (needToProcess)
+		{
+			UsersTableControlRow recCtl = this.GetSelectedRecordControl();
+			if (recCtl == null && url.IndexOf("{") >= 0)
+			{
+				throw new Exception(Page.GetResourceValue("Err:NoRecSelected", "velnelio"));
+			}
+			UsersRecord rec = null;
+			if (recCtl != null) {
+				rec = recCtl.GetRecord();
+			}
+			return ModifyRedirectUrl(url, arg, rec, bEncrypt);
+		}
+		return url;
+	}
+
+	public void AddToDeletedRecordIds(UsersTableControlRow rec)
+	{
+		if (rec.IsNewRecord)
+		{
+			return;
+		}
+		if (this.DeletedRecordIds != null && this.DeletedRecordIds.Length > 0)
+		{
+			this.DeletedRecordIds += ",";
+		}
+		this.DeletedRecordIds += "[" + rec.RecordUniqueId + "]";
+	}
+
+	private bool InDeletedRecordIds(UsersTableControlRow rec)
+	{
+		if (this.DeletedRecordIds == null || this.DeletedRecordIds.Length == 0)
+		{
+			return false;
+		}
+		return (this.DeletedRecordIds.IndexOf("[" + rec.RecordUniqueId + "]") >= 0);
+	}
+
+	public UsersTableControlRow GetSelectedRecordControl()
+	{
+		return null;
+	}
+
+	public UsersTableControlRow[] GetRecordControls()
+	{
+		ArrayList recList = new ArrayList();
+		Repeater rep = (Repeater)this.FindControl("UsersTableControlRepeater");
+		foreach (RepeaterItem repItem in rep.Items)
+		{
+			recList.Add(repItem.FindControl("UsersTableControlRow"));
+		}
+		return (UsersTableControlRow[])recList.ToArray(typeof(UsersTableControlRow));
+	}
+
+	protected override void SaveControlsToSession()
+	{
+		base.SaveControlsToSession();
+		if (this.CurrentSortOrder != null)
+			this.SaveToSession(this, "Order_By", this.CurrentSortOrder.ToXmlString());
+		this.SaveToSession(this, "Page_Index", this.PageIndex.ToString());
+		this.SaveToSession(this, "Page_Size", this.PageSize.ToString());
+		this.SaveToSession(this, "DeletedRecordIds", this.DeletedRecordIds);
+	}
+
+	protected override void ClearControlsFromSession()
+	{
+		base.ClearControlsFromSession();
+		this.RemoveFromSession(this, "Order_By");
+		this.RemoveFromSession(this, "Page_Index");
+		this.RemoveFromSession(this, "Page_Size");
+		this.RemoveFromSession(this, "DeletedRecordIds");
+	}
+
+	protected override void LoadViewState(object savedState)
+	{
+		base.LoadViewState(savedState);
+		string orderByStr = (string)ViewState["UsersTableControl_OrderBy"];
+		if (orderByStr != null && orderByStr.Length > 0)
+		{
+			this.CurrentSortOrder = OrderBy.FromXmlString(orderByStr);
+		}
+		if (ViewState["Page_Index"] != null)
+			this.PageIndex = (int)ViewState["Page_Index"];
+		if (ViewState["Page_Size"] != null)
+			this.PageSize = (int)ViewState["Page_Size"];
+		this.DeletedRecordIds = (string)ViewState["DeletedRecordIds"];
+	}
+
+	protected override object SaveViewState()
+	{
+		if (this.CurrentSortOrder != null)
+			ViewState["UsersTableControl_OrderBy"] = this.CurrentSortOrder.ToXmlString();
+		ViewState["Page_Index"] = this.PageIndex;
+		ViewState["Page_Size"] = this.PageSize;
+		ViewState["DeletedRecordIds"] = this.DeletedRecordIds;
+		return (base.SaveViewState());
+	}
+
+	#region "Properties"
+
+	public int PageSize {
+		get { return this._PageSize; }
+		set { this._PageSize = value; }
+	}
+
+	public int PageIndex {
+		get { return this._PageIndex; }
+		set { this._PageIndex = value; }
+	}
+
+	public int TotalRecords {
+		get { return this._TotalRecords; }
+		set {
+			this._TotalRecords = value;
+			if (this.PageSize > 0)
+				this.TotalPages = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(value) / Convert.ToDouble(this.PageSize)));
+		}
+	}
+
+	public int TotalPages {
+		get { return this._TotalPages; }
+		set { this._TotalPages = value; }
+	}
+
+	public bool DataChanged {
+		get { return this._DataChanged; }
+		set { this._DataChanged = value; }
+	}
+
+	public bool ResetData {
+		get { return this._ResetData; }
+		set { this._ResetData = value; }
+	}
+
+	public OrderBy CurrentSortOrder {
+		get { return this._CurrentSortOrder; }
+		set { this._CurrentSortOrder = value; }
+	}
+
+	public string DeletedRecordIds {
+		get { return this._DeletedRecordIds; }
+		set { this._DeletedRecordIds = value; }
+	}
+
+	public UsersRecord[] DataSource {
+		get { return this._DataSource; }
+		set { this._DataSource = value; }
+	}
+
+	public new BaseApplicationPage Page {
+		get { return ((BaseApplicationPage)base.Page); }
+	}
+
+	#endregion
+}
+
+#endregion
+
+}

@@ -1,0 +1,9 @@
+<%@ Control Language="C#" AutoEventWireup="false" Inherits="testing.UI.PaginationShort" %>
+<div>
+<asp:ImageButton id="_FirstPage" runat="server" AlternateText="First" CausesValidation="false" />
+<asp:ImageButton id="_PreviousPage" runat="server" AlternateText="Previous" CausesValidation="false" />
+Page <asp:TextBox id="_CurrentPage" runat="server" Columns="3" /> of <asp:Label id="_TotalPages" runat="server" />
+<asp:ImageButton id="_NextPage" runat="server" AlternateText="Next" CausesValidation="false" />
+<asp:ImageButton id="_LastPage" runat="server" AlternateText="Last" CausesValidation="false" />
+<asp:LinkButton id="_PageSizeButton" runat="server" Text="Go" CausesValidation="false" />
+</div>

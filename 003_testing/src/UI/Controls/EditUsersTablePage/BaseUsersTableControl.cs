@@ -1,0 +1,792 @@
+using System;
+using System.Collections;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using BaseClasses;
+using BaseClasses.Utils;
+using BaseClasses.Data;
+using testing.Business;
+
+namespace testing.UI.Controls.EditUsersTablePage
+{
+  // Base class for the UsersTableControl control on the EditUsersTablePage page: edits the users in a grid: search, sort, paging, add rows, delete and save all.
+  // Do not modify this class. Instead override any method in UsersTableControl.
+  public class BaseUsersTableControl : BaseApplicationTableControl
+  {
+    public BaseUsersTableControl()
+    {
+      this.Init += new EventHandler(Control_Init);
+      this.Load += new EventHandler(Control_Load);
+      this.PreRender += new EventHandler(Control_PreRender);
+    }
+
+    protected virtual void Control_Init(object sender, System.EventArgs e)
+    {
+      this.UsersPagination.FirstPage.Click += new ImageClickEventHandler(UsersPagination_FirstPage_Click);
+      this.UsersPagination.LastPage.Click += new ImageClickEventHandler(UsersPagination_LastPage_Click);
+      this.UsersPagination.NextPage.Click += new ImageClickEventHandler(UsersPagination_NextPage_Click);
+      this.UsersPagination.PreviousPage.Click += new ImageClickEventHandler(UsersPagination_PreviousPage_Click);
+      this.UsersPagination.PageSizeButton.Click += new EventHandler(UsersPagination_PageSizeButton_Click);
+      this.UsersAddButton.Click += new ImageClickEventHandler(UsersAddButton_Click);
+      this.UsersEditButton.Click += new ImageClickEventHandler(UsersEditButton_Click);
+      this.UsersDeleteButton.Click += new ImageClickEventHandler(UsersDeleteButton_Click);
+      this.UsersSaveButton.Click += new ImageClickEventHandler(UsersSaveButton_Click);
+      this.UsersRefreshButton.Click += new ImageClickEventHandler(UsersRefreshButton_Click);
+      this.UsersResetButton.Click += new ImageClickEventHandler(UsersResetButton_Click);
+      this.UsersSearchButton.Button.Click += new EventHandler(UsersSearchButton_Click);
+
+      // Values the user left on this page earlier come back from session.
+      if (!Page.IsPostBack)
+      {
+        if (this.InSession(this.UsersSearchArea))
+        {
+          this.UsersSearchArea.Text = this.GetFromSession(this.UsersSearchArea);
+        }
+      }
+      if (this.InSession(this, "Order_By"))
+      {
+        this.CurrentSortOrder = OrderBy.FromXmlString(this.GetFromSession(this, "Order_By", null));
+      }
+      else
+      {
+        this.CurrentSortOrder = new OrderBy(true, true);
+      }
+      this.PageSize = Convert.ToInt32(this.GetFromSession(this, "Page_Size", "10"));
+      this.PageIndex = Convert.ToInt32(this.GetFromSession(this, "Page_Index", "0"));
+      this.ClearControlsFromSession();
+    }
+
+    protected virtual void Control_Load(object sender, EventArgs e)
+    {
+      this.UsersDeleteButton.Attributes.Add("onClick", "return (confirm('" + Page.GetResourceValue("DeleteConfirm", "testing") + "'));");
+    }
+
+    // Loads the current page of records that match the search and filters, in the current sort order.
+    public virtual void LoadData()
+    {
+      WhereClause wc = this.CreateWhereClause();
+      if (wc != null && !wc.RunQuery)
+      {
+        this.TotalRecords = 0;
+        this.DataSource = new UsersRecord[0];
+        return;
+      }
+      this.TotalRecords = BaseUsersTable.GetRecordCount(wc);
+      if (this.TotalPages <= 0 || this.PageIndex < 0)
+      {
+        this.PageIndex = 0;
+      }
+      else if (this.DisplayLastPage || this.PageIndex >= this.TotalPages)
+      {
+        this.PageIndex = this.TotalPages - 1;
+      }
+      this.DataSource = BaseUsersTable.GetRecords(wc, this.CreateOrderBy(), this.PageIndex, this.PageSize);
+      this.AddNewRecords();
+    }
+
+    // Adds the blank rows asked for with the Add button after the loaded records.
+    protected virtual void AddNewRecords()
+    {
+      if (this.AddNewRecord <= 0)
+      {
+        return;
+      }
+      ArrayList list = new ArrayList(this.DataSource);
+      for (int i = 0; i < this.AddNewRecord; i++)
+      {
+        list.Add(new UsersRecord());
+      }
+      this.DataSource = (UsersRecord[])list.ToArray(typeof(UsersRecord));
+      this.AddNewRecord = 0;
+    }
+
+    public override void DataBind()
+    {
+      base.DataBind();
+      if (this.DataSource == null)
+      {
+        return;
+      }
+      this.UsersTotalItems.Text = this.TotalRecords.ToString();
+      this.BindPaginationControls();
+
+      Repeater rep = (Repeater)this.FindControl("UsersTableControlRepeater");
+      rep.DataSource = this.DataSource;
+      rep.DataBind();
+      int index = 0;
+      foreach (RepeaterItem repItem in rep.Items)
+      {
+        UsersTableControlRow recControl = (UsersTableControlRow)repItem.FindControl("UsersTableControlRow");
+        recControl.DataSource = this.DataSource[index];
+        recControl.DataBind();
+        recControl.Visible = !this.InDeletedRecordIds(recControl);
+        index++;
+      }
+    }
+
+    protected virtual void BindPaginationControls()
+    {
+      this.UsersPagination.FirstPage.Enabled = this.PageIndex > 0;
+      this.UsersPagination.PreviousPage.Enabled = this.PageIndex > 0;
+      this.UsersPagination.NextPage.Enabled = this.PageIndex < this.TotalPages - 1;
+      this.UsersPagination.LastPage.Enabled = this.PageIndex < this.TotalPages - 1;
+      this.UsersPagination.CurrentPage.Text = this.TotalPages > 0 ? (this.PageIndex + 1).ToString() : "0";
+      this.UsersPagination.PageSize.Text = this.PageSize.ToString();
+      this.UsersPagination.TotalItems.Text = this.TotalRecords.ToString();
+      this.UsersPagination.TotalPages.Text = this.TotalPages.ToString();
+    }
+
+    public virtual OrderBy CreateOrderBy()
+    {
+      return this.CurrentSortOrder;
+    }
+
+    // The search text matches any of the searched columns; each filter the user set must match too.
+    public virtual WhereClause CreateWhereClause()
+    {
+      UsersTable.Instance.InnerFilter = null;
+      WhereClause wc = new WhereClause();
+      if (MiscUtils.IsValueSelected(this.UsersSearchArea))
+      {
+        wc.iAND(this.CreateSearchClause(this.UsersSearchArea.Text.Trim()));
+      }
+      return wc;
+    }
+
+    protected virtual WhereClause CreateSearchClause(string searchText)
+    {
+      WhereClause search_wc = new WhereClause();
+      search_wc.iOR(BaseUsersTable.UserName0, BaseFilter.ComparisonOperator.Contains, searchText, true, false);
+      search_wc.iOR(BaseUsersTable.FirstName, BaseFilter.ComparisonOperator.Contains, searchText, true, false);
+      search_wc.iOR(BaseUsersTable.LastName, BaseFilter.ComparisonOperator.Contains, searchText, true, false);
+      search_wc.iOR(BaseUsersTable.EmailAddress, BaseFilter.ComparisonOperator.Contains, searchText, true, false);
+      search_wc.iOR(BaseUsersTable.Role, BaseFilter.ComparisonOperator.Contains, searchText, true, false);
+      return search_wc;
+    }
+
+    // Suggestions for the search box: values of the searched columns that contain the typed text.
+    public virtual string[] GetAutoCompletionList_UsersSearchArea(string prefixText, int count)
+    {
+      ArrayList resultList = new ArrayList();
+      UsersTable.Instance.InnerFilter = null;
+      WhereClause wc = this.CreateSearchClause(prefixText);
+      foreach (UsersRecord rec in BaseUsersTable.GetRecords(wc, null, 0, 100))
+      {
+        foreach (BaseColumn col in new BaseColumn[] {BaseUsersTable.UserName0, BaseUsersTable.FirstName, BaseUsersTable.LastName, BaseUsersTable.EmailAddress, BaseUsersTable.Role})
+        {
+          string resultItem = rec.Format(col);
+          if (resultList.Count < count && resultItem != null && StringUtils.InvariantUCase(resultItem).Contains(StringUtils.InvariantUCase(prefixText)) && !resultList.Contains(resultItem))
+          {
+            resultList.Add(resultItem);
+          }
+        }
+      }
+      resultList.Sort();
+      return (string[])resultList.ToArray(typeof(string));
+    }
+
+    private void Control_PreRender(object sender, System.EventArgs e)
+    {
+      try
+      {
+        DbUtils.StartTransaction();
+        if (!this.Page.ErrorOnPage && (this.Page.IsPageRefresh || this.DataChanged || this.ResetData))
+        {
+          this.LoadData();
+          this.DataBind();
+        }
+      }
+      catch (Exception ex)
+      {
+        MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
+      }
+      finally
+      {
+        DbUtils.EndTransaction();
+      }
+    }
+
+    protected override void SaveControlsToSession()
+    {
+      base.SaveControlsToSession();
+      this.SaveToSession(this.UsersSearchArea, this.UsersSearchArea.Text);
+      if (this.CurrentSortOrder != null)
+      {
+        this.SaveToSession(this, "Order_By", this.CurrentSortOrder.ToXmlString());
+      }
+      this.SaveToSession(this, "Page_Index", this.PageIndex.ToString());
+      this.SaveToSession(this, "Page_Size", this.PageSize.ToString());
+    }
+
+    protected override void ClearControlsFromSession()
+    {
+      base.ClearControlsFromSession();
+      this.RemoveFromSession(this.UsersSearchArea);
+      this.RemoveFromSession(this, "Order_By");
+      this.RemoveFromSession(this, "Page_Index");
+      this.RemoveFromSession(this, "Page_Size");
+    }
+
+    protected override void LoadViewState(object savedState)
+    {
+      base.LoadViewState(savedState);
+      string orderByStr = (string)ViewState["UsersTableControl_OrderBy"];
+      if (orderByStr != null && orderByStr.Length > 0)
+      {
+        this.CurrentSortOrder = OrderBy.FromXmlString(orderByStr);
+      }
+      string pageIndex = (string)ViewState["Page_Index"];
+      if (pageIndex != null)
+      {
+        this.PageIndex = Convert.ToInt32(pageIndex);
+      }
+      string pageSize = (string)ViewState["Page_Size"];
+      if (pageSize != null)
+      {
+        this.PageSize = Convert.ToInt32(pageSize);
+      }
+      this.DeletedRecordIds = (string)ViewState["DeletedRecordIds"];
+    }
+
+    protected override object SaveViewState()
+    {
+      if (this.CurrentSortOrder != null)
+      {
+        this.ViewState["UsersTableControl_OrderBy"] = this.CurrentSortOrder.ToXmlString();
+      }
+      this.ViewState["Page_Index"] = this.PageIndex.ToString();
+      this.ViewState["Page_Size"] = this.PageSize.ToString();
+      this.ViewState["DeletedRecordIds"] = this.DeletedRecordIds;
+      return base.SaveViewState();
+    }
+
+    public virtual void UsersPagination_FirstPage_Click(object sender, ImageClickEventArgs args)
+    {
+      try
+      {
+        DbUtils.StartTransaction();
+        this.PageIndex = 0;
+        this.DataChanged = true;
+        this.Page.CommitTransaction(sender);
+      }
+      catch (Exception ex)
+      {
+        this.Page.RollBackTransaction(sender);
+        this.Page.ErrorOnPage = true;
+        MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
+      }
+      finally
+      {
+        DbUtils.EndTransaction();
+      }
+    }
+
+    public virtual void UsersPagination_LastPage_Click(object sender, ImageClickEventArgs args)
+    {
+      try
+      {
+        DbUtils.StartTransaction();
+        this.DisplayLastPage = true;
+        this.DataChanged = true;
+        this.Page.CommitTransaction(sender);
+      }
+      catch (Exception ex)
+      {
+        this.Page.RollBackTransaction(sender);
+        this.Page.ErrorOnPage = true;
+        MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
+      }
+      finally
+      {
+        DbUtils.EndTransaction();
+      }
+    }
+
+    public virtual void UsersPagination_NextPage_Click(object sender, ImageClickEventArgs args)
+    {
+      try
+      {
+        DbUtils.StartTransaction();
+        this.PageIndex += 1;
+        this.DataChanged = true;
+        this.Page.CommitTransaction(sender);
+      }
+      catch (Exception ex)
+      {
+        this.Page.RollBackTransaction(sender);
+        this.Page.ErrorOnPage = true;
+        MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
+      }
+      finally
+      {
+        DbUtils.EndTransaction();
+      }
+    }
+
+    public virtual void UsersPagination_PreviousPage_Click(object sender, ImageClickEventArgs args)
+    {
+      try
+      {
+        DbUtils.StartTransaction();
+        if (this.PageIndex > 0)
+        {
+          this.PageIndex -= 1;
+        }
+        this.DataChanged = true;
+        this.Page.CommitTransaction(sender);
+      }
+      catch (Exception ex)
+      {
+        this.Page.RollBackTransaction(sender);
+        this.Page.ErrorOnPage = true;
+        MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
+      }
+      finally
+      {
+        DbUtils.EndTransaction();
+      }
+    }
+
+    public virtual void UsersPagination_PageSizeButton_Click(object sender, EventArgs args)
+    {
+      try
+      {
+        DbUtils.StartTransaction();
+        // The page box holds a 1-based page number.
+        int size;
+        if (int.TryParse(this.UsersPagination.PageSize.Text, out size) && size > 0)
+        {
+          this.PageSize = size;
+        }
+        int page;
+        if (int.TryParse(this.UsersPagination.CurrentPage.Text, out page))
+        {
+          this.PageIndex = page - 1;
+        }
+        this.DataChanged = true;
+        this.Page.CommitTransaction(sender);
+      }
+      catch (Exception ex)
+      {
+        this.Page.RollBackTransaction(sender);
+        this.Page.ErrorOnPage = true;
+        MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
+      }
+      finally
+      {
+        DbUtils.EndTransaction();
+      }
+    }
+
+    public virtual void UsersSearchButton_Click(object sender, EventArgs args)
+    {
+      try
+      {
+        DbUtils.StartTransaction();
+        this.PageIndex = 0;
+        this.DataChanged = true;
+        this.Page.CommitTransaction(sender);
+      }
+      catch (Exception ex)
+      {
+        this.Page.RollBackTransaction(sender);
+        this.Page.ErrorOnPage = true;
+        MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
+      }
+      finally
+      {
+        DbUtils.EndTransaction();
+      }
+    }
+
+    public virtual void UsersAddButton_Click(object sender, ImageClickEventArgs args)
+    {
+      try
+      {
+        DbUtils.StartTransaction();
+        this.AddNewRecord = 1;
+        this.DataChanged = true;
+        this.Page.CommitTransaction(sender);
+      }
+      catch (Exception ex)
+      {
+        this.Page.RollBackTransaction(sender);
+        this.Page.ErrorOnPage = true;
+        MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
+      }
+      finally
+      {
+        DbUtils.EndTransaction();
+      }
+    }
+
+    public virtual void UsersEditButton_Click(object sender, ImageClickEventArgs args)
+    {
+      string url = "../Users/EditUsersPage.aspx?Users={PK}";
+      bool success = true;
+      try
+      {
+        DbUtils.StartTransaction();
+        url = this.ModifyRedirectUrl(url, "", false);
+        url = this.Page.ModifyRedirectUrl(url, "", false);
+        this.Page.CommitTransaction(sender);
+      }
+      catch (Exception ex)
+      {
+        this.Page.RollBackTransaction(sender);
+        success = false;
+        this.Page.ErrorOnPage = true;
+        MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
+      }
+      finally
+      {
+        DbUtils.EndTransaction();
+      }
+      if (success)
+      {
+        this.Page.ShouldSaveControlsToSession = true;
+        this.Page.Response.Redirect(url);
+      }
+    }
+
+    public virtual void UsersDeleteButton_Click(object sender, ImageClickEventArgs args)
+    {
+      try
+      {
+        DbUtils.StartTransaction();
+        if (!this.Page.IsPageRefresh)
+        {
+          this.DeleteSelectedRecords(true);
+        }
+        this.Page.CommitTransaction(sender);
+      }
+      catch (Exception ex)
+      {
+        this.Page.RollBackTransaction(sender);
+        this.Page.ErrorOnPage = true;
+        MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
+      }
+      finally
+      {
+        DbUtils.EndTransaction();
+      }
+    }
+
+    public virtual void UsersSaveButton_Click(object sender, ImageClickEventArgs args)
+    {
+      try
+      {
+        DbUtils.StartTransaction();
+        if (!this.Page.IsPageRefresh)
+        {
+          this.SaveData();
+        }
+        this.Page.CommitTransaction(sender);
+      }
+      catch (Exception ex)
+      {
+        this.Page.RollBackTransaction(sender);
+        this.Page.ErrorOnPage = true;
+        MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
+      }
+      finally
+      {
+        DbUtils.EndTransaction();
+      }
+    }
+
+    public virtual void UsersRefreshButton_Click(object sender, ImageClickEventArgs args)
+    {
+      try
+      {
+        DbUtils.StartTransaction();
+        this.DataChanged = true;
+        this.Page.CommitTransaction(sender);
+      }
+      catch (Exception ex)
+      {
+        this.Page.RollBackTransaction(sender);
+        this.Page.ErrorOnPage = true;
+        MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
+      }
+      finally
+      {
+        DbUtils.EndTransaction();
+      }
+    }
+
+    public virtual void UsersResetButton_Click(object sender, ImageClickEventArgs args)
+    {
+      try
+      {
+        DbUtils.StartTransaction();
+        this.UsersSearchArea.Text = "";
+        this.CurrentSortOrder.Reset();
+        this.PageIndex = 0;
+        this.DataChanged = true;
+        this.Page.CommitTransaction(sender);
+      }
+      catch (Exception ex)
+      {
+        this.Page.RollBackTransaction(sender);
+        this.Page.ErrorOnPage = true;
+        MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
+      }
+      finally
+      {
+        DbUtils.EndTransaction();
+      }
+    }
+
+    // Saves every visible row and deletes the rows marked for deletion.
+    public virtual void SaveData()
+    {
+      foreach (UsersTableControlRow recCtl in this.GetRecordControls())
+      {
+        if (this.InDeletedRecordIds(recCtl))
+        {
+          recCtl.Delete();
+        }
+        else if (recCtl.Visible)
+        {
+          recCtl.SaveData();
+        }
+      }
+      this.DeletedRecordIds = null;
+      this.DataChanged = true;
+      this.ResetData = true;
+    }
+
+    public void AddToDeletedRecordIds(UsersTableControlRow rec)
+    {
+      this.DeletedRecordIds = this.DeletedRecordIds + "[" + rec.RecordUniqueId + "]";
+    }
+
+    private bool InDeletedRecordIds(UsersTableControlRow rec)
+    {
+      return this.DeletedRecordIds != null && rec.RecordUniqueId != null && this.DeletedRecordIds.IndexOf("[" + rec.RecordUniqueId + "]") >= 0;
+    }
+
+    public string DeletedRecordIds
+    {
+      get { return this._DeletedRecordIds; }
+      set { this._DeletedRecordIds = value; }
+    }
+    private string _DeletedRecordIds;
+
+    public int AddNewRecord
+    {
+      get { return this._AddNewRecord; }
+      set { this._AddNewRecord = value; }
+    }
+    private int _AddNewRecord = 0;
+
+    public override string ModifyRedirectUrl(string url, string arg, bool bEncrypt)
+    {
+      if (this.AreAnyUrlParametersForMe(url, arg))
+      {
+        UsersTableControlRow recCtl = this.GetSelectedRecordControl();
+        if (recCtl == null && url.IndexOf("{") >= 0)
+        {
+          throw new Exception(Page.GetResourceValue("Err:NoRecSelected", "testing"));
+        }
+        UsersRecord rec = null;
+        if (recCtl != null)
+        {
+          rec = recCtl.GetRecord();
+        }
+        return this.ModifyRedirectUrl(url, arg, rec, bEncrypt);
+      }
+      return url;
+    }
+
+    // The first checked row in repeater order, or null.
+    public UsersTableControlRow GetSelectedRecordControl()
+    {
+      UsersTableControlRow[] selectedList = this.GetSelectedRecordControls();
+      return selectedList.Length > 0 ? selectedList[0] : null;
+    }
+
+    public UsersTableControlRow[] GetSelectedRecordControls()
+    {
+      ArrayList selectedList = new ArrayList();
+      foreach (UsersTableControlRow recControl in this.GetRecordControls())
+      {
+        if (recControl.UsersRecordRowSelection.Checked)
+        {
+          selectedList.Add(recControl);
+        }
+      }
+      return (UsersTableControlRow[])selectedList.ToArray(typeof(UsersTableControlRow));
+    }
+
+    // Deletes the checked rows; with deferDeletion they are only hidden and deleted on Save.
+    public virtual void DeleteSelectedRecords(bool deferDeletion)
+    {
+      UsersTableControlRow[] recList = this.GetSelectedRecordControls();
+      if (recList.Length == 0)
+      {
+        throw new Exception(Page.GetResourceValue("Err:NoRecSelected", "testing"));
+      }
+      foreach (UsersTableControlRow recCtl in recList)
+      {
+        if (deferDeletion)
+        {
+          if (!recCtl.IsNewRecord)
+          {
+            this.AddToDeletedRecordIds(recCtl);
+          }
+          recCtl.Visible = false;
+          recCtl.UsersRecordRowSelection.Checked = false;
+          continue;
+        }
+        if (!recCtl.IsNewRecord)
+        {
+          BaseUsersTable.DeleteRecord(KeyValue.XmlToKey(recCtl.RecordUniqueId));
+        }
+      }
+      this.DataChanged = true;
+      this.ResetData = true;
+    }
+
+    public UsersTableControlRow[] GetRecordControls()
+    {
+      ArrayList recList = new ArrayList();
+      Repeater rep = (Repeater)this.FindControl("UsersTableControlRepeater");
+      foreach (RepeaterItem repItem in rep.Items)
+      {
+        UsersTableControlRow recControl = (UsersTableControlRow)repItem.FindControl("UsersTableControlRow");
+        recList.Add(recControl);
+      }
+      return (UsersTableControlRow[])recList.ToArray(typeof(UsersTableControlRow));
+    }
+
+    #region Properties
+
+    public int PageSize
+    {
+      get { return this._PageSize; }
+      set { this._PageSize = value; }
+    }
+    private int _PageSize = 0;
+
+    public int PageIndex
+    {
+      get { return this._PageIndex; }
+      set { this._PageIndex = value; }
+    }
+    private int _PageIndex = 0;
+
+    public int TotalRecords
+    {
+      get { return this._TotalRecords; }
+      set { this._TotalRecords = value; }
+    }
+    private int _TotalRecords = 0;
+
+    public bool DisplayLastPage
+    {
+      get { return this._DisplayLastPage; }
+      set { this._DisplayLastPage = value; }
+    }
+    private bool _DisplayLastPage = false;
+
+    public bool DataChanged
+    {
+      get { return this._DataChanged; }
+      set { this._DataChanged = value; }
+    }
+    private bool _DataChanged = false;
+
+    public bool ResetData
+    {
+      get { return this._ResetData; }
+      set { this._ResetData = value; }
+    }
+    private bool _ResetData = false;
+
+    public OrderBy CurrentSortOrder
+    {
+      get { return this._CurrentSortOrder; }
+      set { this._CurrentSortOrder = value; }
+    }
+    private OrderBy _CurrentSortOrder = null;
+
+    public UsersRecord[] DataSource
+    {
+      get { return this._DataSource; }
+      set { this._DataSource = value; }
+    }
+    private UsersRecord[] _DataSource = null;
+
+    public int TotalPages
+    {
+      get { return this.PageSize > 0 ? (this.TotalRecords + this.PageSize - 1) / this.PageSize : 1; }
+    }
+
+    public BaseApplicationPage Page
+    {
+      get { return ((BaseApplicationPage)base.Page); }
+    }
+
+    public System.Web.UI.WebControls.TextBox UsersSearchArea
+    {
+      get { return (System.Web.UI.WebControls.TextBox)MiscUtils.FindControlRecursively(this, "UsersSearchArea"); }
+    }
+
+    public System.Web.UI.WebControls.Label UsersTotalItems
+    {
+      get { return (System.Web.UI.WebControls.Label)MiscUtils.FindControlRecursively(this, "UsersTotalItems"); }
+    }
+
+    public System.Web.UI.WebControls.ImageButton UsersAddButton
+    {
+      get { return (System.Web.UI.WebControls.ImageButton)MiscUtils.FindControlRecursively(this, "UsersAddButton"); }
+    }
+
+    public System.Web.UI.WebControls.ImageButton UsersEditButton
+    {
+      get { return (System.Web.UI.WebControls.ImageButton)MiscUtils.FindControlRecursively(this, "UsersEditButton"); }
+    }
+
+    public System.Web.UI.WebControls.ImageButton UsersDeleteButton
+    {
+      get { return (System.Web.UI.WebControls.ImageButton)MiscUtils.FindControlRecursively(this, "UsersDeleteButton"); }
+    }
+
+    public System.Web.UI.WebControls.ImageButton UsersSaveButton
+    {
+      get { return (System.Web.UI.WebControls.ImageButton)MiscUtils.FindControlRecursively(this, "UsersSaveButton"); }
+    }
+
+    public System.Web.UI.WebControls.ImageButton UsersRefreshButton
+    {
+      get { return (System.Web.UI.WebControls.ImageButton)MiscUtils.FindControlRecursively(this, "UsersRefreshButton"); }
+    }
+
+    public System.Web.UI.WebControls.ImageButton UsersResetButton
+    {
+      get { return (System.Web.UI.WebControls.ImageButton)MiscUtils.FindControlRecursively(this, "UsersResetButton"); }
+    }
+
+    public IThemeButton UsersSearchButton
+    {
+      get { return (IThemeButton)MiscUtils.FindControlRecursively(this, "UsersSearchButton"); }
+    }
+
+    public IPagination UsersPagination
+    {
+      get { return (IPagination)MiscUtils.FindControlRecursively(this, "UsersPagination"); }
+    }
+
+    #endregion
+  }
+
+  /// <summary>
+  /// This class adds nothing; all behaviour comes from BaseUsersTableControl.
+  /// </summary>
+  public class UsersTableControl : BaseUsersTableControl
+  {
+  }
+}
