@@ -936,6 +936,8 @@ public class BasePriorityLevelRecordControl : BaseApplicationRecordControl
     protected override void LoadViewState(object savedState)
     {
         base.LoadViewState(savedState);
+        string checkSum = (string)this.ViewState["CheckSum"];
+        if (checkSum != null && checkSum.Length > 0) this.CheckSum = checkSum;
         
         // ViewState holds booleans and integers as strings, written by SaveViewState.
         string isNewRecord = (string)ViewState["IsNewRecord"];

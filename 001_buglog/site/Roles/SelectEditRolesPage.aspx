@@ -20,15 +20,12 @@
 <asp:UpdateProgress ID="RolesRecordControlUpdateProgress" runat="server" AssociatedUpdatePanelID="RolesRecordControlUpdatePanel"><ProgressTemplate>Working...</ProgressTemplate></asp:UpdateProgress>
 <asp:UpdatePanel ID="RolesRecordControlUpdatePanel" runat="server" UpdateMode="Conditional"><ContentTemplate>
 <buglog:RolesRecordControl ID="RolesRecordControl" runat="server">
-  <h2><asp:Literal ID="RolesTitle" runat="server" Text="Roles" /></h2>
-  <p><asp:ImageButton ID="RolesNewButton" runat="server" AlternateText="New" ToolTip="New" CausesValidation="false" /> <asp:ImageButton ID="RolesDeleteButton" runat="server" AlternateText="Delete" ToolTip="Delete" CausesValidation="false" /> <asp:ImageButton ID="RolesSaveButton" runat="server" AlternateText="Save" ToolTip="Save" /> <asp:ImageButton ID="RolesRefreshButton" runat="server" AlternateText="Refresh" ToolTip="Refresh" CausesValidation="false" /></p>
+  <p><asp:ImageButton ID="RolesNewButton" runat="server" AlternateText="New" ToolTip="New" CausesValidation="false" /> <asp:ImageButton ID="RolesDeleteButton" runat="server" AlternateText="Delete" ToolTip="Delete" CausesValidation="false" /> <asp:ImageButton ID="RolesSaveButton" runat="server" AlternateText="Save" ToolTip="Save" /></p>
   <uc:PaginationShort ID="RolesPagination" runat="server" />
-  <asp:Panel ID="RolesRecordControlPanel" runat="server">
   <table>
     <tr><th><asp:Literal ID="UserIDLabel" runat="server" Text="User" /></th><td><asp:DropDownList ID="UserId1" runat="server" /> <Compat:RequiredFieldValidator ID="UserId1RequiredFieldValidator" runat="server" ControlToValidate="UserId1" ErrorMessage="User is required." Text="*" Display="Dynamic" InitialValue="--PLEASE_SELECT--" /></td></tr>
     <tr><th><asp:Literal ID="RoleLabel" runat="server" Text="Role" /></th><td><asp:TextBox ID="Role" runat="server" MaxLength="50" /> <BC:TextBoxMaxLengthValidator ID="RoleTextBoxMaxLengthValidator" runat="server" ControlToValidate="Role" MaxLength="50" ErrorMessage="Role is too long (at most 50 characters)." Text="*" Display="Dynamic" /></td></tr>
   </table>
-  </asp:Panel>
 </buglog:RolesRecordControl>
 </ContentTemplate></asp:UpdatePanel>
 <uc:Footer ID="PageFooter" runat="server" />

@@ -20,15 +20,15 @@
 <asp:UpdateProgress ID="RolesTableControlUpdateProgress" runat="server" AssociatedUpdatePanelID="RolesTableControlUpdatePanel"><ProgressTemplate>Working...</ProgressTemplate></asp:UpdateProgress>
 <asp:UpdatePanel ID="RolesTableControlUpdatePanel" runat="server" UpdateMode="Conditional"><ContentTemplate>
 <buglog:RolesTableControl ID="RolesTableControl" runat="server">
-  <h2><asp:Literal ID="RolesTitle" runat="server" Text="Roles" /> (<asp:Label ID="RolesTotalItems" runat="server" Text="" />)</h2>
-  <p><asp:ImageButton ID="RolesNewButton" runat="server" AlternateText="New" ToolTip="New" CausesValidation="false" /> <asp:ImageButton ID="RolesEditButton" runat="server" AlternateText="Edit" ToolTip="Edit" CausesValidation="false" /> <asp:ImageButton ID="RolesDeleteButton" runat="server" AlternateText="Delete" ToolTip="Delete" CausesValidation="false" /> <asp:ImageButton ID="RolesRefreshButton" runat="server" AlternateText="Refresh" ToolTip="Refresh" CausesValidation="false" /></p>
+  <h2>Roles (<asp:Label ID="RolesTotalItems" runat="server" Text="" />)</h2>
+  <p><asp:ImageButton ID="RolesNewButton" runat="server" AlternateText="New" ToolTip="New" CausesValidation="false" /> <asp:ImageButton ID="RolesEditButton" runat="server" AlternateText="Edit" ToolTip="Edit" CausesValidation="false" /> <asp:ImageButton ID="RolesDeleteButton" runat="server" AlternateText="Delete" ToolTip="Delete" CausesValidation="false" /></p>
   <uc:Pagination ID="RolesPagination" runat="server" />
   <table border="1" cellspacing="0" cellpadding="3">
-  <tr><th><asp:CheckBox ID="RolesToggleAll" runat="server" onclick="var c=this.form.getElementsByTagName('input');for(var i=0;i<c.length;i++){if(c[i].type=='checkbox'&&c[i]!=this)c[i].checked=this.checked;}" /></th><th></th><th><asp:LinkButton ID="UserIDLabel1" runat="server" Text="User" CausesValidation="false" /></th><th><asp:LinkButton ID="RoleLabel1" runat="server" Text="Role" CausesValidation="false" /></th></tr>
+  <tr><th></th><th></th><th><asp:LinkButton ID="UserIDLabel1" runat="server" Text="User" CausesValidation="false" /></th><th><asp:LinkButton ID="RoleLabel1" runat="server" Text="Role" CausesValidation="false" /></th></tr>
   <asp:Repeater ID="RolesTableControlRepeater" runat="server"><ItemTemplate>
     <buglog:RolesTableControlRow ID="RolesTableControlRow" runat="server"><tr>
       <td><asp:CheckBox ID="RolesRecordRowSelection" runat="server" /></td>
-      <td><asp:ImageButton ID="RolesRowViewButton" runat="server" AlternateText="View" ToolTip="View" CausesValidation="false" /> <asp:ImageButton ID="RolesRowEditButton" runat="server" AlternateText="Edit" ToolTip="Edit" CausesValidation="false" /> <asp:ImageButton ID="RolesRowDeleteButton" runat="server" AlternateText="Delete" ToolTip="Delete" CausesValidation="false" /></td>
+      <td><asp:ImageButton ID="RolesRowViewButton" runat="server" AlternateText="View" ToolTip="View" CausesValidation="false" /></td>
       <td><asp:Literal ID="UserId1" runat="server" Text="" /></td>
       <td><asp:Literal ID="Role" runat="server" Text="" /></td>
     </tr></buglog:RolesTableControlRow>

@@ -41,6 +41,7 @@
           </sel:RolesRecordControl>
         </ContentTemplate>
       </asp:UpdatePanel>
+      <asp:UpdateProgress ID="RolesRecordControlUpdateProgress" runat="server" AssociatedUpdatePanelID="RolesRecordControlUpdatePanel"><ProgressTemplate>Loading…</ProgressTemplate></asp:UpdateProgress>
       <div>
         <uc:ThemeButton ID="OKButton" runat="server" Button-Text="OK" Button-CausesValidation="false" />
         <uc:ThemeButton ID="EditButton" runat="server" Button-Text="Edit" Button-CausesValidation="false" />

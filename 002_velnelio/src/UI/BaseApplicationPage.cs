@@ -1,9 +1,11 @@
 using System;
 using System.Collections;
+using System.Reflection;
 using System.Web;
 using System.Web.UI;
 
 using BaseClasses;
+using BaseClasses.Data;
 using BaseClasses.Utils;
 
 namespace velnelio.UI
@@ -46,15 +48,8 @@ namespace velnelio.UI
 
 			this._modifyRedirectUrlInProgress = true;
 			try {
-				// Positional arguments become named placeholders: argument "Grid:ID,Name" turns "{0}"
-				// into "{Grid:ID}" and "{1}" into "{Name}".
-				if (arg != null && arg.Length > 0) {
-					string[] arrArgs = arg.Split(',');
-					for (int i = 0; i < arrArgs.Length; i++) {
-						url = url.Replace("{" + i.ToString() + "}", "{" + arrArgs[i] + "}");
-					}
-					arg = "";
-				}
+				url = NameArguments(url, arg);
+				arg = "";
 
 				ArrayList controls = new ArrayList();
 				GetAllRecordAndTableControls(this, controls);
@@ -86,6 +81,32 @@ namespace velnelio.UI
 			finally {
 				this._modifyRedirectUrlInProgress = false;
 			}
+		}
+
+		/// <summary>
+		/// Positional arguments become named placeholders: argument "Grid:ID,Name" turns "{0}" into
+		/// "{Grid:ID}" and "{1}" into "{Name}".
+		/// </summary>
+		internal static string NameArguments(string url, string arg)
+		{
+			if (arg != null && arg.Length > 0) {
+				string[] arrArgs = arg.Split(',');
+				for (int i = 0; i < arrArgs.Length; i++) {
+					url = url.Replace("{" + i.ToString() + "}", "{" + arrArgs[i] + "}");
+				}
+			}
+			return url;
+		}
+
+		/// <summary>
+		/// The table of this site with the given code name (BugsSummary gives
+		/// velnelio.Business.BugsSummaryTable.Instance), or null.
+		/// </summary>
+		public static PrimaryKeyTable FindTable(string codeName)
+		{
+			Type tableType = codeName == null ? null : typeof(BaseApplicationPage).Assembly.GetType("velnelio.Business." + codeName + "Table");
+			FieldInfo instance = tableType == null ? null : tableType.GetField("Instance", BindingFlags.Public | BindingFlags.Static);
+			return instance == null ? null : instance.GetValue(null) as PrimaryKeyTable;
 		}
 
 		private static void GetAllRecordAndTableControls(Control ctl, ArrayList controlList)

@@ -44,12 +44,7 @@ namespace velnelio.UI
 			if (url == null) {
 				return false;
 			}
-			if (arg != null && arg.Length > 0) {
-				string[] arrArgs = arg.Split(',');
-				for (int i = 0; i < arrArgs.Length; i++) {
-					url = url.Replace("{" + i.ToString() + "}", "{" + arrArgs[i] + "}");
-				}
-			}
+			url = BaseApplicationPage.NameArguments(url, arg);
 			int start = 0;
 			while (start < url.Length) {
 				int open = url.IndexOf('{', start);

@@ -7,7 +7,7 @@
 <form id="Form1" runat="server">
 <BaseClasses:BasePageSettings id="PageSettings" runat="server" />
 <BaseClasses:ScrollCoordinates id="ScrollCoordinates" runat="server" />
-<asp:ScriptManager id="scriptManager1" runat="server" EnablePartialRendering="true" />
+<asp:ScriptManager id="scriptManager1" runat="server" EnablePartialRendering="true" EnablePageMethods="true" />
 <uc:Header id="PageHeader" runat="server" />
 <table><tr><td valign="top"><uc:Menu id="MenuV" runat="server" /></td><td valign="top">
 <asp:UpdateProgress id="BugsSummaryRecordControlUpdateProgress" runat="server" AssociatedUpdatePanelID="BugsSummaryRecordControlUpdatePanel"><ProgressTemplate>Loading...</ProgressTemplate></asp:UpdateProgress>
@@ -20,14 +20,14 @@
 <div><asp:Literal id="StatusIDLabel" runat="server" Text="Status" /> <asp:DropDownList id="StatusID" runat="server" /> <app:FvLlsHyperLink id="StatusIDFvLlsHyperLink" runat="server" Text="..." Target="_blank" NavigateUrl="~/Shared/LargeListSelector.aspx?Table=Status&amp;Field=StatusID&amp;DisplayField=Status&amp;Target=StatusID" /> <Sample:RequiredFieldValidator id="StatusIDRequiredFieldValidator" runat="server" ControlToValidate="StatusID" ErrorMessage="Status is required." Text="*" Display="Dynamic" InitialValue="--PLEASE_SELECT--" /></div>
 <div><asp:Literal id="AssignedLabel" runat="server" Text="Assigned To" /> <asp:DropDownList id="Assigned" runat="server" /> <app:FvLlsHyperLink id="AssignedFvLlsHyperLink" runat="server" Text="..." Target="_blank" NavigateUrl="~/Shared/LargeListSelector.aspx?Table=Users&amp;Field=UserID&amp;DisplayField=LastName&amp;Target=Assigned" /></div>
 <div><asp:Literal id="FixedByLabel" runat="server" Text="Fixed By" /> <asp:DropDownList id="FixedBy" runat="server" /> <app:FvLlsHyperLink id="FixedByFvLlsHyperLink" runat="server" Text="..." Target="_blank" NavigateUrl="~/Shared/LargeListSelector.aspx?Table=Users&amp;Field=UserID&amp;DisplayField=LastName&amp;Target=FixedBy" /></div>
-<div><asp:Literal id="DescriptionLabel" runat="server" Text="Description" /> <asp:TextBox id="Description" runat="server" TextMode="MultiLine" Rows="3" Columns="50" /> <BaseClasses:TextBoxMaxLengthValidator id="DescriptionTextBoxMaxLengthValidator" runat="server" ControlToValidate="Description" MaxLength="450" ErrorMessage="Description is too long (at most 450 characters)." Text="*" Display="Dynamic" /></div>
-<div><asp:Literal id="EnvironmentLabel" runat="server" Text="Environment" /> <asp:TextBox id="Environment" runat="server" TextMode="MultiLine" Rows="3" Columns="50" /> <BaseClasses:TextBoxMaxLengthValidator id="EnvironmentTextBoxMaxLengthValidator" runat="server" ControlToValidate="Environment" MaxLength="450" ErrorMessage="Environment is too long (at most 450 characters)." Text="*" Display="Dynamic" /></div>
-<div><asp:Literal id="StepsToReproduceLabel" runat="server" Text="Steps To Reproduce" /> <asp:TextBox id="StepsToReproduce" runat="server" TextMode="MultiLine" Rows="3" Columns="50" /> <BaseClasses:TextBoxMaxLengthValidator id="StepsToReproduceTextBoxMaxLengthValidator" runat="server" ControlToValidate="StepsToReproduce" MaxLength="450" ErrorMessage="Steps To Reproduce is too long (at most 450 characters)." Text="*" Display="Dynamic" /></div>
+<div><asp:Literal id="DescriptionLabel" runat="server" Text="Description" /> <asp:TextBox id="Description" runat="server" Columns="60" /> <BaseClasses:TextBoxMaxLengthValidator id="DescriptionTextBoxMaxLengthValidator" runat="server" ControlToValidate="Description" MaxLength="450" ErrorMessage="Description is too long (at most 450 characters)." Text="*" Display="Dynamic" /></div>
+<div><asp:Literal id="EnvironmentLabel" runat="server" Text="Environment" /> <asp:TextBox id="Environment" runat="server" Columns="60" /> <BaseClasses:TextBoxMaxLengthValidator id="EnvironmentTextBoxMaxLengthValidator" runat="server" ControlToValidate="Environment" MaxLength="450" ErrorMessage="Environment is too long (at most 450 characters)." Text="*" Display="Dynamic" /></div>
+<div><asp:Literal id="StepsToReproduceLabel" runat="server" Text="Steps To Reproduce" /> <asp:TextBox id="StepsToReproduce" runat="server" Columns="60" /> <BaseClasses:TextBoxMaxLengthValidator id="StepsToReproduceTextBoxMaxLengthValidator" runat="server" ControlToValidate="StepsToReproduce" MaxLength="450" ErrorMessage="Steps To Reproduce is too long (at most 450 characters)." Text="*" Display="Dynamic" /></div>
 <div><asp:Literal id="NoteLabel" runat="server" Text="Note" /> <FCKeditorV2:FCKeditor id="Note" runat="server" TextMode="MultiLine" Rows="5" Columns="50" /></div>
 <div><asp:Literal id="ImageAttachmentLabel" runat="server" Text="Image Attachment" /> <asp:FileUpload id="ImageAttachment" runat="server" /></div>
 </rc:BugsSummaryRecordControl>
 <div><uc:ThemeButton id="SaveButton" runat="server" Button-Text="Save" /> <uc:ThemeButton id="CancelButton" runat="server" Button-Text="Cancel" Button-CausesValidation="false" /></div>
-</ContentTemplate></asp:UpdatePanel>
+</ContentTemplate><Triggers><asp:PostBackTrigger ControlID="SaveButton" /></Triggers></asp:UpdatePanel>
 <Sample:ValidationSummary id="ValidationSummary1" runat="server" />
 </td></tr></table>
 <uc:Footer id="PageFooter" runat="server" />

@@ -7,7 +7,7 @@
 <form id="Form1" runat="server">
 <BaseClasses:BasePageSettings id="PageSettings" runat="server" />
 <BaseClasses:ScrollCoordinates id="ScrollCoordinates" runat="server" />
-<asp:ScriptManager id="scriptManager1" runat="server" EnablePartialRendering="true" />
+<asp:ScriptManager id="scriptManager1" runat="server" EnablePartialRendering="true" EnablePageMethods="true" />
 <uc:Header id="PageHeader" runat="server" />
 <table><tr><td valign="top"><uc:Menu id="MenuV" runat="server" /></td><td valign="top">
 <asp:UpdateProgress id="RolesTableControlUpdateProgress" runat="server" AssociatedUpdatePanelID="RolesTableControlUpdatePanel"><ProgressTemplate>Loading...</ProgressTemplate></asp:UpdateProgress>

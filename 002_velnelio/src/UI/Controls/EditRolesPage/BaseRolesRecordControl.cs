@@ -215,18 +215,13 @@ namespace velnelio.UI.Controls.EditRolesPage
       // For required columns (already referenced), this just refreshes it.
       // For non-required enumerations, the dropdown must be populated before calling DataBind.
 
-      // Update the values in the Role list
+      // Show the Role text
             
       if (this.DataSource.RoleSpecified) {
-        // 100 is the maxItems cap on items loaded into each list.
-        this.PopulateRoleDropDownList(this.DataSource.Role, 100);
+        this.Role.Text = this.DataSource.Format(velnelio.Business.BaseRolesTable.Role);
       } else {
-        // A record not yet created preselects the column default. A stored record with no value
-        // preselects nothing.
-        if (! this.DataSource.IsCreated)
-          this.PopulateRoleDropDownList(velnelio.Business.BaseRolesTable.Role.DefaultValue, 100);
-        else
-          this.PopulateRoleDropDownList(null, 100);
+        // A record not yet created shows the column default.
+        this.Role.Text = velnelio.Business.BaseRolesTable.Role.Format(velnelio.Business.BaseRolesTable.Role.DefaultValue);
       }
 
       // Update the values in the UserId1 list
@@ -294,7 +289,7 @@ namespace velnelio.UI.Controls.EditRolesPage
 
       
       // Populate the Role column from Role
-      this.DataSource.Parse(MiscUtils.GetValueSelectedPageRequest(this.Role), velnelio.Business.BaseRolesTable.Role);
+      this.DataSource.Parse(this.Role.Text, velnelio.Business.BaseRolesTable.Role);
       
       // Populate the UserId0 column from UserId1
       this.DataSource.Parse(MiscUtils.GetValueSelectedPageRequest(this.UserId1), velnelio.Business.BaseRolesTable.UserId0);
@@ -523,7 +518,6 @@ namespace velnelio.UI.Controls.EditRolesPage
       this.UserId1AddRecordLink.Attributes["onClick"] = "window.open('" + this.UserId1AddRecordLink.Attributes["RedirectUrl"] + "','_blank', 'width=900, height=700, resizable, scrollbars, modal=yes'); return false;";
 
       this.UserId1AddRecordLink.Click += new System.Web.UI.ImageClickEventHandler(UserId1AddRecordLink_Click);
-      this.Role.SelectedIndexChanged += new EventHandler(Role_SelectedIndexChanged);
       this.UserId1.SelectedIndexChanged += new EventHandler(UserId1_SelectedIndexChanged);
     }
 
@@ -634,65 +628,6 @@ namespace velnelio.UI.Controls.EditRolesPage
       set { _DisplayLastPage = value; }
     }
 
-    public virtual WhereClause CreateWhereClause_RoleDropDownList()
-    {
-      WhereClause wc = new WhereClause();
-      return wc;
-    }
-
-    /// <summary>
-    /// Fills the 'Role' list with the proper data.
-    /// </summary>
-    protected virtual void PopulateRoleDropDownList(string selectedValue, int maxItems)
-    {
-      // Setup the WHERE and the ORDER BY clause by calling the CreateWhereClause_RoleDropDownList function.
-      WhereClause wc = CreateWhereClause_RoleDropDownList();
-      OrderBy orderBy = new OrderBy(false, true);
-      orderBy.Add(velnelio.Business.BaseRolesTable.Role, OrderByItem.OrderDir.Asc);
-
-      // Refresh the list
-      this.Role.Items.Clear();
-
-      
-      
-      
-      // At most maxItems Role values, in ascending order. Each item's text is the formatted value.
-      ArrayList valuesArray = new ArrayList(velnelio.Business.BaseRolesTable.GetValues(velnelio.Business.BaseRolesTable.Role, wc, orderBy, maxItems));
-      foreach (string itemValue in valuesArray) {
-        String itemText = (string)velnelio.Business.BaseRolesTable.Role.Format(itemValue);
-        ListItem item = new ListItem(itemText, itemValue);
-        this.Role.Items.Add(item);
-      }
-      
-
-      // When the value matches no loaded item, in either raw or formatted form, it is inserted at
-      // the top and selected. A current value beyond the maxItems cap therefore still shows.
-      if (selectedValue != null && selectedValue.Length > 0 && 
-          ! MiscUtils.SetSelectedValue(this.Role, selectedValue) && 
-          ! MiscUtils.SetSelectedValue(this.Role, velnelio.Business.BaseRolesTable.Role.Format(selectedValue)) ) {
-        
-        // If no items are selected, then we need to add selectedValue to the list.
-        // If RequiresLookup is set to false, we'll instead create a list item with a Value.
-        // Otherwise we'll try to use the lookup value instead.
-        
-
-        string itemText = (string)velnelio.Business.BaseRolesTable.Role.Format(selectedValue);
-        ListItem itemSelected = new ListItem(itemText, selectedValue);
-        itemSelected.Selected = true;
-        this.Role.Items.Insert(0, itemSelected);
-      } 
-
-
-
-      // check to see if we should add the --PLEASE_SELECT-- item
-      
-      {
-        // Inserted last at index 0, so the prompt is always first and any inserted current value
-        // sits second.
-        this.Role.Items.Insert(0, new ListItem(Page.GetResourceValue("Txt:PleaseSelect", "velnelio"), "--PLEASE_SELECT--"));
-      }
-    }
-    
     public virtual WhereClause CreateWhereClause_UserId1DropDownList()
     {
       WhereClause wc = new WhereClause();
@@ -795,27 +730,6 @@ namespace velnelio.UI.Controls.EditRolesPage
       
     }  
 
-    /// <summary>
-    /// Reselects the posted value. If no item matches, the value is re-added at the top so the
-    /// selection survives.
-    /// </summary>
-    protected virtual void Role_SelectedIndexChanged(object sender, EventArgs args)
-    {
-
-      
-      // Set the currently selected value to the list
-      string selectedValue = MiscUtils.GetValueSelectedPageRequest(this.Role);
-      if(selectedValue != null && selectedValue.Length > 0 && 
-        !MiscUtils.SetSelectedValue(this.Role, selectedValue) &&
-        !MiscUtils.SetSelectedValue(this.Role, velnelio.Business.BaseRolesTable.Role.Format(selectedValue)) ) {
-        
-        string itemText = (string)velnelio.Business.BaseRolesTable.Role.Format(selectedValue);
-        ListItem itemSelected = new ListItem(itemText, selectedValue);
-        itemSelected.Selected = true;
-        this.Role.Items.Insert(0, itemSelected);
-      }
-    }
-
     protected virtual void UserId1_SelectedIndexChanged(object sender, EventArgs args)
     {
 
@@ -837,9 +751,9 @@ namespace velnelio.UI.Controls.EditRolesPage
     
 		#region Special Properties
 
-    public System.Web.UI.WebControls.DropDownList Role { get {
+    public System.Web.UI.WebControls.TextBox Role { get {
         // The control is looked up by ID on every access, so the IDs here must match the markup.
-        System.Web.UI.WebControls.DropDownList ctrl = (System.Web.UI.WebControls.DropDownList)BaseClasses.Utils.MiscUtils.FindControlRecursively(this, "Role");
+        System.Web.UI.WebControls.TextBox ctrl = (System.Web.UI.WebControls.TextBox)BaseClasses.Utils.MiscUtils.FindControlRecursively(this, "Role");
         return ctrl;
       } }
     public System.Web.UI.WebControls.Literal RoleLabel { get {

@@ -7,6 +7,8 @@ using BaseClasses;
 using BaseClasses.Utils;
 using BaseClasses.Data;
 using testing.Business;
+using ReportTools.ReportCreator;
+using ReportTools.Shared;
 
 namespace testing.UI.Controls.BugsSummaryWebReport
 {
@@ -29,6 +31,8 @@ namespace testing.UI.Controls.BugsSummaryWebReport
       this.BugsSummaryPagination.PreviousPage.Click += new ImageClickEventHandler(BugsSummaryPagination_PreviousPage_Click);
       this.BugsSummaryPagination.PageSizeButton.Click += new EventHandler(BugsSummaryPagination_PageSizeButton_Click);
       this.BugIdLabel.Click += new EventHandler(BugIdLabel_Click);
+      this.BugsSummaryPDFButton.Click += new ImageClickEventHandler(BugsSummaryPDFButton_Click);
+      this.Page.RegisterPostBackTrigger(this.BugsSummaryPDFButton, MiscUtils.GetParentControlObject(this, "BugsSummaryTableControlUpdatePanel"));
       this.BugsSummaryExportButton.Click += new ImageClickEventHandler(BugsSummaryExportButton_Click);
       this.Page.RegisterPostBackTrigger(this.BugsSummaryExportButton, MiscUtils.GetParentControlObject(this, "BugsSummaryTableControlUpdatePanel"));
       this.BugsSummaryExportExcelButton.Click += new ImageClickEventHandler(BugsSummaryExportExcelButton_Click);
@@ -629,6 +633,66 @@ namespace testing.UI.Controls.BugsSummaryWebReport
       }
     }
 
+    public virtual void BugsSummaryPDFButton_Click(object sender, ImageClickEventArgs args)
+    {
+      try
+      {
+        DbUtils.StartTransaction();
+        PDFReport report = new PDFReport();
+        report.SpecificReportFileName = this.Page.Server.MapPath("BugsSummaryWebReport.BugsSummaryPDFButton.report");
+        report.Title = "BugsSummary";
+        report.AddColumn(BaseBugsSummaryTable.BugId.Name, ReportEnum.Align.Right, "${BugsSummaryTable.BugId.Name}", ReportEnum.Align.Right, 15);
+        report.AddColumn(BaseBugsSummaryTable.Date0.Name, ReportEnum.Align.Right, "${BugsSummaryTable.Date0.Name}", ReportEnum.Align.Right, 15);
+        report.AddColumn(BaseBugsSummaryTable.UserId0.Name, ReportEnum.Align.Left, "${BugsSummaryTable.UserId0.Name}", ReportEnum.Align.Left, 20);
+        report.AddColumn(BaseBugsSummaryTable.PriorityID.Name, ReportEnum.Align.Left, "${BugsSummaryTable.PriorityID.Name}", ReportEnum.Align.Left, 20);
+        report.AddColumn(BaseBugsSummaryTable.StatusID.Name, ReportEnum.Align.Left, "${BugsSummaryTable.StatusID.Name}", ReportEnum.Align.Left, 20);
+        report.AddColumn(BaseBugsSummaryTable.Assigned.Name, ReportEnum.Align.Left, "${BugsSummaryTable.Assigned.Name}", ReportEnum.Align.Left, 20);
+        report.AddColumn(BaseBugsSummaryTable.FixedBy.Name, ReportEnum.Align.Left, "${BugsSummaryTable.FixedBy.Name}", ReportEnum.Align.Left, 20);
+        report.AddColumn(BaseBugsSummaryTable.Description.Name, ReportEnum.Align.Left, "${BugsSummaryTable.Description.Name}", ReportEnum.Align.Left, 20);
+        report.AddColumn(BaseBugsSummaryTable.Environment.Name, ReportEnum.Align.Left, "${BugsSummaryTable.Environment.Name}", ReportEnum.Align.Left, 20);
+        report.AddColumn(BaseBugsSummaryTable.StepsToReproduce.Name, ReportEnum.Align.Left, "${BugsSummaryTable.StepsToReproduce.Name}", ReportEnum.Align.Left, 20);
+        report.Page = this.Page.GetResourceValue("Txt:Page", "testing");
+        report.ApplicationPath = this.Page.MapPath(this.Page.Request.ApplicationPath);
+        WhereClause wc = this.CreateWhereClause();
+        // All matching rows, 1000 at a time.
+        for (int pageIndex = 0; wc.RunQuery; pageIndex++)
+        {
+          BugsSummaryRecord[] itemList = BaseBugsSummaryTable.GetRecords(wc, this.CreateOrderBy(), pageIndex, 1000);
+          foreach (BugsSummaryRecord rec in itemList)
+          {
+            report.AddData("${BugsSummaryTable.BugId.Name}", rec.Format(BaseBugsSummaryTable.BugId), ReportEnum.Align.Right, 100);
+            report.AddData("${BugsSummaryTable.Date0.Name}", rec.Format(BaseBugsSummaryTable.Date0), ReportEnum.Align.Right, 100);
+            report.AddData("${BugsSummaryTable.UserId0.Name}", rec.Format(BaseBugsSummaryTable.UserId0), ReportEnum.Align.Left, 100);
+            report.AddData("${BugsSummaryTable.PriorityID.Name}", rec.Format(BaseBugsSummaryTable.PriorityID), ReportEnum.Align.Left, 100);
+            report.AddData("${BugsSummaryTable.StatusID.Name}", rec.Format(BaseBugsSummaryTable.StatusID), ReportEnum.Align.Left, 100);
+            report.AddData("${BugsSummaryTable.Assigned.Name}", rec.Format(BaseBugsSummaryTable.Assigned), ReportEnum.Align.Left, 100);
+            report.AddData("${BugsSummaryTable.FixedBy.Name}", rec.Format(BaseBugsSummaryTable.FixedBy), ReportEnum.Align.Left, 100);
+            report.AddData("${BugsSummaryTable.Description.Name}", rec.Format(BaseBugsSummaryTable.Description), ReportEnum.Align.Left, 100);
+            report.AddData("${BugsSummaryTable.Environment.Name}", rec.Format(BaseBugsSummaryTable.Environment), ReportEnum.Align.Left, 100);
+            report.AddData("${BugsSummaryTable.StepsToReproduce.Name}", rec.Format(BaseBugsSummaryTable.StepsToReproduce), ReportEnum.Align.Left, 100);
+            report.WriteRow();
+          }
+          if (itemList.Length < 1000)
+          {
+            break;
+          }
+        }
+        report.Close();
+        NetUtils.WriteResponseBinaryAttachment(this.Page.Response, report.Title + ".pdf", report.ReportInByteArray, 0, true);
+        this.Page.CommitTransaction(sender);
+      }
+      catch (Exception ex)
+      {
+        this.Page.RollBackTransaction(sender);
+        this.Page.ErrorOnPage = true;
+        MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
+      }
+      finally
+      {
+        DbUtils.EndTransaction();
+      }
+    }
+
     public virtual void BugsSummaryExportButton_Click(object sender, ImageClickEventArgs args)
     {
       try
@@ -821,6 +885,11 @@ namespace testing.UI.Controls.BugsSummaryWebReport
     public System.Web.UI.WebControls.LinkButton BugIdLabel
     {
       get { return (System.Web.UI.WebControls.LinkButton)MiscUtils.FindControlRecursively(this, "BugIdLabel"); }
+    }
+
+    public System.Web.UI.WebControls.ImageButton BugsSummaryPDFButton
+    {
+      get { return (System.Web.UI.WebControls.ImageButton)MiscUtils.FindControlRecursively(this, "BugsSummaryPDFButton"); }
     }
 
     public System.Web.UI.WebControls.ImageButton BugsSummaryExportButton

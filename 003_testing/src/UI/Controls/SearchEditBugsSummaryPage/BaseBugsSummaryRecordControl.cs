@@ -1107,6 +1107,8 @@ public class BaseBugsSummaryRecordControl : BaseApplicationRecordControl
   protected override void LoadViewState(object savedState)
   {
     base.LoadViewState(savedState);
+    string checkSum = (string)this.ViewState["CheckSum"];
+    if (checkSum != null && checkSum.Length > 0) this.CheckSum = checkSum;
     string isNewRecord = (string)ViewState["IsNewRecord"];
     if (isNewRecord != null && isNewRecord.Length > 0)
       this.IsNewRecord = Boolean.Parse(isNewRecord);

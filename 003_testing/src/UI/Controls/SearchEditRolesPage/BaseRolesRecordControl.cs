@@ -1325,6 +1325,8 @@ if(Utils.MiscUtils.IsValueSelected(temp_Try_UserIDFilter))
   {
     // Load Base state.
     base.LoadViewState(savedState);
+    string checkSum = (string)this.ViewState["CheckSum"];
+    if (checkSum != null && checkSum.Length > 0) this.CheckSum = checkSum;
     
     string isNewRecord = (string)ViewState["IsNewRecord"];
     // A missing or empty value keeps the current IsNewRecord. Boolean.Parse accepts the "True" or

@@ -1331,6 +1331,8 @@ public class BaseStatusRecordControl : BaseApplicationRecordControl
                 protected override void LoadViewState(Object savedState)
                 {
                         base.LoadViewState(savedState);
+                        string checkSum = (string)this.ViewState["CheckSum"];
+                        if (checkSum != null && checkSum.Length > 0) this.CheckSum = checkSum;
 
                         string isNewRecord = (string)this.ViewState["IsNewRecord"];
                         if (isNewRecord != null && isNewRecord.Length > 0)

@@ -1431,6 +1431,8 @@ public class BaseBugsSummaryRecordControl  : BaseApplicationRecordControl
         protected override void LoadViewState(object savedState)
         {
             base.LoadViewState(savedState);
+            string checkSum = (string)this.ViewState["CheckSum"];
+            if (checkSum != null && checkSum.Length > 0) this.CheckSum = checkSum;
             
             // These ViewState keys must match the ones written in SaveViewState.
             string isNewRecord = (string)ViewState["IsNewRecord"];

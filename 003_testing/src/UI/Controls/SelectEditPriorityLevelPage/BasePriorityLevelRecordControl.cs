@@ -1095,6 +1095,8 @@ ArrayList PriorityLevelFilter_filter = null;
         protected override void LoadViewState(object savedState)
         {
             base.LoadViewState(savedState);
+            string checkSum = (string)this.ViewState["CheckSum"];
+            if (checkSum != null && checkSum.Length > 0) this.CheckSum = checkSum;
 
             string isNewRecord = (string)this.ViewState["IsNewRecord"];
             if (isNewRecord != null && isNewRecord.Length > 0)

@@ -1321,6 +1321,8 @@ public class BaseRolesRecordControl : BaseApplicationRecordControl
         protected override void LoadViewState(object savedState)
         {
             base.LoadViewState(savedState); 
+            string checkSum = (string)this.ViewState["CheckSum"];
+            if (checkSum != null && checkSum.Length > 0) this.CheckSum = checkSum;
             
             // Boolean.Parse accepts only "True" or "False", ignoring case. That is the form
             // written by SaveViewState.

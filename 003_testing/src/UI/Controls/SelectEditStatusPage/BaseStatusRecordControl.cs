@@ -1016,6 +1016,8 @@ public class BaseStatusRecordControl
             // On a postback this runs after Control_Init, so the page index and sort order from
             // view state replace the ones read from session there.
             base.LoadViewState(savedState);
+            string checkSum = (string)this.ViewState["CheckSum"];
+            if (checkSum != null && checkSum.Length > 0) this.CheckSum = checkSum;
 
             string isNewRecord = (string)ViewState["IsNewRecord"];
             if (isNewRecord != null && isNewRecord.Length > 0) {

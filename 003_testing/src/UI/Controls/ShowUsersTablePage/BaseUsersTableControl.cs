@@ -7,6 +7,8 @@ using BaseClasses;
 using BaseClasses.Utils;
 using BaseClasses.Data;
 using testing.Business;
+using ReportTools.ReportCreator;
+using ReportTools.Shared;
 
 namespace testing.UI.Controls.ShowUsersTablePage
 {
@@ -38,6 +40,10 @@ namespace testing.UI.Controls.ShowUsersTablePage
       this.UsersEditButton.Click += new ImageClickEventHandler(UsersEditButton_Click);
       this.UsersCopyButton.Click += new ImageClickEventHandler(UsersCopyButton_Click);
       this.UsersDeleteButton.Click += new ImageClickEventHandler(UsersDeleteButton_Click);
+      this.UsersPDFButton.Click += new ImageClickEventHandler(UsersPDFButton_Click);
+      this.Page.RegisterPostBackTrigger(this.UsersPDFButton, MiscUtils.GetParentControlObject(this, "UsersTableControlUpdatePanel"));
+      this.UsersWordButton.Click += new ImageClickEventHandler(UsersWordButton_Click);
+      this.Page.RegisterPostBackTrigger(this.UsersWordButton, MiscUtils.GetParentControlObject(this, "UsersTableControlUpdatePanel"));
       this.UsersExportButton.Click += new ImageClickEventHandler(UsersExportButton_Click);
       this.Page.RegisterPostBackTrigger(this.UsersExportButton, MiscUtils.GetParentControlObject(this, "UsersTableControlUpdatePanel"));
       this.UsersExportExcelButton.Click += new ImageClickEventHandler(UsersExportExcelButton_Click);
@@ -758,6 +764,110 @@ namespace testing.UI.Controls.ShowUsersTablePage
       }
     }
 
+    public virtual void UsersPDFButton_Click(object sender, ImageClickEventArgs args)
+    {
+      try
+      {
+        DbUtils.StartTransaction();
+        PDFReport report = new PDFReport();
+        report.SpecificReportFileName = this.Page.Server.MapPath("ShowUsersTablePage.UsersPDFButton.report");
+        report.Title = "Users";
+        report.AddColumn(BaseUsersTable.RegistrationDate.Name, ReportEnum.Align.Right, "${UsersTable.RegistrationDate.Name}", ReportEnum.Align.Right, 15);
+        report.AddColumn(BaseUsersTable.UserName0.Name, ReportEnum.Align.Left, "${UsersTable.UserName0.Name}", ReportEnum.Align.Left, 20);
+        report.AddColumn(BaseUsersTable.FirstName.Name, ReportEnum.Align.Left, "${UsersTable.FirstName.Name}", ReportEnum.Align.Left, 20);
+        report.AddColumn(BaseUsersTable.LastName.Name, ReportEnum.Align.Left, "${UsersTable.LastName.Name}", ReportEnum.Align.Left, 20);
+        report.AddColumn(BaseUsersTable.EmailAddress.Name, ReportEnum.Align.Left, "${UsersTable.EmailAddress.Name}", ReportEnum.Align.Left, 20);
+        report.AddColumn(BaseUsersTable.Role.Name, ReportEnum.Align.Left, "${UsersTable.Role.Name}", ReportEnum.Align.Left, 20);
+        report.Page = this.Page.GetResourceValue("Txt:Page", "testing");
+        report.ApplicationPath = this.Page.MapPath(this.Page.Request.ApplicationPath);
+        WhereClause wc = this.CreateWhereClause();
+        // All matching rows, 1000 at a time.
+        for (int pageIndex = 0; wc.RunQuery; pageIndex++)
+        {
+          UsersRecord[] itemList = BaseUsersTable.GetRecords(wc, this.CreateOrderBy(), pageIndex, 1000);
+          foreach (UsersRecord rec in itemList)
+          {
+            report.AddData("${UsersTable.RegistrationDate.Name}", rec.Format(BaseUsersTable.RegistrationDate), ReportEnum.Align.Right, 100);
+            report.AddData("${UsersTable.UserName0.Name}", rec.Format(BaseUsersTable.UserName0), ReportEnum.Align.Left, 100);
+            report.AddData("${UsersTable.FirstName.Name}", rec.Format(BaseUsersTable.FirstName), ReportEnum.Align.Left, 100);
+            report.AddData("${UsersTable.LastName.Name}", rec.Format(BaseUsersTable.LastName), ReportEnum.Align.Left, 100);
+            report.AddData("${UsersTable.EmailAddress.Name}", rec.Format(BaseUsersTable.EmailAddress), ReportEnum.Align.Left, 100);
+            report.AddData("${UsersTable.Role.Name}", rec.Format(BaseUsersTable.Role), ReportEnum.Align.Left, 100);
+            report.WriteRow();
+          }
+          if (itemList.Length < 1000)
+          {
+            break;
+          }
+        }
+        report.Close();
+        NetUtils.WriteResponseBinaryAttachment(this.Page.Response, report.Title + ".pdf", report.ReportInByteArray, 0, true);
+        this.Page.CommitTransaction(sender);
+      }
+      catch (Exception ex)
+      {
+        this.Page.RollBackTransaction(sender);
+        this.Page.ErrorOnPage = true;
+        MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
+      }
+      finally
+      {
+        DbUtils.EndTransaction();
+      }
+    }
+
+    public virtual void UsersWordButton_Click(object sender, ImageClickEventArgs args)
+    {
+      try
+      {
+        DbUtils.StartTransaction();
+        WordReport report = new WordReport();
+        report.SpecificReportFileName = this.Page.Server.MapPath("ShowUsersTablePage.UsersWordButton.report");
+        report.Title = "Users";
+        report.AddColumn(BaseUsersTable.RegistrationDate.Name, ReportEnum.Align.Right, "${UsersTable.RegistrationDate.Name}", ReportEnum.Align.Right, 15);
+        report.AddColumn(BaseUsersTable.UserName0.Name, ReportEnum.Align.Left, "${UsersTable.UserName0.Name}", ReportEnum.Align.Left, 20);
+        report.AddColumn(BaseUsersTable.FirstName.Name, ReportEnum.Align.Left, "${UsersTable.FirstName.Name}", ReportEnum.Align.Left, 20);
+        report.AddColumn(BaseUsersTable.LastName.Name, ReportEnum.Align.Left, "${UsersTable.LastName.Name}", ReportEnum.Align.Left, 20);
+        report.AddColumn(BaseUsersTable.EmailAddress.Name, ReportEnum.Align.Left, "${UsersTable.EmailAddress.Name}", ReportEnum.Align.Left, 20);
+        report.AddColumn(BaseUsersTable.Role.Name, ReportEnum.Align.Left, "${UsersTable.Role.Name}", ReportEnum.Align.Left, 20);
+        report.Page = this.Page.GetResourceValue("Txt:Page", "testing");
+        report.ApplicationPath = this.Page.MapPath(this.Page.Request.ApplicationPath);
+        WhereClause wc = this.CreateWhereClause();
+        // All matching rows, 1000 at a time.
+        for (int pageIndex = 0; wc.RunQuery; pageIndex++)
+        {
+          UsersRecord[] itemList = BaseUsersTable.GetRecords(wc, this.CreateOrderBy(), pageIndex, 1000);
+          foreach (UsersRecord rec in itemList)
+          {
+            report.AddData("${UsersTable.RegistrationDate.Name}", rec.Format(BaseUsersTable.RegistrationDate), ReportEnum.Align.Right, 100);
+            report.AddData("${UsersTable.UserName0.Name}", rec.Format(BaseUsersTable.UserName0), ReportEnum.Align.Left, 100);
+            report.AddData("${UsersTable.FirstName.Name}", rec.Format(BaseUsersTable.FirstName), ReportEnum.Align.Left, 100);
+            report.AddData("${UsersTable.LastName.Name}", rec.Format(BaseUsersTable.LastName), ReportEnum.Align.Left, 100);
+            report.AddData("${UsersTable.EmailAddress.Name}", rec.Format(BaseUsersTable.EmailAddress), ReportEnum.Align.Left, 100);
+            report.AddData("${UsersTable.Role.Name}", rec.Format(BaseUsersTable.Role), ReportEnum.Align.Left, 100);
+            report.WriteRow();
+          }
+          if (itemList.Length < 1000)
+          {
+            break;
+          }
+        }
+        report.save();
+        NetUtils.WriteResponseBinaryAttachment(this.Page.Response, report.Title + ".doc", report.ReportInByteArray, 0, true);
+        this.Page.CommitTransaction(sender);
+      }
+      catch (Exception ex)
+      {
+        this.Page.RollBackTransaction(sender);
+        this.Page.ErrorOnPage = true;
+        MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
+      }
+      finally
+      {
+        DbUtils.EndTransaction();
+      }
+    }
+
     public virtual void UsersExportButton_Click(object sender, ImageClickEventArgs args)
     {
       try
@@ -1087,6 +1197,16 @@ namespace testing.UI.Controls.ShowUsersTablePage
     public System.Web.UI.WebControls.ImageButton UsersDeleteButton
     {
       get { return (System.Web.UI.WebControls.ImageButton)MiscUtils.FindControlRecursively(this, "UsersDeleteButton"); }
+    }
+
+    public System.Web.UI.WebControls.ImageButton UsersPDFButton
+    {
+      get { return (System.Web.UI.WebControls.ImageButton)MiscUtils.FindControlRecursively(this, "UsersPDFButton"); }
+    }
+
+    public System.Web.UI.WebControls.ImageButton UsersWordButton
+    {
+      get { return (System.Web.UI.WebControls.ImageButton)MiscUtils.FindControlRecursively(this, "UsersWordButton"); }
     }
 
     public System.Web.UI.WebControls.ImageButton UsersExportButton
