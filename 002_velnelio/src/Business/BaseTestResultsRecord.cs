@@ -4,7 +4,7 @@ using System.Web;
 using BaseClasses;
 using BaseClasses.Data;
 using BaseClasses.Data.SqlProvider;
-using Validators;
+using BaseClasses.Web.UI.Validators;
 
 
 namespace velnelio.Business

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Validators;
+using BaseClasses.Web.UI.Validators;
 using BaseClasses.Utils;
 using BaseClasses.Web.UI.WebControls;
 using BaseClasses.Data;

@@ -7,7 +7,7 @@ using BaseClasses;
 using BaseClasses.Data;
 using BaseClasses.Web.UI.WebControls;
 using BaseClasses.Utils;
-using Validators;
+using BaseClasses.Web.UI.Validators;
 using testing;
 using testing.Business;
 using testing.Data;
