@@ -220,6 +220,7 @@ public class BasePriorityLevelRecordControl : BaseApplicationRecordControl
 
         // The checksum is captured only while CheckSum is empty. The value from the first bind is
         // kept until SaveData clears it, and that kept value is what SaveData compares against.
+        if (this.DataSource.IsCreated && this.DataSource.GetID().ToXmlString() != this.RecordUniqueId) this.CheckSum = ""; // another record is shown now
         if (this.DataSource.GetCheckSumValue() != null){
             if (this.CheckSum == null || this.CheckSum.Trim().Length == 0) {
                 this.CheckSum = this.DataSource.GetCheckSumValue().Value;

@@ -10,13 +10,18 @@ using Xunit;
 
 namespace Tests.Data
 {
-    public class DataRuleTests
+    public class DataRuleTests : IDisposable
     {
         private readonly ThingTable t = ThingTable.Instance;
 
         public DataRuleTests()
         {
             t.Seed();
+        }
+
+        public void Dispose()
+        {
+            t.Drop();
         }
 
         private string Names(WhereClause wc)
@@ -98,6 +103,17 @@ namespace Tests.Data
             composite.AddElement("a", "x<&\"y");
             composite.AddElement("b", "2");
             Assert.Equal(composite.ToXmlString(), KeyValue.XmlToKey(composite.ToXmlString()).ToXmlString());
+        }
+
+        [Fact]
+        public void AForeignKeyShowsTheReferencedDisplayValueAndTakesItOrTheKey()
+        {
+            BaseRecord banana = (BaseRecord)t.GetRecordData("2", true);
+            Assert.Equal("Apple", banana.Format(t.Parent));
+            banana.Parse("Cherry", t.Parent);
+            Assert.Equal("3", banana.GetString(t.Parent));
+            banana.Parse("4", t.Parent);
+            Assert.Equal("apricot", banana.Format(t.Parent));
         }
 
         [Fact]

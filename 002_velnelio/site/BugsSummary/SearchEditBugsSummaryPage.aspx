@@ -9,7 +9,6 @@
 <html>
 <head id="Head1" runat="server">
   <title><asp:Literal ID="PageTitle" runat="server" Text="Search and Edit Bugs" /></title>
-  <script type="text/javascript" src="../Shared/popup.js"></script>
 </head>
 <body id="Body1" runat="server">
   <form id="Form1" runat="server" enctype="multipart/form-data">
@@ -59,7 +58,7 @@
                   <asp:TextBox ID="Date1" runat="server" />
                   <velnelio:CalendarExtendarClass ID="Date1CalendarExtender" runat="server" TargetControlID="Date1" />
                   <Compat:RequiredFieldValidator ID="Date1RequiredFieldValidator" runat="server" ControlToValidate="Date1" ErrorMessage="Date is required." Text="*" Display="Dynamic" />
-                  <BaseClasses:TextBoxMaxLengthValidator ID="Date1TextBoxMaxLengthValidator" runat="server" ControlToValidate="Date1" ErrorMessage="Date is too long." Text="*" Display="Dynamic" />
+                  <BaseClasses:TextBoxMaxLengthValidator ID="Date1TextBoxMaxLengthValidator" runat="server" ControlToValidate="Date1" ErrorMessage="Date is too long." Text="*" Display="Dynamic" EnableClientScript="false" />
                 </td></tr>
                 <tr><td>
                   <asp:Literal ID="TaskIDLabel" runat="server" Text="Task" />
@@ -121,19 +120,19 @@
                   <asp:Literal ID="DescriptionLabel" runat="server" Text="Description" />
                 </td><td>
                   <asp:TextBox ID="Description" runat="server" />
-                  <BaseClasses:TextBoxMaxLengthValidator ID="DescriptionTextBoxMaxLengthValidator" runat="server" ControlToValidate="Description" ErrorMessage="Description is too long." Text="*" Display="Dynamic" />
+                  <BaseClasses:TextBoxMaxLengthValidator ID="DescriptionTextBoxMaxLengthValidator" runat="server" ControlToValidate="Description" ErrorMessage="Description is too long." Text="*" Display="Dynamic" EnableClientScript="false" />
                 </td></tr>
                 <tr><td>
                   <asp:Literal ID="EnvironmentLabel" runat="server" Text="Environment" />
                 </td><td>
                   <asp:TextBox ID="Environment" runat="server" />
-                  <BaseClasses:TextBoxMaxLengthValidator ID="EnvironmentTextBoxMaxLengthValidator" runat="server" ControlToValidate="Environment" ErrorMessage="Environment is too long." Text="*" Display="Dynamic" />
+                  <BaseClasses:TextBoxMaxLengthValidator ID="EnvironmentTextBoxMaxLengthValidator" runat="server" ControlToValidate="Environment" ErrorMessage="Environment is too long." Text="*" Display="Dynamic" EnableClientScript="false" />
                 </td></tr>
                 <tr><td>
                   <asp:Literal ID="StepsToReproduceLabel" runat="server" Text="Steps To Reproduce" />
                 </td><td>
                   <asp:TextBox ID="StepsToReproduce" runat="server" />
-                  <BaseClasses:TextBoxMaxLengthValidator ID="StepsToReproduceTextBoxMaxLengthValidator" runat="server" ControlToValidate="StepsToReproduce" ErrorMessage="Steps To Reproduce is too long." Text="*" Display="Dynamic" />
+                  <BaseClasses:TextBoxMaxLengthValidator ID="StepsToReproduceTextBoxMaxLengthValidator" runat="server" ControlToValidate="StepsToReproduce" ErrorMessage="Steps To Reproduce is too long." Text="*" Display="Dynamic" EnableClientScript="false" />
                 </td></tr>
                 <tr><td>
                   <asp:Literal ID="NoteLabel" runat="server" Text="Note" />

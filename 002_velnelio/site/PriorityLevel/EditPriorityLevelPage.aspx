@@ -8,7 +8,6 @@
 <html>
 <head id="Head1" runat="server">
   <title><asp:Literal ID="PageTitle" runat="server" Text="Edit Priority Level" /></title>
-  <script type="text/javascript" src="../Shared/popup.js"></script>
 </head>
 <body id="Body1" runat="server">
   <form id="Form1" runat="server">
@@ -31,7 +30,7 @@
               </td><td>
                 <asp:TextBox ID="PriorityLevel" runat="server" />
                 <Compat:RequiredFieldValidator ID="PriorityLevelRequiredFieldValidator" runat="server" ControlToValidate="PriorityLevel" ErrorMessage="Priority Level is required." Text="*" Display="Dynamic" />
-                <BaseClasses:TextBoxMaxLengthValidator ID="PriorityLevelTextBoxMaxLengthValidator" runat="server" ControlToValidate="PriorityLevel" ErrorMessage="Priority Level is too long." Text="*" Display="Dynamic" />
+                <BaseClasses:TextBoxMaxLengthValidator ID="PriorityLevelTextBoxMaxLengthValidator" runat="server" ControlToValidate="PriorityLevel" ErrorMessage="Priority Level is too long." Text="*" Display="Dynamic" EnableClientScript="false" />
               </td></tr>
             </table>
           </sel:PriorityLevelRecordControl>

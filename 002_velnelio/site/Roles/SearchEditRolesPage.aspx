@@ -7,7 +7,6 @@
 <html>
 <head id="Head1" runat="server">
   <title><asp:Literal ID="PageTitle" runat="server" Text="Search and Edit Roles" /></title>
-  <script type="text/javascript" src="../Shared/popup.js"></script>
 </head>
 <body id="Body1" runat="server">
   <form id="Form1" runat="server">
@@ -32,7 +31,7 @@
                   <asp:Literal ID="RoleLabel1" runat="server" Text="Role" />
                 </td><td>
                   <asp:TextBox ID="Role" runat="server" />
-                  <BaseClasses:TextBoxMaxLengthValidator ID="RoleTextBoxMaxLengthValidator" runat="server" ControlToValidate="Role" ErrorMessage="Role is too long." Text="*" Display="Dynamic" />
+                  <BaseClasses:TextBoxMaxLengthValidator ID="RoleTextBoxMaxLengthValidator" runat="server" ControlToValidate="Role" ErrorMessage="Role is too long." Text="*" Display="Dynamic" EnableClientScript="false" />
                 </td></tr>
                 <tr><td>
                   <asp:Literal ID="UserIDLabel1" runat="server" Text="User" />

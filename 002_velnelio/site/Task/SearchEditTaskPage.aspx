@@ -9,7 +9,6 @@
 <html>
 <head id="Head1" runat="server">
   <title><asp:Literal ID="PageTitle" runat="server" Text="Search and Edit Tasks" /></title>
-  <script type="text/javascript" src="../Shared/popup.js"></script>
 </head>
 <body id="Body1" runat="server">
   <form id="Form1" runat="server">
@@ -65,20 +64,20 @@
                   <asp:TextBox ID="StartedDate" runat="server" />
                   <velnelio:CalendarExtendarClass ID="StartedDateCalendarExtender" runat="server" TargetControlID="StartedDate" />
                   <Compat:RequiredFieldValidator ID="StartedDateRequiredFieldValidator" runat="server" ControlToValidate="StartedDate" ErrorMessage="Started Date is required." Text="*" Display="Dynamic" />
-                  <BaseClasses:TextBoxMaxLengthValidator ID="StartedDateTextBoxMaxLengthValidator" runat="server" ControlToValidate="StartedDate" ErrorMessage="Started Date is too long." Text="*" Display="Dynamic" />
+                  <BaseClasses:TextBoxMaxLengthValidator ID="StartedDateTextBoxMaxLengthValidator" runat="server" ControlToValidate="StartedDate" ErrorMessage="Started Date is too long." Text="*" Display="Dynamic" EnableClientScript="false" />
                 </td></tr>
                 <tr><td>
                   <asp:Literal ID="TaskDscriptionLabel" runat="server" Text="Description" />
                 </td><td>
                   <asp:TextBox ID="TaskDscription" runat="server" />
-                  <BaseClasses:TextBoxMaxLengthValidator ID="TaskDscriptionTextBoxMaxLengthValidator" runat="server" ControlToValidate="TaskDscription" ErrorMessage="Description is too long." Text="*" Display="Dynamic" />
+                  <BaseClasses:TextBoxMaxLengthValidator ID="TaskDscriptionTextBoxMaxLengthValidator" runat="server" ControlToValidate="TaskDscription" ErrorMessage="Description is too long." Text="*" Display="Dynamic" EnableClientScript="false" />
                 </td></tr>
                 <tr><td>
                   <asp:Literal ID="ExpectedEndDateLabel" runat="server" Text="Expected End Date" />
                 </td><td>
                   <asp:TextBox ID="ExpectedEndDate" runat="server" />
                   <velnelio:CalendarExtendarClass ID="ExpectedEndDateCalendarExtender" runat="server" TargetControlID="ExpectedEndDate" />
-                  <BaseClasses:TextBoxMaxLengthValidator ID="ExpectedEndDateTextBoxMaxLengthValidator" runat="server" ControlToValidate="ExpectedEndDate" ErrorMessage="Expected End Date is too long." Text="*" Display="Dynamic" />
+                  <BaseClasses:TextBoxMaxLengthValidator ID="ExpectedEndDateTextBoxMaxLengthValidator" runat="server" ControlToValidate="ExpectedEndDate" ErrorMessage="Expected End Date is too long." Text="*" Display="Dynamic" EnableClientScript="false" />
                 </td></tr>
                 <tr><td>
                   <asp:Literal ID="UserIDLabel1" runat="server" Text="User" />

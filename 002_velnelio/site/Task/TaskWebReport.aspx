@@ -7,7 +7,6 @@
 <html>
 <head id="Head1" runat="server">
   <title><asp:Literal ID="PageTitle" runat="server" Text="Report Tasks" /></title>
-  <script type="text/javascript" src="../Shared/popup.js"></script>
 </head>
 <body id="Body1" runat="server">
   <form id="Form1" runat="server">

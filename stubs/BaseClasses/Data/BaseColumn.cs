@@ -1,7 +1,9 @@
 // Stand-in for the runtime library's BaseClasses.Data.BaseColumn and its typed subclasses: column metadata
 // read from the app's XML table definitions (see XmlTableDefinition) and the column's text conversions
-// (current culture for display and input, with the invariant culture accepted on input).
+// (current culture for display and input, with the invariant culture accepted on input). A foreign-key column
+// shows the display column of the referenced row and takes either the key or that display text as input.
 using System;
+using System.Collections;
 using System.Globalization;
 
 namespace BaseClasses.Data
@@ -41,6 +43,13 @@ namespace BaseClasses.Data
         internal bool IsPrimaryKey;
         internal bool IsIdentity;
         internal string TableKey;
+
+        // The column's foreign key (<foreignKey> of the definition): its name, the referenced table class
+        // ("ns.XxxTable, App_Code"), key column and display column (database names); all null when none.
+        public string ForeignKeyName { get; internal set; }
+        internal string ForeignTable;
+        internal string ForeignColumn;
+        internal string ForeignDisplay;
 
         public bool IsColumnValueTypeBoolean()
         {
@@ -119,6 +128,62 @@ namespace BaseClasses.Data
                 return t == "true" || t == "1" || t == "yes" || t == "y" || t == "on";
             }
             return text;
+        }
+
+        // Input text (UI or import) as a value: for a foreign key also the display text of a referenced row
+        // (as BaseRecord.Format shows it), which gives that row's key.
+        internal object ParseInput(string text)
+        {
+            if (ForeignTable != null && text != null && text.Trim().Length > 0)
+            {
+                BaseRecord row;
+                try
+                {
+                    row = ForeignRow(ForeignColumn, text);
+                }
+                catch (ValidationException)
+                {
+                    row = null;
+                }
+                if (row == null && (row = ForeignRow(ForeignDisplay, text)) != null)
+                {
+                    return row.GetValue(ForeignTableColumn(row.Table, ForeignColumn)).Value;
+                }
+            }
+            return ParseText(text);
+        }
+
+        // The display column's text of the row a foreign-key value refers to; null when the column has no
+        // foreign key or no row has the value.
+        internal string FormatForeign(object value)
+        {
+            if (ForeignTable == null || value == null)
+            {
+                return null;
+            }
+            BaseRecord row = ForeignRow(ForeignColumn, ColumnValue.ToText(value));
+            return row == null ? null : row.Format(ForeignTableColumn(row.Table, ForeignDisplay));
+        }
+
+        // The first row of the referenced table whose column (database name) has the value given as text.
+        private BaseRecord ForeignRow(string columnName, string text)
+        {
+            PrimaryKeyTable table = PrimaryKeyTable.GetInstance(ForeignTable);
+            BaseFilter filter = new ColumnValueFilter(ForeignTableColumn(table, columnName), text, BaseFilter.ComparisonOperator.EqualsTo);
+            ArrayList rows = table.GetRecordList(filter, null, BaseTable.MIN_PAGE_NUMBER, BaseTable.MIN_BATCH_SIZE);
+            return rows.Count == 0 ? null : (BaseRecord)rows[0];
+        }
+
+        private static BaseColumn ForeignTableColumn(PrimaryKeyTable table, string dbName)
+        {
+            foreach (BaseColumn col in table.TableDefinition.ColumnList)
+            {
+                if (string.Equals(col.DbName, dbName, StringComparison.OrdinalIgnoreCase))
+                {
+                    return col;
+                }
+            }
+            throw new DataException("The " + table.TableDefinition.TableName + " table has no column " + dbName + ".");
         }
 
         // Display text of a typed value.

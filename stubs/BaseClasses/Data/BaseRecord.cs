@@ -80,16 +80,17 @@ namespace BaseClasses.Data
             Set(col, col.ParseText(text));
         }
 
-        // Sets the value from text entered in the UI.
+        // Sets the value from text entered in the UI or imported (a foreign key also from its display text).
         public void Parse(string text, BaseColumn col)
         {
-            SetString(text, col);
+            Set(col, col.ParseInput(text));
         }
 
-        // Display text of the value ("" for null).
+        // Display text of the value ("" for null); a foreign key shows the referenced row's display column.
         public string Format(BaseColumn col)
         {
-            return col.FormatValue(Values[IndexOf(col)]);
+            object value = Values[IndexOf(col)];
+            return col.FormatForeign(value) ?? col.FormatValue(value);
         }
 
         public void Save()

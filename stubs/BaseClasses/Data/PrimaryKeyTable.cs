@@ -307,16 +307,37 @@ namespace BaseClasses.Data
             }
         }
 
+        // The singleton (static Instance field) of the table class named "ns.XxxTable, App_Code".
+        internal static PrimaryKeyTable GetInstance(string tableClassName)
+        {
+            for (Type t = FindType(tableClassName); t != null; t = t.BaseType)
+            {
+                System.Reflection.FieldInfo field = t.GetField("Instance", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.DeclaredOnly);
+                if (field != null)
+                {
+                    return (PrimaryKeyTable)field.GetValue(null);
+                }
+            }
+            throw new DataException("No table class " + tableClassName + " with an Instance.");
+        }
+
+        // The type of an "ns.Name, Assembly" name, looked up by its full name in the loaded assemblies.
+        private static Type FindType(string className)
+        {
+            string typeName = className.Split(',')[0].Trim();
+            Type type = null;
+            foreach (System.Reflection.Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                type = type ?? asm.GetType(typeName);
+            }
+            return type;
+        }
+
         private PrimaryKeyRecord NewRecord()
         {
             if (_recordType == null && RecordClassName != null)
             {
-                string typeName = RecordClassName.Split(',')[0].Trim();
-                _recordType = GetType().Assembly.GetType(typeName);
-                foreach (System.Reflection.Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
-                {
-                    _recordType = _recordType ?? asm.GetType(typeName);
-                }
+                _recordType = FindType(RecordClassName);
             }
             if (_recordType == null)
             {

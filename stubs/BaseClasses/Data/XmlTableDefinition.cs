@@ -1,7 +1,8 @@
 // Stand-in for the runtime library's BaseClasses.Data.XmlTableDefinition: reads the XML table definition string
 // the app ships (<XMLDefinition><ColumnDefinition><Column InternalName=.. ColumnNum=..><columnName>..
 // <columnUIName>.. <columnType>Number|String|Date|Very Large String|Image|Email|Password</columnType>
-// <columnDBType>.. <columnDefault>.. <columnPK>Y|N .. <columnIdentity>.. <columnReadOnly>..</Column>..
+// <columnDBType>.. <columnDefault>.. <columnPK>Y|N .. <columnIdentity>.. <columnReadOnly>.. <foreignKey><columnFKName>..
+// <columnFKTable>ns.XxxTable, App_Code</columnFKTable><columnFKColumn>..<columnFKColumnDisplay>..</foreignKey></Column>..
 // </ColumnDefinition><TableName>..<ConnectionName>..</XMLDefinition>) into a TableDefinition.
 using System.Collections.Generic;
 using System.Xml;
@@ -44,6 +45,10 @@ namespace BaseClasses.Data
                 col.IsValuesReadOnly = Text(el, "columnReadOnly") == "Y";
                 col.ColumnType = col.IsIdentity ? BaseColumn.ColumnTypes.Identity : TypeOf(Text(el, "columnType"));
                 col.TableKey = tableKey;
+                col.ForeignKeyName = Text(el, "foreignKey/columnFKName");
+                col.ForeignTable = Text(el, "foreignKey/columnFKTable");
+                col.ForeignColumn = Text(el, "foreignKey/columnFKColumn");
+                col.ForeignDisplay = Text(el, "foreignKey/columnFKColumnDisplay");
                 definition.ColumnList.Add(col);
                 if (col.IsPrimaryKey)
                 {

@@ -182,20 +182,52 @@ namespace BaseClasses.Utils
             }
         }
 
-        // Display text of one field of one record: tableName is the table class name
-        // ("ns.XxxTable, App_Code"), recordId a KeyValue in its string or XML form.
+        // Display text of one field of one record: tableName is the table class name ("ns.XxxTable, App_Code")
+        // or code name ("Xxx"), recordId a KeyValue in its string or XML form; each may come encrypted
+        // (BasePage.Encrypt).
         public static string GetFieldData(string tableName, string recordId, string columnName)
         {
-            Type type = TypeNames.Resolve(tableName);
+            PrimaryKeyTable table = FindTable(UrlCrypto.DecryptIfEncrypted(tableName));
+            BaseRecord rec = (BaseRecord)table.GetRecordData(UrlCrypto.DecryptIfEncrypted(recordId), false);
+            BaseColumn col = table.TableDefinition.ColumnList.GetByAnyName(UrlCrypto.DecryptIfEncrypted(columnName));
+            return rec.Format(col);
+        }
+
+        private static PrimaryKeyTable FindTable(string name)
+        {
+            Type type = name.IndexOf('.') >= 0 ? TypeNames.Resolve(name) : null;
             if (type == null)
             {
-                throw new ArgumentException("Unknown table: " + tableName);
+                foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
+                {
+                    if (asm.IsDynamic)
+                    {
+                        continue;
+                    }
+                    Type[] types;
+                    try
+                    {
+                        types = asm.GetTypes();
+                    }
+                    catch (ReflectionTypeLoadException ex)
+                    {
+                        types = ex.Types;
+                    }
+                    foreach (Type t in types)
+                    {
+                        if (t != null && t.Name == name + "Table" && typeof(PrimaryKeyTable).IsAssignableFrom(t))
+                        {
+                            type = t;
+                        }
+                    }
+                }
+            }
+            if (type == null)
+            {
+                throw new ArgumentException("Unknown table: " + name);
             }
             FieldInfo instance = type.GetField("Instance", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy);
-            PrimaryKeyTable table = (PrimaryKeyTable)instance.GetValue(null);
-            BaseRecord rec = (BaseRecord)table.GetRecordData(recordId, false);
-            BaseColumn col = table.TableDefinition.ColumnList.GetByAnyName(columnName);
-            return rec.Format(col);
+            return (PrimaryKeyTable)instance.GetValue(null);
         }
 
         // Content of an uploaded file as the text record.Parse takes for binary columns (Base64).

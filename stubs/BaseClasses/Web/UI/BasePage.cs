@@ -6,7 +6,6 @@
 using System;
 using System.Collections.Generic;
 using System.Resources;
-using System.Security.Cryptography;
 using System.Text;
 using System.Web;
 using System.Web.SessionState;
@@ -22,8 +21,6 @@ namespace BaseClasses.Web.UI
     {
         private const string PreviousUrlKey = "BasePage_PreviousUrl";
         private const string TicketKey = "BasePage_Ticket";
-
-        private static byte[] _generatedKey;
 
         private SecurityControls _currentSecurity;
         private SystemUtils _systemUtils;
@@ -297,51 +294,15 @@ namespace BaseClasses.Web.UI
 
         #region URL parameter encryption
 
-        // Encrypts a value for a URL (AES with a random IV; URL-safe Base64). The key is the appSettings
-        // UrlEncryptionKey, else one generated for the running application.
+        // Encrypts a value for a URL (see UrlCrypto).
         public string Encrypt(string value)
         {
-            if (value == null)
-            {
-                return null;
-            }
-            using (SymmetricAlgorithm aes = Aes.Create())
-            {
-                aes.Key = EncryptionKey;
-                aes.GenerateIV();
-                byte[] plain = Encoding.UTF8.GetBytes(value);
-                byte[] cipher;
-                using (ICryptoTransform encryptor = aes.CreateEncryptor())
-                {
-                    cipher = encryptor.TransformFinalBlock(plain, 0, plain.Length);
-                }
-                byte[] all = new byte[aes.IV.Length + cipher.Length];
-                System.Buffer.BlockCopy(aes.IV, 0, all, 0, aes.IV.Length);
-                System.Buffer.BlockCopy(cipher, 0, all, aes.IV.Length, cipher.Length);
-                return Convert.ToBase64String(all).TrimEnd('=').Replace('+', '-').Replace('/', '_');
-            }
+            return UrlCrypto.Encrypt(value);
         }
 
         public string Decrypt(string value)
         {
-            if (value == null)
-            {
-                return null;
-            }
-            string base64 = value.Replace('-', '+').Replace('_', '/');
-            base64 = base64.PadRight(base64.Length + (4 - base64.Length % 4) % 4, '=');
-            byte[] all = Convert.FromBase64String(base64);
-            using (SymmetricAlgorithm aes = Aes.Create())
-            {
-                aes.Key = EncryptionKey;
-                byte[] iv = new byte[aes.BlockSize / 8];
-                System.Buffer.BlockCopy(all, 0, iv, 0, iv.Length);
-                aes.IV = iv;
-                using (ICryptoTransform decryptor = aes.CreateDecryptor())
-                {
-                    return Encoding.UTF8.GetString(decryptor.TransformFinalBlock(all, iv.Length, all.Length - iv.Length));
-                }
-            }
+            return UrlCrypto.Decrypt(value);
         }
 
         // The URL with each query-string value encrypted (read back with Decrypt(Request.QueryString[name])).
@@ -362,31 +323,6 @@ namespace BaseClasses.Web.UI
                 }
             }
             return url.Substring(0, q + 1) + string.Join("&", pairs);
-        }
-
-        private static byte[] EncryptionKey
-        {
-            get
-            {
-                string key = ApplicationSettings.Current.UrlEncryptionKey;
-                if (!string.IsNullOrEmpty(key))
-                {
-                    using (SHA256 sha = SHA256.Create())
-                    {
-                        return sha.ComputeHash(Encoding.UTF8.GetBytes(key));
-                    }
-                }
-                if (_generatedKey == null)
-                {
-                    byte[] generated = new byte[32];
-                    using (RandomNumberGenerator rng = RandomNumberGenerator.Create())
-                    {
-                        rng.GetBytes(generated);
-                    }
-                    _generatedKey = generated;
-                }
-                return _generatedKey;
-            }
         }
 
         #endregion

@@ -203,6 +203,7 @@ public class BaseBugsSummaryRecordControl : BaseApplicationRecordControl
       return;
 
     // To record the checksum
+    if (this.DataSource.IsCreated && this.DataSource.GetID().ToXmlString() != this.RecordUniqueId) this.CheckSum = ""; // another record is shown now
     if (this.DataSource.GetCheckSumValue() != null && (this.CheckSum == null || this.CheckSum.Trim().Length == 0))
       this.CheckSum = this.DataSource.GetCheckSumValue().Value;
     

@@ -271,6 +271,7 @@ public class BaseRolesRecordControl : BaseApplicationRecordControl
 
           // A checksum is taken only when none is held yet. The value from the first display
           // therefore survives rebinds until SaveData clears it.
+          if (this.DataSource.IsCreated && this.DataSource.GetID().ToXmlString() != this.RecordUniqueId) this.CheckSum = ""; // another record is shown now
           if (this.DataSource.GetCheckSumValue() != null) {
             if (this.CheckSum == null || this.CheckSum.Trim().Length == 0) {
               this.CheckSum = this.DataSource.GetCheckSumValue().Value;

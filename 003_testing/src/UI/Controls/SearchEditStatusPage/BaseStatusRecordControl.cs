@@ -246,6 +246,7 @@ public class BaseStatusRecordControl : BaseApplicationRecordControl
   
     
                 // Get the checksum value only when checksum is null.
+                if (this.DataSource.IsCreated && this.DataSource.GetID().ToXmlString() != this.RecordUniqueId) this.CheckSum = ""; // another record is shown now
                 if (this.DataSource.GetCheckSumValue() != null)
                         if (this.CheckSum == null || this.CheckSum.Trim().Length == 0)
                                 this.CheckSum = this.DataSource.GetCheckSumValue().Value;

@@ -253,6 +253,7 @@ public class BaseBugsSummaryRecordControl  : BaseApplicationRecordControl
             // Make sure that the DataSource is initialized.
             if (this.DataSource == null) return;
 
+            if (this.DataSource.IsCreated && this.DataSource.GetID().ToXmlString() != this.RecordUniqueId) this.CheckSum = ""; // another record is shown now
             if (this.DataSource.GetCheckSumValue() != null)
             {
                 // The checksum is recorded only while empty, so the value from the bind before

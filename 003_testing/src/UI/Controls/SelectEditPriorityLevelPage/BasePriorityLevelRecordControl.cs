@@ -213,6 +213,7 @@ public class BasePriorityLevelRecordControl
             
           // The checksum is taken only while CheckSum is blank, so reloading the page does not
           // overwrite the value read when the record was first shown.
+          if (this.DataSource.IsCreated && this.DataSource.GetID().ToXmlString() != this.RecordUniqueId) this.CheckSum = ""; // another record is shown now
           if (this.DataSource.GetCheckSumValue() != null)
           {
               if (this.CheckSum == null || this.CheckSum.Trim().Length == 0)

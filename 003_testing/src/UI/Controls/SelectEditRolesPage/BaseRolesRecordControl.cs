@@ -236,6 +236,7 @@ public class BaseRolesRecordControl : BaseApplicationRecordControl
             // A checksum is only taken when CheckSum is blank, so it keeps the value from when the
             // record was first shown. SaveData compares that value with a freshly loaded copy to
             // detect edits by another user.
+            if (this.DataSource.IsCreated && this.DataSource.GetID().ToXmlString() != this.RecordUniqueId) this.CheckSum = ""; // another record is shown now
             if (this.DataSource.GetCheckSumValue() != null)
             {
                 if (this.CheckSum == null || CheckSum.Trim().Length == 0)

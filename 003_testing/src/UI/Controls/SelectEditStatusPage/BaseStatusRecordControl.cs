@@ -227,6 +227,7 @@ public class BaseStatusRecordControl
                 // CheckSum is taken only while it is empty, so the value from when the record was
                 // first shown stays for the comparison in SaveData. SaveData sets it to "" so the
                 // next bind picks up the checksum of the saved record.
+                if (this.DataSource.IsCreated && this.DataSource.GetID().ToXmlString() != this.RecordUniqueId) this.CheckSum = ""; // another record is shown now
                 if (DataSource.GetCheckSumValue() != null)
                 {
                        if (this.CheckSum == null || this.CheckSum.Trim().Length == 0)

@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
+using Mono.Data.Sqlite;
+
+namespace Tests.Jobs.Testing
+{
+    /// <summary>The steps the 003_testing job tests repeat: sign in, click, make a user or a bug, read the database.</summary>
+    static class Site
+    {
+        public static string Tag() { return "t" + Guid.NewGuid().ToString("N").Substring(0, 8); }
+
+        public static Dictionary<string, string> Set(params object[] pairs)
+        {
+            var set = new Dictionary<string, string>();
+            for (int i = 0; i < pairs.Length; i += 2) set[(string)pairs[i]] = pairs[i + 1].ToString();
+            return set;
+        }
+
+        /// <summary>A new browser on a testing page, signed in as the seeded admin unless <paramref name="user"/> says otherwise ("" = not signed in).</summary>
+        public static Browser Open(this Sites sites, string page, string user = "admin", string password = null)
+        {
+            var b = sites.NewBrowser();
+            if (user != "") b.SignIn(user, password ?? user);
+            return b.Get("testing/" + page);
+        }
+
+        public static Browser SignIn(this Browser b, string user, string password, bool remember = false)
+        {
+            var set = Set("_UserName", user, "_Password", password);
+            if (remember) set["_RememberUserName"] = "on";
+            return b.Get("testing/Security/SignIn.aspx").Post(set, "OKButton$_Button");
+        }
+
+        /// <summary>Clicks an image button (its name ends with <paramref name="id"/>), after setting the fields in <paramref name="set"/>.</summary>
+        public static Browser Click(this Browser b, string id, IDictionary<string, string> set = null)
+        {
+            var name = Regex.Match(b.Html, "<input type=\"image\" name=\"((?:[^\"]*\\$)?" + Regex.Escape(id) + ")\"").Groups[1].Value;
+            var all = set == null ? new Dictionary<string, string>() : new Dictionary<string, string>(set);
+            all[name + ".x"] = "1";
+            all[name + ".y"] = "1";
+            return b.Post(all);
+        }
+
+        /// <summary>Clicks a link button (ThemeButtons are "X$_Button"), after setting the fields in <paramref name="set"/>.</summary>
+        public static Browser Link(this Browser b, string id, IDictionary<string, string> set = null)
+        {
+            var target = Regex.Match(b.Html, "__doPostBack\\(&#39;((?:[^&]*\\$)?" + Regex.Escape(id) + ")&#39;").Groups[1].Value;
+            return b.Post(set, target == "" ? id : target);
+        }
+
+        /// <summary>The page's text, without tags, scripts and drop-down lists (their options name every record).</summary>
+        public static string Text(this Browser b)
+        {
+            var t = Regex.Replace(b.Html, "<script.*?</script>|<select.*?</select>|<[^>]+>", " ", RegexOptions.Singleline);
+            return WebUtility.HtmlDecode(Regex.Replace(t, "\\s+", " "));
+        }
+
+        /// <summary>The alert the page raises (the code's error messages), or "".</summary>
+        public static string Alert(this Browser b)
+        {
+            return Regex.Match(b.Html, "alert\\('((?:[^'\\\\]|\\\\.)*)'\\)").Groups[1].Value;
+        }
+
+        /// <summary>Adds a user on AddUsersPage (signed in as admin); returns its UserID.</summary>
+        public static long NewUser(this Sites sites, string tag)
+        {
+            sites.Open("Users/AddUsersPage.aspx").Link("SaveButton$_Button", Set("UserName1", tag, "Password", tag, "FirstName", "F",
+                "LastName", tag, "EmailAddress", tag + "@test", "Role", "Administrator"));
+            return (long)Scalar("SELECT UserID FROM Users WHERE UserName = @p0", tag);
+        }
+
+        /// <summary>Adds a bug on AddBugsSummaryPage (signed in as admin); returns its BugId.</summary>
+        public static long NewBug(this Sites sites, string description, int priority = 1, int status = 1)
+        {
+            sites.Open("BugsSummary/AddBugsSummaryPage.aspx").Link("SaveButton$_Button",
+                Set("PriorityID", priority, "StatusID", status, "Description", description));
+            return (long)Scalar("SELECT BugId FROM BugsSummary WHERE Description = @p0", description);
+        }
+
+        /// <summary>The first value of a query on the site's database (opened read-only), parameters @p0, @p1, …</summary>
+        public static object Scalar(string sql, params object[] args)
+        {
+            var db = Path.Combine(Sites.Root, "003_testing", "site", "App_Data", "testing.db");
+            using (var c = new SqliteConnection("Data Source=" + db + ";Read Only=True"))
+            using (var cmd = c.CreateCommand())
+            {
+                c.Open();
+                cmd.CommandText = sql;
+                for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("@p" + i, args[i]);
+                return cmd.ExecuteScalar();
+            }
+        }
+
+        /// <summary>Posts the page's form with its image button <paramref name="id"/> and returns the raw response (a download).</summary>
+        public static HttpResponseMessage Download(this Browser b, string id)
+        {
+            var name = Regex.Match(b.Html, "<input type=\"image\" name=\"((?:[^\"]*\\$)?" + Regex.Escape(id) + ")\"").Groups[1].Value;
+            var fields = new Dictionary<string, string>(b.Fields) { { "__EVENTTARGET", "" }, { name + ".x", "1" }, { name + ".y", "1" } };
+            return Http(b).PostAsync(b.Url, new FormUrlEncodedContent(fields)).Result;
+        }
+
+        /// <summary>Posts the page's form (multipart) changed by <paramref name="set"/>, with <paramref name="file"/> in <paramref name="fileField"/>
+        /// and the link button <paramref name="target"/>; returns the response body.</summary>
+        public static string Upload(this Browser b, IDictionary<string, string> set, string fileField, byte[] file, string target)
+        {
+            var fields = new Dictionary<string, string>(b.Fields);
+            foreach (var kv in set) fields[b.Resolve(kv.Key)] = kv.Value;
+            fields["__EVENTTARGET"] = target;
+            var form = new MultipartFormDataContent();
+            foreach (var kv in fields) form.Add(new StringContent(kv.Value), kv.Key);
+            form.Add(new ByteArrayContent(file), fileField, "upload");
+            return Http(b).PostAsync(b.Url, form).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>GETs <paramref name="url"/> (relative to the page) with the browser's cookies; returns the bytes.</summary>
+        public static byte[] Bytes(this Browser b, string url)
+        {
+            return Http(b).GetAsync(new Uri(new Uri(b.Url), WebUtility.HtmlDecode(url))).Result.Content.ReadAsByteArrayAsync().Result;
+        }
+
+        // The browser's own client (its cookies keep the sign-in).
+        static HttpClient Http(Browser b)
+        {
+            return (HttpClient)typeof(Browser).GetField("_http", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(b);
+        }
+    }
+}

@@ -1,0 +1,301 @@
+using System;
+using System.Text.RegularExpressions;
+using Xunit;
+using static Tests.Jobs.Velnelio.Steps;
+
+namespace Tests.Jobs.Velnelio
+{
+    // Issue 11: the bug-summary jobs of 002_velnelio, as a user does them in a browser.
+    [Collection("sites")]
+    public class BugJobTests
+    {
+        const string List = "BugsSummary/ShowBugsSummaryTablePage.aspx";
+        readonly Sites _sites;
+
+        public BugJobTests(Sites sites) { _sites = sites; }
+
+        Browser Find(string description) { return _sites.Search(List, "BugsSummary", description); }
+
+        [Fact]
+        public void StartPageOpensTheBugList()
+        {
+            var b = _sites.NewBrowser().Get("velnelio/");
+            Assert.EndsWith("BugsSummary/ShowBugsSummaryTablePage.aspx", b.Url);
+            Assert.Contains("BugsSummaryTableControlRepeater", b.Html);
+        }
+
+        [Fact]
+        public void ListSearchFindsTheBugAndResetShowsAllAgain()
+        {
+            string tag = Uid("ls"), other = Uid("lo");
+            AddBug(_sites, tag);
+            AddBug(_sites, other);
+            var b = Find(tag);
+            Assert.Contains(tag, b.Text());
+            Assert.DoesNotContain(other, b.Text());
+            b.Click("BugsSummaryResetButton");
+            Assert.Equal("", b.Fields["BugsSummarySearchArea"]);
+            Assert.Contains(other, b.Click("BugsSummaryPagination$_PageSizeButton", "BugsSummaryPagination$_PageSize", "1000").Text());
+        }
+
+        [Fact]
+        public void ListFiltersByUserAndPriority()
+        {
+            string tag = Uid("lf"), user = Lookups(_sites)["User"];
+            AddBug(_sites, tag + "-mine", user);
+            AddBug(_sites, tag + "-admin");
+            var b = Find(tag).Click("userIDFilter", "userIDFilter", user);
+            Assert.Contains(tag + "-mine", b.Text());
+            Assert.DoesNotContain(tag + "-admin", b.Text());
+            b = Find(tag).Click("PriorityIDFilter", "PriorityIDFilter", Lookups(_sites)["Priority"]);
+            Assert.Contains(tag + "-admin", b.Text());
+        }
+
+        [Fact]
+        public void ListSortsByAColumnBothWays()
+        {
+            string tag = Uid("so");
+            AddBug(_sites, tag + "-b");
+            AddBug(_sites, tag + "-a");
+            var b = Find(tag).Click("DescriptionLabel");
+            Assert.True(b.Text().IndexOf(tag + "-a") < b.Text().IndexOf(tag + "-b"));
+            b.Click("DescriptionLabel");
+            Assert.True(b.Text().IndexOf(tag + "-b") < b.Text().IndexOf(tag + "-a"));
+        }
+
+        [Fact]
+        public void ListPagesThroughTheBugs()
+        {
+            string tag = Uid("pg");
+            AddBug(_sites, tag + "-1");
+            AddBug(_sites, tag + "-2");
+            var b = Find(tag).Click("BugsSummaryPagination$_PageSizeButton", "BugsSummaryPagination$_PageSize", "1");
+            Assert.Contains(tag + "-1", b.Text());
+            Assert.DoesNotContain(tag + "-2", b.Text());
+            b.Click("BugsSummaryPagination$_NextPage");
+            Assert.Contains(tag + "-2", b.Text());
+            Assert.DoesNotContain(tag + "-1", b.Text());
+        }
+
+        [Fact]
+        public void ViewShowsTheBugWithItsValues()
+        {
+            string tag = Uid("vw");
+            string id = AddBug(_sites, tag);
+            var b = Find(tag).Click("BugsSummaryRowViewButton");
+            Assert.Contains("ShowBugsSummaryPage.aspx?BugsSummary=" + id, b.Url);
+            Assert.Contains(tag, b.Text());
+            Assert.Contains(Lookups(_sites)["PriorityName"], b.Text());
+            Assert.Contains(Lookups(_sites)["StatusName"], b.Text());
+        }
+
+        [Theory]
+        [InlineData("UserId1", "UserName")]
+        [InlineData("PriorityID", "PriorityName")]
+        [InlineData("StatusID", "StatusName")]
+        public void ViewLinksOpenTheLinkedRecord(string link, string shows)
+        {
+            string id = AddBug(_sites, Uid("vl"), Lookups(_sites)["User"]);
+            var b = _sites.Open("BugsSummary/ShowBugsSummaryPage.aspx?BugsSummary=" + id).Click(link);
+            Assert.Equal(200, (int)b.Status);
+            Assert.DoesNotContain("ShowBugsSummaryPage", b.Url);
+            Assert.Contains(Lookups(_sites)[shows], b.Text());
+        }
+
+        [Fact]
+        public void AddKeepsTheImageAttachmentAndRichNote()
+        {
+            string tag = Uid("ad");
+            var form = BugForm(_sites, tag);
+            Array.Resize(ref form, form.Length + 2);
+            form[form.Length - 2] = "Note";
+            form[form.Length - 1] = "<b>rich</b> " + tag;
+            _sites.Open("BugsSummary/AddBugsSummaryPage.aspx").PostFile(Save, "ImageAttachment", "a.png", new byte[] { 137, 80, 78, 71, 1, 2 }, form);
+            Assert.Equal("<b>rich</b> " + tag, Db("select Note from BugsSummary where Description=@p0", tag));
+            Assert.Equal("iVBORwEC", Db("select ImageAttachment from BugsSummary where Description=@p0", tag));
+        }
+
+        [Fact]
+        public void CopyAddsANewBugWithTheSameValues()
+        {
+            string tag = Uid("cp");
+            AddBug(_sites, tag);
+            var b = Find(tag).Click("BugsSummaryRowCopyButton");
+            Assert.Contains("AddBugsSummaryPage.aspx", b.Url);
+            Assert.Equal(tag, b.Fields["Description"]);
+            b.Click(Save);
+            Assert.Equal("2", Db("select count(*) from BugsSummary where Description=@p0", tag));
+        }
+
+        [Fact]
+        public void EditSavesTheChange()
+        {
+            string tag = Uid("ed");
+            AddBug(_sites, tag);
+            var b = Find(tag).Click("BugsSummaryRowEditButton");
+            Assert.Contains("EditBugsSummaryPage.aspx", b.Url);
+            b.Click(Save, "Environment", "env-" + tag);
+            Assert.Equal("env-" + tag, Db("select Environment from BugsSummary where Description=@p0", tag));
+        }
+
+        [Fact]
+        public void EditInPopupModeSavesAndFillsTheOpener()
+        {
+            string tag = Uid("ep");
+            string id = AddBug(_sites, tag);
+            var b = _sites.Open("BugsSummary/EditBugsSummaryPage.aspx?BugsSummary=" + id + "&Target=BugsSummaryID&DFKA=Description")
+                .Click(Save, "Environment", "pop-" + tag);
+            Assert.Equal("pop-" + tag, Db("select Environment from BugsSummary where BugId=@p0", id));
+            Assert.Contains("new Option('" + tag + "', v", b.Html.Replace("'" + id + "'", "v"));
+        }
+
+        [Fact]
+        public void GridEditSavesARowChange()
+        {
+            string tag = Uid("ge");
+            AddBug(_sites, tag);
+            _sites.Search("BugsSummary/EditBugsSummaryTablePage.aspx", "BugsSummary", tag)
+                .Click("BugsSummarySaveButton", "ctl00$Environment", "grid-" + tag);
+            Assert.Equal("grid-" + tag, Db("select Environment from BugsSummary where Description=@p0", tag));
+        }
+
+        [Theory]
+        [InlineData("BugsSummary/SelectEditBugsSummaryPage.aspx")]
+        [InlineData("BugsSummary/SearchEditBugsSummaryPage.aspx")]
+        public void SearchThenEditOneAtATimeWithTheUserFilter(string page)
+        {
+            string tag = Uid("se"), user = Lookups(_sites)["User"];
+            AddBug(_sites, tag + "-admin");
+            AddBug(_sites, tag + "-mine", user);
+            var b = _sites.Search(page, "BugsSummary", tag).Click("BugsSummaryFilterButton$_Button", "userIDFilter", user);
+            Assert.Equal(tag + "-mine", b.Fields["Description"]);
+            b.Click("BugsSummarySaveButton", "Environment", "one-" + tag);
+            Assert.Equal("one-" + tag, Db("select Environment from BugsSummary where Description=@p0", tag + "-mine"));
+        }
+
+        [Fact]
+        public void DeleteSelectedRowsOneRowAndTheCurrentRecord()
+        {
+            string tag = Uid("dl");
+            AddBug(_sites, tag + "-sel");
+            AddBug(_sites, tag + "-row");
+            AddBug(_sites, tag + "-cur");
+            Find(tag + "-sel").Click("BugsSummaryDeleteButton", "BugsSummaryRecordRowSelection", "on");
+            Find(tag + "-row").Click("BugsSummaryRowDeleteButton");
+            _sites.Search("BugsSummary/SelectEditBugsSummaryPage.aspx", "BugsSummary", tag + "-cur").Click("BugsSummaryDeleteButton");
+            Assert.Equal("0", Db("select count(*) from BugsSummary where Description like @p0", tag + "%"));
+        }
+
+        [Theory]
+        [InlineData("BugsSummaryExportButton", "text/csv")]
+        [InlineData("BugsSummaryExportExcelButton", "application/vnd.ms-excel")]
+        [InlineData("BugsSummaryPDFButton", "application/pdf")]
+        [InlineData("BugsSummaryWordButton", "application/msword")]
+        public void ExportAndReportsHoldTheListedBugs(string button, string type)
+        {
+            string tag = Uid("ex");
+            AddBug(_sites, tag);
+            var b = Find(tag);
+            string html = b.Html;
+            b.Click(button);
+            Assert.NotEqual(html, b.Html);
+            Assert.Contains(tag, b.Html);
+            Assert.DoesNotContain("<form", b.Html);
+            Assert.Contains(type == "application/pdf" ? "%PDF" : type == "application/msword" ? "{\\rtf" : type == "text/csv" ? "Description" : "Workbook", b.Html);
+        }
+
+        [Fact]
+        public void ImportAddsTheBugsOfACsvFile()
+        {
+            string tag = Uid("im");
+            var ids = Lookups(_sites);
+            string csv = "Date,User,Priority,Status,Assigned,Fixed By,Description,Environment,Steps To Reproduce,Note,Task,Test Case\r\n"
+                + "03/05/2026,admin," + ids["PriorityName"] + "," + ids["StatusName"] + ",admin,admin," + tag + ",,,," + ids["Task"] + "," + ids["CaseName"] + "\r\n";
+            var b = _sites.Open(List).Click("BugsSummaryImportButton").FollowPopup("SelectFileToImport.aspx");
+            b.PostFile("ImportButton$_Button", "InputFile", "bugs.csv", System.Text.Encoding.UTF8.GetBytes(csv));
+            Assert.Equal(ids["Priority"], Db("select PriorityID from BugsSummary where Description=@p0", tag));
+        }
+
+        [Fact]
+        public void WebReportListsTheBugs()
+        {
+            string tag = Uid("wr");
+            AddBug(_sites, tag);
+            Assert.Contains(tag, _sites.Open("BugsSummary/BugsSummaryWebReport.aspx").Text());
+        }
+
+        [Theory]
+        [InlineData("PriorityIDAddRecordLink", "PriorityLevel", "select PriorityID from PriorityLevel where PriorityLevel=@p0")]
+        [InlineData("StatusIDAddRecordLink", "Status", "select StatusID from Status where Status=@p0")]
+        [InlineData("UserId1AddRecordLink", "UserName1", "select UserID from Users where UserName=@p0")]
+        public void AddFromADropDownSavesAndFillsTheDropDown(string link, string field, string sql)
+        {
+            string name = Uid("dd");
+            var b = _sites.Open("BugsSummary/AddBugsSummaryPage.aspx").FollowPopup("Target=" + link.Replace("AddRecordLink", "") + "&");
+            b.Click(Save, field, name, "RegistrationDate", "02/03/2026", "Password", "pw", "FirstName", "F", "LastName", "L", "EmailAddress", name + "@x.org");
+            string id = Db(sql, name);
+            Assert.NotNull(id);
+            Assert.Contains("new Option('" + name + "', v", b.Html.Replace("'" + id + "'", "v"));
+        }
+
+        [Fact]
+        public void ImageAndLongNoteOpenInTheirPopups()
+        {
+            string tag = Uid("ig"), note = tag + new string('n', 300);
+            var form = BugForm(_sites, tag);
+            Array.Resize(ref form, form.Length + 2);
+            form[form.Length - 2] = "Note";
+            form[form.Length - 1] = note;
+            _sites.Open("BugsSummary/AddBugsSummaryPage.aspx").PostFile(Save, "ImageAttachment", "a.png", new byte[] { 137, 80, 78, 71, 9, 9 }, form);
+            var b = Find(tag);
+            var src = Regex.Match(b.Html, "\"([^\"]*Shared/ExportFieldValue\\.aspx\\?[^\"]*)\"");
+            Assert.True(src.Success, "no link to the image");
+            string id = Db("select BugId from BugsSummary where Description=@p0", tag);
+            Assert.Contains(note, PageMethod(_sites, List, "GetRecordFieldValue", "{\"tableName\":\"velnelio.Business.BugsSummaryTable, App_Code\",\"recordID\":\"" + id
+                + "\",\"columnName\":\"Note\",\"title\":\"Note\",\"persist\":false,\"popupWindowHeight\":200,\"popupWindowWidth\":300,\"popupWindowScrollBar\":true}"));
+            b.Get(new Uri(new Uri(b.Url), System.Net.WebUtility.HtmlDecode(src.Groups[1].Value)).ToString());
+            Assert.Equal("PNG", b.Html.Substring(1, 3));
+        }
+
+        // Rules the bug forms rest on.
+
+        [Fact]
+        public void RequiredFieldLeftEmptyIsRefusedAndReported()
+        {
+            string tag = Uid("rq");
+            var form = BugForm(_sites, tag, date: "");
+            var b = _sites.SaveForm("BugsSummary/AddBugsSummaryPage.aspx", form);
+            Assert.Null(Db("select BugId from BugsSummary where Description=@p0", tag));
+            Assert.Contains("AddBugsSummaryPage.aspx", b.Url);
+            Assert.Matches("(?i)date", Regex.Match(b.Html, "alert\\([^)]*\\)|ValidationSummary1[^>]*>.*?</div>", RegexOptions.Singleline).Value);
+        }
+
+        [Fact]
+        public void DateThatIsNoDateIsRefusedAndReported()
+        {
+            string tag = Uid("dt");
+            var b = _sites.SaveForm("BugsSummary/AddBugsSummaryPage.aspx", BugForm(_sites, tag, date: "31/31/2026"));
+            Assert.Null(Db("select BugId from BugsSummary where Description=@p0", tag));
+            Assert.Matches("alert\\(|ValidationSummary1[^>]*>\\s*<", b.Html);
+        }
+
+        [Fact]
+        public void StaleRecordIsRefused()
+        {
+            string tag = Uid("st");
+            string id = AddBug(_sites, tag);
+            var first = _sites.Open("BugsSummary/EditBugsSummaryPage.aspx?BugsSummary=" + id);
+            _sites.Open("BugsSummary/EditBugsSummaryPage.aspx?BugsSummary=" + id).Click(Save, "Environment", "second");
+            first.Click(Save, "Environment", "first");
+            Assert.Equal("second", Db("select Environment from BugsSummary where BugId=@p0", id));
+            Assert.Contains("changed by another user", first.Html);
+        }
+
+        [Fact]
+        public void MissingRecordIsReported()
+        {
+            var b = _sites.Open("BugsSummary/ShowBugsSummaryPage.aspx?BugsSummary=987654321");
+            Assert.Matches("could not be retrieved|No record was retrieved", b.Html);
+        }
+    }
+}

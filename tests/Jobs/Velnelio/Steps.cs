@@ -1,0 +1,205 @@
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using Mono.Data.Sqlite;
+using Xunit;
+
+namespace Tests.Jobs.Velnelio
+{
+    /// <summary>The steps the velnelio job tests repeat: open a page, fill and post its form, make a record through
+    /// the site's own pages, read the site's database (read-only).</summary>
+    public static class Steps
+    {
+        public const string Save = "SaveButton$_Button";
+        static readonly object Lock = new object();
+        static Dictionary<string, string> _lookups;
+
+        public static string Uid(string prefix) { return prefix + Guid.NewGuid().ToString("N").Substring(0, 8); }
+
+        public static Browser Open(this Sites sites, string page) { return sites.NewBrowser().Get("velnelio/" + page); }
+
+        /// <summary>Posts the form back with the given "id", "value" pairs set and the link/image button target.</summary>
+        public static Browser Click(this Browser b, string target, params string[] pairs)
+        {
+            var set = new Dictionary<string, string>();
+            for (int i = 0; i < pairs.Length; i += 2) set[pairs[i]] = pairs[i + 1];
+            return b.Post(set, target);
+        }
+
+        /// <summary>Opens a page with a search box, searches for text.</summary>
+        public static Browser Search(this Sites sites, string page, string table, string text)
+        {
+            return sites.Open(page).Click(table + "SearchButton$_Button", table + "SearchArea", text);
+        }
+
+        /// <summary>The page's text as the user reads it (tags and scripts dropped).</summary>
+        public static string Text(this Browser b)
+        {
+            string html = Regex.Replace(b.Html, "<(script|style)[^>]*>.*?</\\1>", " ", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+            return Regex.Replace(Regex.Replace(html, "<[^>]+>", " "), "\\s+", " ");
+        }
+
+        /// <summary>Follows the URL the page opens in a popup (window.open) whose URL contains part.</summary>
+        public static Browser FollowPopup(this Browser b, string part)
+        {
+            var m = Regex.Match(System.Net.WebUtility.HtmlDecode(b.Html), "window\\.open\\('([^']*" + Regex.Escape(part) + "[^']*)'");
+            Assert.True(m.Success, "no popup to " + part + " on " + b.Url);
+            return b.Get(new Uri(new Uri(b.Url), m.Groups[1].Value).ToString());
+        }
+
+        /// <summary>First column of the first row, as text (null when no row).</summary>
+        public static string Db(string sql, params object[] args)
+        {
+            string path = System.IO.Path.Combine(Sites.Root, "002_velnelio/site/App_Data/velnelio.db");
+            using (var c = new SqliteConnection("Data Source=" + path + ";Read Only=True"))
+            using (var cmd = new SqliteCommand(sql, c))
+            {
+                c.Open();
+                for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("@p" + i, args[i]);
+                object v = cmd.ExecuteScalar();
+                return v == null || v is DBNull ? null : v is byte[] ? Convert.ToBase64String((byte[])v) : Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture);
+            }
+        }
+
+        /// <summary>Fills an add/edit form, saves it and returns the page it lands on.</summary>
+        public static Browser SaveForm(this Sites sites, string page, params string[] pairs)
+        {
+            return sites.Open(page).Click(Save, pairs);
+        }
+
+        /// <summary>Ids of one priority, status, test result, task, test case and second user, made once per run
+        /// through the add pages, for the forms that need them.</summary>
+        public static Dictionary<string, string> Lookups(Sites sites)
+        {
+            lock (Lock)
+            {
+                if (_lookups != null) return _lookups;
+                var ids = new Dictionary<string, string>();
+                string p = Uid("P"), s = Uid("S"), r = Uid("R"), t = Uid("T"), c = Uid("C"), u = Uid("u");
+                sites.SaveForm("PriorityLevel/AddPriorityLevelPage.aspx", "PriorityLevel", p);
+                ids["Priority"] = Need("select PriorityID from PriorityLevel where PriorityLevel=@p0", p);
+                ids["PriorityName"] = p;
+                sites.SaveForm("Status/AddStatusPage.aspx", "Status", s);
+                ids["Status"] = Need("select StatusID from Status where Status=@p0", s);
+                ids["StatusName"] = s;
+                sites.SaveForm("TestResults/AddTestResultsPage.aspx", "TestResult", r);
+                ids["Result"] = Need("select TestResultID from TestResults where TestResult=@p0", r);
+                ids["User"] = AddUser(sites, u);
+                ids["UserName"] = u;
+                sites.SaveForm("Task/AddTaskPage.aspx", "StartedDate", "01/02/2026", "TaskDscription", t, "UserId1", "1");
+                ids["Task"] = Need("select TaskID from Task where TaskDscription=@p0", t);
+                sites.SaveForm("TestCases/AddTestCasesPage.aspx", "taskID", ids["Task"], "TestCaseName", c, "TestResult", ids["Result"], "UserId1", "1");
+                ids["Case"] = Need("select TestCaseID from TestCases where TestCaseName=@p0", c);
+                ids["CaseName"] = c;
+                return _lookups = ids;
+            }
+        }
+
+        static string Need(string sql, string value)
+        {
+            string id = Db(sql, value);
+            Assert.True(id != null, "could not add '" + value + "' for the forms that need it (" + sql + ")");
+            return id;
+        }
+
+        /// <summary>Key column of each table.</summary>
+        public static string Pk(string table)
+        {
+            switch (table)
+            {
+                case "Task": return "TaskID";
+                case "TestCases": return "TestCaseID";
+                case "TestResults": return "TestResultID";
+                case "Users": return "UserID";
+                case "PriorityLevel": return "PriorityID";
+                case "Status": return "StatusID";
+                case "Roles": return "RoleID";
+                default: return "BugId";
+            }
+        }
+
+        /// <summary>A column of a record, as text.</summary>
+        public static string Col(string table, string column, string id)
+        {
+            return Db("select [" + column + "] from [" + table + "] where " + Pk(table) + "=@p0", id);
+        }
+
+        /// <summary>Adds a record whose main text is tag through the table's add page; returns its id.</summary>
+        public static string Add(Sites sites, string table, string tag)
+        {
+            switch (table)
+            {
+                case "Task":
+                    sites.SaveForm("Task/AddTaskPage.aspx", "StartedDate", "01/02/2026", "TaskDscription", tag, "UserId1", "1");
+                    return Need("select TaskID from Task where TaskDscription=@p0", tag);
+                case "TestCases":
+                    var ids = Lookups(sites);
+                    sites.SaveForm("TestCases/AddTestCasesPage.aspx", "taskID", ids["Task"], "TestCaseName", tag, "TestResult", ids["Result"], "UserId1", "1");
+                    return Need("select TestCaseID from TestCases where TestCaseName=@p0", tag);
+                case "TestResults":
+                    sites.SaveForm("TestResults/AddTestResultsPage.aspx", "TestResult", tag);
+                    return Need("select TestResultID from TestResults where TestResult=@p0", tag);
+                case "Users":
+                    return AddUser(sites, tag);
+                case "PriorityLevel":
+                    sites.SaveForm("PriorityLevel/AddPriorityLevelPage.aspx", "PriorityLevel", tag);
+                    return Need("select PriorityID from PriorityLevel where PriorityLevel=@p0", tag);
+                case "Status":
+                    sites.SaveForm("Status/AddStatusPage.aspx", "Status", tag);
+                    return Need("select StatusID from Status where Status=@p0", tag);
+                default:
+                    return AddBug(sites, tag);
+            }
+        }
+
+        /// <summary>Adds a user through AddUsersPage; returns its id.</summary>
+        public static string AddUser(Sites sites, string name)
+        {
+            sites.SaveForm("Users/AddUsersPage.aspx", "RegistrationDate", "02/03/2026", "UserName1", name, "Password", "pw",
+                "FirstName", "F" + name, "LastName", "L" + name, "EmailAddress", name + "@x.org", "Role", "Admin");
+            return Need("select UserID from Users where UserName=@p0", name);
+        }
+
+        /// <summary>The fields of a complete bug form, with the given description, user and date.</summary>
+        public static string[] BugForm(Sites sites, string description, string user = "1", string date = "03/04/2026")
+        {
+            var ids = Lookups(sites);
+            return new[] { "Date1", date, "UserId1", user, "PriorityID", ids["Priority"], "StatusID", ids["Status"], "Assigned", "1",
+                "FixedBy", "1", "TaskID", ids["Task"], "TestCaseID", ids["Case"], "Description", description };
+        }
+
+        /// <summary>Adds a bug through AddBugsSummaryPage; returns its id.</summary>
+        public static string AddBug(Sites sites, string description, string user = "1")
+        {
+            sites.SaveForm("BugsSummary/AddBugsSummaryPage.aspx", BugForm(sites, description, user));
+            return Need("select BugId from BugsSummary where Description=@p0", description);
+        }
+
+        /// <summary>Calls a page's web method as the page's script does (JSON in, JSON out).</summary>
+        public static string PageMethod(Sites sites, string page, string method, string json)
+        {
+            using (var http = new HttpClient())
+            {
+                var content = new StringContent(json, System.Text.Encoding.UTF8, "application/json");
+                return http.PostAsync(sites.BaseUrl + "velnelio/" + page + "/" + method, content).Result.Content.ReadAsStringAsync().Result;
+            }
+        }
+
+        /// <summary>Posts the form as multipart/form-data with a file, as a browser does for a file input.</summary>
+        public static Browser PostFile(this Browser b, string target, string fileField, string fileName, byte[] data, params string[] pairs)
+        {
+            var form = new MultipartFormDataContent();
+            var fields = new Dictionary<string, string>(b.Fields);
+            for (int i = 0; i < pairs.Length; i += 2) fields[b.Resolve(pairs[i])] = pairs[i + 1];
+            fields["__EVENTTARGET"] = b.Resolve(target);
+            foreach (var kv in fields) form.Add(new StringContent(kv.Value), "\"" + kv.Key + "\"");
+            form.Add(new ByteArrayContent(data), "\"" + b.Resolve(fileField) + "\"", "\"" + fileName + "\"");
+            var http = (HttpClient)typeof(Browser).GetField("_http", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(b);
+            var action = System.Net.WebUtility.HtmlDecode(Regex.Match(b.Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
+            var response = http.PostAsync(new Uri(new Uri(b.Url), action), form).Result;
+            return (Browser)typeof(Browser).GetMethod("Read", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(b, new object[] { response });
+        }
+    }
+}
