@@ -24,7 +24,7 @@
             <table>
               <tr><td colspan="2">
                 <asp:Literal ID="BugsSummaryTitle" runat="server" Text="Bugs" />
-                <asp:ImageButton ID="BugsSummaryDialogEditButton" runat="server" AlternateText="Dialog Edit" CausesValidation="false" />
+                <asp:ImageButton ID="BugsSummaryDialogEditButton" runat="server" AlternateText="Edit" CausesValidation="false" />
               </td></tr>
               <tr><td>
                 <asp:Literal ID="DateLabel" runat="server" Text="Date" />

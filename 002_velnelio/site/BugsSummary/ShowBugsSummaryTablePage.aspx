@@ -48,7 +48,7 @@
                 <asp:ImageButton ID="BugsSummaryPDFButton" runat="server" AlternateText="PDF" CausesValidation="false" />
                 <asp:ImageButton ID="BugsSummaryWordButton" runat="server" AlternateText="Word" CausesValidation="false" />
                 <asp:ImageButton ID="BugsSummaryExportExcelButton" runat="server" AlternateText="Export Excel" CausesValidation="false" />
-                <asp:ImageButton ID="BugsSummaryExportButton" runat="server" AlternateText="Export" CausesValidation="false" />
+                <asp:ImageButton ID="BugsSummaryExportButton" runat="server" AlternateText="Export CSV" CausesValidation="false" />
                 <asp:ImageButton ID="BugsSummaryImportButton" runat="server" AlternateText="Import" CausesValidation="false" />
                 <asp:ImageButton ID="BugsSummaryRefreshButton" runat="server" AlternateText="Refresh" CausesValidation="false" />
                 <asp:ImageButton ID="BugsSummaryResetButton" runat="server" AlternateText="Reset" CausesValidation="false" />

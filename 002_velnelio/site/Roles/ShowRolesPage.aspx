@@ -24,7 +24,7 @@
             <table>
               <tr><td colspan="2">
                 <asp:Literal ID="RolesTitle" runat="server" Text="Roles" />
-                <asp:ImageButton ID="RolesDialogEditButton" runat="server" AlternateText="Dialog Edit" CausesValidation="false" />
+                <asp:ImageButton ID="RolesDialogEditButton" runat="server" AlternateText="Edit" CausesValidation="false" />
               </td></tr>
               <tr><td>
                 <asp:Literal ID="RoleLabel" runat="server" Text="Role" />

@@ -24,7 +24,7 @@
             <table>
               <tr><td colspan="2">
                 <asp:Literal ID="TaskTitle" runat="server" Text="Tasks" />
-                <asp:ImageButton ID="TaskDialogEditButton" runat="server" AlternateText="Dialog Edit" CausesValidation="false" />
+                <asp:ImageButton ID="TaskDialogEditButton" runat="server" AlternateText="Edit" CausesValidation="false" />
               </td></tr>
               <tr><td>
                 <asp:Literal ID="StartedDateLabel" runat="server" Text="Started Date" />

@@ -55,7 +55,7 @@
                 <asp:ImageButton ID="TaskPDFButton" runat="server" AlternateText="PDF" CausesValidation="false" />
                 <asp:ImageButton ID="TaskWordButton" runat="server" AlternateText="Word" CausesValidation="false" />
                 <asp:ImageButton ID="TaskExportExcelButton" runat="server" AlternateText="Export Excel" CausesValidation="false" />
-                <asp:ImageButton ID="TaskExportButton" runat="server" AlternateText="Export" CausesValidation="false" />
+                <asp:ImageButton ID="TaskExportButton" runat="server" AlternateText="Export CSV" CausesValidation="false" />
                 <asp:ImageButton ID="TaskImportButton" runat="server" AlternateText="Import" CausesValidation="false" />
                 <asp:ImageButton ID="TaskRefreshButton" runat="server" AlternateText="Refresh" CausesValidation="false" />
                 <asp:ImageButton ID="TaskResetButton" runat="server" AlternateText="Reset" CausesValidation="false" />

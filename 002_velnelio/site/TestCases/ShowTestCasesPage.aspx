@@ -24,7 +24,7 @@
             <table>
               <tr><td colspan="2">
                 <asp:Literal ID="TestCasesTitle" runat="server" Text="Test Cases" />
-                <asp:ImageButton ID="TestCasesDialogEditButton" runat="server" AlternateText="Dialog Edit" CausesValidation="false" />
+                <asp:ImageButton ID="TestCasesDialogEditButton" runat="server" AlternateText="Edit" CausesValidation="false" />
               </td></tr>
               <tr><td>
                 <asp:Literal ID="taskIDLabel" runat="server" Text="Task" />

@@ -25,7 +25,7 @@
             <table>
               <tr><td colspan="2">
                 <asp:Literal ID="TestCasesTitle" runat="server" Text="Test Cases" />
-                <asp:ImageButton ID="TestCasesExportButton" runat="server" AlternateText="Export" CausesValidation="false" />
+                <asp:ImageButton ID="TestCasesExportButton" runat="server" AlternateText="Export CSV" CausesValidation="false" />
                 <asp:ImageButton ID="TestCasesExportExcelButton" runat="server" AlternateText="Export Excel" CausesValidation="false" />
                 <asp:ImageButton ID="TestCasesPDFButton" runat="server" AlternateText="PDF" CausesValidation="false" />
                 <asp:ImageButton ID="TestCasesWordButton" runat="server" AlternateText="Word" CausesValidation="false" />

@@ -23,7 +23,7 @@
           <sel:UsersRecordControl ID="UsersRecordControl" runat="server">
             <table>
               <tr><td colspan="2">
-                <asp:ImageButton ID="UsersDialogEditButton" runat="server" AlternateText="Dialog Edit" CausesValidation="false" />
+                <asp:ImageButton ID="UsersDialogEditButton" runat="server" AlternateText="Edit" CausesValidation="false" />
                 <asp:Literal ID="RegistrationDate" runat="server" />
                 <asp:Literal ID="UserName1" runat="server" />
                 <asp:Literal ID="Password" runat="server" />

@@ -77,22 +77,13 @@ namespace Tests.Jobs.Velnelio
             {
                 if (_lookups != null) return _lookups;
                 var ids = new Dictionary<string, string>();
-                string p = Uid("P"), s = Uid("S"), r = Uid("R"), t = Uid("T"), c = Uid("C"), u = Uid("u");
-                sites.SaveForm("PriorityLevel/AddPriorityLevelPage.aspx", "PriorityLevel", p);
-                ids["Priority"] = Need("select PriorityID from PriorityLevel where PriorityLevel=@p0", p);
-                ids["PriorityName"] = p;
-                sites.SaveForm("Status/AddStatusPage.aspx", "Status", s);
-                ids["Status"] = Need("select StatusID from Status where Status=@p0", s);
-                ids["StatusName"] = s;
-                sites.SaveForm("TestResults/AddTestResultsPage.aspx", "TestResult", r);
-                ids["Result"] = Need("select TestResultID from TestResults where TestResult=@p0", r);
-                ids["User"] = AddUser(sites, u);
-                ids["UserName"] = u;
-                sites.SaveForm("Task/AddTaskPage.aspx", "StartedDate", "01/02/2026", "TaskDscription", t, "UserId1", "1");
-                ids["Task"] = Need("select TaskID from Task where TaskDscription=@p0", t);
-                sites.SaveForm("TestCases/AddTestCasesPage.aspx", "taskID", ids["Task"], "TestCaseName", c, "TestResult", ids["Result"], "UserId1", "1");
-                ids["Case"] = Need("select TestCaseID from TestCases where TestCaseName=@p0", c);
-                ids["CaseName"] = c;
+                ids["Priority"] = Add(sites, "PriorityLevel", ids["PriorityName"] = Uid("P"));
+                ids["Status"] = Add(sites, "Status", ids["StatusName"] = Uid("S"));
+                ids["Result"] = Add(sites, "TestResults", Uid("R"));
+                ids["User"] = Add(sites, "Users", ids["UserName"] = Uid("u"));
+                ids["Task"] = Add(sites, "Task", Uid("T"));
+                sites.SaveForm("TestCases/AddTestCasesPage.aspx", "taskID", ids["Task"], "TestCaseName", ids["CaseName"] = Uid("C"), "TestResult", ids["Result"], "UserId1", "1");
+                ids["Case"] = Need("select TestCaseID from TestCases where TestCaseName=@p0", ids["CaseName"]);
                 return _lookups = ids;
             }
         }

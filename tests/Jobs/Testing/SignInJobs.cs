@@ -1,0 +1,72 @@
+using Xunit;
+using static Tests.Jobs.Testing.Site;
+
+namespace Tests.Jobs.Testing
+{
+    /// <summary>Sign-in, sign-out, the menu and the role rules of issues 14 and 15, driven over HTTP.</summary>
+    [Collection("sites")]
+    public class SignInJobs
+    {
+        readonly Sites sites;
+        public SignInJobs(Sites sites) { this.sites = sites; }
+
+        [Fact]
+        public void SignIn_OpensTheBugListAndGreetsTheUser()
+        {
+            var b = sites.NewBrowser().SignIn("admin", "admin");
+            Assert.Contains("ShowBugsSummaryTablePage.aspx", b.Url);
+            Assert.Contains("admin", b.Text());
+            Assert.DoesNotContain("You are not signed in.", b.Text());
+        }
+
+        [Fact]
+        public void SignIn_WrongPasswordIsRefusedAndSaid()
+        {
+            var b = sites.NewBrowser().SignIn("admin", "wrong");
+            Assert.Contains("Login failed", b.Alert());
+            Assert.Contains("SignIn.aspx", b.Get("testing/Status/ShowStatusTablePage.aspx").Url);
+        }
+
+        [Fact]
+        public void SignOut_SignsOutAndRememberMeKeepsTheNameUntilForgetMe()
+        {
+            var b = sites.NewBrowser().SignIn("admin", "admin", true);
+            b.Get("testing/Security/SignOut.aspx");
+            Assert.Contains("SignIn.aspx", b.Get("testing/Status/ShowStatusTablePage.aspx").Url);
+            Assert.Equal("admin", b.Get("testing/Security/SignIn.aspx").Fields[b.Resolve("_UserName")]);
+            b.Get("testing/Security/SignOut.aspx").Link("ForgetSignInButton$_Button");
+            Assert.Equal("", b.Get("testing/Security/SignIn.aspx").Fields[b.Resolve("_UserName")]);
+        }
+
+        [Theory]
+        [InlineData("BugsSummary", "BugsSummary/ShowBugsSummaryTablePage.aspx"), InlineData("Submit_Bug", "BugsSummary/AddBugsSummaryPage.aspx")]
+        [InlineData("Web_Report", "BugsSummary/BugsSummaryWebReport.aspx"), InlineData("Users", "Users/ShowUsersTablePage.aspx")]
+        [InlineData("Add_User", "Users/AddUsersPage.aspx"), InlineData("Roles", "Roles/AddRolesPage.aspx"), InlineData("Roles1", "Roles/ShowRolesTablePage.aspx")]
+        [InlineData("Status", "Status/ShowStatusTablePage.aspx"), InlineData("PriorityLevel", "PriorityLevel/ShowPriorityLevelTablePage.aspx")]
+        public void Menu_ItemOpensItsPageAndIsHighlightedThere(string item, string page)
+        {
+            var b = sites.Open("Status/StatusWebReport.aspx").Link("MenuV$_" + item + "MenuItem$_Button");
+            Assert.EndsWith("/testing/" + page, b.Url);
+            Assert.Contains("MenuV$_" + item + "MenuItemHilited$_Button", b.Html);
+        }
+
+        [Fact]
+        public void PageNeedsSignIn_RefusesAnAnonymousUser()
+        {
+            var b = sites.Open("BugsSummary/ShowBugsSummaryTablePage.aspx", "");
+            Assert.Contains("SignIn.aspx", b.Url);
+        }
+
+        [Fact]
+        public void PageNeedsARole_RefusesAUserWithoutItUntilTheRoleIsGiven()
+        {
+            string tag = Tag();
+            long id = sites.NewUser(tag);
+            var b = sites.Open("Users/ShowUsersTablePage.aspx", tag);
+            Assert.Contains("You are not authorized to view this page.", b.Html);
+            Assert.DoesNotContain("admin@localhost", b.Html);
+            sites.Open("Roles/AddRolesPage.aspx").Link("SaveButton$_Button", Set("UserId1", id, "Role", "Administrator"));
+            Assert.Contains("admin@localhost", sites.Open("Users/ShowUsersTablePage.aspx", tag).Text());
+        }
+    }
+}
