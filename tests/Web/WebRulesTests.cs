@@ -69,10 +69,11 @@ namespace Tests.Web
             PrimaryKeyRecord rec = new PrimaryKeyRecord(table);
             rec.SetString("7", (BaseColumn)table.TableDefinition.ColumnList[0]);
             rec.SetString("Bob & Co", (BaseColumn)table.TableDefinition.ColumnList[1]);
+            rec.SetString("3", (BaseColumn)table.TableDefinition.ColumnList[2]);
 
-            string url = new BasePage().ModifyRedirectUrl("Edit.aspx?Items={ItemsRecordControl:PK}&n={FV:Name}&x={Other}", "", rec, false);
+            string url = new BasePage().ModifyRedirectUrl("Edit.aspx?Items={ItemsRecordControl:PK}&n={FV:Name}&u={ItemsRecordControl:FK:FK_Items_Users}&x={Other}", "", rec, false);
 
-            Assert.Equal("Edit.aspx?Items=7&n=Bob+%26+Co&x={Other}", url);
+            Assert.Equal("Edit.aspx?Items=7&n=Bob+%26+Co&u=3&x={Other}", url);
         }
     }
 
@@ -103,6 +104,8 @@ namespace Tests.Web
             new XmlTableDefinition("<XMLDefinition><ColumnDefinition>" +
                 "<Column InternalName=\"0\"><columnName>Id</columnName><columnType>Number</columnType><columnPK>Y</columnPK></Column>" +
                 "<Column InternalName=\"1\"><columnName>Name</columnName><columnType>String</columnType></Column>" +
+                "<Column InternalName=\"2\"><columnName>OwnerId</columnName><columnType>Number</columnType>" +
+                "<foreignKey><columnFKName>FK_Items_Users</columnFKName></foreignKey></Column>" +
                 "</ColumnDefinition><TableName>Items</TableName></XMLDefinition>").InitializeTableDefinition(this.TableDefinition);
         }
     }

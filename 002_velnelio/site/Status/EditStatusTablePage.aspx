@@ -30,7 +30,7 @@
               <tr>
                 <th><asp:CheckBox ID="StatusToggleAll" runat="server" /></th>
                 <th><asp:Literal ID="StatusLabel1" runat="server" Text="Status" /></th>
-                <th></th>
+                <th>Status</th>
               </tr>
               <asp:Repeater ID="StatusTableControlRepeater" runat="server">
                 <ItemTemplate>

@@ -32,8 +32,6 @@
                 <asp:Literal ID="StartedDateLabel" runat="server" Text="Started Date" />
               </td><td>
                 <asp:TextBox ID="StartedDateFromFilter" runat="server" />
-              </td></tr>
-              <tr><td colspan="2">
                 <asp:TextBox ID="StartedDateToFilter" runat="server" />
               </td></tr>
               <tr><td>

@@ -31,9 +31,9 @@
                 <asp:Literal ID="StartedDateLabel" runat="server" Text="Started Date" />
               </td><td>
                 <asp:TextBox ID="StartedDateFromFilter" runat="server" />
+                <asp:TextBox ID="StartedDateToFilter" runat="server" />
               </td></tr>
               <tr><td colspan="2">
-                <asp:TextBox ID="StartedDateToFilter" runat="server" />
                 <asp:ImageButton ID="TaskCopyButton" runat="server" AlternateText="Copy" CausesValidation="false" />
                 <asp:ImageButton ID="TaskDeleteButton" runat="server" AlternateText="Delete" CausesValidation="false" />
                 <uc:ThemeButton ID="TaskFilterButton" runat="server" Button-Text="Filter" Button-CausesValidation="false" />

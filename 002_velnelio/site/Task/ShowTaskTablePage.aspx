@@ -37,8 +37,6 @@
                 <asp:TextBox ID="StartedDateFromFilter" runat="server" />
                 <velnelio:CalendarExtendarClass ID="StartedDateFromFilterCalenderExtender" runat="server" TargetControlID="StartedDateFromFilter" />
                 <asp:Label ID="StartedDateRangeFilterText" runat="server" />
-              </td></tr>
-              <tr><td colspan="2">
                 <asp:TextBox ID="StartedDateToFilter" runat="server" />
                 <velnelio:CalendarExtendarClass ID="StartedDateToFilterCalenderExtender" runat="server" TargetControlID="StartedDateToFilter" />
               </td></tr>

@@ -17,6 +17,7 @@
     <uc:Menu ID="MenuV" runat="server" />
     <div>
       <Compat:ValidationSummary ID="ValidationSummary1" runat="server" />
+      <h2>Edit Users</h2>
       <asp:UpdatePanel ID="UsersTableControlUpdatePanel" runat="server" UpdateMode="Conditional">
         <ContentTemplate>
           <sel:UsersTableControl ID="UsersTableControl" runat="server">
@@ -25,14 +26,14 @@
             <table border="1">
               <tr>
                 <th></th>
-                <th></th>
-                <th></th>
-                <th></th>
-                <th></th>
-                <th></th>
-                <th></th>
-                <th></th>
-                <th></th>
+                <th>Registration Date</th>
+                <th>User Name</th>
+                <th>Password</th>
+                <th>First Name</th>
+                <th>Last Name</th>
+                <th>Email Address</th>
+                <th>Role</th>
+                <th>Task</th>
               </tr>
               <asp:Repeater ID="UsersTableControlRepeater" runat="server">
                 <ItemTemplate>

@@ -19,15 +19,22 @@
     <uc:Menu ID="MenuV" runat="server" />
     <div>
       <Compat:ValidationSummary ID="ValidationSummary1" runat="server" />
+      <h2>Search and Edit Users</h2>
       <asp:UpdatePanel ID="UsersRecordControlUpdatePanel" runat="server" UpdateMode="Conditional">
         <ContentTemplate>
           <sel:UsersRecordControl ID="UsersRecordControl" runat="server">
             <table>
               <tr><td colspan="2">
                 <asp:TextBox ID="UsersSearchArea" runat="server" />
+              </td></tr>
+              <tr><td>Registration Date</td><td>
                 <asp:TextBox ID="RegistrationDateFromFilter" runat="server" />
                 <asp:TextBox ID="RegistrationDateToFilter" runat="server" />
+              </td></tr>
+              <tr><td>User Name</td><td>
                 <asp:ListBox ID="UserNameFilter" runat="server" SelectionMode="Multiple" Rows="4" />
+              </td></tr>
+              <tr><td colspan="2">
                 <asp:ImageButton ID="UsersNewButton" runat="server" AlternateText="New" CausesValidation="false" />
                 <asp:ImageButton ID="UsersCopyButton" runat="server" AlternateText="Copy" CausesValidation="false" />
                 <asp:ImageButton ID="UsersDeleteButton" runat="server" AlternateText="Delete" CausesValidation="false" />
@@ -41,13 +48,25 @@
             </table>
             <asp:Panel ID="UsersRecordControlPanel" runat="server">
               <table>
-                <tr><td colspan="2">
+                <tr><td>Registration Date</td><td>
                   <asp:TextBox ID="RegistrationDate" runat="server" />
+                </td></tr>
+                <tr><td>User Name</td><td>
                   <asp:TextBox ID="UserName1" runat="server" />
+                </td></tr>
+                <tr><td>Password</td><td>
                   <asp:TextBox ID="Password" runat="server" />
+                </td></tr>
+                <tr><td>First Name</td><td>
                   <asp:TextBox ID="FirstName" runat="server" />
+                </td></tr>
+                <tr><td>Last Name</td><td>
                   <asp:TextBox ID="LastName" runat="server" />
+                </td></tr>
+                <tr><td>Email Address</td><td>
                   <asp:TextBox ID="EmailAddress" runat="server" />
+                </td></tr>
+                <tr><td>Role</td><td>
                   <asp:DropDownList ID="Role" runat="server" />
                 </td></tr>
               </table>

@@ -18,18 +18,33 @@
     <uc:Menu ID="MenuV" runat="server" />
     <div>
       <Compat:ValidationSummary ID="ValidationSummary1" runat="server" />
+      <h2>Show Users</h2>
       <asp:UpdatePanel ID="UsersRecordControlUpdatePanel" runat="server" UpdateMode="Conditional">
         <ContentTemplate>
           <sel:UsersRecordControl ID="UsersRecordControl" runat="server">
             <table>
               <tr><td colspan="2">
                 <asp:ImageButton ID="UsersDialogEditButton" runat="server" AlternateText="Edit" CausesValidation="false" />
+              </td></tr>
+              <tr><td>Registration Date</td><td>
                 <asp:Literal ID="RegistrationDate" runat="server" />
+              </td></tr>
+              <tr><td>User Name</td><td>
                 <asp:Literal ID="UserName1" runat="server" />
+              </td></tr>
+              <tr><td>Password</td><td>
                 <asp:Literal ID="Password" runat="server" />
+              </td></tr>
+              <tr><td>First Name</td><td>
                 <asp:Literal ID="FirstName" runat="server" />
+              </td></tr>
+              <tr><td>Last Name</td><td>
                 <asp:Literal ID="LastName" runat="server" />
+              </td></tr>
+              <tr><td>Email Address</td><td>
                 <asp:Literal ID="EmailAddress" runat="server" />
+              </td></tr>
+              <tr><td>Role</td><td>
                 <asp:Literal ID="Role" runat="server" />
               </td></tr>
             </table>

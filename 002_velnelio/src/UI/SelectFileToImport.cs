@@ -60,7 +60,8 @@ public class SelectFileToImport : BaseApplicationPage, System.Web.SessionState.I
     /// </summary>
     protected PrimaryKeyTable GetImportTable()
     {
-        PrimaryKeyTable table = FindTable(this.Request.QueryString["TableName"]);
+        // The import buttons send the name encrypted (EncryptUrlParameter).
+        PrimaryKeyTable table = FindTable(this.Decrypt(this.Request.QueryString["TableName"]));
         if (table == null) {
             throw new Exception(this.GetResourceValue("Err:UrlParamMissing", "velnelio").Replace("{URL}", "TableName"));
         }

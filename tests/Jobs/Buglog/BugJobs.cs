@@ -29,20 +29,21 @@ namespace Tests.Jobs.Buglog
         }
 
         [Fact]
-        public void List_FiltersByAssigneePriorityStatusAndResets()
+        public void List_FiltersByAssigneePriorityStatusRefreshesAndResets()
         {
             string tag = Tag();
             long u = sites.NewUser(tag);
             sites.NewBug("high " + tag, u, "High", "Open");
             sites.NewBug("low " + tag, u, "Low", "Fixed");
-            var b = sites.BugList(u).Post(Set("PriorityFilter", "Low"), "PriorityFilter");
+            var b = sites.BugList(u).Send(Set("PriorityFilter", "Low"), "PriorityFilter");
             Assert.Contains("low " + tag, b.Html);
             Assert.DoesNotContain("high " + tag, b.Html);
-            b.Post(Set("StatusFilter", "Open"), "StatusFilter");
+            b.Send(Set("StatusFilter", "Open"), "StatusFilter");
             Assert.DoesNotContain("low " + tag, b.Html);
-            b.Click("BugsTraceResetButton1");
-            Assert.Equal("--ANY--", b.Fields["PriorityFilter"]);
-            Assert.Contains("high " + tag, b.Click("BugsTraceRefreshButton1", Set("AssignedToFilter1", u)).Html);
+            sites.NewBug("later " + tag, u, "Low", "Open");
+            Assert.Contains("later " + tag, b.Click("BugsTraceRefreshButton1").Html);
+            Assert.Equal("--ANY--", b.Click("BugsTraceResetButton1").Fields["PriorityFilter"]);
+            Assert.Equal("--ANY--", b.Fields["AssignedToFilter1"]);
         }
 
         [Fact]
@@ -78,9 +79,10 @@ namespace Tests.Jobs.Buglog
             long u = sites.NewUser(tag), id = sites.NewBug("add " + tag, u, "Critical", "Open");
             Assert.Equal("Critical|Open|1", Scalar("SELECT Priority || '|' || Status || '|' || UserId FROM BugsTrace WHERE BugID = @p0", id));
             var b = sites.BugList(u);
+            Assert.Contains("AddBugsTracePage.aspx", sites.BugList(u).Click("BugsTraceNewButton1").Url);
             b.Click(b.Row("add " + tag) + "BugsTraceRowCopyButton1");
             Assert.Equal("add " + tag, b.Fields[b.Resolve("BugDescription1")]);
-            b.Post(Set("BugDescription1", "copy " + tag), "SaveButton$_Button");
+            b.Send(Set("BugDescription1", "copy " + tag), "SaveButton$_Button");
             Assert.Equal("Critical|" + u, Scalar("SELECT Priority || '|' || AssignedTo FROM BugsTrace WHERE BugDescription = @p0", "copy " + tag));
         }
 
@@ -92,7 +94,7 @@ namespace Tests.Jobs.Buglog
             var b = sites.BugList(u);
             b.Click(b.Row("edit " + tag) + "BugsTraceRowEditButton1");
             Assert.Contains("EditBugsTracePage.aspx?BugsTrace=" + id, b.Url);
-            b.Post(Set("Note1", "note " + tag, "Status1", "Fixed"), "SaveButton$_Button");
+            b.Send(Set("Note1", "note " + tag, "Status1", "Fixed"), "SaveButton$_Button");
             Assert.Equal("note " + tag + "|Fixed", Scalar("SELECT Note || '|' || Status FROM BugsTrace WHERE BugID = @p0", id));
         }
 
@@ -125,7 +127,7 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long u = sites.NewUser(tag), id = sites.NewBug("grid " + tag, u);
-            var b = sites.Open("BugsTrace/EditBugsTraceTablePage.aspx", true).Post(Set("AssignedToFilter1", u), "AssignedToFilter1").Click("BugsTraceAddButton1");
+            var b = sites.Open("BugsTrace/EditBugsTraceTablePage.aspx", true).Send(Set("AssignedToFilter1", u), "AssignedToFilter1").Click("BugsTraceAddButton1");
             string added = b.Fields.Keys.First(k => k.EndsWith("$BugDescription1") && b.Fields[k] == "").Replace("BugDescription1", "");
             b.Click("BugsTraceSaveButton1", Set(added + "Data2", Today, added + "Priority1", "Low", added + "Status1", "Open", added + "AssignedTo1", u,
                 added + "UserId2", 1, added + "BugDescription1", "gridnew " + tag, b.Row("grid " + tag) + "Note1", "gridnote " + tag));
@@ -138,7 +140,7 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long u = sites.NewUser(tag), id = sites.NewBug("griddel " + tag, u);
-            var b = sites.Open("BugsTrace/EditBugsTraceTablePage.aspx", true).Post(Set("AssignedToFilter1", u), "AssignedToFilter1");
+            var b = sites.Open("BugsTrace/EditBugsTraceTablePage.aspx", true).Send(Set("AssignedToFilter1", u), "AssignedToFilter1");
             b.Click("BugsTraceDeleteButton1", Set(b.Row("griddel " + tag) + "BugsTraceRecordRowSelection1", "on"));
             Assert.DoesNotContain("griddel " + tag, b.Html);
             Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", id));
@@ -213,7 +215,7 @@ namespace Tests.Jobs.Buglog
         public void WebReport_ListsBugs()
         {
             string tag = Tag();
-            sites.NewBug("web " + tag);
+            sites.NewBug("web " + tag, date: "01/01/2000");
             Assert.Contains("web " + tag, sites.Open("BugsTrace/BugsTraceWebReport.aspx").Text());
         }
 
@@ -240,11 +242,11 @@ namespace Tests.Jobs.Buglog
             var bug = sites.Open("BugsTrace/AddBugsTracePage.aspx", true);
             var url = Regex.Match(bug.Html, "window.open\\(&#39;\\.\\./(Users/AddUsersPage\\.aspx\\?Target=[^&]*&amp;DFKA=LastName)").Groups[1].Value;
             var popup = sites.NewBrowser().Get("buglog/" + url.Replace("&amp;", "&"));
-            popup.Post(Set("UserName1", tag, "Password", "pw", "FirstName", "F", "LastName", "L" + tag, "Role", "Tester", "TesterEMail", tag + "@test"), "SaveButton$_Button");
+            popup.Send(Set("UserName1", tag, "Password", "pw", "FirstName", "F", "LastName", "L" + tag, "Role", "Tester", "TesterEMail", tag + "@test"), "SaveButton$_Button");
             var id = Scalar("SELECT UserId FROM Users WHERE UserName = @p0", tag);
             Assert.Contains("new Option('L" + tag + "', v, true, true)", popup.Html);
             Assert.Contains("var v = '" + id + "'", popup.Html);
-            bug.Post(null, "ChildWindowPostBack");
+            bug.Send(null, "ChildWindowPostBack");
             Assert.Contains("<option value=\"" + id + "\">L" + tag + "</option>", bug.Html);
         }
     }

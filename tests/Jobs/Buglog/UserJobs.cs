@@ -23,7 +23,7 @@ namespace Tests.Jobs.Buglog
 
         long NewRole(long userId, string role)
         {
-            sites.Open("Roles/ShowRolesTablePage.aspx", true).Click("RolesNewButton").Post(Set("UserId1", userId, "Role", role), "SaveButton$_Button");
+            sites.Open("Roles/ShowRolesTablePage.aspx", true).Click("RolesNewButton").Send(Set("UserId1", userId, "Role", role), "SaveButton$_Button");
             return (long)Scalar("SELECT RolesID FROM Roles WHERE Role = @p0", role);
         }
 
@@ -48,7 +48,7 @@ namespace Tests.Jobs.Buglog
             sites.NewUser(tag);
             var b = sites.Open("Users/ShowUsersTablePage.aspx", true).Link("UsersFilterButton$_Button", Set("DataRegistrationFromFilter", Today, "DataRegistrationToFilter", Today));
             Assert.DoesNotContain("admin@localhost", b.Html);
-            b.Post(Set("UserNameFilter", tag), "UserNameFilter");
+            b.Send(Set("UserNameFilter", tag), "UserNameFilter");
             Assert.Contains(">" + tag + "<", b.Html);
             Assert.Contains("UsersTotalItems\">1<", b.Html);
         }
@@ -85,10 +85,11 @@ namespace Tests.Jobs.Buglog
             string tag = Tag();
             long id = sites.NewUser(tag);
             Assert.Equal("pw" + tag + "|F" + tag + "|Tester", Scalar("SELECT Password || '|' || FirstName || '|' || Role FROM Users WHERE UserId = @p0", id));
+            Assert.Contains("AddUsersPage.aspx", UserList(tag).Click("UsersNewButton").Url);
             var b = UserList(tag);
             b.Click(b.Row(tag + "@test") + "UsersRowCopyButton");
             Assert.Equal("F" + tag, b.Fields[b.Resolve("FirstName")]);
-            b.Post(Set("UserName1", tag + "c", "Password", "pwc"), "SaveButton$_Button");
+            b.Send(Set("UserName1", tag + "c", "Password", "pwc"), "SaveButton$_Button");
             Assert.Equal("F" + tag, Scalar("SELECT FirstName FROM Users WHERE UserName = @p0", tag + "c"));
         }
 
@@ -100,7 +101,7 @@ namespace Tests.Jobs.Buglog
             var b = UserList(tag);
             b.Click(b.Row(tag + "@test") + "UsersRowEditButton");
             Assert.Contains("EditUsersPage.aspx?Users=" + id, b.Url);
-            b.Post(Set("FirstName", "E" + tag, "Role", "Developer"), "SaveButton$_Button");
+            b.Send(Set("FirstName", "E" + tag, "Role", "Developer"), "SaveButton$_Button");
             Assert.Equal("E" + tag + "|Developer", Scalar("SELECT FirstName || '|' || Role FROM Users WHERE UserId = @p0", id));
         }
 
@@ -161,7 +162,7 @@ namespace Tests.Jobs.Buglog
             Assert.Contains("L" + tag, b.Text());
             b.Link("EditButton$_Button");
             Assert.Contains("EditRolesPage.aspx?Roles=" + id, b.Url);
-            b.Post(Set("Role", "E" + tag), "SaveButton$_Button");
+            b.Send(Set("Role", "E" + tag), "SaveButton$_Button");
             Assert.Equal("E" + tag, Scalar("SELECT Role FROM Roles WHERE RolesID = @p0", id));
         }
 

@@ -172,12 +172,26 @@ namespace Tests.Jobs.Testing
         }
 
         [Fact]
-        public void RequiredFieldLeftEmpty_IsRefusedAndReported()
+        public void LongField_IsCutInTheReportAndShownWholeInItsPopup()
         {
-            string tag = Tag();
-            var b = sites.Open("BugsSummary/AddBugsSummaryPage.aspx").Link("SaveButton$_Button", Set("Date1", "", "PriorityID", 1, "StatusID", 1, "Description", tag));
-            Assert.Contains("Date is required.", b.Text());
-            Assert.Equal(0L, Count(tag));
+            string tag = Tag(), description = tag + new string('x', 120) + " end" + tag;
+            long id = sites.NewBug(description);
+            var b = sites.Open("BugsSummary/BugsSummaryWebReport.aspx").Link("BugsSummaryFilterButton$_Button", Set("BugIdFromFilter", id, "BugIdToFilter", id));
+            Assert.DoesNotContain("end" + tag, b.Text());
+            Assert.Contains("GetRecordFieldValue(\\\"testing.Business.BugsSummaryTable, App_Code\\\",\\\"" + id + "\\\", \\\"Description\\\"", b.Html);
+            Assert.Contains(description, b.PageMethod("GetRecordFieldValue", "{\"tableName\":\"testing.Business.BugsSummaryTable, App_Code\",\"recordID\":\"" + id +
+                "\",\"columnName\":\"Description\",\"title\":\"Description\",\"persist\":false,\"popupWindowHeight\":200,\"popupWindowWidth\":300,\"popupWindowScrollBar\":true}"));
+        }
+
+        [Theory, InlineData("BugsSummary/AddBugsSummaryPage.aspx", "Date1", "Date is required.", "BugsSummary", "Date"),
+            InlineData("PriorityLevel/AddPriorityLevelPage.aspx", "PriorityLevel", "Priority Level is required.", "PriorityLevel", "PriorityLevel")]
+        public void RequiredFieldLeftEmpty_IsRefusedAndReported(string page, string field, string message, string table, string column)
+        {
+            string empty = "SELECT COUNT(*) FROM " + table + " WHERE " + column + " IS NULL OR " + column + " = ''";
+            object before = Scalar(empty);
+            var b = sites.Open(page).Link("SaveButton$_Button", Set(field, "", "PriorityID", 1, "StatusID", 1));
+            Assert.Contains(message, b.Text());
+            Assert.Equal(before, Scalar(empty));
         }
 
         [Fact]

@@ -15,8 +15,7 @@ namespace Tests.Jobs.Testing
         {
             var b = sites.NewBrowser().SignIn("admin", "admin");
             Assert.Contains("ShowBugsSummaryTablePage.aspx", b.Url);
-            Assert.Contains("admin", b.Text());
-            Assert.DoesNotContain("You are not signed in.", b.Text());
+            Assert.Matches("id=\"PageHeader__UserStatusLbl\">[^<]*\\badmin\\b", b.Html);
         }
 
         [Fact]
@@ -54,7 +53,7 @@ namespace Tests.Jobs.Testing
         public void PageNeedsSignIn_RefusesAnAnonymousUser()
         {
             var b = sites.Open("BugsSummary/ShowBugsSummaryTablePage.aspx", "");
-            Assert.Contains("SignIn.aspx", b.Url);
+            Assert.Equal("", b.Url + b.Status + b.Text());
         }
 
         [Fact]
@@ -64,9 +63,10 @@ namespace Tests.Jobs.Testing
             long id = sites.NewUser(tag);
             var b = sites.Open("Users/ShowUsersTablePage.aspx", tag);
             Assert.Contains("You are not authorized to view this page.", b.Html);
-            Assert.DoesNotContain("admin@localhost", b.Html);
+            Assert.DoesNotContain("UsersSearchArea", b.Html);
             sites.Open("Roles/AddRolesPage.aspx").Link("SaveButton$_Button", Set("UserId1", id, "Role", "Administrator"));
-            Assert.Contains("admin@localhost", sites.Open("Users/ShowUsersTablePage.aspx", tag).Text());
+            b = sites.Open("Users/ShowUsersTablePage.aspx", tag).Link("UsersSearchButton$_Button", Set("UsersSearchArea", tag));
+            Assert.Contains(tag + "@test", b.Text());
         }
     }
 }

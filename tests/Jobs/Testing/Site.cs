@@ -101,7 +101,9 @@ namespace Tests.Jobs.Testing
         public static HttpResponseMessage Download(this Browser b, string id)
         {
             var name = Regex.Match(b.Html, "<input type=\"image\" name=\"((?:[^\"]*\\$)?" + Regex.Escape(id) + ")\"").Groups[1].Value;
-            var fields = new Dictionary<string, string>(b.Fields) { { "__EVENTTARGET", "" }, { name + ".x", "1" }, { name + ".y", "1" } };
+            var fields = new Dictionary<string, string>(b.Fields);
+            fields["__EVENTTARGET"] = "";
+            fields[name + ".x"] = fields[name + ".y"] = "1";
             return Http(b).PostAsync(b.Url, new FormUrlEncodedContent(fields)).Result;
         }
 
@@ -122,6 +124,13 @@ namespace Tests.Jobs.Testing
         public static byte[] Bytes(this Browser b, string url)
         {
             return Http(b).GetAsync(new Uri(new Uri(b.Url), WebUtility.HtmlDecode(url))).Result.Content.ReadAsByteArrayAsync().Result;
+        }
+
+        /// <summary>Calls a web method of the browser's current page as the page's script does (JSON POST); returns the response body.</summary>
+        public static string PageMethod(this Browser b, string method, string json)
+        {
+            var url = new Uri(b.Url).GetLeftPart(UriPartial.Path) + "/" + method;
+            return Http(b).PostAsync(url, new StringContent(json, Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
         }
 
         // The browser's own client (its cookies keep the sign-in).

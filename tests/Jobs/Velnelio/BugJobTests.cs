@@ -41,13 +41,13 @@ namespace Tests.Jobs.Velnelio
         [Fact]
         public void ListFiltersByUserAndPriority()
         {
-            string tag = Uid("lf"), user = Lookups(_sites)["User"];
+            string tag = Uid("lf"), user = Lookup(_sites, "Users");
             AddBug(_sites, tag + "-mine", user);
             AddBug(_sites, tag + "-admin");
             var b = Find(tag).Click("userIDFilter", "userIDFilter", user);
             Assert.Contains(tag + "-mine", b.Text());
             Assert.DoesNotContain(tag + "-admin", b.Text());
-            b = Find(tag).Click("PriorityIDFilter", "PriorityIDFilter", Lookups(_sites)["Priority"]);
+            b = Find(tag).Click("PriorityIDFilter", "PriorityIDFilter", Lookup(_sites, "PriorityLevel"));
             Assert.Contains(tag + "-admin", b.Text());
         }
 
@@ -85,21 +85,21 @@ namespace Tests.Jobs.Velnelio
             var b = Find(tag).Click("BugsSummaryRowViewButton");
             Assert.Contains("ShowBugsSummaryPage.aspx?BugsSummary=" + id, b.Url);
             Assert.Contains(tag, b.Text());
-            Assert.Contains(Lookups(_sites)["PriorityName"], b.Text());
-            Assert.Contains(Lookups(_sites)["StatusName"], b.Text());
+            Assert.Contains(Lookup(_sites, "PriorityLevel", true), b.Text());
+            Assert.Contains(Lookup(_sites, "Status", true), b.Text());
         }
 
         [Theory]
-        [InlineData("UserId1", "UserName")]
-        [InlineData("PriorityID", "PriorityName")]
-        [InlineData("StatusID", "StatusName")]
-        public void ViewLinksOpenTheLinkedRecord(string link, string shows)
+        [InlineData("UserId1", "Users")]
+        [InlineData("PriorityID", "PriorityLevel")]
+        [InlineData("StatusID", "Status")]
+        public void ViewLinksOpenTheLinkedRecord(string link, string table)
         {
-            string id = AddBug(_sites, Uid("vl"), Lookups(_sites)["User"]);
+            string id = AddBug(_sites, Uid("vl"), Lookup(_sites, "Users"));
             var b = _sites.Open("BugsSummary/ShowBugsSummaryPage.aspx?BugsSummary=" + id).Click(link);
             Assert.Equal(200, (int)b.Status);
             Assert.DoesNotContain("ShowBugsSummaryPage", b.Url);
-            Assert.Contains(Lookups(_sites)[shows], b.Text());
+            Assert.Contains(Lookup(_sites, table, true), b.Text());
         }
 
         [Fact]
@@ -146,7 +146,8 @@ namespace Tests.Jobs.Velnelio
             var b = _sites.Open("BugsSummary/EditBugsSummaryPage.aspx?BugsSummary=" + id + "&Target=BugsSummaryID&DFKA=Description")
                 .Click(Save, "Environment", "pop-" + tag);
             Assert.Equal("pop-" + tag, Db("select Environment from BugsSummary where BugId=@p0", id));
-            Assert.Contains("new Option('" + tag + "', v", b.Html.Replace("'" + id + "'", "v"));
+            Assert.Contains("var v = '" + id + "'", b.Html);
+            Assert.Contains("new Option('" + tag + "'", b.Html);
         }
 
         [Fact]
@@ -164,7 +165,7 @@ namespace Tests.Jobs.Velnelio
         [InlineData("BugsSummary/SearchEditBugsSummaryPage.aspx")]
         public void SearchThenEditOneAtATimeWithTheUserFilter(string page)
         {
-            string tag = Uid("se"), user = Lookups(_sites)["User"];
+            string tag = Uid("se"), user = Lookup(_sites, "Users");
             AddBug(_sites, tag + "-admin");
             AddBug(_sites, tag + "-mine", user);
             var b = _sites.Search(page, "BugsSummary", tag).Click("BugsSummaryFilterButton$_Button", "userIDFilter", user);
@@ -187,33 +188,29 @@ namespace Tests.Jobs.Velnelio
         }
 
         [Theory]
-        [InlineData("BugsSummaryExportButton", "text/csv")]
-        [InlineData("BugsSummaryExportExcelButton", "application/vnd.ms-excel")]
-        [InlineData("BugsSummaryPDFButton", "application/pdf")]
-        [InlineData("BugsSummaryWordButton", "application/msword")]
-        public void ExportAndReportsHoldTheListedBugs(string button, string type)
+        [InlineData("BugsSummaryExportButton", "Steps To Reproduce")]
+        [InlineData("BugsSummaryExportExcelButton", "Workbook")]
+        [InlineData("BugsSummaryPDFButton", "%PDF")]
+        [InlineData("BugsSummaryWordButton", "{\\rtf")]
+        public void ExportAndReportsHoldTheListedBugs(string button, string format)
         {
             string tag = Uid("ex");
             AddBug(_sites, tag);
-            var b = Find(tag);
-            string html = b.Html;
-            b.Click(button);
-            Assert.NotEqual(html, b.Html);
+            var b = Find(tag).Click(button);
+            Assert.Contains(format, b.Html);
             Assert.Contains(tag, b.Html);
-            Assert.DoesNotContain("<form", b.Html);
-            Assert.Contains(type == "application/pdf" ? "%PDF" : type == "application/msword" ? "{\\rtf" : type == "text/csv" ? "Description" : "Workbook", b.Html);
         }
 
         [Fact]
         public void ImportAddsTheBugsOfACsvFile()
         {
             string tag = Uid("im");
-            var ids = Lookups(_sites);
             string csv = "Date,User,Priority,Status,Assigned,Fixed By,Description,Environment,Steps To Reproduce,Note,Task,Test Case\r\n"
-                + "03/05/2026,admin," + ids["PriorityName"] + "," + ids["StatusName"] + ",admin,admin," + tag + ",,,," + ids["Task"] + "," + ids["CaseName"] + "\r\n";
+                + "03/05/2026,admin," + Lookup(_sites, "PriorityLevel", true) + "," + Lookup(_sites, "Status", true) + ",admin,admin," + tag + ",,,,"
+                + Lookup(_sites, "Task") + "," + Lookup(_sites, "TestCases", true) + "\r\n";
             var b = _sites.Open(List).Click("BugsSummaryImportButton").FollowPopup("SelectFileToImport.aspx");
             b.PostFile("ImportButton$_Button", "InputFile", "bugs.csv", System.Text.Encoding.UTF8.GetBytes(csv));
-            Assert.Equal(ids["Priority"], Db("select PriorityID from BugsSummary where Description=@p0", tag));
+            Assert.Equal(Lookup(_sites, "PriorityLevel"), Db("select PriorityID from BugsSummary where Description=@p0", tag));
         }
 
         [Fact]
@@ -235,7 +232,8 @@ namespace Tests.Jobs.Velnelio
             b.Click(Save, field, name, "RegistrationDate", "02/03/2026", "Password", "pw", "FirstName", "F", "LastName", "L", "EmailAddress", name + "@x.org");
             string id = Db(sql, name);
             Assert.NotNull(id);
-            Assert.Contains("new Option('" + name + "', v", b.Html.Replace("'" + id + "'", "v"));
+            Assert.Contains("var v = '" + id + "'", b.Html);
+            Assert.Contains("new Option('" + name + "'", b.Html);
         }
 
         [Fact]

@@ -13,8 +13,7 @@ namespace Tests.Jobs.Velnelio
     public static class Steps
     {
         public const string Save = "SaveButton$_Button";
-        static readonly object Lock = new object();
-        static Dictionary<string, string> _lookups;
+        static readonly Dictionary<string, string> Made = new Dictionary<string, string>();
 
         public static string Uid(string prefix) { return prefix + Guid.NewGuid().ToString("N").Substring(0, 8); }
 
@@ -23,9 +22,18 @@ namespace Tests.Jobs.Velnelio
         /// <summary>Posts the form back with the given "id", "value" pairs set and the link/image button target.</summary>
         public static Browser Click(this Browser b, string target, params string[] pairs)
         {
+            DropUnselectedLists(b);
             var set = new Dictionary<string, string>();
             for (int i = 0; i < pairs.Length; i += 2) set[pairs[i]] = pairs[i + 1];
             return b.Post(set, target);
+        }
+
+        /// <summary>A browser sends nothing for a multi-select list with no option selected (the Browser sends its first option).</summary>
+        static void DropUnselectedLists(Browser b)
+        {
+            foreach (Match m in Regex.Matches(b.Html, "<select([^>]*multiple[^>]*)>(.*?)</select>", RegexOptions.Singleline | RegexOptions.IgnoreCase))
+                if (!Regex.IsMatch(m.Groups[2].Value, "<option[^>]*selected", RegexOptions.IgnoreCase))
+                    b.Fields.Remove(Regex.Match(m.Groups[1].Value, "name=\"([^\"]*)\"").Groups[1].Value);
         }
 
         /// <summary>Opens a page with a search box, searches for text.</summary>
@@ -59,7 +67,9 @@ namespace Tests.Jobs.Velnelio
                 c.Open();
                 for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("@p" + i, args[i]);
                 object v = cmd.ExecuteScalar();
-                return v == null || v is DBNull ? null : v is byte[] ? Convert.ToBase64String((byte[])v) : Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture);
+                if (v == null || v is DBNull) return null;
+                if (v is DateTime) return ((DateTime)v).ToString("yyyy-MM-dd HH:mm:ss");
+                return v is byte[] ? Convert.ToBase64String((byte[])v) : Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture);
             }
         }
 
@@ -69,22 +79,19 @@ namespace Tests.Jobs.Velnelio
             return sites.Open(page).Click(Save, pairs);
         }
 
-        /// <summary>Ids of one priority, status, test result, task, test case and second user, made once per run
-        /// through the add pages, for the forms that need them.</summary>
-        public static Dictionary<string, string> Lookups(Sites sites)
+        /// <summary>Id (or main text) of one record of the table, made once per run through its add page, for the
+        /// forms that need one.</summary>
+        public static string Lookup(Sites sites, string table, bool name = false)
         {
-            lock (Lock)
+            lock (Made)
             {
-                if (_lookups != null) return _lookups;
-                var ids = new Dictionary<string, string>();
-                ids["Priority"] = Add(sites, "PriorityLevel", ids["PriorityName"] = Uid("P"));
-                ids["Status"] = Add(sites, "Status", ids["StatusName"] = Uid("S"));
-                ids["Result"] = Add(sites, "TestResults", Uid("R"));
-                ids["User"] = Add(sites, "Users", ids["UserName"] = Uid("u"));
-                ids["Task"] = Add(sites, "Task", Uid("T"));
-                sites.SaveForm("TestCases/AddTestCasesPage.aspx", "taskID", ids["Task"], "TestCaseName", ids["CaseName"] = Uid("C"), "TestResult", ids["Result"], "UserId1", "1");
-                ids["Case"] = Need("select TestCaseID from TestCases where TestCaseName=@p0", ids["CaseName"]);
-                return _lookups = ids;
+                if (!Made.ContainsKey(table))
+                {
+                    string tag = Uid(table.Substring(0, 2));
+                    Made[table] = Add(sites, table, tag);
+                    Made[table + "Name"] = tag;
+                }
+                return Made[name ? table + "Name" : table];
             }
         }
 
@@ -126,8 +133,7 @@ namespace Tests.Jobs.Velnelio
                     sites.SaveForm("Task/AddTaskPage.aspx", "StartedDate", "01/02/2026", "TaskDscription", tag, "UserId1", "1");
                     return Need("select TaskID from Task where TaskDscription=@p0", tag);
                 case "TestCases":
-                    var ids = Lookups(sites);
-                    sites.SaveForm("TestCases/AddTestCasesPage.aspx", "taskID", ids["Task"], "TestCaseName", tag, "TestResult", ids["Result"], "UserId1", "1");
+                    sites.SaveForm("TestCases/AddTestCasesPage.aspx", "taskID", Lookup(sites, "Task"), "TestCaseName", tag, "TestResult", Lookup(sites, "TestResults"), "UserId1", "1");
                     return Need("select TestCaseID from TestCases where TestCaseName=@p0", tag);
                 case "TestResults":
                     sites.SaveForm("TestResults/AddTestResultsPage.aspx", "TestResult", tag);
@@ -156,9 +162,8 @@ namespace Tests.Jobs.Velnelio
         /// <summary>The fields of a complete bug form, with the given description, user and date.</summary>
         public static string[] BugForm(Sites sites, string description, string user = "1", string date = "03/04/2026")
         {
-            var ids = Lookups(sites);
-            return new[] { "Date1", date, "UserId1", user, "PriorityID", ids["Priority"], "StatusID", ids["Status"], "Assigned", "1",
-                "FixedBy", "1", "TaskID", ids["Task"], "TestCaseID", ids["Case"], "Description", description };
+            return new[] { "Date1", date, "UserId1", user, "PriorityID", Lookup(sites, "PriorityLevel"), "StatusID", Lookup(sites, "Status"), "Assigned", "1",
+                "FixedBy", "1", "TaskID", Lookup(sites, "Task"), "TestCaseID", Lookup(sites, "TestCases"), "Description", description };
         }
 
         /// <summary>Adds a bug through AddBugsSummaryPage; returns its id.</summary>
@@ -181,6 +186,7 @@ namespace Tests.Jobs.Velnelio
         /// <summary>Posts the form as multipart/form-data with a file, as a browser does for a file input.</summary>
         public static Browser PostFile(this Browser b, string target, string fileField, string fileName, byte[] data, params string[] pairs)
         {
+            DropUnselectedLists(b);
             var form = new MultipartFormDataContent();
             var fields = new Dictionary<string, string>(b.Fields);
             for (int i = 0; i < pairs.Length; i += 2) fields[b.Resolve(pairs[i])] = pairs[i + 1];

@@ -281,7 +281,13 @@ namespace BaseClasses.Web.UI
             }
             else if (prefix == "FK" && parts.Count > 1)
             {
-                col = null; // pending BaseColumn.ForeignKeyName from the data side
+                foreach (BaseColumn c in columns)
+                {
+                    if (c.ForeignKeyName == parts[1])
+                    {
+                        col = c;
+                    }
+                }
             }
             else if (parts.Count == 1)
             {

@@ -1,0 +1,46 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="velnelio.UI.EditStatusPage" %>
+<%@ Register TagPrefix="sel" Namespace="velnelio.UI.Controls.EditStatusPage" Assembly="velnelio" %>
+<%@ Register TagPrefix="uc" TagName="Footer" Src="~/Shared/Footer.ascx" %>
+<%@ Register TagPrefix="uc" TagName="Header" Src="~/Shared/Header.ascx" %>
+<%@ Register TagPrefix="uc" TagName="Menu" Src="~/Shared/Menu.ascx" %>
+<%@ Register TagPrefix="uc" TagName="ThemeButton" Src="~/Shared/ThemeButton.ascx" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+  <title><asp:Literal ID="PageTitle" runat="server" Text="Edit Status" /></title>
+</head>
+<body id="Body1" runat="server">
+  <form id="Form1" runat="server">
+    <BaseClasses:ScrollCoordinates ID="ScrollCoordinates" runat="server" />
+    <BaseClasses:BasePageSettings ID="PageSettings" runat="server" />
+    <asp:ScriptManager ID="scriptManager1" runat="server" EnablePartialRendering="false" EnablePageMethods="true" />
+    <uc:Header ID="PageHeader" runat="server" />
+    <uc:Menu ID="MenuV" runat="server" />
+    <div>
+      <Compat:ValidationSummary ID="ValidationSummary1" runat="server" />
+      <asp:UpdatePanel ID="StatusRecordControlUpdatePanel" runat="server" UpdateMode="Conditional">
+        <ContentTemplate>
+          <sel:StatusRecordControl ID="StatusRecordControl" runat="server">
+            <table>
+              <tr><td colspan="2">
+                <asp:Literal ID="StatusTitle" runat="server" Text="Status" />
+              </td></tr>
+              <tr><td>
+                <asp:Literal ID="StatusLabel" runat="server" Text="Status" />
+              </td><td>
+                <asp:TextBox ID="Status" runat="server" />
+              </td></tr>
+            </table>
+          </sel:StatusRecordControl>
+        </ContentTemplate>
+      </asp:UpdatePanel>
+      <asp:UpdateProgress ID="StatusRecordControlUpdateProgress" runat="server" AssociatedUpdatePanelID="StatusRecordControlUpdatePanel"><ProgressTemplate>Loading…</ProgressTemplate></asp:UpdateProgress>
+      <div>
+        <uc:ThemeButton ID="SaveButton" runat="server" Button-Text="Save" />
+        <uc:ThemeButton ID="CancelButton" runat="server" Button-Text="Cancel" Button-CausesValidation="false" />
+      </div>
+    </div>
+    <uc:Footer ID="PageFooter" runat="server" />
+  </form>
+</body>
+</html>
