@@ -34,31 +34,31 @@
                 <asp:Literal ID="userIDLabel" runat="server" Text="User" />
               </td><td>
                 <asp:DropDownList ID="UserId1" runat="server" />
-                <asp:ImageButton ID="UserId1AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+                <asp:ImageButton ID="UserId1AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Users/AddUsersPage.aspx" />
               </td></tr>
               <tr><td>
                 <asp:Literal ID="PriorityIDLabel" runat="server" Text="Priority" />
               </td><td>
                 <asp:DropDownList ID="PriorityID" runat="server" />
-                <asp:ImageButton ID="PriorityIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+                <asp:ImageButton ID="PriorityIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../PriorityLevel/AddPriorityLevelPage.aspx" />
               </td></tr>
               <tr><td>
                 <asp:Literal ID="StatusIDLabel" runat="server" Text="Status" />
               </td><td>
                 <asp:DropDownList ID="StatusID" runat="server" />
-                <asp:ImageButton ID="StatusIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+                <asp:ImageButton ID="StatusIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Status/AddStatusPage.aspx" />
               </td></tr>
               <tr><td>
                 <asp:Literal ID="AssignedLabel" runat="server" Text="Assigned" />
               </td><td>
                 <asp:DropDownList ID="Assigned" runat="server" />
-                <asp:ImageButton ID="AssignedAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+                <asp:ImageButton ID="AssignedAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Users/AddUsersPage.aspx" />
               </td></tr>
               <tr><td>
                 <asp:Literal ID="FixedByLabel" runat="server" Text="Fixed By" />
               </td><td>
                 <asp:DropDownList ID="FixedBy" runat="server" />
-                <asp:ImageButton ID="FixedByAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+                <asp:ImageButton ID="FixedByAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Users/AddUsersPage.aspx" />
               </td></tr>
               <tr><td>
                 <asp:Literal ID="DescriptionLabel" runat="server" Text="Description" />
@@ -89,13 +89,13 @@
                 <asp:Literal ID="TaskIDLabel" runat="server" Text="Task" />
               </td><td>
                 <asp:DropDownList ID="TaskID" runat="server" />
-                <asp:ImageButton ID="TaskIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+                <asp:ImageButton ID="TaskIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Task/AddTaskPage.aspx" />
               </td></tr>
               <tr><td>
                 <asp:Literal ID="TestCaseIDLabel" runat="server" Text="Test Case" />
               </td><td>
                 <asp:DropDownList ID="TestCaseID" runat="server" />
-                <asp:ImageButton ID="TestCaseIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+                <asp:ImageButton ID="TestCaseIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../TestCases/AddTestCasesPage.aspx" />
               </td></tr>
             </table>
           </sel:BugsSummaryRecordControl>

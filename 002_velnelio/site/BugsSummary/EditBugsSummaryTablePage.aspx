@@ -72,18 +72,18 @@
                     <tr>
                       <td><asp:CheckBox ID="BugsSummaryRecordRowSelection" runat="server" /> <asp:ImageButton ID="BugsSummaryRowDeleteButton" runat="server" AlternateText="Delete" CausesValidation="false" /> <asp:ImageButton ID="BugsSummaryRowEditButton" runat="server" AlternateText="Edit" CausesValidation="false" /> <asp:ImageButton ID="BugsSummaryRowViewButton" runat="server" AlternateText="View" CausesValidation="false" /></td>
                       <td><asp:TextBox ID="Date1" runat="server" /></td>
-                      <td><asp:DropDownList ID="UserId1" runat="server" /> <asp:ImageButton ID="UserId1AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" /></td>
-                      <td><asp:DropDownList ID="PriorityID" runat="server" /> <asp:ImageButton ID="PriorityIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" /></td>
-                      <td><asp:DropDownList ID="StatusID" runat="server" /> <asp:ImageButton ID="StatusIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" /></td>
-                      <td><asp:DropDownList ID="Assigned" runat="server" /> <asp:ImageButton ID="AssignedAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" /></td>
-                      <td><asp:DropDownList ID="FixedBy" runat="server" /> <asp:ImageButton ID="FixedByAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" /></td>
+                      <td><asp:DropDownList ID="UserId1" runat="server" /> <asp:ImageButton ID="UserId1AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Users/AddUsersPage.aspx" /></td>
+                      <td><asp:DropDownList ID="PriorityID" runat="server" /> <asp:ImageButton ID="PriorityIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../PriorityLevel/AddPriorityLevelPage.aspx" /></td>
+                      <td><asp:DropDownList ID="StatusID" runat="server" /> <asp:ImageButton ID="StatusIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Status/AddStatusPage.aspx" /></td>
+                      <td><asp:DropDownList ID="Assigned" runat="server" /> <asp:ImageButton ID="AssignedAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Users/AddUsersPage.aspx" /></td>
+                      <td><asp:DropDownList ID="FixedBy" runat="server" /> <asp:ImageButton ID="FixedByAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Users/AddUsersPage.aspx" /></td>
                       <td><asp:TextBox ID="Description" runat="server" /></td>
                       <td><asp:TextBox ID="Environment" runat="server" /></td>
                       <td><asp:TextBox ID="StepsToReproduce" runat="server" /></td>
                       <td><FCKeditorV2:FCKeditor ID="Note" runat="server" /></td>
                       <td><asp:Image ID="ImageAttachment" runat="server" /></td>
-                      <td><asp:DropDownList ID="TaskID" runat="server" /> <asp:ImageButton ID="TaskIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" /></td>
-                      <td><asp:DropDownList ID="TestCaseID" runat="server" /> <asp:ImageButton ID="TestCaseIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" /></td>
+                      <td><asp:DropDownList ID="TaskID" runat="server" /> <asp:ImageButton ID="TaskIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Task/AddTaskPage.aspx" /></td>
+                      <td><asp:DropDownList ID="TestCaseID" runat="server" /> <asp:ImageButton ID="TestCaseIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../TestCases/AddTestCasesPage.aspx" /></td>
                     </tr>
                   </sel:BugsSummaryTableControlRow>
                 </ItemTemplate>

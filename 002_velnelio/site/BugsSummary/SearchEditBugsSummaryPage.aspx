@@ -66,7 +66,7 @@
                   <asp:DropDownList ID="TaskID" runat="server" />
                   <velnelio:FvLlsHyperLink ID="TaskIDFvLlsHyperLink" runat="server" />
                   <Compat:RequiredFieldValidator ID="TaskIDRequiredFieldValidator" runat="server" ControlToValidate="TaskID" InitialValue="--PLEASE_SELECT--" ErrorMessage="Task is required." Text="*" Display="Dynamic" />
-                  <asp:ImageButton ID="TaskIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+                  <asp:ImageButton ID="TaskIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Task/AddTaskPage.aspx" />
                 </td></tr>
                 <tr><td>
                   <asp:Literal ID="TestCaseIDLabel" runat="server" Text="Test Case" />
@@ -74,7 +74,7 @@
                   <asp:DropDownList ID="TestCaseID" runat="server" />
                   <velnelio:FvLlsHyperLink ID="TestCaseIDFvLlsHyperLink" runat="server" />
                   <Compat:RequiredFieldValidator ID="TestCaseIDRequiredFieldValidator" runat="server" ControlToValidate="TestCaseID" InitialValue="--PLEASE_SELECT--" ErrorMessage="Test Case is required." Text="*" Display="Dynamic" />
-                  <asp:ImageButton ID="TestCaseIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+                  <asp:ImageButton ID="TestCaseIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../TestCases/AddTestCasesPage.aspx" />
                 </td></tr>
                 <tr><td>
                   <asp:Literal ID="userIDLabel1" runat="server" Text="User" />
@@ -82,7 +82,7 @@
                   <asp:DropDownList ID="UserId1" runat="server" />
                   <velnelio:FvLlsHyperLink ID="UserId1FvLlsHyperLink" runat="server" />
                   <Compat:RequiredFieldValidator ID="UserId1RequiredFieldValidator" runat="server" ControlToValidate="UserId1" InitialValue="--PLEASE_SELECT--" ErrorMessage="User is required." Text="*" Display="Dynamic" />
-                  <asp:ImageButton ID="UserId1AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+                  <asp:ImageButton ID="UserId1AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Users/AddUsersPage.aspx" />
                 </td></tr>
                 <tr><td>
                   <asp:Literal ID="PriorityIDLabel1" runat="server" Text="Priority" />
@@ -90,7 +90,7 @@
                   <asp:DropDownList ID="PriorityID" runat="server" />
                   <velnelio:FvLlsHyperLink ID="PriorityIDFvLlsHyperLink" runat="server" />
                   <Compat:RequiredFieldValidator ID="PriorityIDRequiredFieldValidator" runat="server" ControlToValidate="PriorityID" InitialValue="--PLEASE_SELECT--" ErrorMessage="Priority is required." Text="*" Display="Dynamic" />
-                  <asp:ImageButton ID="PriorityIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+                  <asp:ImageButton ID="PriorityIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../PriorityLevel/AddPriorityLevelPage.aspx" />
                 </td></tr>
                 <tr><td>
                   <asp:Literal ID="StatusIDLabel" runat="server" Text="Status" />
@@ -98,7 +98,7 @@
                   <asp:DropDownList ID="StatusID" runat="server" />
                   <velnelio:FvLlsHyperLink ID="StatusIDFvLlsHyperLink" runat="server" />
                   <Compat:RequiredFieldValidator ID="StatusIDRequiredFieldValidator" runat="server" ControlToValidate="StatusID" InitialValue="--PLEASE_SELECT--" ErrorMessage="Status is required." Text="*" Display="Dynamic" />
-                  <asp:ImageButton ID="StatusIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+                  <asp:ImageButton ID="StatusIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Status/AddStatusPage.aspx" />
                 </td></tr>
                 <tr><td>
                   <asp:Literal ID="AssignedLabel" runat="server" Text="Assigned" />
@@ -106,7 +106,7 @@
                   <asp:DropDownList ID="Assigned" runat="server" />
                   <velnelio:FvLlsHyperLink ID="AssignedFvLlsHyperLink" runat="server" />
                   <Compat:RequiredFieldValidator ID="AssignedRequiredFieldValidator" runat="server" ControlToValidate="Assigned" InitialValue="--PLEASE_SELECT--" ErrorMessage="Assigned is required." Text="*" Display="Dynamic" />
-                  <asp:ImageButton ID="AssignedAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+                  <asp:ImageButton ID="AssignedAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Users/AddUsersPage.aspx" />
                 </td></tr>
                 <tr><td>
                   <asp:Literal ID="FixedByLabel" runat="server" Text="Fixed By" />
@@ -114,7 +114,7 @@
                   <asp:DropDownList ID="FixedBy" runat="server" />
                   <velnelio:FvLlsHyperLink ID="FixedByFvLlsHyperLink" runat="server" />
                   <Compat:RequiredFieldValidator ID="FixedByRequiredFieldValidator" runat="server" ControlToValidate="FixedBy" InitialValue="--PLEASE_SELECT--" ErrorMessage="Fixed By is required." Text="*" Display="Dynamic" />
-                  <asp:ImageButton ID="FixedByAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+                  <asp:ImageButton ID="FixedByAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Users/AddUsersPage.aspx" />
                 </td></tr>
                 <tr><td>
                   <asp:Literal ID="DescriptionLabel" runat="server" Text="Description" />

@@ -38,7 +38,7 @@
                     <tr>
                       <td><asp:CheckBox ID="RolesRecordRowSelection" runat="server" /> <asp:ImageButton ID="RolesRowDeleteButton" runat="server" AlternateText="Delete" CausesValidation="false" /> <asp:ImageButton ID="RolesRowEditButton" runat="server" AlternateText="Edit" CausesValidation="false" /> <asp:ImageButton ID="RolesRowViewButton" runat="server" AlternateText="View" CausesValidation="false" /></td>
                       <td><asp:TextBox ID="Role" runat="server" /></td>
-                      <td><asp:DropDownList ID="UserId1" runat="server" /> <asp:ImageButton ID="UserId1AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" /></td>
+                      <td><asp:DropDownList ID="UserId1" runat="server" /> <asp:ImageButton ID="UserId1AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Users/AddUsersPage.aspx" /></td>
                     </tr>
                   </sel:RolesTableControlRow>
                 </ItemTemplate>

@@ -39,7 +39,7 @@
                   <asp:DropDownList ID="UserId1" runat="server" />
                   <velnelio:FvLlsHyperLink ID="UserId1FvLlsHyperLink" runat="server" />
                   <Compat:RequiredFieldValidator ID="UserId1RequiredFieldValidator" runat="server" ControlToValidate="UserId1" InitialValue="--PLEASE_SELECT--" ErrorMessage="User is required." Text="*" Display="Dynamic" />
-                  <asp:ImageButton ID="UserId1AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+                  <asp:ImageButton ID="UserId1AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Users/AddUsersPage.aspx" />
                 </td></tr>
               </table>
             </asp:Panel>

@@ -23,6 +23,7 @@
             <table>
               <tr><td colspan="2">
                 <asp:Literal ID="StatusTitle" runat="server" Text="Status" />
+                <asp:ImageButton ID="StatusSaveButton" runat="server" AlternateText="Save" />
                 <asp:Label ID="StatusTotalItems" runat="server" />
               </td></tr>
             </table>

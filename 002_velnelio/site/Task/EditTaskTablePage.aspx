@@ -67,7 +67,7 @@
                       <td><asp:TextBox ID="StartedDate" runat="server" /></td>
                       <td><asp:TextBox ID="TaskDscription" runat="server" /></td>
                       <td><asp:TextBox ID="ExpectedEndDate" runat="server" /></td>
-                      <td><asp:DropDownList ID="UserId1" runat="server" /> <asp:ImageButton ID="UserId1AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" /></td>
+                      <td><asp:DropDownList ID="UserId1" runat="server" /> <asp:ImageButton ID="UserId1AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Users/AddUsersPage.aspx" /></td>
                     </tr>
                   </sel:TaskTableControlRow>
                 </ItemTemplate>

@@ -71,7 +71,7 @@
                   <asp:Literal ID="UserIDLabel1" runat="server" Text="User" />
                 </td><td>
                   <asp:DropDownList ID="UserId1" runat="server" />
-                  <asp:ImageButton ID="UserId1AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+                  <asp:ImageButton ID="UserId1AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Users/AddUsersPage.aspx" />
                 </td></tr>
               </table>
             </asp:Panel>

@@ -29,7 +29,7 @@
                 <asp:Literal ID="taskIDLabel" runat="server" Text="Task" />
               </td><td>
                 <asp:DropDownList ID="taskID" runat="server" />
-                <asp:ImageButton ID="taskIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+                <asp:ImageButton ID="taskIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Task/AddTaskPage.aspx" />
               </td></tr>
               <tr><td>
                 <asp:Literal ID="TestCaseNameLabel" runat="server" Text="Test Case Name" />
@@ -60,13 +60,13 @@
                 <asp:Literal ID="TestResultLabel" runat="server" Text="Test Result" />
               </td><td>
                 <asp:DropDownList ID="TestResult" runat="server" />
-                <asp:ImageButton ID="TestResultAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+                <asp:ImageButton ID="TestResultAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../TestResults/AddTestResultsPage.aspx" />
               </td></tr>
               <tr><td>
                 <asp:Literal ID="userIDLabel" runat="server" Text="User" />
               </td><td>
                 <asp:DropDownList ID="UserId1" runat="server" />
-                <asp:ImageButton ID="UserId1AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+                <asp:ImageButton ID="UserId1AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Users/AddUsersPage.aspx" />
               </td></tr>
             </table>
           </sel:TestCasesRecordControl>

@@ -31,7 +31,7 @@
                 <asp:DropDownList ID="taskID" runat="server" />
                 <velnelio:FvLlsHyperLink ID="taskIDFvLlsHyperLink" runat="server" />
                 <Compat:RequiredFieldValidator ID="taskIDRequiredFieldValidator" runat="server" ControlToValidate="taskID" InitialValue="--PLEASE_SELECT--" ErrorMessage="Task is required." Text="*" Display="Dynamic" />
-                <asp:ImageButton ID="taskIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+                <asp:ImageButton ID="taskIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Task/AddTaskPage.aspx" />
               </td></tr>
               <tr><td>
                 <asp:Literal ID="TestCaseNameLabel" runat="server" Text="Test Case Name" />
@@ -68,7 +68,7 @@
                 <asp:DropDownList ID="TestResult" runat="server" />
                 <velnelio:FvLlsHyperLink ID="TestResultFvLlsHyperLink" runat="server" />
                 <Compat:RequiredFieldValidator ID="TestResultRequiredFieldValidator" runat="server" ControlToValidate="TestResult" InitialValue="--PLEASE_SELECT--" ErrorMessage="Test Result is required." Text="*" Display="Dynamic" />
-                <asp:ImageButton ID="TestResultAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+                <asp:ImageButton ID="TestResultAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../TestResults/AddTestResultsPage.aspx" />
               </td></tr>
               <tr><td>
                 <asp:Literal ID="userIDLabel" runat="server" Text="User" />
@@ -76,7 +76,7 @@
                 <asp:DropDownList ID="UserId1" runat="server" />
                 <velnelio:FvLlsHyperLink ID="UserId1FvLlsHyperLink" runat="server" />
                 <Compat:RequiredFieldValidator ID="UserId1RequiredFieldValidator" runat="server" ControlToValidate="UserId1" InitialValue="--PLEASE_SELECT--" ErrorMessage="User is required." Text="*" Display="Dynamic" />
-                <asp:ImageButton ID="UserId1AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+                <asp:ImageButton ID="UserId1AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Users/AddUsersPage.aspx" />
               </td></tr>
             </table>
           </sel:TestCasesRecordControl>

@@ -67,14 +67,14 @@
                   <sel:TestCasesTableControlRow ID="TestCasesTableControlRow" runat="server">
                     <tr>
                       <td><asp:ImageButton ID="TestCasesRowViewButton" runat="server" AlternateText="View" CausesValidation="false" /> <asp:ImageButton ID="TestCasesRowEditButton" runat="server" AlternateText="Edit" CausesValidation="false" /> <asp:ImageButton ID="TestCasesRowDeleteButton" runat="server" AlternateText="Delete" CausesValidation="false" /> <asp:CheckBox ID="TestCasesRecordRowSelection" runat="server" /></td>
-                      <td><asp:DropDownList ID="taskID" runat="server" /> <asp:ImageButton ID="taskIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" /></td>
+                      <td><asp:DropDownList ID="taskID" runat="server" /> <asp:ImageButton ID="taskIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Task/AddTaskPage.aspx" /></td>
                       <td><asp:TextBox ID="TestCaseName" runat="server" /></td>
                       <td><asp:TextBox ID="Requirements" runat="server" /></td>
                       <td><asp:TextBox ID="Prerequisite" runat="server" /></td>
                       <td><FCKeditorV2:FCKeditor ID="ReprSteps" runat="server" /></td>
                       <td><asp:TextBox ID="ExpectedResult" runat="server" /></td>
-                      <td><asp:DropDownList ID="TestResult" runat="server" /> <asp:ImageButton ID="TestResultAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" /></td>
-                      <td><asp:DropDownList ID="UserId1" runat="server" /> <asp:ImageButton ID="UserId1AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" /></td>
+                      <td><asp:DropDownList ID="TestResult" runat="server" /> <asp:ImageButton ID="TestResultAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../TestResults/AddTestResultsPage.aspx" /></td>
+                      <td><asp:DropDownList ID="UserId1" runat="server" /> <asp:ImageButton ID="UserId1AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Users/AddUsersPage.aspx" /></td>
                     </tr>
                   </sel:TestCasesTableControlRow>
                 </ItemTemplate>

@@ -59,7 +59,7 @@
                   <asp:DropDownList ID="taskID" runat="server" />
                   <velnelio:FvLlsHyperLink ID="taskIDFvLlsHyperLink" runat="server" />
                   <Compat:RequiredFieldValidator ID="taskIDRequiredFieldValidator" runat="server" ControlToValidate="taskID" InitialValue="--PLEASE_SELECT--" ErrorMessage="Task is required." Text="*" Display="Dynamic" />
-                  <asp:ImageButton ID="taskIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+                  <asp:ImageButton ID="taskIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Task/AddTaskPage.aspx" />
                 </td></tr>
                 <tr><td>
                   <asp:Literal ID="TestCaseNameLabel" runat="server" Text="Test Case Name" />
@@ -96,7 +96,7 @@
                   <asp:DropDownList ID="TestResult" runat="server" />
                   <velnelio:FvLlsHyperLink ID="TestResultFvLlsHyperLink" runat="server" />
                   <Compat:RequiredFieldValidator ID="TestResultRequiredFieldValidator" runat="server" ControlToValidate="TestResult" InitialValue="--PLEASE_SELECT--" ErrorMessage="Test Result is required." Text="*" Display="Dynamic" />
-                  <asp:ImageButton ID="TestResultAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+                  <asp:ImageButton ID="TestResultAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../TestResults/AddTestResultsPage.aspx" />
                 </td></tr>
                 <tr><td>
                   <asp:Literal ID="userIDLabel" runat="server" Text="User" />
@@ -104,7 +104,7 @@
                   <asp:DropDownList ID="UserId1" runat="server" />
                   <velnelio:FvLlsHyperLink ID="UserId1FvLlsHyperLink" runat="server" />
                   <Compat:RequiredFieldValidator ID="UserId1RequiredFieldValidator" runat="server" ControlToValidate="UserId1" InitialValue="--PLEASE_SELECT--" ErrorMessage="User is required." Text="*" Display="Dynamic" />
-                  <asp:ImageButton ID="UserId1AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" />
+                  <asp:ImageButton ID="UserId1AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Users/AddUsersPage.aspx" />
                 </td></tr>
               </table>
             </asp:Panel>
@@ -145,16 +145,16 @@
                               <tr>
                                 <td><asp:ImageButton ID="BugsSummaryRowViewButton" runat="server" AlternateText="View" CausesValidation="false" /> <asp:ImageButton ID="BugsSummaryRowEditButton" runat="server" AlternateText="Edit" CausesValidation="false" /> <asp:ImageButton ID="BugsSummaryRowDeleteButton" runat="server" AlternateText="Delete" CausesValidation="false" /> <asp:CheckBox ID="BugsSummaryRecordRowSelection" runat="server" /></td>
                                 <td><asp:TextBox ID="Date1" runat="server" /></td>
-                                <td><asp:DropDownList ID="UserId2" runat="server" /> <asp:ImageButton ID="UserId2AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" /></td>
-                                <td><asp:DropDownList ID="PriorityID" runat="server" /> <asp:ImageButton ID="PriorityIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" /></td>
-                                <td><asp:DropDownList ID="StatusID" runat="server" /> <asp:ImageButton ID="StatusIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" /></td>
-                                <td><asp:DropDownList ID="Assigned" runat="server" /> <asp:ImageButton ID="AssignedAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" /></td>
-                                <td><asp:DropDownList ID="FixedBy" runat="server" /> <asp:ImageButton ID="FixedByAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" /></td>
+                                <td><asp:DropDownList ID="UserId2" runat="server" /> <asp:ImageButton ID="UserId2AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Users/AddUsersPage.aspx" /></td>
+                                <td><asp:DropDownList ID="PriorityID" runat="server" /> <asp:ImageButton ID="PriorityIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../PriorityLevel/AddPriorityLevelPage.aspx" /></td>
+                                <td><asp:DropDownList ID="StatusID" runat="server" /> <asp:ImageButton ID="StatusIDAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Status/AddStatusPage.aspx" /></td>
+                                <td><asp:DropDownList ID="Assigned" runat="server" /> <asp:ImageButton ID="AssignedAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Users/AddUsersPage.aspx" /></td>
+                                <td><asp:DropDownList ID="FixedBy" runat="server" /> <asp:ImageButton ID="FixedByAddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Users/AddUsersPage.aspx" /></td>
                                 <td><asp:TextBox ID="Description" runat="server" /></td>
                                 <td><asp:TextBox ID="Environment" runat="server" /></td>
                                 <td><asp:TextBox ID="StepsToReproduce" runat="server" /></td>
                                 <td><FCKeditorV2:FCKeditor ID="Note" runat="server" /></td>
-                                <td><asp:DropDownList ID="TaskID1" runat="server" /> <asp:ImageButton ID="TaskID1AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" /></td>
+                                <td><asp:DropDownList ID="TaskID1" runat="server" /> <asp:ImageButton ID="TaskID1AddRecordLink" runat="server" AlternateText="Add" CausesValidation="false" RedirectUrl="../Task/AddTaskPage.aspx" /></td>
                               </tr>
                             </sel:BugsSummaryTableControlRow>
                           </ItemTemplate>

@@ -22,6 +22,9 @@
         <ContentTemplate>
           <sel:UsersTableControl ID="UsersTableControl" runat="server">
             <table>
+              <tr><td colspan="2">
+                <asp:ImageButton ID="UsersSaveButton" runat="server" AlternateText="Save" />
+              </td></tr>
             </table>
             <table border="1">
               <tr>

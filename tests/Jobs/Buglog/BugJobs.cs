@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -13,8 +12,6 @@ namespace Tests.Jobs.Buglog
     {
         readonly Sites sites;
         public BugJobs(Sites sites) { this.sites = sites; }
-
-        static string Today { get { return DateTime.Today.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture); } }
 
         [Fact]
         public void List_SearchesByBugIdWithAutoComplete()
@@ -206,7 +203,7 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             var list = sites.Open("BugsTrace/ShowBugsTraceTablePage.aspx").Click("BugsTraceImportButton1");
-            var page = sites.NewBrowser().Get("buglog/" + Regex.Match(list.Html, "window.open\\('\\.\\./([^']*)'").Groups[1].Value);
+            var page = sites.NewBrowser().Load("buglog/" + Regex.Match(list.Html, "window.open\\('\\.\\./([^']*)'").Groups[1].Value);
             sites.Upload(page, "InputFile", "Data,Priority,Status,Bug Description,User\r\n12/01/2026,Low,Closed,imp " + tag + ",1\r\n", "ImportButton$_Button");
             Assert.Equal("Low|Closed|1", Scalar("SELECT Priority || '|' || Status || '|' || UserId FROM BugsTrace WHERE BugDescription = @p0", "imp " + tag));
         }
@@ -230,7 +227,7 @@ namespace Tests.Jobs.Buglog
             string args = "{\"tableName\":\"buglog.Business.BugsTraceTable, App_Code\",\"recordID\":\"" + id + "\",\"columnName\":\"BugDescription\",\"title\":\"T\",\"persist\":false,\"popupWindowHeight\":200,\"popupWindowWidth\":300,\"popupWindowScrollBar\":true}";
             Assert.Contains(text, sites.PageMethod("BugsTrace/ShowBugsTraceTablePage.aspx", "GetRecordFieldValue", args));
             var img = Regex.Match(sites.PageMethod("BugsTrace/ShowBugsTraceTablePage.aspx", "GetImage", args), "\\.\\./(Shared/ExportFieldValue\\.aspx[^\\\\\"]*)").Groups[1].Value;
-            var field = sites.NewBrowser().Get("buglog/" + img);
+            var field = sites.NewBrowser().Load("buglog/" + img);
             Assert.Equal(System.Net.HttpStatusCode.OK, field.Status);
             Assert.Contains(text, field.Html);
         }
@@ -241,7 +238,7 @@ namespace Tests.Jobs.Buglog
             string tag = Tag();
             var bug = sites.Open("BugsTrace/AddBugsTracePage.aspx", true);
             var url = Regex.Match(bug.Html, "window.open\\(&#39;\\.\\./(Users/AddUsersPage\\.aspx\\?Target=[^&]*&amp;DFKA=LastName)").Groups[1].Value;
-            var popup = sites.NewBrowser().Get("buglog/" + url.Replace("&amp;", "&"));
+            var popup = sites.NewBrowser().Load("buglog/" + url.Replace("&amp;", "&"));
             popup.Send(Set("UserName1", tag, "Password", "pw", "FirstName", "F", "LastName", "L" + tag, "Role", "Tester", "TesterEMail", tag + "@test"), "SaveButton$_Button");
             var id = Scalar("SELECT UserId FROM Users WHERE UserName = @p0", tag);
             Assert.Contains("new Option('L" + tag + "', v, true, true)", popup.Html);

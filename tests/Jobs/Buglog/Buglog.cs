@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -15,6 +16,8 @@ namespace Tests.Jobs.Buglog
     static class Buglog
     {
         public static string Tag() { return "t" + Guid.NewGuid().ToString("N").Substring(0, 8); }
+
+        public static string Today { get { return DateTime.Today.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture); } }
 
         public static Dictionary<string, string> Set(params object[] pairs)
         {
@@ -34,13 +37,20 @@ namespace Tests.Jobs.Buglog
         {
             var b = sites.NewBrowser();
             if (signIn) b.SignIn("admin", "admin");
-            return b.Get("buglog/" + page);
+            return b.Load("buglog/" + page);
+        }
+
+        /// <summary>GETs a page, waiting while nginx answers 502 (the fixture's probe takes a 502 for a started site).</summary>
+        public static Browser Load(this Browser b, string url)
+        {
+            for (int i = 0; b.Get(url).Status == HttpStatusCode.BadGateway && i < 120; i++) System.Threading.Thread.Sleep(1000);
+            return b;
         }
 
         public static Browser SignIn(this Browser b, string user, string password, bool remember = false)
         {
-            b.Get("buglog/Security/SignIn.aspx");
-            var set = new Dictionary<string, string> { { "UserName", user }, { "Password", password } };
+            b.Load("buglog/Security/SignIn.aspx");
+            var set = Set("UserName", user, "Password", password);
             if (remember) set["RememberUserName"] = "on";
             return b.Send(set, "SignInButton$_Button");
         }
@@ -101,11 +111,10 @@ namespace Tests.Jobs.Buglog
         }
 
         /// <summary>Adds a user on AddUsersPage; returns its UserId.</summary>
-        public static long NewUser(this Sites sites, string userName, string lastName = null)
+        public static long NewUser(this Sites sites, string userName)
         {
-            sites.Open("Users/AddUsersPage.aspx").Send(new Dictionary<string, string> {
-                { "UserName1", userName }, { "Password", "pw" + userName }, { "FirstName", "F" + userName },
-                { "LastName", lastName ?? "L" + userName }, { "Role", "Tester" }, { "TesterEMail", userName + "@test" } }, "SaveButton$_Button");
+            sites.Open("Users/AddUsersPage.aspx").Send(Set("UserName1", userName, "Password", "pw" + userName, "FirstName", "F" + userName,
+                "LastName", "L" + userName, "Role", "Tester", "TesterEMail", userName + "@test"), "SaveButton$_Button");
             return (long)Scalar("SELECT UserId FROM Users WHERE UserName = @p0", userName);
         }
 
@@ -113,9 +122,8 @@ namespace Tests.Jobs.Buglog
         public static long NewBug(this Sites sites, string description, object assignedTo = null, string priority = "High", string status = "Open", string date = null)
         {
             var b = sites.Open("BugsTrace/AddBugsTracePage.aspx", true);
-            b.Send(new Dictionary<string, string> {
-                { "Priority1", priority }, { "Status1", status }, { "AssignedTo1", assignedTo == null ? "--PLEASE_SELECT--" : assignedTo.ToString() },
-                { "BugDescription1", description }, { "Data2", date ?? b.Fields["Data2"] } }, "SaveButton$_Button");
+            b.Send(Set("Priority1", priority, "Status1", status, "AssignedTo1", assignedTo ?? "--PLEASE_SELECT--",
+                "BugDescription1", description, "Data2", date ?? b.Fields["Data2"]), "SaveButton$_Button");
             return (long)Scalar("SELECT BugID FROM BugsTrace WHERE BugDescription = @p0", description);
         }
 

@@ -61,7 +61,7 @@ namespace Tests.Jobs.Buglog
         {
             var b = sites.NewBrowser().SignIn("admin", "wrong");
             Assert.Contains("The user name or password is incorrect.", b.Html);
-            Assert.Contains("Security/SignIn.aspx", b.Get("buglog/BugsTrace/AddBugsTracePage.aspx").Url);
+            Assert.Contains("Security/SignIn.aspx", b.Load("buglog/BugsTrace/AddBugsTracePage.aspx").Url);
         }
     }
 }

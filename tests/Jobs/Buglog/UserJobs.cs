@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -13,8 +12,6 @@ namespace Tests.Jobs.Buglog
     {
         readonly Sites sites;
         public UserJobs(Sites sites) { this.sites = sites; }
-
-        static string Today { get { return DateTime.Today.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture); } }
 
         Browser UserList(string search)
         {
@@ -61,7 +58,7 @@ namespace Tests.Jobs.Buglog
             foreach (var button in new[] { "UsersExportButton", "UsersExportExcelButton", "UsersPDFButton", "UsersWordButton" })
                 Assert.Contains(tag + "@test", UserList(tag).Click(button).Html);
             var list = UserList(tag).Click("UsersImportButton");
-            var page = sites.NewBrowser().Get("buglog/" + Regex.Match(list.Html, "window.open\\('\\.\\./([^']*)'").Groups[1].Value);
+            var page = sites.NewBrowser().Load("buglog/" + Regex.Match(list.Html, "window.open\\('\\.\\./([^']*)'").Groups[1].Value);
             sites.Upload(page, "InputFile", "Data Registration,User Name,Password,First Name,Last Name,Role,Tester E Mail\r\n" + Today + "," + tag + "i,pw,F,L,Tester,i@test\r\n", "ImportButton$_Button");
             Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM Users WHERE UserName = @p0", tag + "i"));
         }
@@ -181,12 +178,12 @@ namespace Tests.Jobs.Buglog
         public void SignOut_EndsSignInAndForgetsRememberedName()
         {
             var b = sites.NewBrowser().SignIn("admin", "admin", true);
-            Assert.Equal("admin", b.Get("buglog/Security/SignIn.aspx").Fields["UserName"]);
-            b.Get("buglog/Security/SignOut.aspx");
-            Assert.Contains("Security/SignIn.aspx", b.Get("buglog/BugsTrace/AddBugsTracePage.aspx").Url);
-            b.Get("buglog/Security/SignOut.aspx").Link("ForgetSignInButton$_Button");
-            Assert.Equal("", b.Get("buglog/Security/SignIn.aspx").Fields["UserName"]);
-            Assert.Contains("ShowBugsTraceTablePage.aspx", b.Get("buglog/Security/SignOut.aspx").Link("OKButton$_Button").Url);
+            Assert.Equal("admin", b.Load("buglog/Security/SignIn.aspx").Fields["UserName"]);
+            b.Load("buglog/Security/SignOut.aspx");
+            Assert.Contains("Security/SignIn.aspx", b.Load("buglog/BugsTrace/AddBugsTracePage.aspx").Url);
+            b.Load("buglog/Security/SignOut.aspx").Link("ForgetSignInButton$_Button");
+            Assert.Equal("", b.Load("buglog/Security/SignIn.aspx").Fields["UserName"]);
+            Assert.Contains("ShowBugsTraceTablePage.aspx", b.Load("buglog/Security/SignOut.aspx").Link("OKButton$_Button").Url);
         }
     }
 }

@@ -16,9 +16,9 @@ namespace Tests.Jobs.Testing
         sealed class Table
         {
             public string Key, Mark, Field;
-            public Func<Sites, string, Dictionary<string, string>> New;   // the Add form of a record marked with the tag
-            public Func<Sites, string, object> Value;                      // the Field's value that marks a record with the tag
-            public Func<string, Dictionary<string, string>> Find;                   // what a user types or picks to find it (default: search box)
+            public Func<Sites, string, Dictionary<string, string>> New;    // the Add form of a record marked with the tag
+            public Func<Sites, string, object> Value;                       // the Field's value that marks a record with the tag
+            public Func<string, Dictionary<string, string>> Find;           // what a user types or picks to find it (default: the search box)
         }
 
         static readonly Random random = new Random();
@@ -39,8 +39,7 @@ namespace Tests.Jobs.Testing
         string Add(string table)
         {
             string tag = Tag();
-            var t = tables[table];
-            var form = t.New(sites, tag);
+            var form = tables[table].New(sites, tag);
             sites.Open(table + "/Add" + table + "Page.aspx").Link("SaveButton$_Button", form);
             return tag;
         }
@@ -78,8 +77,7 @@ namespace Tests.Jobs.Testing
         public void WebReport_ShowsTheRecord(string table)
         {
             string tag = Add(table);
-            var b = sites.Open(table + "/" + table + "WebReport.aspx");
-            Assert.Contains(tag, (b.Html.Contains(table + "SearchButton") ? Find(table, table + "WebReport", tag) : b).Text());
+            Assert.Contains(tag, sites.Open(table + "/" + table + "WebReport.aspx").Text());
         }
 
         /// <summary>Edits a new record on one of the edit pages (how = Edit, Grid, SearchEdit, SelectEdit) and checks the change is saved.</summary>

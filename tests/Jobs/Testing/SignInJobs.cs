@@ -53,7 +53,7 @@ namespace Tests.Jobs.Testing
         public void PageNeedsSignIn_RefusesAnAnonymousUser()
         {
             var b = sites.Open("BugsSummary/ShowBugsSummaryTablePage.aspx", "");
-            Assert.Equal("", b.Url + b.Status + b.Text());
+            Assert.True(b.Url.Contains("SignIn.aspx"), b.Status + " " + b.Url + " " + b.Text());
         }
 
         [Fact]

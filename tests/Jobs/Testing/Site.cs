@@ -13,7 +13,14 @@ namespace Tests.Jobs.Testing
     /// <summary>The steps the 003_testing job tests repeat: sign in, click, make a user or a bug, read the database.</summary>
     static class Site
     {
-        public static string Tag() { return "t" + Guid.NewGuid().ToString("N").Substring(0, 8); }
+        /// <summary>A short unique value that sorts before all earlier ones (user drop-downs list only the first 100 names).</summary>
+        public static string Tag()
+        {
+            long n = 604661759L - (long)(DateTime.UtcNow - new DateTime(2026, 1, 1)).TotalSeconds;
+            string tag = "";
+            for (int i = 0; i < 6; i++, n /= 36) tag = "0123456789abcdefghijklmnopqrstuvwxyz"[(int)(n % 36)] + tag;
+            return tag + Guid.NewGuid().ToString("N").Substring(0, 4);
+        }
 
         public static Dictionary<string, string> Set(params object[] pairs)
         {

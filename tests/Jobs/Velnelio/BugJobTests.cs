@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 using static Tests.Jobs.Velnelio.Steps;
@@ -36,6 +37,14 @@ namespace Tests.Jobs.Velnelio
             b.Click("BugsSummaryResetButton");
             Assert.Equal("", b.Fields["BugsSummarySearchArea"]);
             Assert.Contains(other, b.Click("BugsSummaryPagination$_PageSizeButton", "BugsSummaryPagination$_PageSize", "1000").Text());
+        }
+
+        [Fact]
+        public void SearchBoxSuggestsMatchingBugs()
+        {
+            string tag = Uid("ac");
+            AddBug(_sites, tag + " crash");
+            Assert.Contains(tag, PageMethod(_sites, List, "GetAutoCompletionList_BugsSummarySearchArea", "{\"prefixText\":\"" + tag + "\",\"count\":10}"));
         }
 
         [Fact]
@@ -182,9 +191,11 @@ namespace Tests.Jobs.Velnelio
             AddBug(_sites, tag + "-row");
             AddBug(_sites, tag + "-cur");
             Find(tag + "-sel").Click("BugsSummaryDeleteButton", "BugsSummaryRecordRowSelection", "on");
+            Assert.Null(Db("select BugId from BugsSummary where Description=@p0", tag + "-sel"));
             Find(tag + "-row").Click("BugsSummaryRowDeleteButton");
+            Assert.Null(Db("select BugId from BugsSummary where Description=@p0", tag + "-row"));
             _sites.Search("BugsSummary/SelectEditBugsSummaryPage.aspx", "BugsSummary", tag + "-cur").Click("BugsSummaryDeleteButton");
-            Assert.Equal("0", Db("select count(*) from BugsSummary where Description like @p0", tag + "%"));
+            Assert.Null(Db("select BugId from BugsSummary where Description=@p0", tag + "-cur"));
         }
 
         [Theory]
@@ -225,11 +236,13 @@ namespace Tests.Jobs.Velnelio
         [InlineData("PriorityIDAddRecordLink", "PriorityLevel", "select PriorityID from PriorityLevel where PriorityLevel=@p0")]
         [InlineData("StatusIDAddRecordLink", "Status", "select StatusID from Status where Status=@p0")]
         [InlineData("UserId1AddRecordLink", "UserName1", "select UserID from Users where UserName=@p0")]
+        [InlineData("TestCaseIDAddRecordLink", "TestCaseName", "select TestCaseID from TestCases where TestCaseName=@p0")]
         public void AddFromADropDownSavesAndFillsTheDropDown(string link, string field, string sql)
         {
             string name = Uid("dd");
             var b = _sites.Open("BugsSummary/AddBugsSummaryPage.aspx").FollowPopup("Target=" + link.Replace("AddRecordLink", "") + "&");
-            b.Click(Save, field, name, "RegistrationDate", "02/03/2026", "Password", "pw", "FirstName", "F", "LastName", "L", "EmailAddress", name + "@x.org");
+            b.Click(Save, field, name, "RegistrationDate", "02/03/2026", "Password", "pw", "FirstName", "F", "LastName", "L", "EmailAddress", name + "@x.org",
+                "Role", "Admin", "taskID", Lookup(_sites, "Task"), "TestResult", Lookup(_sites, "TestResults"), "UserId1", "1");
             string id = Db(sql, name);
             Assert.NotNull(id);
             Assert.Contains("var v = '" + id + "'", b.Html);
@@ -265,7 +278,8 @@ namespace Tests.Jobs.Velnelio
             var b = _sites.SaveForm("BugsSummary/AddBugsSummaryPage.aspx", form);
             Assert.Null(Db("select BugId from BugsSummary where Description=@p0", tag));
             Assert.Contains("AddBugsSummaryPage.aspx", b.Url);
-            Assert.Matches("(?i)date", Regex.Match(b.Html, "alert\\([^)]*\\)|ValidationSummary1[^>]*>.*?</div>", RegexOptions.Singleline).Value);
+            var reports = Regex.Matches(b.Html, "alert\\([^)]*\\)|ValidationSummary1[^>]*>.*?</div>", RegexOptions.Singleline);
+            Assert.Contains(reports.Cast<Match>(), m => Regex.IsMatch(m.Value, "(?i)date"));
         }
 
         [Fact]
@@ -274,7 +288,7 @@ namespace Tests.Jobs.Velnelio
             string tag = Uid("dt");
             var b = _sites.SaveForm("BugsSummary/AddBugsSummaryPage.aspx", BugForm(_sites, tag, date: "31/31/2026"));
             Assert.Null(Db("select BugId from BugsSummary where Description=@p0", tag));
-            Assert.Matches("alert\\(|ValidationSummary1[^>]*>\\s*<", b.Html);
+            Assert.Contains("is not a valid date", b.Html);
         }
 
         [Fact]

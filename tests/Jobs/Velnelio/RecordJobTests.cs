@@ -42,7 +42,7 @@ namespace Tests.Jobs.Velnelio
         {
             string tag = Uid("l");
             Add(_sites, table, tag);
-            Assert.Contains(tag, (search ? _sites.Search(page, table, tag) : _sites.Open(page)).Text());
+            Assert.Contains(tag, (search ? _sites.Search(page, table, tag) : _sites.Open(page).LastPage()).Text());
         }
 
         [Theory]
@@ -82,7 +82,7 @@ namespace Tests.Jobs.Velnelio
         {
             string tag = Uid("g"), value = Uid("x");
             string id = Add(_sites, table, tag);
-            var b = search ? _sites.Search(page, table, tag) : _sites.Open(page);
+            var b = search ? _sites.Search(page, table, tag) : _sites.Open(page).LastPage();
             string row = b.Fields.Keys.FirstOrDefault(k => b.Fields[k] == tag);
             Assert.True(row != null, "the grid does not show the record");
             b.Click(table + "SaveButton", row.Substring(0, row.LastIndexOf('$') + 1) + field, value);

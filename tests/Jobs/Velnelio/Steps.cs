@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net.Http;
 using System.Reflection;
 using System.Text.RegularExpressions;
@@ -23,6 +24,8 @@ namespace Tests.Jobs.Velnelio
         public static Browser Click(this Browser b, string target, params string[] pairs)
         {
             DropUnselectedLists(b);
+            // A form with a value past 64K chars (a grid's view state) can't be URL-encoded by HttpClient here: send it as multipart.
+            if (b.Fields.Values.Any(v => v.Length > 60000)) return b.PostFile(target, null, null, null, pairs);
             var set = new Dictionary<string, string>();
             for (int i = 0; i < pairs.Length; i += 2) set[pairs[i]] = pairs[i + 1];
             return b.Post(set, target);
@@ -40,6 +43,13 @@ namespace Tests.Jobs.Velnelio
         public static Browser Search(this Sites sites, string page, string table, string text)
         {
             return sites.Open(page).Click(table + "SearchButton$_Button", table + "SearchArea", text);
+        }
+
+        /// <summary>Goes to the last page of the page's list when it has a pager (new records are listed last).</summary>
+        public static Browser LastPage(this Browser b)
+        {
+            var last = Regex.Match(b.Html, "name=\"(\\w*Pagination\\$_LastPage)\"(?![^>]*aspNetDisabled)");
+            return last.Success ? b.Click(last.Groups[1].Value) : b;
         }
 
         /// <summary>The page's text as the user reads it (tags and scripts dropped).</summary>
@@ -98,7 +108,7 @@ namespace Tests.Jobs.Velnelio
         static string Need(string sql, string value)
         {
             string id = Db(sql, value);
-            Assert.True(id != null, "could not add '" + value + "' for the forms that need it (" + sql + ")");
+            Assert.True(id != null, "could not add '" + value + "' through its add page (" + sql + ")");
             return id;
         }
 
@@ -183,7 +193,7 @@ namespace Tests.Jobs.Velnelio
             }
         }
 
-        /// <summary>Posts the form as multipart/form-data with a file, as a browser does for a file input.</summary>
+        /// <summary>Posts the form as multipart/form-data with a file (if any), as a browser does for a file input.</summary>
         public static Browser PostFile(this Browser b, string target, string fileField, string fileName, byte[] data, params string[] pairs)
         {
             DropUnselectedLists(b);
@@ -192,7 +202,7 @@ namespace Tests.Jobs.Velnelio
             for (int i = 0; i < pairs.Length; i += 2) fields[b.Resolve(pairs[i])] = pairs[i + 1];
             fields["__EVENTTARGET"] = b.Resolve(target);
             foreach (var kv in fields) form.Add(new StringContent(kv.Value), "\"" + kv.Key + "\"");
-            form.Add(new ByteArrayContent(data), "\"" + b.Resolve(fileField) + "\"", "\"" + fileName + "\"");
+            if (fileField != null) form.Add(new ByteArrayContent(data), "\"" + b.Resolve(fileField) + "\"", "\"" + fileName + "\"");
             var http = (HttpClient)typeof(Browser).GetField("_http", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(b);
             var action = System.Net.WebUtility.HtmlDecode(Regex.Match(b.Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
             var response = http.PostAsync(new Uri(new Uri(b.Url), action), form).Result;

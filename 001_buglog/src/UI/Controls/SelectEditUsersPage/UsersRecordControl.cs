@@ -155,6 +155,7 @@ public class BaseUsersRecordControl : BaseApplicationRecordControl
     if (this.DataSource == null)
       return;
 
+    if (this.DataSource.IsCreated && this.DataSource.GetID().ToXmlString() != this.RecordUniqueId) this.CheckSum = ""; // another record is shown now
     if (this.DataSource.GetCheckSumValue() != null)
         if (CheckSum == null || CheckSum.Trim().Length == 0)
             this.CheckSum = this.DataSource.GetCheckSumValue().Value;

@@ -52,6 +52,7 @@ public class BaseRolesTableControl : BaseApplicationTableControl
 
 	protected virtual void Control_Init(object sender, System.EventArgs e)
 	{
+		this.RolesSaveButton.Click += new ImageClickEventHandler(this.RolesSaveButton_Click);
 		// The sort order, page size and page saved in session when the page was last left.
 		if (this.InSession(this, "Order_By"))
 			this.CurrentSortOrder = OrderBy.FromXmlString(this.GetFromSession(this, "Order_By", null));
@@ -148,6 +149,66 @@ public class BaseRolesTableControl : BaseApplicationTableControl
 			return ModifyRedirectUrl(url, arg, rec, bEncrypt);
 		}
 		return url;
+	}
+
+	// Deletes the rows listed in DeletedRecordIds and saves the visible rows.
+	public virtual void SaveData()
+	{
+		foreach (RolesTableControlRow recCtl in this.GetRecordControls())
+		{
+			if (this.InDeletedRecordIds(recCtl))
+			{
+				recCtl.Delete();
+			}
+			else if (recCtl.Visible)
+			{
+				recCtl.SaveData();
+			}
+		}
+		this.DataChanged = true;
+		this.ResetData = true;
+	}
+
+	/// <summary>
+	/// The grid's Save button: saves the edited rows (and applies pending deletions) in one
+	/// transaction; a re-posted save is not run again.
+	/// </summary>
+	public virtual void RolesSaveButton_Click(object sender, System.Web.UI.ImageClickEventArgs args)
+	{
+		try
+		{
+			DbUtils.StartTransaction();
+			if (!this.Page.IsPageRefresh)
+			{
+				this.SaveData();
+			}
+			this.Page.CommitTransaction(sender);
+
+			// Saved rows stop counting as new, and the pending deletions are cleared.
+			foreach (RolesTableControlRow recControl in this.GetRecordControls())
+			{
+				recControl.IsNewRecord = false;
+			}
+			this.DeletedRecordIds = null;
+		}
+		catch (System.Exception ex)
+		{
+			this.Page.RollBackTransaction(sender);
+			this.Page.ErrorOnPage = true;
+			MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
+		}
+		finally
+		{
+			DbUtils.EndTransaction();
+		}
+	}
+
+	public System.Web.UI.WebControls.ImageButton RolesSaveButton
+	{
+		get
+		{
+			return (System.Web.UI.WebControls.ImageButton)MiscUtils.FindControlRecursively(this, "RolesSaveButton");
+		}
 	}
 
 	public void AddToDeletedRecordIds(RolesTableControlRow rec)

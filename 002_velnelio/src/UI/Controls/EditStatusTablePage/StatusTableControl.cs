@@ -6,7 +6,7 @@ namespace velnelio.UI.Controls.EditStatusTablePage {
 
 
   /// <summary>
-  /// This class declares no members, so loading, paging, session and view-state handling, deferred
+  /// This class adds the grid's Save button; loading, paging, session and view-state handling, deferred
   /// deletion and saving all come unchanged from BaseStatusTableControl; override its virtual
   /// methods here to change that behavior.
   /// </summary>
@@ -27,5 +27,56 @@ namespace velnelio.UI.Controls.EditStatusTablePage {
     // * Miscellaneous housekeeping code to support incremental updating of an instance and its UI
     //   within the context of the two-part dynamic generation.
     // * Methods and properties of general interest.
+
+    public StatusTableControl() {
+      this.Init += new System.EventHandler(this.StatusSaveButton_Init);
+    }
+
+    protected virtual void StatusSaveButton_Init(object sender, System.EventArgs e) {
+      this.StatusSaveButton.Click += new System.Web.UI.ImageClickEventHandler(this.StatusSaveButton_Click);
+    }
+
+    /// <summary>
+    /// The grid's Save button: saves the edited rows (and applies pending deletions) in one
+    /// transaction; a re-posted save is not run again.
+    /// </summary>
+    public virtual void StatusSaveButton_Click(object sender, System.Web.UI.ImageClickEventArgs args)
+    {
+        try
+        {
+            DbUtils.StartTransaction();
+            if (!this.Page.IsPageRefresh)
+            {
+                this.SaveData();
+            }
+            this.Page.CommitTransaction(sender);
+
+            // Saved rows stop counting as new, and the pending deletions are cleared.
+            foreach (StatusTableControlRow recControl in this.GetRecordControls())
+            {
+                recControl.IsNewRecord = false;
+            }
+            this.DeletedRecordIds = null;
+        }
+        catch (System.Exception ex)
+        {
+            this.Page.RollBackTransaction(sender);
+            this.Page.ErrorOnPage = true;
+            MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
+        }
+        finally
+        {
+            DbUtils.EndTransaction();
+        }
+    }
+
+    public System.Web.UI.WebControls.ImageButton StatusSaveButton
+    {
+        get
+        {
+            return (System.Web.UI.WebControls.ImageButton)MiscUtils.FindControlRecursively(this, "StatusSaveButton");
+        }
+    }
+
   }
 }

@@ -298,6 +298,7 @@ this.UserId1AddRecordLink
             return;
           }
           // Validate the version information with the page
+          if (this.DataSource.IsCreated && this.DataSource.GetID().ToXmlString() != this.RecordUniqueId) this.CheckSum = ""; // another record is shown now
           if (this.DataSource.GetCheckSumValue() != null)
           {
             // The checksum is captured only when none is held, so SaveData compares against the

@@ -142,6 +142,7 @@ public class BaseRolesRecordControl : velnelio.UI.BaseApplicationRecordControl
       if (this.DataSource == null)
         return;
 
+      if (this.DataSource.IsCreated && this.DataSource.GetID().ToXmlString() != this.RecordUniqueId) this.CheckSum = ""; // another record is shown now
       if (this.DataSource.GetCheckSumValue() != null)
       {
         if (this.CheckSum == null || this.CheckSum.Trim().Length == 0)
@@ -931,6 +932,49 @@ public class BaseRolesRecordControl : velnelio.UI.BaseApplicationRecordControl
 // Override any method from the BaseRolesRecordControl here.
 public class RolesRecordControl : BaseRolesRecordControl
 {
+public RolesRecordControl()
+{
+    this.Init += new System.EventHandler(this.RolesSaveButton_Init);
+}
+
+protected virtual void RolesSaveButton_Init(object sender, System.EventArgs e)
+{
+    this.RolesSaveButton.Click += new System.Web.UI.ImageClickEventHandler(this.RolesSaveButton_Click);
+}
+
+/// <summary>
+/// The Save button: saves the shown record in one transaction; a re-posted save is not run again.
+/// </summary>
+public virtual void RolesSaveButton_Click(object sender, System.Web.UI.ImageClickEventArgs args)
+{
+    try
+    {
+        BaseClasses.Utils.DbUtils.StartTransaction();
+        if (!this.Page.IsPageRefresh)
+        {
+            this.SaveData();
+        }
+        this.Page.CommitTransaction(sender);
+    }
+    catch (System.Exception ex)
+    {
+        this.Page.RollBackTransaction(sender);
+        this.Page.ErrorOnPage = true;
+        BaseClasses.Utils.MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
+    }
+    finally
+    {
+        BaseClasses.Utils.DbUtils.EndTransaction();
+    }
+}
+
+public System.Web.UI.WebControls.ImageButton RolesSaveButton
+{
+    get
+    {
+        return (System.Web.UI.WebControls.ImageButton)BaseClasses.Utils.MiscUtils.FindControlRecursively(this, "RolesSaveButton");
+    }
+}
 }
 
 

@@ -234,6 +234,7 @@ public class BaseTaskRecordControl : BaseApplicationRecordControl
     
 
     // Get CheckSum (for concurrency check)
+    if (this.DataSource.IsCreated && this.DataSource.GetID().ToXmlString() != this.RecordUniqueId) this.CheckSum = ""; // another record is shown now
     if (this.DataSource.GetCheckSumValue() != null)
     {
       // The checksum is taken only when none is held yet, so it stays the one from the first load

@@ -308,6 +308,7 @@ namespace velnelio.UI.Controls.SearchEditTestCasesPage
             // The checksum is taken only when none is held yet. It is then kept across postbacks
             // through ViewState, so SaveData compares against the value seen when the record was
             // first shown. SaveData clears it after saving so the next bind captures a fresh one.
+            if (this.DataSource.IsCreated && this.DataSource.GetID().ToXmlString() != this.RecordUniqueId) this.CheckSum = ""; // another record is shown now
             if (this.DataSource.GetCheckSumValue() != null)
             {
                 if (this.CheckSum == null || this.CheckSum.Trim().Length == 0)

@@ -133,6 +133,7 @@ namespace velnelio.UI.Controls.SearchEditTestResultsPage
 			}
 
 			// Keep the CheckSum of the record to detect concurrency violations.
+			if (this.DataSource.IsCreated && this.DataSource.GetID().ToXmlString() != this.RecordUniqueId) this.CheckSum = ""; // another record is shown now
 			if (this.DataSource.GetCheckSumValue() != null)
 			{
 				// The checksum is taken only when none is held yet. The value from the first bind

@@ -139,6 +139,7 @@ namespace velnelio.UI.Controls.SearchEditUsersPage
       }
 
       // The checksum of the record as first shown; SaveData compares against it.
+      if (this.DataSource.IsCreated && this.DataSource.GetID().ToXmlString() != this.RecordUniqueId) this.CheckSum = ""; // another record is shown now
       if (this.DataSource.GetCheckSumValue() != null && (this.CheckSum == null || this.CheckSum.Trim().Length == 0))
       {
         this.CheckSum = this.DataSource.GetCheckSumValue().Value;

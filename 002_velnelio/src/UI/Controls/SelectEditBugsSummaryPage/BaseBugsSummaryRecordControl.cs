@@ -896,6 +896,7 @@ public class BaseBugsSummaryRecordControl: BaseApplicationRecordControl
     }
 
     // Set the checksum here
+    if (this.DataSource.IsCreated && this.DataSource.GetID().ToXmlString() != this.RecordUniqueId) this.CheckSum = ""; // another record is shown now
     if (this.DataSource.GetCheckSumValue() != null)
     {
         // The checksum is taken only when none is held, so it reflects the record as first shown.

@@ -69,6 +69,7 @@ public class BasePriorityLevelRecordControl : BaseApplicationRecordControl
 
                 // The checksum is taken only when none is held. The value from the first display,
                 // restored from view state, stays the baseline that SaveData compares against.
+                if (this.DataSource.IsCreated && this.DataSource.GetID().ToXmlString() != this.RecordUniqueId) this.CheckSum = ""; // another record is shown now
                 if (this.DataSource.GetCheckSumValue() != null) {
                         if (this.CheckSum == null || this.CheckSum.Trim().Length == 0) {
                                 this.CheckSum = this.DataSource.GetCheckSumValue().Value;

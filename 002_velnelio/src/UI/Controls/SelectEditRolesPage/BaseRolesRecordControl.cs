@@ -151,6 +151,7 @@ public class BaseRolesRecordControl : BaseApplicationRecordControl
 
             // The checksum is kept when already set, so the value captured when the record was
             // first shown is the one SaveData compares against.
+            if (this.DataSource.IsCreated && this.DataSource.GetID().ToXmlString() != this.RecordUniqueId) this.CheckSum = ""; // another record is shown now
             if (DataSource.GetCheckSumValue() != null) {
                 if (this.CheckSum == null  || this.CheckSum.Trim().Length == 0)
                     this.CheckSum = DataSource.GetCheckSumValue().Value;

@@ -207,6 +207,7 @@ public class BaseTaskRecordControl : BaseApplicationRecordControl
 
             // CheckSum is set only while it is empty, so rebinding during the same edit does not
             // replace the value SaveData compares against.
+            if (this.DataSource.IsCreated && this.DataSource.GetID().ToXmlString() != this.RecordUniqueId) this.CheckSum = ""; // another record is shown now
             if (this.DataSource.GetCheckSumValue() != null) {
                 if (CheckSum == null || CheckSum.Trim().Length == 0)
                 {

@@ -236,6 +236,7 @@ namespace velnelio.UI.Controls.SelectEditTestCasesPage {
       }
 
 			// Add data from the DataSource to the Checksum control
+			if (this.DataSource.IsCreated && this.DataSource.GetID().ToXmlString() != this.RecordUniqueId) this.CheckSum = ""; // another record is shown now
 			if(this.DataSource.GetCheckSumValue()!=null) {
 				// The checksum is taken only while CheckSum is empty, so it keeps the first value
 				// captured. SaveData compares against it and then empties it, so the next bind

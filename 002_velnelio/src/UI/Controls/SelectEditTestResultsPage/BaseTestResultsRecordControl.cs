@@ -129,6 +129,7 @@ public class BaseTestResultsRecordControl : BaseApplicationRecordControl
             if (this.DataSource == null) return;
 
             // Make sure that the DataSource is initialized.
+            if (this.DataSource.IsCreated && this.DataSource.GetID().ToXmlString() != this.RecordUniqueId) this.CheckSum = ""; // another record is shown now
             if (this.DataSource.GetCheckSumValue()  != null)
             {
                 if (this.CheckSum == null || this.CheckSum.Trim().Length == 0)
