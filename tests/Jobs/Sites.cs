@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.IO;
 using System.Net;
 using System.Net.Http;
@@ -39,7 +40,12 @@ namespace Tests.Jobs
                 while (true)
                 {
                     if (_start.HasExited) throw new InvalidOperationException("./start ended with " + _start.ExitCode);
-                    try { probe.GetAsync(BaseUrl + "testing/").Result.Dispose(); break; }
+                    try
+                    {
+                        // nginx answers 502 until Mono's FastCGI server is up: wait for a page of each site.
+                        if (new[] { "buglog/", "velnelio/", "testing/" }.All(site => { using (var r = probe.GetAsync(BaseUrl + site).Result) return r.StatusCode != HttpStatusCode.BadGateway; })) break;
+                        Thread.Sleep(1000);
+                    }
                     catch (Exception) when (DateTime.UtcNow < deadline) { Thread.Sleep(1000); }
                 }
             }
@@ -101,7 +107,9 @@ namespace Tests.Jobs
             if (button != null) fields[Resolve(button)] = "x";
             var action = Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"", RegexOptions.IgnoreCase).Groups[1].Value;
             var target = new Uri(new Uri(_http.BaseAddress, Url), WebUtility.HtmlDecode(action));
-            return Read(_http.PostAsync(target, new FormUrlEncodedContent(fields)).Result);
+            // FormUrlEncodedContent refuses a field over 64 KB (a grid page's view state grows past it): encode by hand.
+            var body = string.Join("&", fields.Select(kv => WebUtility.UrlEncode(kv.Key) + "=" + WebUtility.UrlEncode(kv.Value)));
+            return Read(_http.PostAsync(target, new StringContent(body, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded")).Result);
         }
 
         /// <summary>The full name of the form field whose name ends with the given control id ($-separated path).</summary>
@@ -129,7 +137,7 @@ namespace Tests.Jobs
             {
                 string tag = m.Value, name = Attr(tag, "name"), type = (Attr(tag, "type") ?? "text").ToLowerInvariant();
                 if (name == null || type == "submit" || type == "image" || type == "button" || type == "file") continue;
-                if ((type == "checkbox" || type == "radio") && !Regex.IsMatch(tag, "\\bchecked\\b", RegexOptions.IgnoreCase)) continue;
+                if ((type == "checkbox" || type == "radio") && !Regex.IsMatch(tag, "\\schecked(=\"checked\")?[\\s/>]", RegexOptions.IgnoreCase)) continue;
                 fields[name] = WebUtility.HtmlDecode(Attr(tag, "value") ?? (type == "checkbox" ? "on" : ""));
             }
             foreach (Match m in Regex.Matches(html, "<textarea[^>]*>(.*?)</textarea>", RegexOptions.IgnoreCase | RegexOptions.Singleline))

@@ -23,6 +23,7 @@
             <table>
               <tr><td colspan="2">
                 <asp:Literal ID="PriorityLevelTitle" runat="server" Text="Priority Level" />
+                <asp:ImageButton ID="PriorityLevelSaveButton" runat="server" AlternateText="Save" />
               </td></tr>
             </table>
             <asp:Panel ID="PriorityLevelRecordControlPanel" runat="server">

@@ -24,6 +24,7 @@
               <tr><td colspan="2">
                 <asp:Literal ID="RolesTitle" runat="server" Text="Roles" />
                 <asp:Label ID="RolesTotalItems" runat="server" />
+                <asp:ImageButton ID="RolesSaveButton" runat="server" AlternateText="Save" />
               </td></tr>
             </table>
             <table border="1">

@@ -23,6 +23,7 @@
             <table>
               <tr><td colspan="2">
                 <asp:Literal ID="RolesTitle" runat="server" Text="Roles" />
+                <asp:ImageButton ID="RolesSaveButton" runat="server" AlternateText="Save" />
               </td></tr>
             </table>
             <asp:Panel ID="RolesRecordControlPanel" runat="server">

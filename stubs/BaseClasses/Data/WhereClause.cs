@@ -11,7 +11,7 @@ namespace BaseClasses.Data
             RunQuery = true;
         }
 
-        // False = the caller should not query at all.
+        // False = the caller should not query at all; adding a term sets it back to true.
         public bool RunQuery { get; set; }
 
         // The accumulated filter, or null when no term was added.
@@ -49,6 +49,7 @@ namespace BaseClasses.Data
         private void Add(CompoundFilter.CompoundingOperators op, BaseFilter term)
         {
             _filter = BaseFilter.CombineFilters(op, _filter, term);
+            RunQuery = true;
         }
     }
 }

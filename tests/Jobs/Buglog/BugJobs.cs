@@ -32,10 +32,10 @@ namespace Tests.Jobs.Buglog
             long u = sites.NewUser(tag);
             sites.NewBug("high " + tag, u, "High", "Open");
             sites.NewBug("low " + tag, u, "Low", "Fixed");
-            var b = sites.BugList(u).Send(Set("PriorityFilter", "Low"), "PriorityFilter");
+            var b = sites.BugList(u).Post(Set("PriorityFilter", "Low"), "PriorityFilter");
             Assert.Contains("low " + tag, b.Html);
             Assert.DoesNotContain("high " + tag, b.Html);
-            b.Send(Set("StatusFilter", "Open"), "StatusFilter");
+            b.Post(Set("StatusFilter", "Open"), "StatusFilter");
             Assert.DoesNotContain("low " + tag, b.Html);
             sites.NewBug("later " + tag, u, "Low", "Open");
             Assert.Contains("later " + tag, b.Click("BugsTraceRefreshButton1").Html);
@@ -79,7 +79,7 @@ namespace Tests.Jobs.Buglog
             Assert.Contains("AddBugsTracePage.aspx", sites.BugList(u).Click("BugsTraceNewButton1").Url);
             b.Click(b.Row("add " + tag) + "BugsTraceRowCopyButton1");
             Assert.Equal("add " + tag, b.Fields[b.Resolve("BugDescription1")]);
-            b.Send(Set("BugDescription1", "copy " + tag), "SaveButton$_Button");
+            b.Post(Set("BugDescription1", "copy " + tag), "SaveButton$_Button");
             Assert.Equal("Critical|" + u, Scalar("SELECT Priority || '|' || AssignedTo FROM BugsTrace WHERE BugDescription = @p0", "copy " + tag));
         }
 
@@ -91,7 +91,7 @@ namespace Tests.Jobs.Buglog
             var b = sites.BugList(u);
             b.Click(b.Row("edit " + tag) + "BugsTraceRowEditButton1");
             Assert.Contains("EditBugsTracePage.aspx?BugsTrace=" + id, b.Url);
-            b.Send(Set("Note1", "note " + tag, "Status1", "Fixed"), "SaveButton$_Button");
+            b.Post(Set("Note1", "note " + tag, "Status1", "Fixed"), "SaveButton$_Button");
             Assert.Equal("note " + tag + "|Fixed", Scalar("SELECT Note || '|' || Status FROM BugsTrace WHERE BugID = @p0", id));
         }
 
@@ -124,7 +124,7 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long u = sites.NewUser(tag), id = sites.NewBug("grid " + tag, u);
-            var b = sites.Open("BugsTrace/EditBugsTraceTablePage.aspx", true).Send(Set("AssignedToFilter1", u), "AssignedToFilter1").Click("BugsTraceAddButton1");
+            var b = sites.Open("BugsTrace/EditBugsTraceTablePage.aspx", true).Post(Set("AssignedToFilter1", u), "AssignedToFilter1").Click("BugsTraceAddButton1");
             string added = b.Fields.Keys.First(k => k.EndsWith("$BugDescription1") && b.Fields[k] == "").Replace("BugDescription1", "");
             b.Click("BugsTraceSaveButton1", Set(added + "Data2", Today, added + "Priority1", "Low", added + "Status1", "Open", added + "AssignedTo1", u,
                 added + "UserId2", 1, added + "BugDescription1", "gridnew " + tag, b.Row("grid " + tag) + "Note1", "gridnote " + tag));
@@ -137,7 +137,7 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long u = sites.NewUser(tag), id = sites.NewBug("griddel " + tag, u);
-            var b = sites.Open("BugsTrace/EditBugsTraceTablePage.aspx", true).Send(Set("AssignedToFilter1", u), "AssignedToFilter1");
+            var b = sites.Open("BugsTrace/EditBugsTraceTablePage.aspx", true).Post(Set("AssignedToFilter1", u), "AssignedToFilter1");
             b.Click("BugsTraceDeleteButton1", Set(b.Row("griddel " + tag) + "BugsTraceRecordRowSelection1", "on"));
             Assert.DoesNotContain("griddel " + tag, b.Html);
             Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", id));
@@ -203,7 +203,7 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             var list = sites.Open("BugsTrace/ShowBugsTraceTablePage.aspx").Click("BugsTraceImportButton1");
-            var page = sites.NewBrowser().Load("buglog/" + Regex.Match(list.Html, "window.open\\('\\.\\./([^']*)'").Groups[1].Value);
+            var page = sites.NewBrowser().Get("buglog/" + Regex.Match(list.Html, "window.open\\('\\.\\./([^']*)'").Groups[1].Value);
             sites.Upload(page, "InputFile", "Data,Priority,Status,Bug Description,User\r\n12/01/2026,Low,Closed,imp " + tag + ",1\r\n", "ImportButton$_Button");
             Assert.Equal("Low|Closed|1", Scalar("SELECT Priority || '|' || Status || '|' || UserId FROM BugsTrace WHERE BugDescription = @p0", "imp " + tag));
         }
@@ -227,7 +227,7 @@ namespace Tests.Jobs.Buglog
             string args = "{\"tableName\":\"buglog.Business.BugsTraceTable, App_Code\",\"recordID\":\"" + id + "\",\"columnName\":\"BugDescription\",\"title\":\"T\",\"persist\":false,\"popupWindowHeight\":200,\"popupWindowWidth\":300,\"popupWindowScrollBar\":true}";
             Assert.Contains(text, sites.PageMethod("BugsTrace/ShowBugsTraceTablePage.aspx", "GetRecordFieldValue", args));
             var img = Regex.Match(sites.PageMethod("BugsTrace/ShowBugsTraceTablePage.aspx", "GetImage", args), "\\.\\./(Shared/ExportFieldValue\\.aspx[^\\\\\"]*)").Groups[1].Value;
-            var field = sites.NewBrowser().Load("buglog/" + img);
+            var field = sites.NewBrowser().Get("buglog/" + img);
             Assert.Equal(System.Net.HttpStatusCode.OK, field.Status);
             Assert.Contains(text, field.Html);
         }
@@ -238,12 +238,12 @@ namespace Tests.Jobs.Buglog
             string tag = Tag();
             var bug = sites.Open("BugsTrace/AddBugsTracePage.aspx", true);
             var url = Regex.Match(bug.Html, "window.open\\(&#39;\\.\\./(Users/AddUsersPage\\.aspx\\?Target=[^&]*&amp;DFKA=LastName)").Groups[1].Value;
-            var popup = sites.NewBrowser().Load("buglog/" + url.Replace("&amp;", "&"));
-            popup.Send(Set("UserName1", tag, "Password", "pw", "FirstName", "F", "LastName", "L" + tag, "Role", "Tester", "TesterEMail", tag + "@test"), "SaveButton$_Button");
+            var popup = sites.NewBrowser().Get("buglog/" + url.Replace("&amp;", "&"));
+            popup.Post(Set("UserName1", tag, "Password", "pw", "FirstName", "F", "LastName", "L" + tag, "Role", "Tester", "TesterEMail", tag + "@test"), "SaveButton$_Button");
             var id = Scalar("SELECT UserId FROM Users WHERE UserName = @p0", tag);
             Assert.Contains("new Option('L" + tag + "', v, true, true)", popup.Html);
             Assert.Contains("var v = '" + id + "'", popup.Html);
-            bug.Send(null, "ChildWindowPostBack");
+            bug.Post(null, "ChildWindowPostBack");
             Assert.Contains("<option value=\"" + id + "\">L" + tag + "</option>", bug.Html);
         }
     }

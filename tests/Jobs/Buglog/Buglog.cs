@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
-using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
@@ -29,7 +28,7 @@ namespace Tests.Jobs.Buglog
         /// <summary>The bug list (signed in as admin) filtered to the bugs assigned to <paramref name="userId"/>.</summary>
         public static Browser BugList(this Sites sites, long userId)
         {
-            return sites.Open("BugsTrace/ShowBugsTraceTablePage.aspx", true).Send(Set("AssignedToFilter1", userId), "AssignedToFilter1");
+            return sites.Open("BugsTrace/ShowBugsTraceTablePage.aspx", true).Post(Set("AssignedToFilter1", userId), "AssignedToFilter1");
         }
 
         /// <summary>A new browser on a buglog page, signed in as the seeded admin when asked.</summary>
@@ -37,40 +36,15 @@ namespace Tests.Jobs.Buglog
         {
             var b = sites.NewBrowser();
             if (signIn) b.SignIn("admin", "admin");
-            return b.Load("buglog/" + page);
-        }
-
-        /// <summary>GETs a page, waiting while nginx answers 502 (the fixture's probe takes a 502 for a started site).</summary>
-        public static Browser Load(this Browser b, string url)
-        {
-            for (int i = 0; b.Get(url).Status == HttpStatusCode.BadGateway && i < 120; i++) System.Threading.Thread.Sleep(1000);
-            return b;
+            return b.Get("buglog/" + page);
         }
 
         public static Browser SignIn(this Browser b, string user, string password, bool remember = false)
         {
-            b.Load("buglog/Security/SignIn.aspx");
+            b.Get("buglog/Security/SignIn.aspx");
             var set = Set("UserName", user, "Password", password);
             if (remember) set["RememberUserName"] = "on";
-            return b.Send(set, "SignInButton$_Button");
-        }
-
-        static readonly FieldInfo Http = typeof(Browser).GetField("_http", BindingFlags.NonPublic | BindingFlags.Instance);
-        static readonly MethodInfo ReadPage = typeof(Browser).GetMethod("Read", BindingFlags.NonPublic | BindingFlags.Instance);
-
-        /// <summary>Browser.Post with the form body encoded here: FormUrlEncodedContent refuses a field over 64 KB,
-        /// and a grid page's view state grows past that.</summary>
-        public static Browser Send(this Browser b, IDictionary<string, string> set = null, string eventTarget = null)
-        {
-            var fields = new Dictionary<string, string>(b.Fields);
-            if (set != null) foreach (var kv in set) fields[b.Resolve(kv.Key)] = kv.Value;
-            fields["__EVENTTARGET"] = eventTarget == null ? "" : b.Resolve(eventTarget);
-            fields["__EVENTARGUMENT"] = "";
-            var body = string.Join("&", fields.Select(kv => WebUtility.UrlEncode(kv.Key) + "=" + WebUtility.UrlEncode(kv.Value)));
-            var action = Regex.Match(b.Html, "<form[^>]*action=\"([^\"]*)\"", RegexOptions.IgnoreCase).Groups[1].Value;
-            var target = new Uri(new Uri(b.Url), WebUtility.HtmlDecode(action));
-            var response = ((HttpClient)Http.GetValue(b)).PostAsync(target, new StringContent(body, Encoding.UTF8, "application/x-www-form-urlencoded")).Result;
-            return (Browser)ReadPage.Invoke(b, new object[] { response });
+            return b.Post(set, "SignInButton$_Button");
         }
 
         /// <summary>Clicks an image button (its name ends with <paramref name="id"/>), after setting the fields in <paramref name="set"/>.</summary>
@@ -80,14 +54,14 @@ namespace Tests.Jobs.Buglog
             var all = set == null ? new Dictionary<string, string>() : new Dictionary<string, string>(set);
             all[name + ".x"] = "1";
             all[name + ".y"] = "1";
-            return b.Send(all);
+            return b.Post(all);
         }
 
         /// <summary>Clicks a link button (ThemeButtons are link buttons "X$_Button"), after setting the fields in <paramref name="set"/>.</summary>
         public static Browser Link(this Browser b, string id, IDictionary<string, string> set = null)
         {
             var target = Regex.Match(b.Html, "__doPostBack\\(&#39;((?:[^&]*\\$)?" + Regex.Escape(id) + ")&#39;").Groups[1].Value;
-            return b.Send(set, target == "" ? id : target);
+            return b.Post(set, target == "" ? id : target);
         }
 
         /// <summary>The naming-container prefix ("...Repeater$ctlNN$") of the table row that shows <paramref name="text"/>.</summary>
@@ -113,7 +87,7 @@ namespace Tests.Jobs.Buglog
         /// <summary>Adds a user on AddUsersPage; returns its UserId.</summary>
         public static long NewUser(this Sites sites, string userName)
         {
-            sites.Open("Users/AddUsersPage.aspx").Send(Set("UserName1", userName, "Password", "pw" + userName, "FirstName", "F" + userName,
+            sites.Open("Users/AddUsersPage.aspx").Post(Set("UserName1", userName, "Password", "pw" + userName, "FirstName", "F" + userName,
                 "LastName", "L" + userName, "Role", "Tester", "TesterEMail", userName + "@test"), "SaveButton$_Button");
             return (long)Scalar("SELECT UserId FROM Users WHERE UserName = @p0", userName);
         }
@@ -122,7 +96,7 @@ namespace Tests.Jobs.Buglog
         public static long NewBug(this Sites sites, string description, object assignedTo = null, string priority = "High", string status = "Open", string date = null)
         {
             var b = sites.Open("BugsTrace/AddBugsTracePage.aspx", true);
-            b.Send(Set("Priority1", priority, "Status1", status, "AssignedTo1", assignedTo ?? "--PLEASE_SELECT--",
+            b.Post(Set("Priority1", priority, "Status1", status, "AssignedTo1", assignedTo ?? "--PLEASE_SELECT--",
                 "BugDescription1", description, "Data2", date ?? b.Fields["Data2"]), "SaveButton$_Button");
             return (long)Scalar("SELECT BugID FROM BugsTrace WHERE BugDescription = @p0", description);
         }

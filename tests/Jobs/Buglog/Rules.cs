@@ -14,7 +14,7 @@ namespace Tests.Jobs.Buglog
         public void AddBug_RequiredFieldsEmpty_RefusedAndReported()
         {
             string tag = Tag();
-            var b = sites.Open("BugsTrace/AddBugsTracePage.aspx", true).Send(Set("BugDescription1", "req " + tag), "SaveButton$_Button");
+            var b = sites.Open("BugsTrace/AddBugsTracePage.aspx", true).Post(Set("BugDescription1", "req " + tag), "SaveButton$_Button");
             Assert.Contains("Priority is required.", b.Text());
             Assert.Contains("Status is required.", b.Text());
             Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM BugsTrace WHERE BugDescription = @p0", "req " + tag));
@@ -24,7 +24,7 @@ namespace Tests.Jobs.Buglog
         public void AddUser_EmptyAndTooLongFields_Refused()
         {
             string tag = Tag();
-            var b = sites.Open("Users/AddUsersPage.aspx").Send(Set("UserName1", tag + new string('x', 20), "Password", "p", "FirstName", "F",
+            var b = sites.Open("Users/AddUsersPage.aspx").Post(Set("UserName1", tag + new string('x', 20), "Password", "p", "FirstName", "F",
                 "LastName", "", "Role", "Tester", "TesterEMail", "e@test"), "SaveButton$_Button");
             Assert.Contains("Last Name is required.", b.Text());
             Assert.Contains("User Name is too long", b.Text());
@@ -38,8 +38,8 @@ namespace Tests.Jobs.Buglog
             long id = sites.NewBug("stale " + tag);
             var first = sites.Open("bugsTrace/EditBugsTracePage.aspx?BugsTrace=" + id, true);
             var second = sites.Open("bugsTrace/EditBugsTracePage.aspx?BugsTrace=" + id, true);
-            first.Send(Set("Note1", "first"), "SaveButton$_Button");
-            second.Send(Set("Note1", "second"), "SaveButton$_Button");
+            first.Post(Set("Note1", "first"), "SaveButton$_Button");
+            second.Post(Set("Note1", "second"), "SaveButton$_Button");
             Assert.Contains("changed by another user", second.Html);
             Assert.Equal("first", Scalar("SELECT Note FROM BugsTrace WHERE BugID = @p0", id));
         }
@@ -61,7 +61,7 @@ namespace Tests.Jobs.Buglog
         {
             var b = sites.NewBrowser().SignIn("admin", "wrong");
             Assert.Contains("The user name or password is incorrect.", b.Html);
-            Assert.Contains("Security/SignIn.aspx", b.Load("buglog/BugsTrace/AddBugsTracePage.aspx").Url);
+            Assert.Contains("Security/SignIn.aspx", b.Get("buglog/BugsTrace/AddBugsTracePage.aspx").Url);
         }
     }
 }

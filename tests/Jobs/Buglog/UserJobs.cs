@@ -20,7 +20,7 @@ namespace Tests.Jobs.Buglog
 
         long NewRole(long userId, string role)
         {
-            sites.Open("Roles/ShowRolesTablePage.aspx", true).Click("RolesNewButton").Send(Set("UserId1", userId, "Role", role), "SaveButton$_Button");
+            sites.Open("Roles/ShowRolesTablePage.aspx", true).Click("RolesNewButton").Post(Set("UserId1", userId, "Role", role), "SaveButton$_Button");
             return (long)Scalar("SELECT RolesID FROM Roles WHERE Role = @p0", role);
         }
 
@@ -45,7 +45,7 @@ namespace Tests.Jobs.Buglog
             sites.NewUser(tag);
             var b = sites.Open("Users/ShowUsersTablePage.aspx", true).Link("UsersFilterButton$_Button", Set("DataRegistrationFromFilter", Today, "DataRegistrationToFilter", Today));
             Assert.DoesNotContain("admin@localhost", b.Html);
-            b.Send(Set("UserNameFilter", tag), "UserNameFilter");
+            b.Post(Set("UserNameFilter", tag), "UserNameFilter");
             Assert.Contains(">" + tag + "<", b.Html);
             Assert.Contains("UsersTotalItems\">1<", b.Html);
         }
@@ -58,7 +58,7 @@ namespace Tests.Jobs.Buglog
             foreach (var button in new[] { "UsersExportButton", "UsersExportExcelButton", "UsersPDFButton", "UsersWordButton" })
                 Assert.Contains(tag + "@test", UserList(tag).Click(button).Html);
             var list = UserList(tag).Click("UsersImportButton");
-            var page = sites.NewBrowser().Load("buglog/" + Regex.Match(list.Html, "window.open\\('\\.\\./([^']*)'").Groups[1].Value);
+            var page = sites.NewBrowser().Get("buglog/" + Regex.Match(list.Html, "window.open\\('\\.\\./([^']*)'").Groups[1].Value);
             sites.Upload(page, "InputFile", "Data Registration,User Name,Password,First Name,Last Name,Role,Tester E Mail\r\n" + Today + "," + tag + "i,pw,F,L,Tester,i@test\r\n", "ImportButton$_Button");
             Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM Users WHERE UserName = @p0", tag + "i"));
         }
@@ -86,7 +86,7 @@ namespace Tests.Jobs.Buglog
             var b = UserList(tag);
             b.Click(b.Row(tag + "@test") + "UsersRowCopyButton");
             Assert.Equal("F" + tag, b.Fields[b.Resolve("FirstName")]);
-            b.Send(Set("UserName1", tag + "c", "Password", "pwc"), "SaveButton$_Button");
+            b.Post(Set("UserName1", tag + "c", "Password", "pwc"), "SaveButton$_Button");
             Assert.Equal("F" + tag, Scalar("SELECT FirstName FROM Users WHERE UserName = @p0", tag + "c"));
         }
 
@@ -98,7 +98,7 @@ namespace Tests.Jobs.Buglog
             var b = UserList(tag);
             b.Click(b.Row(tag + "@test") + "UsersRowEditButton");
             Assert.Contains("EditUsersPage.aspx?Users=" + id, b.Url);
-            b.Send(Set("FirstName", "E" + tag, "Role", "Developer"), "SaveButton$_Button");
+            b.Post(Set("FirstName", "E" + tag, "Role", "Developer"), "SaveButton$_Button");
             Assert.Equal("E" + tag + "|Developer", Scalar("SELECT FirstName || '|' || Role FROM Users WHERE UserId = @p0", id));
         }
 
@@ -159,7 +159,7 @@ namespace Tests.Jobs.Buglog
             Assert.Contains("L" + tag, b.Text());
             b.Link("EditButton$_Button");
             Assert.Contains("EditRolesPage.aspx?Roles=" + id, b.Url);
-            b.Send(Set("Role", "E" + tag), "SaveButton$_Button");
+            b.Post(Set("Role", "E" + tag), "SaveButton$_Button");
             Assert.Equal("E" + tag, Scalar("SELECT Role FROM Roles WHERE RolesID = @p0", id));
         }
 
@@ -178,12 +178,12 @@ namespace Tests.Jobs.Buglog
         public void SignOut_EndsSignInAndForgetsRememberedName()
         {
             var b = sites.NewBrowser().SignIn("admin", "admin", true);
-            Assert.Equal("admin", b.Load("buglog/Security/SignIn.aspx").Fields["UserName"]);
-            b.Load("buglog/Security/SignOut.aspx");
-            Assert.Contains("Security/SignIn.aspx", b.Load("buglog/BugsTrace/AddBugsTracePage.aspx").Url);
-            b.Load("buglog/Security/SignOut.aspx").Link("ForgetSignInButton$_Button");
-            Assert.Equal("", b.Load("buglog/Security/SignIn.aspx").Fields["UserName"]);
-            Assert.Contains("ShowBugsTraceTablePage.aspx", b.Load("buglog/Security/SignOut.aspx").Link("OKButton$_Button").Url);
+            Assert.Equal("admin", b.Get("buglog/Security/SignIn.aspx").Fields["UserName"]);
+            b.Get("buglog/Security/SignOut.aspx");
+            Assert.Contains("Security/SignIn.aspx", b.Get("buglog/BugsTrace/AddBugsTracePage.aspx").Url);
+            b.Get("buglog/Security/SignOut.aspx").Link("ForgetSignInButton$_Button");
+            Assert.Equal("", b.Get("buglog/Security/SignIn.aspx").Fields["UserName"]);
+            Assert.Contains("ShowBugsTraceTablePage.aspx", b.Get("buglog/Security/SignOut.aspx").Link("OKButton$_Button").Url);
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -127,7 +126,8 @@ namespace Tests.Jobs.Testing
         public void WebReport_FiltersAndExports()
         {
             string tag = Tag();
-            long id = sites.NewBug(tag), other = sites.NewBug(tag + " other");
+            long id = sites.NewBug(tag);
+            sites.NewBug(tag + " other");
             var b = sites.Open("BugsSummary/BugsSummaryWebReport.aspx").Link("BugsSummaryFilterButton$_Button", Set("BugIdFromFilter", id, "BugIdToFilter", id));
             Assert.Contains(tag, b.Text());
             Assert.DoesNotContain(tag + " other", b.Text());

@@ -80,6 +80,16 @@ namespace Tests.Jobs.Testing
             Assert.Contains(tag, sites.Open(table + "/" + table + "WebReport.aspx").Text());
         }
 
+        [Fact]
+        public void AddStatus_TakenStatusIdIsRefusedAndReported()
+        {
+            string tag = Tag();
+            var b = sites.Open("Status/AddStatusPage.aspx").Link("SaveButton$_Button", Set("StatusID", 1, "Status", tag));
+            Assert.NotEqual("", b.Alert());
+            Assert.Null(Id("Status", tag));
+            Assert.Equal("Open", Scalar("SELECT Status FROM Status WHERE StatusID = 1"));
+        }
+
         /// <summary>Edits a new record on one of the edit pages (how = Edit, Grid, SearchEdit, SelectEdit) and checks the change is saved.</summary>
         void Edits(string table, string how)
         {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Reflection;
@@ -29,11 +30,12 @@ namespace Tests.Jobs.Testing
             return set;
         }
 
-        /// <summary>A new browser on a testing page, signed in as the seeded admin unless <paramref name="user"/> says otherwise ("" = not signed in).</summary>
-        public static Browser Open(this Sites sites, string page, string user = "admin", string password = null)
+        /// <summary>A new browser on a testing page, signed in as <paramref name="user"/> (password = user name, as the seeded admin
+        /// and the tests' users have; "" = not signed in).</summary>
+        public static Browser Open(this Sites sites, string page, string user = "admin")
         {
             var b = sites.NewBrowser();
-            if (user != "") b.SignIn(user, password ?? user);
+            if (user != "") b.SignIn(user, user);
             return b.Get("testing/" + page);
         }
 
@@ -111,7 +113,8 @@ namespace Tests.Jobs.Testing
             var fields = new Dictionary<string, string>(b.Fields);
             fields["__EVENTTARGET"] = "";
             fields[name + ".x"] = fields[name + ".y"] = "1";
-            return Http(b).PostAsync(b.Url, new FormUrlEncodedContent(fields)).Result;
+            var body = string.Join("&", fields.Select(kv => WebUtility.UrlEncode(kv.Key) + "=" + WebUtility.UrlEncode(kv.Value)));
+            return Http(b).PostAsync(b.Url, new StringContent(body, Encoding.UTF8, "application/x-www-form-urlencoded")).Result;
         }
 
         /// <summary>Posts the page's form (multipart) changed by <paramref name="set"/>, with <paramref name="file"/> in <paramref name="fileField"/>

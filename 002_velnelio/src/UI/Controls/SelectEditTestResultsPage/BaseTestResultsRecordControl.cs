@@ -620,6 +620,7 @@ public class BaseTestResultsRecordControl : BaseApplicationRecordControl
           string isNewRecord = (string)this.ViewState["IsNewRecord"];
           if (isNewRecord != null && isNewRecord.Length > 0)
             this.IsNewRecord = Boolean.Parse(isNewRecord);
+          this.CheckSum = (string)this.ViewState["CheckSum"];
 
           string orderByStr = (string)ViewState["TestResultsRecordControl_OrderBy"];
           string pageIndex = (string)ViewState["Page_Index"];
