@@ -44,6 +44,21 @@ namespace testing.UI
 		}
 
 		/// <summary>
+		/// A click of a button that causes validation is not raised while the page's validators
+		/// fail: the validation summary reports them and nothing is saved.
+		/// </summary>
+		protected override void RaisePostBackEvent(IPostBackEventHandler sourceControl, string eventArgument) {
+			System.Web.UI.WebControls.IButtonControl button = sourceControl as System.Web.UI.WebControls.IButtonControl;
+			if (button != null && button.CausesValidation) {
+				this.Validate(button.ValidationGroup);
+				if (!this.IsValid) {
+					return;
+				}
+			}
+			base.RaisePostBackEvent(sourceControl, eventArgument);
+		}
+
+		/// <summary>
 		/// The site map read without security trimming, so that a page the user may not open is
 		/// still found with its roles.
 		/// </summary>

@@ -30,6 +30,7 @@ namespace velnelio.UI.Controls.EditStatusTablePage {
 
     public StatusTableControl() {
       this.Init += new System.EventHandler(this.StatusSaveButton_Init);
+      this.Init += new System.EventHandler(this.StatusPagination_Init);
     }
 
     protected virtual void StatusSaveButton_Init(object sender, System.EventArgs e) {
@@ -78,5 +79,79 @@ namespace velnelio.UI.Controls.EditStatusTablePage {
         }
     }
 
+
+        // Registers the handlers of the StatusPagination's buttons.
+        protected virtual void StatusPagination_Init(object sender, System.EventArgs e)
+        {
+            this.StatusPagination.FirstPage.Click += new System.Web.UI.ImageClickEventHandler(this.StatusPagination_FirstPage_Click);
+            this.StatusPagination.LastPage.Click += new System.Web.UI.ImageClickEventHandler(this.StatusPagination_LastPage_Click);
+            this.StatusPagination.NextPage.Click += new System.Web.UI.ImageClickEventHandler(this.StatusPagination_NextPage_Click);
+            this.StatusPagination.PageSizeButton.Click += new System.EventHandler(this.StatusPagination_PageSizeButton_Click);
+            this.StatusPagination.PreviousPage.Click += new System.Web.UI.ImageClickEventHandler(this.StatusPagination_PreviousPage_Click);
+        }
+
+        protected override void BindPaginationControls()
+        {
+            // Set the pagination controls; with no pages, Last and Next are off and the page shows 0.
+            this.StatusPagination.FirstPage.Enabled = ! (this.PageIndex == 0);
+            this.StatusPagination.LastPage.Enabled = this.TotalPages > 0 && ! (this.PageIndex == this.TotalPages - 1);
+            this.StatusPagination.NextPage.Enabled = this.TotalPages > 0 && ! (this.PageIndex == this.TotalPages - 1);
+            this.StatusPagination.PreviousPage.Enabled = ! (this.PageIndex == 0);
+            this.StatusPagination.CurrentPage.Text = this.TotalPages > 0 ? (this.PageIndex + 1).ToString() : "0";
+            this.StatusPagination.PageSize.Text = this.PageSize.ToString();
+            this.StatusPagination.TotalItems.Text = this.TotalRecords.ToString();
+            this.StatusPagination.TotalPages.Text = this.TotalPages.ToString();
+        }
+
+        // Handler for the StatusPagination's First Page event.
+        public virtual void StatusPagination_FirstPage_Click(object sender, System.Web.UI.ImageClickEventArgs args)
+        {
+            this.PageIndex = 0;
+            this.DataChanged = true;
+        }
+
+        // Handler for the StatusPagination's Last Page event: LoadData goes to the last page once it knows TotalPages.
+        public virtual void StatusPagination_LastPage_Click(object sender, System.Web.UI.ImageClickEventArgs args)
+        {
+            this.DisplayLastPage = true;
+            this.DataChanged = true;
+        }
+
+        // Handler for the StatusPagination's Next Page event; LoadData clamps an index past the end.
+        public virtual void StatusPagination_NextPage_Click(object sender, System.Web.UI.ImageClickEventArgs args)
+        {
+            this.PageIndex += 1;
+            this.DataChanged = true;
+        }
+
+        // Handler for the StatusPagination's PageSizeButton event: takes the typed page size and page number.
+        public virtual void StatusPagination_PageSizeButton_Click(object sender, System.EventArgs args)
+        {
+            try {
+                this.DataChanged = true;
+                this.PageSize = System.Convert.ToInt32(this.StatusPagination.PageSize.Text);
+                this.PageIndex = System.Convert.ToInt32(this.StatusPagination.CurrentPage.Text) - 1;
+            }
+            catch (System.Exception ex) {
+                this.Page.ErrorOnPage = true;
+                BaseClasses.Utils.MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
+            }
+        }
+
+        // Handler for the StatusPagination's Previous Page event.
+        public virtual void StatusPagination_PreviousPage_Click(object sender, System.Web.UI.ImageClickEventArgs args)
+        {
+            if (this.PageIndex > 0) {
+                this.PageIndex -= 1;
+                this.DataChanged = true;
+            }
+        }
+
+        public velnelio.UI.IPagination StatusPagination
+        {
+            get {
+                return (velnelio.UI.IPagination)(BaseClasses.Utils.MiscUtils.FindControlRecursively(this, "StatusPagination"));
+            }
+        }
   }
 }

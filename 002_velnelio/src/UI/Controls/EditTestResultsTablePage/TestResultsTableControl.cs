@@ -32,6 +32,7 @@ namespace velnelio.UI.Controls.EditTestResultsTablePage
         public TestResultsTableControl()
         {
             this.Init += new System.EventHandler(this.TestResultsSaveButton_Init);
+            this.Init += new System.EventHandler(this.TestResultsPagination_Init);
         }
 
         protected virtual void TestResultsSaveButton_Init(object sender, System.EventArgs e)
@@ -81,5 +82,79 @@ namespace velnelio.UI.Controls.EditTestResultsTablePage
             }
         }
       
+
+        // Registers the handlers of the TestResultsPagination's buttons.
+        protected virtual void TestResultsPagination_Init(object sender, System.EventArgs e)
+        {
+            this.TestResultsPagination.FirstPage.Click += new System.Web.UI.ImageClickEventHandler(this.TestResultsPagination_FirstPage_Click);
+            this.TestResultsPagination.LastPage.Click += new System.Web.UI.ImageClickEventHandler(this.TestResultsPagination_LastPage_Click);
+            this.TestResultsPagination.NextPage.Click += new System.Web.UI.ImageClickEventHandler(this.TestResultsPagination_NextPage_Click);
+            this.TestResultsPagination.PageSizeButton.Click += new System.EventHandler(this.TestResultsPagination_PageSizeButton_Click);
+            this.TestResultsPagination.PreviousPage.Click += new System.Web.UI.ImageClickEventHandler(this.TestResultsPagination_PreviousPage_Click);
+        }
+
+        protected override void BindPaginationControls()
+        {
+            // Set the pagination controls; with no pages, Last and Next are off and the page shows 0.
+            this.TestResultsPagination.FirstPage.Enabled = ! (this.PageIndex == 0);
+            this.TestResultsPagination.LastPage.Enabled = this.TotalPages > 0 && ! (this.PageIndex == this.TotalPages - 1);
+            this.TestResultsPagination.NextPage.Enabled = this.TotalPages > 0 && ! (this.PageIndex == this.TotalPages - 1);
+            this.TestResultsPagination.PreviousPage.Enabled = ! (this.PageIndex == 0);
+            this.TestResultsPagination.CurrentPage.Text = this.TotalPages > 0 ? (this.PageIndex + 1).ToString() : "0";
+            this.TestResultsPagination.PageSize.Text = this.PageSize.ToString();
+            this.TestResultsPagination.TotalItems.Text = this.TotalRecords.ToString();
+            this.TestResultsPagination.TotalPages.Text = this.TotalPages.ToString();
+        }
+
+        // Handler for the TestResultsPagination's First Page event.
+        public virtual void TestResultsPagination_FirstPage_Click(object sender, System.Web.UI.ImageClickEventArgs args)
+        {
+            this.PageIndex = 0;
+            this.DataChanged = true;
+        }
+
+        // Handler for the TestResultsPagination's Last Page event: LoadData goes to the last page once it knows TotalPages.
+        public virtual void TestResultsPagination_LastPage_Click(object sender, System.Web.UI.ImageClickEventArgs args)
+        {
+            this.DisplayLastPage = true;
+            this.DataChanged = true;
+        }
+
+        // Handler for the TestResultsPagination's Next Page event; LoadData clamps an index past the end.
+        public virtual void TestResultsPagination_NextPage_Click(object sender, System.Web.UI.ImageClickEventArgs args)
+        {
+            this.PageIndex += 1;
+            this.DataChanged = true;
+        }
+
+        // Handler for the TestResultsPagination's PageSizeButton event: takes the typed page size and page number.
+        public virtual void TestResultsPagination_PageSizeButton_Click(object sender, System.EventArgs args)
+        {
+            try {
+                this.DataChanged = true;
+                this.PageSize = System.Convert.ToInt32(this.TestResultsPagination.PageSize.Text);
+                this.PageIndex = System.Convert.ToInt32(this.TestResultsPagination.CurrentPage.Text) - 1;
+            }
+            catch (System.Exception ex) {
+                this.Page.ErrorOnPage = true;
+                BaseClasses.Utils.MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
+            }
+        }
+
+        // Handler for the TestResultsPagination's Previous Page event.
+        public virtual void TestResultsPagination_PreviousPage_Click(object sender, System.Web.UI.ImageClickEventArgs args)
+        {
+            if (this.PageIndex > 0) {
+                this.PageIndex -= 1;
+                this.DataChanged = true;
+            }
+        }
+
+        public velnelio.UI.IPagination TestResultsPagination
+        {
+            get {
+                return (velnelio.UI.IPagination)(BaseClasses.Utils.MiscUtils.FindControlRecursively(this, "TestResultsPagination"));
+            }
+        }
     } // end of TestResultsTableControl
 }
