@@ -100,16 +100,35 @@ namespace Tests.Jobs
         /// <paramref name="eventTarget"/> or a submit button's name in <paramref name="button"/>.</summary>
         public Browser Post(IDictionary<string, string> set = null, string eventTarget = null, string button = null)
         {
+            // FormUrlEncodedContent refuses a field over 64 KB (a grid page's view state grows past it): encode by hand.
+            var body = string.Join("&", FormFields(set, eventTarget, button).Select(kv => WebUtility.UrlEncode(kv.Key) + "=" + WebUtility.UrlEncode(kv.Value)));
+            return Send(new StringContent(body, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded"));
+        }
+
+        /// <summary>Posts the form back as a browser does with a file chosen in the file input <paramref name="fileField"/>.</summary>
+        public Browser PostWithFile(string fileField, string fileName, byte[] data, IDictionary<string, string> set = null, string eventTarget = null, string button = null)
+        {
+            var form = new MultipartFormDataContent();
+            foreach (var kv in FormFields(set, eventTarget, button)) form.Add(new StringContent(kv.Value), "\"" + kv.Key + "\"");
+            form.Add(new ByteArrayContent(data), "\"" + Resolve(fileField) + "\"", "\"" + fileName + "\"");
+            return Send(form);
+        }
+
+        Dictionary<string, string> FormFields(IDictionary<string, string> set, string eventTarget, string button)
+        {
             var fields = new Dictionary<string, string>(Fields);
             if (set != null) foreach (var kv in set) fields[Resolve(kv.Key)] = kv.Value;
             fields["__EVENTTARGET"] = eventTarget == null ? "" : Resolve(eventTarget);
             fields["__EVENTARGUMENT"] = "";
             if (button != null) fields[Resolve(button)] = "x";
+            return fields;
+        }
+
+        Browser Send(HttpContent content)
+        {
             var action = Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"", RegexOptions.IgnoreCase).Groups[1].Value;
             var target = new Uri(new Uri(_http.BaseAddress, Url), WebUtility.HtmlDecode(action));
-            // FormUrlEncodedContent refuses a field over 64 KB (a grid page's view state grows past it): encode by hand.
-            var body = string.Join("&", fields.Select(kv => WebUtility.UrlEncode(kv.Key) + "=" + WebUtility.UrlEncode(kv.Value)));
-            return Read(_http.PostAsync(target, new StringContent(body, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded")).Result);
+            return Read(_http.PostAsync(target, content).Result);
         }
 
         /// <summary>The full name of the form field whose name ends with the given control id ($-separated path).</summary>
@@ -148,7 +167,7 @@ namespace Tests.Jobs
                 if (name == null) continue;
                 var sel = Regex.Match(m.Groups[1].Value, "<option[^>]*selected[^>]*>", RegexOptions.IgnoreCase);
                 var first = Regex.Match(m.Groups[1].Value, "<option[^>]*>", RegexOptions.IgnoreCase);
-                var opt = sel.Success ? sel : first;
+                var opt = sel.Success ? sel : Regex.IsMatch(m.Value, "<select[^>]*\\smultiple", RegexOptions.IgnoreCase) ? sel : first;
                 if (opt.Success) fields[name] = WebUtility.HtmlDecode(Attr(opt.Value, "value") ?? "");
             }
             return fields;

@@ -3,6 +3,7 @@
 <%@ Register TagPrefix="uc" TagName="Footer" Src="~/Shared/Footer.ascx" %>
 <%@ Register TagPrefix="uc" TagName="Header" Src="~/Shared/Header.ascx" %>
 <%@ Register TagPrefix="uc" TagName="Menu" Src="~/Shared/Menu.ascx" %>
+<%@ Register TagPrefix="uc" TagName="Pagination" Src="~/Shared/Pagination.ascx" %>
 <!DOCTYPE html>
 <html>
 <head id="Head1" runat="server">
@@ -24,6 +25,7 @@
               <tr><td colspan="2">
                 <asp:Literal ID="RolesTitle" runat="server" Text="Roles" />
                 <asp:Label ID="RolesTotalItems" runat="server" />
+                <uc:Pagination ID="RolesPagination" runat="server" />
                 <asp:ImageButton ID="RolesNewButton" runat="server" AlternateText="New" CausesValidation="false" />
               </td></tr>
             </table>

@@ -3,6 +3,7 @@
 <%@ Register TagPrefix="uc" TagName="Footer" Src="~/Shared/Footer.ascx" %>
 <%@ Register TagPrefix="uc" TagName="Header" Src="~/Shared/Header.ascx" %>
 <%@ Register TagPrefix="uc" TagName="Menu" Src="~/Shared/Menu.ascx" %>
+<%@ Register TagPrefix="uc" TagName="Pagination" Src="~/Shared/Pagination.ascx" %>
 <!DOCTYPE html>
 <html>
 <head id="Head1" runat="server">
@@ -25,6 +26,7 @@
                 <asp:Literal ID="StatusTitle" runat="server" Text="Status" />
                 <asp:ImageButton ID="StatusSaveButton" runat="server" AlternateText="Save" />
                 <asp:Label ID="StatusTotalItems" runat="server" />
+                <uc:Pagination ID="StatusPagination" runat="server" />
               </td></tr>
             </table>
             <table border="1">

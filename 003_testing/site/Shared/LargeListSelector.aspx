@@ -8,7 +8,7 @@
 <asp:ScriptManager id="scriptManager1" runat="server" />
 <div><asp:TextBox id="SearchText" runat="server" /> <sh:ThemeButton id="SearchButton" runat="server" Button-Text="Search" Button-CausesValidation="false" /></div>
 <table>
-<asp:Repeater id="ItemsTableRepeater" runat="server"><ItemTemplate>
+<asp:Repeater id="ItemsTableRepeater" runat="server" EnableViewState="false"><ItemTemplate>
 <tr><td><asp:HyperLink id="ItemLink" runat="server" /></td></tr>
 </ItemTemplate></asp:Repeater>
 </table>

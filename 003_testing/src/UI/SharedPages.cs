@@ -302,7 +302,7 @@ public class LargeListSelector
         this.LoadData();
     }
 
-    // Binds the first 500 matching items; each row's ItemLink picks its value.
+    // Binds the first 500 matching items; each row's ItemLink picks its value (added to the opener's list when missing).
     public void LoadData()
     {
         PrimaryKeyTable table = SharedPageTables.GetTable(this.Request.QueryString["Table"]);
@@ -350,7 +350,9 @@ public class LargeListSelector
             link.NavigateUrl = "javascript:void(0)";
             link.Attributes["onclick"] = "var d = window.opener && window.opener.document.getElementById('" +
                 HttpUtility.JavaScriptStringEncode(target) + "'); if (d) { d.value = '" +
-                HttpUtility.JavaScriptStringEncode(item.Value) + "'; } window.close(); return false;";
+                HttpUtility.JavaScriptStringEncode(item.Value) + "'; } if (d && d.value != '" + HttpUtility.JavaScriptStringEncode(item.Value) +
+                "') { d.options[d.options.length] = new Option('" + HttpUtility.JavaScriptStringEncode(item.Text) + "', '" +
+                HttpUtility.JavaScriptStringEncode(item.Value) + "', true, true); } window.close(); return false;";
         }
     }
 }

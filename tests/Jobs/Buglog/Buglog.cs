@@ -122,15 +122,10 @@ namespace Tests.Jobs.Buglog
                 return http.PostAsync(sites.BaseUrl + "buglog/" + page + "/" + method, new StringContent(json, Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
         }
 
-        /// <summary>Posts the page's form with a file in <paramref name="fileField"/> (multipart) and the link button <paramref name="target"/>; returns the response body.</summary>
+        /// <summary>Posts the page's form with a file in <paramref name="fileField"/> and the link button <paramref name="target"/>; returns the response body.</summary>
         public static string Upload(this Sites sites, Browser b, string fileField, string content, string target)
         {
-            var form = new MultipartFormDataContent();
-            foreach (var kv in b.Fields) if (kv.Key != "__EVENTTARGET") form.Add(new StringContent(kv.Value), kv.Key);
-            form.Add(new StringContent(target), "__EVENTTARGET");
-            form.Add(new ByteArrayContent(Encoding.UTF8.GetBytes(content)), fileField, "import.csv");
-            using (var http = new HttpClient())
-                return http.PostAsync(b.Url, form).Result.Content.ReadAsStringAsync().Result;
+            return b.PostWithFile(fileField, "import.csv", Encoding.UTF8.GetBytes(content), null, target).Html;
         }
     }
 }

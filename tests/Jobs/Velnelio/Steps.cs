@@ -23,20 +23,9 @@ namespace Tests.Jobs.Velnelio
         /// <summary>Posts the form back with the given "id", "value" pairs set and the link/image button target.</summary>
         public static Browser Click(this Browser b, string target, params string[] pairs)
         {
-            DropUnselectedLists(b);
-            // A form with a value past 64K chars (a grid's view state) can't be URL-encoded by HttpClient here: send it as multipart.
-            if (b.Fields.Values.Any(v => v.Length > 60000)) return b.PostFile(target, null, null, null, pairs);
             var set = new Dictionary<string, string>();
             for (int i = 0; i < pairs.Length; i += 2) set[pairs[i]] = pairs[i + 1];
             return b.Post(set, target);
-        }
-
-        /// <summary>A browser sends nothing for a multi-select list with no option selected (the Browser sends its first option).</summary>
-        static void DropUnselectedLists(Browser b)
-        {
-            foreach (Match m in Regex.Matches(b.Html, "<select([^>]*multiple[^>]*)>(.*?)</select>", RegexOptions.Singleline | RegexOptions.IgnoreCase))
-                if (!Regex.IsMatch(m.Groups[2].Value, "<option[^>]*selected", RegexOptions.IgnoreCase))
-                    b.Fields.Remove(Regex.Match(m.Groups[1].Value, "name=\"([^\"]*)\"").Groups[1].Value);
         }
 
         /// <summary>Opens a page with a search box, searches for text.</summary>
@@ -193,20 +182,12 @@ namespace Tests.Jobs.Velnelio
             }
         }
 
-        /// <summary>Posts the form as multipart/form-data with a file (if any), as a browser does for a file input.</summary>
+        /// <summary>Posts the form as multipart/form-data with a file, as a browser does for a file input.</summary>
         public static Browser PostFile(this Browser b, string target, string fileField, string fileName, byte[] data, params string[] pairs)
         {
-            DropUnselectedLists(b);
-            var form = new MultipartFormDataContent();
-            var fields = new Dictionary<string, string>(b.Fields);
-            for (int i = 0; i < pairs.Length; i += 2) fields[b.Resolve(pairs[i])] = pairs[i + 1];
-            fields["__EVENTTARGET"] = b.Resolve(target);
-            foreach (var kv in fields) form.Add(new StringContent(kv.Value), "\"" + kv.Key + "\"");
-            if (fileField != null) form.Add(new ByteArrayContent(data), "\"" + b.Resolve(fileField) + "\"", "\"" + fileName + "\"");
-            var http = (HttpClient)typeof(Browser).GetField("_http", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(b);
-            var action = System.Net.WebUtility.HtmlDecode(Regex.Match(b.Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
-            var response = http.PostAsync(new Uri(new Uri(b.Url), action), form).Result;
-            return (Browser)typeof(Browser).GetMethod("Read", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(b, new object[] { response });
+            var set = new Dictionary<string, string>();
+            for (int i = 0; i < pairs.Length; i += 2) set[pairs[i]] = pairs[i + 1];
+            return b.PostWithFile(fileField, fileName, data, set, target);
         }
     }
 }

@@ -46,6 +46,7 @@ public class BasePriorityLevelTableControl : BaseApplicationTableControl
 	public BasePriorityLevelTableControl()
 	{
 		this.Init += new EventHandler(Control_Init);
+		this.Init += new EventHandler(this.PriorityLevelPagination_Init);
 		this.Load += new EventHandler(Control_Load);
 		this.PreRender += new EventHandler(Control_PreRender);
 	}
@@ -76,7 +77,7 @@ public class BasePriorityLevelTableControl : BaseApplicationTableControl
 		this.TotalRecords = PriorityLevelTable.GetRecordCount(wc);
 		if (this.TotalPages <= 0 || this.PageIndex < 0) {
 			this.PageIndex = 0;
-		} else if (this.PageIndex >= this.TotalPages) {
+		} else if (this.DisplayLastPage || this.PageIndex >= this.TotalPages) {
 			this.PageIndex = this.TotalPages - 1;
 		}
 		this.DataSource = PriorityLevelTable.GetRecords(wc, orderBy, this.PageIndex, this.PageSize);
@@ -90,6 +91,7 @@ public class BasePriorityLevelTableControl : BaseApplicationTableControl
 			return;
 		}
 		this.PriorityLevelTotalItems.Text = this.TotalRecords.ToString();
+		this.BindPaginationControls();
 		Repeater rep = (Repeater)this.FindControl("PriorityLevelTableControlRepeater");
 		rep.DataSource = this.DataSource;
 		rep.DataBind();
@@ -263,6 +265,87 @@ public class BasePriorityLevelTableControl : BaseApplicationTableControl
 		ViewState["DeletedRecordIds"] = this.DeletedRecordIds;
 		return (base.SaveViewState());
 	}
+
+	// Registers the handlers of the PriorityLevelPagination's buttons.
+	protected virtual void PriorityLevelPagination_Init(object sender, System.EventArgs e)
+	{
+		this.PriorityLevelPagination.FirstPage.Click += new System.Web.UI.ImageClickEventHandler(this.PriorityLevelPagination_FirstPage_Click);
+		this.PriorityLevelPagination.LastPage.Click += new System.Web.UI.ImageClickEventHandler(this.PriorityLevelPagination_LastPage_Click);
+		this.PriorityLevelPagination.NextPage.Click += new System.Web.UI.ImageClickEventHandler(this.PriorityLevelPagination_NextPage_Click);
+		this.PriorityLevelPagination.PageSizeButton.Click += new System.EventHandler(this.PriorityLevelPagination_PageSizeButton_Click);
+		this.PriorityLevelPagination.PreviousPage.Click += new System.Web.UI.ImageClickEventHandler(this.PriorityLevelPagination_PreviousPage_Click);
+	}
+
+	protected virtual void BindPaginationControls()
+	{
+		// Set the pagination controls; with no pages, Last and Next are off and the page shows 0.
+		this.PriorityLevelPagination.FirstPage.Enabled = ! (this.PageIndex == 0);
+		this.PriorityLevelPagination.LastPage.Enabled = this.TotalPages > 0 && ! (this.PageIndex == this.TotalPages - 1);
+		this.PriorityLevelPagination.NextPage.Enabled = this.TotalPages > 0 && ! (this.PageIndex == this.TotalPages - 1);
+		this.PriorityLevelPagination.PreviousPage.Enabled = ! (this.PageIndex == 0);
+		this.PriorityLevelPagination.CurrentPage.Text = this.TotalPages > 0 ? (this.PageIndex + 1).ToString() : "0";
+		this.PriorityLevelPagination.PageSize.Text = this.PageSize.ToString();
+		this.PriorityLevelPagination.TotalItems.Text = this.TotalRecords.ToString();
+		this.PriorityLevelPagination.TotalPages.Text = this.TotalPages.ToString();
+	}
+
+	// Handler for the PriorityLevelPagination's First Page event.
+	public virtual void PriorityLevelPagination_FirstPage_Click(object sender, System.Web.UI.ImageClickEventArgs args)
+	{
+		this.PageIndex = 0;
+		this.DataChanged = true;
+	}
+
+	// Handler for the PriorityLevelPagination's Last Page event: LoadData goes to the last page once it knows TotalPages.
+	public virtual void PriorityLevelPagination_LastPage_Click(object sender, System.Web.UI.ImageClickEventArgs args)
+	{
+		this.DisplayLastPage = true;
+		this.DataChanged = true;
+	}
+
+	// Handler for the PriorityLevelPagination's Next Page event; LoadData clamps an index past the end.
+	public virtual void PriorityLevelPagination_NextPage_Click(object sender, System.Web.UI.ImageClickEventArgs args)
+	{
+		this.PageIndex += 1;
+		this.DataChanged = true;
+	}
+
+	// Handler for the PriorityLevelPagination's PageSizeButton event: takes the typed page size and page number.
+	public virtual void PriorityLevelPagination_PageSizeButton_Click(object sender, System.EventArgs args)
+	{
+		try {
+			this.DataChanged = true;
+			this.PageSize = System.Convert.ToInt32(this.PriorityLevelPagination.PageSize.Text);
+			this.PageIndex = System.Convert.ToInt32(this.PriorityLevelPagination.CurrentPage.Text) - 1;
+		}
+		catch (System.Exception ex) {
+			this.Page.ErrorOnPage = true;
+			BaseClasses.Utils.MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
+		}
+	}
+
+	// Handler for the PriorityLevelPagination's Previous Page event.
+	public virtual void PriorityLevelPagination_PreviousPage_Click(object sender, System.Web.UI.ImageClickEventArgs args)
+	{
+		if (this.PageIndex > 0) {
+			this.PageIndex -= 1;
+			this.DataChanged = true;
+		}
+	}
+
+	public velnelio.UI.IPagination PriorityLevelPagination
+	{
+		get {
+			return (velnelio.UI.IPagination)(BaseClasses.Utils.MiscUtils.FindControlRecursively(this, "PriorityLevelPagination"));
+		}
+	}
+
+	// Set by the Last Page button: LoadData then shows the last page.
+	public bool DisplayLastPage {
+		get { return this._DisplayLastPage; }
+		set { this._DisplayLastPage = value; }
+	}
+	private bool _DisplayLastPage;
 
 	#region "Properties"
 

@@ -46,6 +46,7 @@ public class BaseRolesTableControl : BaseApplicationTableControl
 	public BaseRolesTableControl()
 	{
 		this.Init += new EventHandler(Control_Init);
+		this.Init += new EventHandler(this.RolesPagination_Init);
 		this.Load += new EventHandler(Control_Load);
 		this.PreRender += new EventHandler(Control_PreRender);
 	}
@@ -76,7 +77,7 @@ public class BaseRolesTableControl : BaseApplicationTableControl
 		this.TotalRecords = RolesTable.GetRecordCount(wc);
 		if (this.TotalPages <= 0 || this.PageIndex < 0) {
 			this.PageIndex = 0;
-		} else if (this.PageIndex >= this.TotalPages) {
+		} else if (this.DisplayLastPage || this.PageIndex >= this.TotalPages) {
 			this.PageIndex = this.TotalPages - 1;
 		}
 		this.DataSource = RolesTable.GetRecords(wc, orderBy, this.PageIndex, this.PageSize);
@@ -90,6 +91,7 @@ public class BaseRolesTableControl : BaseApplicationTableControl
 			return;
 		}
 		this.RolesTotalItems.Text = this.TotalRecords.ToString();
+		this.BindPaginationControls();
 		Repeater rep = (Repeater)this.FindControl("RolesTableControlRepeater");
 		rep.DataSource = this.DataSource;
 		rep.DataBind();
@@ -263,6 +265,87 @@ public class BaseRolesTableControl : BaseApplicationTableControl
 		ViewState["DeletedRecordIds"] = this.DeletedRecordIds;
 		return (base.SaveViewState());
 	}
+
+	// Registers the handlers of the RolesPagination's buttons.
+	protected virtual void RolesPagination_Init(object sender, System.EventArgs e)
+	{
+		this.RolesPagination.FirstPage.Click += new System.Web.UI.ImageClickEventHandler(this.RolesPagination_FirstPage_Click);
+		this.RolesPagination.LastPage.Click += new System.Web.UI.ImageClickEventHandler(this.RolesPagination_LastPage_Click);
+		this.RolesPagination.NextPage.Click += new System.Web.UI.ImageClickEventHandler(this.RolesPagination_NextPage_Click);
+		this.RolesPagination.PageSizeButton.Click += new System.EventHandler(this.RolesPagination_PageSizeButton_Click);
+		this.RolesPagination.PreviousPage.Click += new System.Web.UI.ImageClickEventHandler(this.RolesPagination_PreviousPage_Click);
+	}
+
+	protected virtual void BindPaginationControls()
+	{
+		// Set the pagination controls; with no pages, Last and Next are off and the page shows 0.
+		this.RolesPagination.FirstPage.Enabled = ! (this.PageIndex == 0);
+		this.RolesPagination.LastPage.Enabled = this.TotalPages > 0 && ! (this.PageIndex == this.TotalPages - 1);
+		this.RolesPagination.NextPage.Enabled = this.TotalPages > 0 && ! (this.PageIndex == this.TotalPages - 1);
+		this.RolesPagination.PreviousPage.Enabled = ! (this.PageIndex == 0);
+		this.RolesPagination.CurrentPage.Text = this.TotalPages > 0 ? (this.PageIndex + 1).ToString() : "0";
+		this.RolesPagination.PageSize.Text = this.PageSize.ToString();
+		this.RolesPagination.TotalItems.Text = this.TotalRecords.ToString();
+		this.RolesPagination.TotalPages.Text = this.TotalPages.ToString();
+	}
+
+	// Handler for the RolesPagination's First Page event.
+	public virtual void RolesPagination_FirstPage_Click(object sender, System.Web.UI.ImageClickEventArgs args)
+	{
+		this.PageIndex = 0;
+		this.DataChanged = true;
+	}
+
+	// Handler for the RolesPagination's Last Page event: LoadData goes to the last page once it knows TotalPages.
+	public virtual void RolesPagination_LastPage_Click(object sender, System.Web.UI.ImageClickEventArgs args)
+	{
+		this.DisplayLastPage = true;
+		this.DataChanged = true;
+	}
+
+	// Handler for the RolesPagination's Next Page event; LoadData clamps an index past the end.
+	public virtual void RolesPagination_NextPage_Click(object sender, System.Web.UI.ImageClickEventArgs args)
+	{
+		this.PageIndex += 1;
+		this.DataChanged = true;
+	}
+
+	// Handler for the RolesPagination's PageSizeButton event: takes the typed page size and page number.
+	public virtual void RolesPagination_PageSizeButton_Click(object sender, System.EventArgs args)
+	{
+		try {
+			this.DataChanged = true;
+			this.PageSize = System.Convert.ToInt32(this.RolesPagination.PageSize.Text);
+			this.PageIndex = System.Convert.ToInt32(this.RolesPagination.CurrentPage.Text) - 1;
+		}
+		catch (System.Exception ex) {
+			this.Page.ErrorOnPage = true;
+			BaseClasses.Utils.MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
+		}
+	}
+
+	// Handler for the RolesPagination's Previous Page event.
+	public virtual void RolesPagination_PreviousPage_Click(object sender, System.Web.UI.ImageClickEventArgs args)
+	{
+		if (this.PageIndex > 0) {
+			this.PageIndex -= 1;
+			this.DataChanged = true;
+		}
+	}
+
+	public velnelio.UI.IPagination RolesPagination
+	{
+		get {
+			return (velnelio.UI.IPagination)(BaseClasses.Utils.MiscUtils.FindControlRecursively(this, "RolesPagination"));
+		}
+	}
+
+	// Set by the Last Page button: LoadData then shows the last page.
+	public bool DisplayLastPage {
+		get { return this._DisplayLastPage; }
+		set { this._DisplayLastPage = value; }
+	}
+	private bool _DisplayLastPage;
 
 	#region "Properties"
 

@@ -35,6 +35,7 @@ public class BaseUsersTableControl : BaseApplicationTableControl
 	public BaseUsersTableControl()
 	{
 		this.Init += new EventHandler(Control_Init);
+		this.Init += new EventHandler(this.UsersPagination_Init);
 		this.Load += new EventHandler(Control_Load);
 		this.PreRender += new EventHandler(Control_PreRender);
 	}
@@ -63,7 +64,7 @@ public class BaseUsersTableControl : BaseApplicationTableControl
 		this.TotalRecords = UsersTable.GetRecordCount(wc);
 		if (this.TotalPages <= 0 || this.PageIndex < 0) {
 			this.PageIndex = 0;
-		} else if (this.PageIndex >= this.TotalPages) {
+		} else if (this.DisplayLastPage || this.PageIndex >= this.TotalPages) {
 			this.PageIndex = this.TotalPages - 1;
 		}
 		this.DataSource = UsersTable.GetRecords(wc, orderBy, this.PageIndex, this.PageSize);
@@ -77,6 +78,7 @@ public class BaseUsersTableControl : BaseApplicationTableControl
 			return;
 		}
 		this.UsersTotalItems.Text = this.TotalRecords.ToString();
+		this.BindPaginationControls();
 		Repeater rep = (Repeater)this.FindControl("UsersTableControlRepeater");
 		rep.DataSource = this.DataSource;
 		rep.DataBind();
@@ -226,6 +228,87 @@ public class BaseUsersTableControl : BaseApplicationTableControl
 		ViewState["DeletedRecordIds"] = this.DeletedRecordIds;
 		return (base.SaveViewState());
 	}
+
+	// Registers the handlers of the UsersPagination's buttons.
+	protected virtual void UsersPagination_Init(object sender, System.EventArgs e)
+	{
+		this.UsersPagination.FirstPage.Click += new System.Web.UI.ImageClickEventHandler(this.UsersPagination_FirstPage_Click);
+		this.UsersPagination.LastPage.Click += new System.Web.UI.ImageClickEventHandler(this.UsersPagination_LastPage_Click);
+		this.UsersPagination.NextPage.Click += new System.Web.UI.ImageClickEventHandler(this.UsersPagination_NextPage_Click);
+		this.UsersPagination.PageSizeButton.Click += new System.EventHandler(this.UsersPagination_PageSizeButton_Click);
+		this.UsersPagination.PreviousPage.Click += new System.Web.UI.ImageClickEventHandler(this.UsersPagination_PreviousPage_Click);
+	}
+
+	protected virtual void BindPaginationControls()
+	{
+		// Set the pagination controls; with no pages, Last and Next are off and the page shows 0.
+		this.UsersPagination.FirstPage.Enabled = ! (this.PageIndex == 0);
+		this.UsersPagination.LastPage.Enabled = this.TotalPages > 0 && ! (this.PageIndex == this.TotalPages - 1);
+		this.UsersPagination.NextPage.Enabled = this.TotalPages > 0 && ! (this.PageIndex == this.TotalPages - 1);
+		this.UsersPagination.PreviousPage.Enabled = ! (this.PageIndex == 0);
+		this.UsersPagination.CurrentPage.Text = this.TotalPages > 0 ? (this.PageIndex + 1).ToString() : "0";
+		this.UsersPagination.PageSize.Text = this.PageSize.ToString();
+		this.UsersPagination.TotalItems.Text = this.TotalRecords.ToString();
+		this.UsersPagination.TotalPages.Text = this.TotalPages.ToString();
+	}
+
+	// Handler for the UsersPagination's First Page event.
+	public virtual void UsersPagination_FirstPage_Click(object sender, System.Web.UI.ImageClickEventArgs args)
+	{
+		this.PageIndex = 0;
+		this.DataChanged = true;
+	}
+
+	// Handler for the UsersPagination's Last Page event: LoadData goes to the last page once it knows TotalPages.
+	public virtual void UsersPagination_LastPage_Click(object sender, System.Web.UI.ImageClickEventArgs args)
+	{
+		this.DisplayLastPage = true;
+		this.DataChanged = true;
+	}
+
+	// Handler for the UsersPagination's Next Page event; LoadData clamps an index past the end.
+	public virtual void UsersPagination_NextPage_Click(object sender, System.Web.UI.ImageClickEventArgs args)
+	{
+		this.PageIndex += 1;
+		this.DataChanged = true;
+	}
+
+	// Handler for the UsersPagination's PageSizeButton event: takes the typed page size and page number.
+	public virtual void UsersPagination_PageSizeButton_Click(object sender, System.EventArgs args)
+	{
+		try {
+			this.DataChanged = true;
+			this.PageSize = System.Convert.ToInt32(this.UsersPagination.PageSize.Text);
+			this.PageIndex = System.Convert.ToInt32(this.UsersPagination.CurrentPage.Text) - 1;
+		}
+		catch (System.Exception ex) {
+			this.Page.ErrorOnPage = true;
+			BaseClasses.Utils.MiscUtils.RegisterJScriptAlert(this, "BUTTON_CLICK_MESSAGE", ex.Message);
+		}
+	}
+
+	// Handler for the UsersPagination's Previous Page event.
+	public virtual void UsersPagination_PreviousPage_Click(object sender, System.Web.UI.ImageClickEventArgs args)
+	{
+		if (this.PageIndex > 0) {
+			this.PageIndex -= 1;
+			this.DataChanged = true;
+		}
+	}
+
+	public velnelio.UI.IPagination UsersPagination
+	{
+		get {
+			return (velnelio.UI.IPagination)(BaseClasses.Utils.MiscUtils.FindControlRecursively(this, "UsersPagination"));
+		}
+	}
+
+	// Set by the Last Page button: LoadData then shows the last page.
+	public bool DisplayLastPage {
+		get { return this._DisplayLastPage; }
+		set { this._DisplayLastPage = value; }
+	}
+	private bool _DisplayLastPage;
 
 	#region "Properties"
 
