@@ -88,6 +88,8 @@ namespace Tests.Jobs
         public string Html { get; private set; }
         public HttpStatusCode Status { get; private set; }
         public Dictionary<string, string> Fields { get; private set; }
+        /// <summary>The browser's own client, for downloads and page-method calls that keep its cookies.</summary>
+        public HttpClient Client { get { return _http; } }
 
         public Browser(string baseUrl)
         {

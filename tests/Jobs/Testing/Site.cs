@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
-using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
@@ -114,39 +113,28 @@ namespace Tests.Jobs.Testing
             fields["__EVENTTARGET"] = "";
             fields[name + ".x"] = fields[name + ".y"] = "1";
             var body = string.Join("&", fields.Select(kv => WebUtility.UrlEncode(kv.Key) + "=" + WebUtility.UrlEncode(kv.Value)));
-            return Http(b).PostAsync(b.Url, new StringContent(body, Encoding.UTF8, "application/x-www-form-urlencoded")).Result;
+            return b.Client.PostAsync(b.Url, new StringContent(body, Encoding.UTF8, "application/x-www-form-urlencoded")).Result;
         }
 
-        /// <summary>Posts the page's form (multipart) changed by <paramref name="set"/>, with <paramref name="file"/> in <paramref name="fileField"/>
+        /// <summary>Posts the page's form changed by <paramref name="set"/>, with <paramref name="file"/> in <paramref name="fileField"/>
         /// and the link button <paramref name="target"/>; returns the response body.</summary>
         public static string Upload(this Browser b, IDictionary<string, string> set, string fileField, byte[] file, string target)
         {
-            var fields = new Dictionary<string, string>(b.Fields);
-            foreach (var kv in set) fields[b.Resolve(kv.Key)] = kv.Value;
-            fields["__EVENTTARGET"] = target;
-            var form = new MultipartFormDataContent();
-            foreach (var kv in fields) form.Add(new StringContent(kv.Value), kv.Key);
-            form.Add(new ByteArrayContent(file), fileField, "upload");
-            return Http(b).PostAsync(b.Url, form).Result.Content.ReadAsStringAsync().Result;
+            return b.PostWithFile(fileField, "upload", file, set, target).Html;
         }
 
         /// <summary>GETs <paramref name="url"/> (relative to the page) with the browser's cookies; returns the bytes.</summary>
         public static byte[] Bytes(this Browser b, string url)
         {
-            return Http(b).GetAsync(new Uri(new Uri(b.Url), WebUtility.HtmlDecode(url))).Result.Content.ReadAsByteArrayAsync().Result;
+            return b.Client.GetAsync(new Uri(new Uri(b.Url), WebUtility.HtmlDecode(url))).Result.Content.ReadAsByteArrayAsync().Result;
         }
 
         /// <summary>Calls a web method of the browser's current page as the page's script does (JSON POST); returns the response body.</summary>
         public static string PageMethod(this Browser b, string method, string json)
         {
             var url = new Uri(b.Url).GetLeftPart(UriPartial.Path) + "/" + method;
-            return Http(b).PostAsync(url, new StringContent(json, Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
+            return b.Client.PostAsync(url, new StringContent(json, Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
         }
 
-        // The browser's own client (its cookies keep the sign-in).
-        static HttpClient Http(Browser b)
-        {
-            return (HttpClient)typeof(Browser).GetField("_http", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(b);
-        }
     }
 }
