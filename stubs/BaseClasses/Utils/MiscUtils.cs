@@ -85,14 +85,20 @@ namespace BaseClasses.Utils
             return values;
         }
 
-        // Selected value of a list to store in a record: "" for the "please select" item or no selection.
+        // Selected value of a list to store in a record. The value the page request posted for the list, even one the list doesn't hold (put there on the
+        // client by a popup or picker), else the list's own selection; "" for none or a placeholder.
         public static string GetValueSelectedPageRequest(ListControl ctl)
         {
-            if (ctl.SelectedItem == null || ctl.SelectedValue == PleaseSelect || ctl.SelectedValue == Any)
+            string value = ctl.Page != null && ctl.Page.IsPostBack ? ctl.Page.Request.Form[ctl.UniqueID] : null;
+            if (value == null && ctl.SelectedItem != null)
+            {
+                value = ctl.SelectedValue;
+            }
+            if (value == null || value == PleaseSelect || value == Any)
             {
                 return "";
             }
-            return ctl.SelectedValue;
+            return value;
         }
 
         public static bool IsValueSelected(Control ctl)
