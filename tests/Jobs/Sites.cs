@@ -53,6 +53,20 @@ namespace Tests.Jobs
 
         public Browser NewBrowser() { return new Browser(BaseUrl); }
 
+        /// <summary>The first value of a query on a site's database (e.g. "001_buglog", "buglog"), opened read-only; parameters @p0, @p1, ….</summary>
+        public static object Scalar(string part, string name, string sql, params object[] args)
+        {
+            var db = Path.Combine(Root, part, "site", "App_Data", name + ".db");
+            using (var c = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + db + ";Read Only=True"))
+            using (var cmd = c.CreateCommand())
+            {
+                c.Open();
+                cmd.CommandText = sql;
+                for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("@p" + i, args[i]);
+                return cmd.ExecuteScalar();
+            }
+        }
+
         public void Dispose()
         {
             if (_start.HasExited) return;

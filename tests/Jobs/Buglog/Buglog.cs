@@ -7,7 +7,6 @@ using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Text.RegularExpressions;
-using Mono.Data.Sqlite;
 
 namespace Tests.Jobs.Buglog
 {
@@ -104,15 +103,7 @@ namespace Tests.Jobs.Buglog
         /// <summary>The first value of a query on the site's database (opened read-only), parameters @p0, @p1, …</summary>
         public static object Scalar(string sql, params object[] args)
         {
-            var db = Path.Combine(Sites.Root, "001_buglog", "site", "App_Data", "buglog.db");
-            using (var c = new SqliteConnection("Data Source=" + db + ";Read Only=True"))
-            using (var cmd = c.CreateCommand())
-            {
-                c.Open();
-                cmd.CommandText = sql;
-                for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("@p" + i, args[i]);
-                return cmd.ExecuteScalar();
-            }
+            return Sites.Scalar("001_buglog", "buglog", sql, args);
         }
 
         /// <summary>Calls a page's web method as the page's script does (JSON POST); returns the response body.</summary>

@@ -6,7 +6,6 @@ using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Text.RegularExpressions;
-using Mono.Data.Sqlite;
 
 namespace Tests.Jobs.Testing
 {
@@ -94,15 +93,7 @@ namespace Tests.Jobs.Testing
         /// <summary>The first value of a query on the site's database (opened read-only), parameters @p0, @p1, …</summary>
         public static object Scalar(string sql, params object[] args)
         {
-            var db = Path.Combine(Sites.Root, "003_testing", "site", "App_Data", "testing.db");
-            using (var c = new SqliteConnection("Data Source=" + db + ";Read Only=True"))
-            using (var cmd = c.CreateCommand())
-            {
-                c.Open();
-                cmd.CommandText = sql;
-                for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("@p" + i, args[i]);
-                return cmd.ExecuteScalar();
-            }
+            return Sites.Scalar("003_testing", "testing", sql, args);
         }
 
         /// <summary>Posts the page's form with its image button <paramref name="id"/> and returns the raw response (a download).</summary>

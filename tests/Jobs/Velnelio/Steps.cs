@@ -4,7 +4,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Reflection;
 using System.Text.RegularExpressions;
-using Mono.Data.Sqlite;
 using Xunit;
 
 namespace Tests.Jobs.Velnelio
@@ -59,17 +58,10 @@ namespace Tests.Jobs.Velnelio
         /// <summary>First column of the first row, as text (null when no row).</summary>
         public static string Db(string sql, params object[] args)
         {
-            string path = System.IO.Path.Combine(Sites.Root, "002_velnelio/site/App_Data/velnelio.db");
-            using (var c = new SqliteConnection("Data Source=" + path + ";Read Only=True"))
-            using (var cmd = new SqliteCommand(sql, c))
-            {
-                c.Open();
-                for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("@p" + i, args[i]);
-                object v = cmd.ExecuteScalar();
-                if (v == null || v is DBNull) return null;
-                if (v is DateTime) return ((DateTime)v).ToString("yyyy-MM-dd HH:mm:ss");
-                return v is byte[] ? Convert.ToBase64String((byte[])v) : Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture);
-            }
+            object v = Sites.Scalar("002_velnelio", "velnelio", sql, args);
+            if (v == null || v is DBNull) return null;
+            if (v is DateTime) return ((DateTime)v).ToString("yyyy-MM-dd HH:mm:ss");
+            return v is byte[] ? Convert.ToBase64String((byte[])v) : Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>Fills an add/edit form, saves it and returns the page it lands on.</summary>
