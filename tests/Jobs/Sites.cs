@@ -53,6 +53,13 @@ namespace Tests.Jobs
 
         public Browser NewBrowser() { return new Browser(BaseUrl); }
 
+        /// <summary>Calls a page's web method (<paramref name="url"/> = "part/Folder/Page.aspx/Method") as its script does: a JSON POST; returns the body.</summary>
+        public string PageMethod(string url, string json)
+        {
+            using (var http = new HttpClient())
+                return http.PostAsync(BaseUrl + url, new StringContent(json, System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
+        }
+
         /// <summary>The first value of a query on a site's database (e.g. "001_buglog", "buglog"), opened read-only; parameters @p0, @p1, ….</summary>
         public static object Scalar(string part, string name, string sql, params object[] args)
         {

@@ -109,8 +109,7 @@ namespace Tests.Jobs.Buglog
         /// <summary>Calls a page's web method as the page's script does (JSON POST); returns the response body.</summary>
         public static string PageMethod(this Sites sites, string page, string method, string json)
         {
-            using (var http = new HttpClient())
-                return http.PostAsync(sites.BaseUrl + "buglog/" + page + "/" + method, new StringContent(json, Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
+            return sites.PageMethod("buglog/" + page + "/" + method, json);
         }
 
         /// <summary>Posts the page's form with a file in <paramref name="fileField"/> and the link button <paramref name="target"/>; returns the response body.</summary>

@@ -167,11 +167,7 @@ namespace Tests.Jobs.Velnelio
         /// <summary>Calls a page's web method as the page's script does (JSON in, JSON out).</summary>
         public static string PageMethod(Sites sites, string page, string method, string json)
         {
-            using (var http = new HttpClient())
-            {
-                var content = new StringContent(json, System.Text.Encoding.UTF8, "application/json");
-                return http.PostAsync(sites.BaseUrl + "velnelio/" + page + "/" + method, content).Result.Content.ReadAsStringAsync().Result;
-            }
+            return sites.PageMethod("velnelio/" + page + "/" + method, json);
         }
 
         /// <summary>Posts the form as multipart/form-data with a file, as a browser does for a file input.</summary>
