@@ -76,6 +76,7 @@ namespace Tests.Jobs
 
         public void Dispose()
         {
+            Chrome.CloseAll();
             if (_start.HasExited) return;
             Process.Start("kill", "-TERM " + _start.Id).WaitForExit();
             _start.WaitForExit(30000);

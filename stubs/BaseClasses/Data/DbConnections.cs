@@ -6,8 +6,8 @@
 // Mono.Data.Sqlite connection string, e.g. "Data Source=~/App_Data/velnelio.db". A Data Source starting with
 // "~/" is mapped with HostingEnvironment.MapPath when hosted, else taken relative to the AppDomain base directory.
 //
-// Transactions: between DbUtils.StartTransaction and EndTransaction (one scope per request: HttpContext.Items
-// when hosted, thread-static otherwise) every command runs on one connection per connection string inside one
+// Transactions: between DbUtils.StartTransaction and EndTransaction (one scope per request, in HttpContext.Items)
+// every command runs on one connection per connection string inside one
 // transaction, begun at first use; Commit/RollBack finish it (a later command begins a new one); EndTransaction
 // rolls back what was not committed and closes. Outside a scope each command opens its own connection.
 using System;
@@ -16,12 +16,9 @@ using System.Configuration;
 using System.Data.Common;
 using System.Globalization;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Web;
 using System.Web.Hosting;
 using Mono.Data.Sqlite;
-
-[assembly: InternalsVisibleTo("tests")]
 
 namespace BaseClasses.Data
 {
@@ -36,36 +33,14 @@ namespace BaseClasses.Data
 
         private const string ScopeKey = "BaseClasses.Data.DbConnections.Scope";
 
-        [ThreadStatic]
-        private static Scope _threadScope;
-
-        // Connection strings set by code (tests) before the config file is asked.
-        private static readonly Dictionary<string, string> _connectionStrings = new Dictionary<string, string>();
-
-        internal static void SetConnectionString(string name, string connectionString)
-        {
-            lock (_connectionStrings)
-            {
-                _connectionStrings[name] = connectionString;
-            }
-        }
-
         internal static string GetConnectionString(string name)
         {
-            string cs = null;
-            lock (_connectionStrings)
+            ConnectionStringSettings settings = ConfigurationManager.ConnectionStrings[name];
+            if (settings == null)
             {
-                _connectionStrings.TryGetValue(name, out cs);
+                throw new DataException("No connection string named '" + name + "' in the configuration.");
             }
-            if (cs == null)
-            {
-                ConnectionStringSettings settings = ConfigurationManager.ConnectionStrings[name];
-                if (settings == null)
-                {
-                    throw new DataException("No connection string named '" + name + "' in the configuration.");
-                }
-                cs = settings.ConnectionString;
-            }
+            string cs = settings.ConnectionString;
             DbConnectionStringBuilder builder = new DbConnectionStringBuilder();
             builder.ConnectionString = cs;
             object source;
@@ -84,7 +59,7 @@ namespace BaseClasses.Data
             get
             {
                 HttpContext context = HttpContext.Current;
-                return context != null ? (Scope)context.Items[ScopeKey] : _threadScope;
+                return context != null ? (Scope)context.Items[ScopeKey] : null;
             }
             set
             {
@@ -92,10 +67,6 @@ namespace BaseClasses.Data
                 if (context != null)
                 {
                     context.Items[ScopeKey] = value;
-                }
-                else
-                {
-                    _threadScope = value;
                 }
             }
         }

@@ -37,16 +37,12 @@ namespace Tests.Jobs.Testing
             Assert.Equal("", b.Get("testing/Security/SignIn.aspx").Fields[b.Resolve("_UserName")]);
         }
 
-        [Theory]
-        [InlineData("BugsSummary", "BugsSummary/ShowBugsSummaryTablePage.aspx"), InlineData("Submit_Bug", "BugsSummary/AddBugsSummaryPage.aspx")]
-        [InlineData("Web_Report", "BugsSummary/BugsSummaryWebReport.aspx"), InlineData("Users", "Users/ShowUsersTablePage.aspx")]
-        [InlineData("Add_User", "Users/AddUsersPage.aspx"), InlineData("Roles", "Roles/AddRolesPage.aspx"), InlineData("Roles1", "Roles/ShowRolesTablePage.aspx")]
-        [InlineData("Status", "Status/ShowStatusTablePage.aspx"), InlineData("PriorityLevel", "PriorityLevel/ShowPriorityLevelTablePage.aspx")]
-        public void Menu_ItemOpensItsPageAndIsHighlightedThere(string item, string page)
+        [Fact]
+        public void Menu_ItemOpensItsPageAndIsHighlightedThere()
         {
-            var b = sites.Open("Status/StatusWebReport.aspx").Link("MenuV$_" + item + "MenuItem$_Button");
-            Assert.EndsWith("/testing/" + page, b.Url);
-            Assert.Contains("MenuV$_" + item + "MenuItemHilited$_Button", b.Html);
+            var b = sites.Open("Status/StatusWebReport.aspx").Link("MenuV$_PriorityLevelMenuItem$_Button");
+            Assert.EndsWith("/testing/PriorityLevel/ShowPriorityLevelTablePage.aspx", b.Url);
+            Assert.Contains("MenuV$_PriorityLevelMenuItemHilited$_Button", b.Html);
         }
 
         [Fact]

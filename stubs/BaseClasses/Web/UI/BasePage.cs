@@ -397,7 +397,7 @@ namespace BaseClasses.Web.UI
 
         // Script behind the generated field/image popups (SaveMousePosition, delayRolloverPopup,
         // detailRolloverPopupClose, PopupDisplayWindowCallBackWith20; the result array is
-        // [title, html, persist, width, height, scrollbars]).
+        // [title, html, persist, width, height, scrollbars]) and the date boxes.
         public void RegisterClientScript()
         {
             const string script =
@@ -413,7 +413,15 @@ namespace BaseClasses.Web.UI
                 " d.innerHTML = ''; var t = document.createElement('b'); t.appendChild(document.createTextNode(r[0])); d.appendChild(t);" +
                 " var c = document.createElement('div'); c.innerHTML = r[1]; d.appendChild(c);" +
                 " d.style.width = r[3] + 'px'; d.style.maxHeight = r[4] + 'px'; d.style.overflow = r[5] ? 'auto' : 'hidden';" +
-                " d.style.left = (gMouseX + 20) + 'px'; d.style.top = (gMouseY + 20) + 'px'; d.style.display = 'block'; }\n";
+                " d.style.left = (gMouseX + 20) + 'px'; d.style.top = (gMouseY + 20) + 'px'; d.style.display = 'block'; }\n" +
+                // The date boxes' handlers: on leaving, the text must be a date of the format passed in (e.g. "m/d/yyyy").
+                "function toggleEnableDisableDateFormatter(box, format) { box.title = format; }\n" +
+                "function presubmitDateValidation(box, format) { var text = box.value.replace(/^\\s+|\\s+$/g, ''); if (text == '') return true;" +
+                " var order = format.match(/[dmy]+/g) || [], parts = text.match(/\\d+/g) || [], v = {};" +
+                " for (var i = 0; i < order.length; i++) v[order[i].charAt(0)] = parseInt(parts[i], 10);" +
+                " var y = v.y < 100 ? 2000 + v.y : v.y, date = new Date(y, v.m - 1, v.d);" +
+                " if (parts.length >= order.length && date.getFullYear() == y && date.getMonth() == v.m - 1 && date.getDate() == v.d) return true;" +
+                " alert(\"'\" + text + \"' is not a date (\" + format + \").\"); return false; }\n";
             this.ClientScript.RegisterClientScriptBlock(typeof(BasePage), "BasePageScript", script, true);
         }
 

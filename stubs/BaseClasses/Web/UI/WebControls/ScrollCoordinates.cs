@@ -11,6 +11,10 @@ namespace BaseClasses.Web.UI.WebControls
         {
             base.OnLoad(e);
             this.Page.MaintainScrollPositionOnPostBack = true;
+            // Mono's scroll script wraps the form's submit check and drops its answer, so a form whose validators
+            // fail would post all the same: once the page has loaded, the wrapper hands the answer on.
+            this.Page.ClientScript.RegisterStartupScript(typeof(ScrollCoordinates), "KeepSubmitCheck",
+                "window.addEventListener('load', function () { theForm.onsubmit = function () { return window.WebForm_SaveScrollPositionOnSubmit(); }; });", true);
         }
     }
 }

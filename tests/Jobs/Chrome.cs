@@ -1,0 +1,200 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using PuppeteerSharp;
+using Xunit;
+
+namespace Tests.Jobs
+{
+    /// <summary>
+    /// A user's window in Debian's headless Chromium (driven by PuppeteerSharp), on the sites that <see cref="Sites"/> started:
+    /// it types, chooses and clicks as a user does, runs the pages' script, answers each alert and confirm with OK and keeps
+    /// the page's script errors, which <see cref="Dispose"/> fails on. Each <see cref="Open"/> is a new browser context, so
+    /// its own cookies and session. Controls are named by their id as the code gives it ("SaveButton$_Button",
+    /// "UserName1"): the element whose client id is that, or ends with "_" and that ('$' read as '_').
+    /// </summary>
+    public sealed class Chrome : IDisposable
+    {
+        static IBrowser _browser;
+        static readonly object Gate = new object();
+
+        readonly string _baseUrl;
+        readonly IBrowserContext _context;
+        readonly bool _ownsContext;
+        int _navigations;
+        public readonly IPage Page;
+        /// <summary>The page's uncaught script errors, in order.</summary>
+        public readonly List<string> Errors = new List<string>();
+        /// <summary>The texts of the alerts and confirms the page raised, in order.</summary>
+        public readonly List<string> Dialogs = new List<string>();
+
+        Chrome(string baseUrl, IBrowserContext context, IPage page, bool ownsContext)
+        {
+            _baseUrl = baseUrl;
+            _context = context;
+            _ownsContext = ownsContext;
+            Page = page;
+            Page.DefaultTimeout = 120000;
+            Page.DefaultNavigationTimeout = 120000;
+            Page.PageError += (s, e) => { lock (Errors) Errors.Add(e.Message); };
+            Page.Dialog += (s, e) => { lock (Dialogs) Dialogs.Add(e.Dialog.Message); e.Dialog.Accept(); };
+            Page.Request += (s, e) => { if (e.Request.IsNavigationRequest && e.Request.Frame == Page.MainFrame) Interlocked.Increment(ref _navigations); };
+        }
+
+        /// <summary>A new user's window on <paramref name="url"/> (relative to the sites' base, e.g. "buglog/Users/AddUsersPage.aspx").</summary>
+        public static Chrome Open(Sites sites, string url)
+        {
+            var context = Run(() => Browser().CreateBrowserContextAsync());
+            var chrome = new Chrome(sites.BaseUrl, context, Run(() => context.NewPageAsync()), true);
+            return url == null ? chrome : chrome.Go(url);
+        }
+
+        static IBrowser Browser()
+        {
+            lock (Gate)
+            {
+                if (_browser == null)
+                    _browser = Run(() => Puppeteer.LaunchAsync(new LaunchOptions
+                    {
+                        ExecutablePath = "/usr/bin/chromium",
+                        Headless = true,
+                        Args = new[] { "--no-sandbox", "--disable-gpu", "--disable-quic", "--no-first-run", "--disable-background-networking", "--disable-component-update", "--disable-sync" },
+                    }));
+                return _browser;
+            }
+        }
+
+        /// <summary>Closes the browser that the job tests shared (the sites' fixture calls it when the tests end).</summary>
+        public static void CloseAll()
+        {
+            lock (Gate)
+            {
+                if (_browser != null) Run(() => _browser.CloseAsync());
+                _browser = null;
+            }
+        }
+
+        /// <summary>Runs PuppeteerSharp off the test's synchronisation context and waits for it.</summary>
+        static T Run<T>(Func<Task<T>> step) { return Task.Run(step).GetAwaiter().GetResult(); }
+        static void Run(Func<Task> step) { Task.Run(step).GetAwaiter().GetResult(); }
+
+        public Chrome Go(string url)
+        {
+            Run(() => Page.GoToAsync(new Uri(new Uri(_baseUrl), url).ToString()));
+            return this;
+        }
+
+        public string Url { get { return Page.Url; } }
+        /// <summary>The text the page shows.</summary>
+        public string Text { get { return Run(() => Page.EvaluateExpressionAsync<string>("document.body.innerText")); } }
+        public string Html { get { return Run(() => Page.GetContentAsync()); } }
+
+        /// <summary>The CSS selector of the control with id (or id ending in "_" + id) <paramref name="id"/>.</summary>
+        public static string Selector(string id)
+        {
+            string client = id.Replace('$', '_');
+            return "[id='" + client + "'],[id$='_" + client + "']";
+        }
+
+        /// <summary>The control's current value (text box or drop-down).</summary>
+        public string Value(string id) { return Run(() => Page.QuerySelectorAsync(Selector(id)).ContinueWith(t => t.Result.EvaluateFunctionAsync<string>("e => e.value")).Unwrap()); }
+
+        /// <summary>The texts of a drop-down's options and which one is selected ("*" before it).</summary>
+        public string[] Options(string id)
+        {
+            return Run(() => Page.EvaluateFunctionAsync<string[]>("s => Array.from(document.querySelector(s).options).map(o => (o.selected ? '*' : '') + o.text)", Selector(id)));
+        }
+
+        /// <summary>Clears the text box and types <paramref name="text"/> into it, key by key, then leaves it (Tab).</summary>
+        public Chrome Type(string id, string text)
+        {
+            return Act(async () =>
+            {
+                var box = await Page.QuerySelectorAsync(Selector(id));
+                if (box == null) throw new ArgumentException("no control " + id + " on " + Page.Url);
+                await box.ClickAsync(new PuppeteerSharp.Input.ClickOptions { Count = 3 });
+                await box.EvaluateFunctionAsync("e => e.select()");
+                await Page.Keyboard.PressAsync("Backspace");
+                if (text != "") await Page.Keyboard.TypeAsync(text);
+                await Page.Keyboard.PressAsync("Tab");
+            });
+        }
+
+        /// <summary>Chooses the option whose text (or else value) is <paramref name="option"/> in a drop-down, as a user does;
+        /// waits for the post-back a drop-down that posts on change makes.</summary>
+        public Chrome Choose(string id, string option)
+        {
+            var value = Run(() => Page.EvaluateFunctionAsync<string>(
+                "(s, t) => { const o = Array.from(document.querySelector(s).options); const m = o.find(x => x.text.trim() == t) || o.find(x => x.value == t); return m ? m.value : null; }",
+                Selector(id), option));
+            if (value == null) throw new ArgumentException("no option " + option + " in " + id + ": " + string.Join(", ", Options(id)));
+            return Act(() => Page.SelectAsync(Selector(id), value));
+        }
+
+        /// <summary>Clicks the control (button, image, link, check box); waits for the page it posts to, if it posts.</summary>
+        public Chrome Click(string id)
+        {
+            return Act(async () =>
+            {
+                var element = await Page.QuerySelectorAsync(Selector(id));
+                if (element == null) throw new ArgumentException("no control " + id + " on " + Page.Url);
+                await element.ClickAsync();
+            });
+        }
+
+        /// <summary>Clicks the control and returns the window it opens (a popup), which shares this user's cookies.</summary>
+        public Chrome Popup(string id)
+        {
+            var opened = new TaskCompletionSource<IPage>();
+            EventHandler<PopupEventArgs> handler = (s, e) => opened.TrySetResult(e.PopupPage);
+            Page.Popup += handler;
+            try
+            {
+                Click(id);
+                if (!opened.Task.Wait(30000)) throw new TimeoutException("no window opened from " + id);
+            }
+            finally { Page.Popup -= handler; }
+            var popup = new Chrome(_baseUrl, _context, opened.Task.Result, false);
+            Run(() => popup.Page.WaitForFunctionAsync("() => document.readyState == 'complete'"));
+            return popup;
+        }
+
+        /// <summary>Waits until the page (after a popup of it posted it back, say) has loaded again.</summary>
+        public Chrome Settle()
+        {
+            Thread.Sleep(500);
+            Run(() => Page.WaitForFunctionAsync("() => document.readyState == 'complete'"));
+            return this;
+        }
+
+        /// <summary>Does <paramref name="step"/>; when it starts a navigation of the page (a post-back) within a moment, waits for the new page.</summary>
+        Chrome Act(Func<Task> step)
+        {
+            int before = Volatile.Read(ref _navigations);
+            var navigated = Page.WaitForNavigationAsync(new NavigationOptions { Timeout = 120000 });
+            navigated.ContinueWith(t => t.Exception, TaskContinuationOptions.OnlyOnFaulted);
+            Run(step);
+            var until = DateTime.UtcNow.AddMilliseconds(1500);
+            while (Volatile.Read(ref _navigations) == before && DateTime.UtcNow < until) Thread.Sleep(50);
+            if (Volatile.Read(ref _navigations) != before && !Page.IsClosed)
+                try { Run(() => navigated); } catch (Exception) when (Page.IsClosed) { }
+            return this;
+        }
+
+        /// <summary>Fails when the page raised a script error; closes the window (and its browser context).</summary>
+        public void Dispose()
+        {
+            try
+            {
+                Assert.True(Errors.Count == 0, "script errors: " + string.Join(" | ", Errors));
+            }
+            finally
+            {
+                if (_ownsContext) Run(() => _context.CloseAsync());
+                else if (!Page.IsClosed) Run(() => Page.CloseAsync());
+            }
+        }
+    }
+}
