@@ -104,7 +104,8 @@ namespace velnelio
         /// <summary>
         /// A workbook with one sheet: a bold header row of the column names, then one row per record.
         /// Number and date columns are written as numbers and dates in their display format ("0",
-        /// "Short Date", ...; "Default" keeps Excel's own), other columns as their formatted text.
+        /// "Short Date", ...; "Default" keeps Excel's own), other columns (and foreign keys, as the
+        /// linked record's name) as their formatted text.
         /// </summary>
         public void ExportToExcel(HttpResponse response)
         {
@@ -131,7 +132,7 @@ namespace velnelio
                     string styleId = "Column" + i.ToString();
                     if (value.IsNull) {
                         row.Cells.Add("", DataType.String, styleId);
-                    } else if (col is NumberColumn) {
+                    } else if (col is NumberColumn && col.ForeignKeyName == null) {
                         row.Cells.Add(Decimal.Parse(value.ToString(), CultureInfo.CurrentCulture).ToString(CultureInfo.InvariantCulture), DataType.Number, styleId);
                     } else if (col is DateColumn) {
                         row.Cells.Add(value.ToDateTime().ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture), DataType.DateTime, styleId);

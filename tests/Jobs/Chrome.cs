@@ -169,7 +169,8 @@ namespace Tests.Jobs
             return this;
         }
 
-        /// <summary>Does <paramref name="step"/>; when it starts a navigation of the page (a post-back) within a moment, waits for the new page.</summary>
+        /// <summary>Does <paramref name="step"/>; when it starts a navigation of the page (a post-back) within a moment, waits for
+        /// the new page, and while an UpdatePanel's partial post-back runs, waits for it to end.</summary>
         Chrome Act(Func<Task> step)
         {
             int before = Volatile.Read(ref _navigations);
@@ -177,10 +178,28 @@ namespace Tests.Jobs
             navigated.ContinueWith(t => t.Exception, TaskContinuationOptions.OnlyOnFaulted);
             Run(step);
             var until = DateTime.UtcNow.AddMilliseconds(1500);
-            while (Volatile.Read(ref _navigations) == before && DateTime.UtcNow < until) Thread.Sleep(50);
-            if (Volatile.Read(ref _navigations) != before && !Page.IsClosed)
-                try { Run(() => navigated); } catch (Exception) when (Page.IsClosed) { }
+            while (!Page.IsClosed)
+            {
+                if (Volatile.Read(ref _navigations) != before)
+                {
+                    try { Run(() => navigated); } catch (Exception) when (Page.IsClosed) { }
+                    break;
+                }
+                if (InPartialPostBack()) until = DateTime.UtcNow.AddMilliseconds(500);
+                else if (DateTime.UtcNow > until) break;
+                Thread.Sleep(50);
+            }
             return this;
+        }
+
+        bool InPartialPostBack()
+        {
+            try
+            {
+                return Run(() => Page.EvaluateExpressionAsync<bool>(
+                    "!!(window.Sys && Sys.WebForms && Sys.WebForms.PageRequestManager && Sys.WebForms.PageRequestManager.getInstance().get_isInAsyncPostBack())"));
+            }
+            catch (Exception) { return false; }
         }
 
         /// <summary>Fails when the page raised a script error; closes the window (and its browser context).</summary>
@@ -193,7 +212,7 @@ namespace Tests.Jobs
             finally
             {
                 if (_ownsContext) Run(() => _context.CloseAsync());
-                else if (!Page.IsClosed) Run(() => Page.CloseAsync());
+                else if (!Page.IsClosed) try { Run(() => Page.CloseAsync()); } catch (Exception) when (Page.IsClosed) { }
             }
         }
     }

@@ -19,7 +19,7 @@
 <asp:UpdateProgress ID="BugsTraceTableControl1UpdateProgress" runat="server" AssociatedUpdatePanelID="BugsTraceTableControl1UpdatePanel"><ProgressTemplate>Working...</ProgressTemplate></asp:UpdateProgress>
 <asp:UpdatePanel ID="BugsTraceTableControl1UpdatePanel" runat="server" UpdateMode="Conditional"><ContentTemplate>
 <buglog:BugsTraceTableControl1 ID="BugsTraceTableControl1" runat="server">
-  <h2><asp:Literal ID="BugsTraceTitle1" runat="server" Text="Bug Report" /> (<asp:Label ID="BugsTraceTotalItems1" runat="server" Text="" />)</h2>
+  <h2><asp:Literal ID="BugsTraceTitle1" runat="server" Text="Bug Report" /></h2>
   <table border="1" cellspacing="0" cellpadding="3">
   <tr><th><asp:LinkButton ID="DataLabel1" runat="server" Text="Data" CausesValidation="false" /></th><th><asp:LinkButton ID="PriorityLabel1" runat="server" Text="Priority" CausesValidation="false" /></th><th><asp:LinkButton ID="StatusLabel1" runat="server" Text="Status" CausesValidation="false" /></th><th><asp:LinkButton ID="AssignedToLabel" runat="server" Text="Assigned To" CausesValidation="false" /></th><th><asp:LinkButton ID="FixedByLabel" runat="server" Text="Fixed By" CausesValidation="false" /></th><th><asp:Literal ID="BugDescriptionLabel1" runat="server" Text="Bug Description" /></th><th><asp:Literal ID="EnviromentLabel1" runat="server" Text="Enviroment" /></th><th><asp:Literal ID="StepsToReproduceLabel1" runat="server" Text="Steps To Reproduce" /></th><th><asp:Literal ID="NoteLabel1" runat="server" Text="Note" /></th><th><asp:LinkButton ID="UserIDLabel1" runat="server" Text="User" CausesValidation="false" /></th></tr>
   <asp:Repeater ID="BugsTraceTableControl1Repeater" runat="server"><ItemTemplate>

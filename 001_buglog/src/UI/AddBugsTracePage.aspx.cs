@@ -39,12 +39,15 @@ namespace buglog.UI
       }
       else if (this.Request["__EVENTTARGET"] == "ChildWindowPostBack")
       {
-        // A pop-up opened from this page (quick add of a user) closed: reload the lists.
+        // A pop-up opened from this page (quick add of a user) closed: reload the lists, keeping what the user typed and chose.
         try
         {
           DbUtils.StartTransaction();
           this.BugsTraceRecordControl1.LoadData();
+          string data = this.BugsTraceRecordControl1.Data2.Text;
+          this.BugsTraceRecordControl1.GetUIData();
           this.DataBind();
+          this.BugsTraceRecordControl1.Data2.Text = data;
         }
         catch (Exception ex)
         {

@@ -120,19 +120,19 @@
                   <asp:Literal ID="DescriptionLabel" runat="server" Text="Description" />
                 </td><td>
                   <asp:TextBox ID="Description" runat="server" />
-                  <BaseClasses:TextBoxMaxLengthValidator ID="DescriptionTextBoxMaxLengthValidator" runat="server" ControlToValidate="Description" ErrorMessage="Description is too long." Text="*" Display="Dynamic" EnableClientScript="false" />
+                  <BaseClasses:TextBoxMaxLengthValidator ID="DescriptionTextBoxMaxLengthValidator" runat="server" ControlToValidate="Description" MaxLength="450" ErrorMessage="Description is too long (at most 450 characters)." Text="*" Display="Dynamic" />
                 </td></tr>
                 <tr><td>
                   <asp:Literal ID="EnvironmentLabel" runat="server" Text="Environment" />
                 </td><td>
                   <asp:TextBox ID="Environment" runat="server" />
-                  <BaseClasses:TextBoxMaxLengthValidator ID="EnvironmentTextBoxMaxLengthValidator" runat="server" ControlToValidate="Environment" ErrorMessage="Environment is too long." Text="*" Display="Dynamic" EnableClientScript="false" />
+                  <BaseClasses:TextBoxMaxLengthValidator ID="EnvironmentTextBoxMaxLengthValidator" runat="server" ControlToValidate="Environment" MaxLength="450" ErrorMessage="Environment is too long (at most 450 characters)." Text="*" Display="Dynamic" />
                 </td></tr>
                 <tr><td>
                   <asp:Literal ID="StepsToReproduceLabel" runat="server" Text="Steps To Reproduce" />
                 </td><td>
                   <asp:TextBox ID="StepsToReproduce" runat="server" />
-                  <BaseClasses:TextBoxMaxLengthValidator ID="StepsToReproduceTextBoxMaxLengthValidator" runat="server" ControlToValidate="StepsToReproduce" ErrorMessage="Steps To Reproduce is too long." Text="*" Display="Dynamic" EnableClientScript="false" />
+                  <BaseClasses:TextBoxMaxLengthValidator ID="StepsToReproduceTextBoxMaxLengthValidator" runat="server" ControlToValidate="StepsToReproduce" MaxLength="450" ErrorMessage="Steps To Reproduce is too long (at most 450 characters)." Text="*" Display="Dynamic" />
                 </td></tr>
                 <tr><td>
                   <asp:Literal ID="NoteLabel" runat="server" Text="Note" />

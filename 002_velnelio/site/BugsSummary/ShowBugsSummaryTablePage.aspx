@@ -33,12 +33,12 @@
               <tr><td>
                 <asp:Literal ID="userIDLabel" runat="server" Text="User" />
               </td><td>
-                <asp:DropDownList ID="userIDFilter" runat="server" />
+                <asp:DropDownList ID="userIDFilter" runat="server" AutoPostBack="true" />
               </td></tr>
               <tr><td>
                 <asp:Literal ID="PriorityIDLabel" runat="server" Text="Priority" />
               </td><td>
-                <asp:DropDownList ID="PriorityIDFilter" runat="server" />
+                <asp:DropDownList ID="PriorityIDFilter" runat="server" AutoPostBack="true" />
               </td></tr>
               <tr><td colspan="2">
                 <asp:ImageButton ID="BugsSummaryNewButton" runat="server" AlternateText="New" CausesValidation="false" />

@@ -33,7 +33,7 @@
                 </td><td>
                   <asp:TextBox ID="PriorityLevel" runat="server" />
                   <Compat:RequiredFieldValidator ID="PriorityLevelRequiredFieldValidator" runat="server" ControlToValidate="PriorityLevel" ErrorMessage="Priority Level is required." Text="*" Display="Dynamic" />
-                  <BaseClasses:TextBoxMaxLengthValidator ID="PriorityLevelTextBoxMaxLengthValidator" runat="server" ControlToValidate="PriorityLevel" ErrorMessage="Priority Level is too long." Text="*" Display="Dynamic" EnableClientScript="false" />
+                  <BaseClasses:TextBoxMaxLengthValidator ID="PriorityLevelTextBoxMaxLengthValidator" runat="server" ControlToValidate="PriorityLevel" MaxLength="25" ErrorMessage="Priority Level is too long (at most 25 characters)." Text="*" Display="Dynamic" />
                 </td></tr>
               </table>
             </asp:Panel>

@@ -29,7 +29,7 @@
                 <asp:Literal ID="RoleLabel" runat="server" Text="Role" />
               </td><td>
                 <asp:TextBox ID="Role" runat="server" />
-                <BaseClasses:TextBoxMaxLengthValidator ID="RoleTextBoxMaxLengthValidator" runat="server" ControlToValidate="Role" ErrorMessage="Role is too long." Text="*" Display="Dynamic" EnableClientScript="false" />
+                <BaseClasses:TextBoxMaxLengthValidator ID="RoleTextBoxMaxLengthValidator" runat="server" ControlToValidate="Role" MaxLength="25" ErrorMessage="Role is too long (at most 25 characters)." Text="*" Display="Dynamic" />
               </td></tr>
               <tr><td>
                 <asp:Literal ID="UserIDLabel" runat="server" Text="User" />

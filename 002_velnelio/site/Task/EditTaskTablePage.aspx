@@ -37,7 +37,7 @@
               <tr><td>
                 <asp:Literal ID="UserIDLabel" runat="server" Text="User" />
               </td><td>
-                <asp:DropDownList ID="UserIDFilter" runat="server" />
+                <asp:DropDownList ID="UserIDFilter" runat="server" AutoPostBack="true" />
               </td></tr>
               <tr><td colspan="2">
                 <uc:ThemeButton ID="TaskFilterButton" runat="server" Button-Text="Filter" Button-CausesValidation="false" />

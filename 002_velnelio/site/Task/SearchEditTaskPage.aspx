@@ -68,7 +68,7 @@
                   <asp:Literal ID="TaskDscriptionLabel" runat="server" Text="Description" />
                 </td><td>
                   <asp:TextBox ID="TaskDscription" runat="server" />
-                  <BaseClasses:TextBoxMaxLengthValidator ID="TaskDscriptionTextBoxMaxLengthValidator" runat="server" ControlToValidate="TaskDscription" ErrorMessage="Description is too long." Text="*" Display="Dynamic" EnableClientScript="false" />
+                  <BaseClasses:TextBoxMaxLengthValidator ID="TaskDscriptionTextBoxMaxLengthValidator" runat="server" ControlToValidate="TaskDscription" MaxLength="450" ErrorMessage="Description is too long (at most 450 characters)." Text="*" Display="Dynamic" />
                 </td></tr>
                 <tr><td>
                   <asp:Literal ID="ExpectedEndDateLabel" runat="server" Text="Expected End Date" />

@@ -43,7 +43,7 @@
               <tr><td>
                 <asp:Literal ID="UserIDLabel" runat="server" Text="User" />
               </td><td>
-                <asp:DropDownList ID="UserIDFilter" runat="server" />
+                <asp:DropDownList ID="UserIDFilter" runat="server" AutoPostBack="true" />
               </td></tr>
               <tr><td colspan="2">
                 <asp:ImageButton ID="TaskNewButton" runat="server" AlternateText="New" CausesValidation="false" />

@@ -33,12 +33,12 @@
               <tr><td>
                 <asp:Literal ID="taskIDLabel" runat="server" Text="Task" />
               </td><td>
-                <asp:DropDownList ID="taskIDFilter" runat="server" />
+                <asp:DropDownList ID="taskIDFilter" runat="server" AutoPostBack="true" />
               </td></tr>
               <tr><td>
                 <asp:Literal ID="TestResultLabel" runat="server" Text="Test Result" />
               </td><td>
-                <asp:DropDownList ID="TestResultFilter" runat="server" />
+                <asp:DropDownList ID="TestResultFilter" runat="server" AutoPostBack="true" />
               </td></tr>
               <tr><td colspan="2">
                 <asp:ImageButton ID="TestCasesAddButton" runat="server" AlternateText="Add" CausesValidation="false" />

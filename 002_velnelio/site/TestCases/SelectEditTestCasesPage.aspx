@@ -65,19 +65,19 @@
                   <asp:Literal ID="TestCaseNameLabel" runat="server" Text="Test Case Name" />
                 </td><td>
                   <asp:TextBox ID="TestCaseName" runat="server" />
-                  <BaseClasses:TextBoxMaxLengthValidator ID="TestCaseNameTextBoxMaxLengthValidator" runat="server" ControlToValidate="TestCaseName" ErrorMessage="Test Case Name is too long." Text="*" Display="Dynamic" EnableClientScript="false" />
+                  <BaseClasses:TextBoxMaxLengthValidator ID="TestCaseNameTextBoxMaxLengthValidator" runat="server" ControlToValidate="TestCaseName" MaxLength="25" ErrorMessage="Test Case Name is too long (at most 25 characters)." Text="*" Display="Dynamic" />
                 </td></tr>
                 <tr><td>
                   <asp:Literal ID="RequirementsLabel" runat="server" Text="Requirements" />
                 </td><td>
                   <asp:TextBox ID="Requirements" runat="server" />
-                  <BaseClasses:TextBoxMaxLengthValidator ID="RequirementsTextBoxMaxLengthValidator" runat="server" ControlToValidate="Requirements" ErrorMessage="Requirements is too long." Text="*" Display="Dynamic" EnableClientScript="false" />
+                  <BaseClasses:TextBoxMaxLengthValidator ID="RequirementsTextBoxMaxLengthValidator" runat="server" ControlToValidate="Requirements" MaxLength="250" ErrorMessage="Requirements is too long (at most 250 characters)." Text="*" Display="Dynamic" />
                 </td></tr>
                 <tr><td>
                   <asp:Literal ID="PrerequisiteLabel" runat="server" Text="Prerequisite" />
                 </td><td>
                   <asp:TextBox ID="Prerequisite" runat="server" />
-                  <BaseClasses:TextBoxMaxLengthValidator ID="PrerequisiteTextBoxMaxLengthValidator" runat="server" ControlToValidate="Prerequisite" ErrorMessage="Prerequisite is too long." Text="*" Display="Dynamic" EnableClientScript="false" />
+                  <BaseClasses:TextBoxMaxLengthValidator ID="PrerequisiteTextBoxMaxLengthValidator" runat="server" ControlToValidate="Prerequisite" MaxLength="250" ErrorMessage="Prerequisite is too long (at most 250 characters)." Text="*" Display="Dynamic" />
                 </td></tr>
                 <tr><td>
                   <asp:Literal ID="ReprStepsLabel" runat="server" Text="Repro Steps" />
@@ -88,7 +88,7 @@
                   <asp:Literal ID="ExpectedResultLabel" runat="server" Text="Expected Result" />
                 </td><td>
                   <asp:TextBox ID="ExpectedResult" runat="server" />
-                  <BaseClasses:TextBoxMaxLengthValidator ID="ExpectedResultTextBoxMaxLengthValidator" runat="server" ControlToValidate="ExpectedResult" ErrorMessage="Expected Result is too long." Text="*" Display="Dynamic" EnableClientScript="false" />
+                  <BaseClasses:TextBoxMaxLengthValidator ID="ExpectedResultTextBoxMaxLengthValidator" runat="server" ControlToValidate="ExpectedResult" MaxLength="250" ErrorMessage="Expected Result is too long (at most 250 characters)." Text="*" Display="Dynamic" />
                 </td></tr>
                 <tr><td>
                   <asp:Literal ID="TestResultLabel1" runat="server" Text="Test Result" />

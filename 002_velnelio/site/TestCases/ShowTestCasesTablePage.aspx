@@ -33,7 +33,7 @@
               <tr><td>
                 <asp:Literal ID="taskIDLabel" runat="server" Text="Task" />
               </td><td>
-                <asp:DropDownList ID="taskIDFilter" runat="server" />
+                <asp:DropDownList ID="taskIDFilter" runat="server" AutoPostBack="true" />
               </td></tr>
               <tr><td colspan="2">
                 <asp:ImageButton ID="TestCasesCopyButton" runat="server" AlternateText="Copy" CausesValidation="false" />
@@ -50,7 +50,7 @@
               <tr><td>
                 <asp:Literal ID="TestResultLabel" runat="server" Text="Test Result" />
               </td><td>
-                <asp:DropDownList ID="TestResultFilter" runat="server" />
+                <asp:DropDownList ID="TestResultFilter" runat="server" AutoPostBack="true" />
               </td></tr>
               <tr><td colspan="2">
                 <asp:Label ID="TestCasesTotalItems" runat="server" />

@@ -32,7 +32,7 @@
                   <asp:Literal ID="TestResultLabel1" runat="server" Text="Test Result" />
                 </td><td>
                   <asp:TextBox ID="TestResult" runat="server" />
-                  <BaseClasses:TextBoxMaxLengthValidator ID="TestResultTextBoxMaxLengthValidator" runat="server" ControlToValidate="TestResult" ErrorMessage="Test Result is too long." Text="*" Display="Dynamic" EnableClientScript="false" />
+                  <BaseClasses:TextBoxMaxLengthValidator ID="TestResultTextBoxMaxLengthValidator" runat="server" ControlToValidate="TestResult" MaxLength="25" ErrorMessage="Test Result is too long (at most 25 characters)." Text="*" Display="Dynamic" />
                 </td></tr>
               </table>
             </asp:Panel>

@@ -131,6 +131,8 @@ public class AddBugsSummaryPage : BaseApplicationPage, System.Web.SessionState.I
             DbUtils.StartTransaction();
 
           this.BugsSummaryRecordControl.LoadData();
+          // Keep what the user typed and chose; the lists then also show the value the popup added.
+          this.BugsSummaryRecordControl.GetUIData();
           this.DataBind();
           
         } 

@@ -131,6 +131,8 @@ public partial class AddTaskPage : System.Web.SessionState.IRequiresSessionState
             DbUtils.StartTransaction();
 
           this.TaskRecordControl.LoadData();
+          // Keep what the user typed and chose; the lists then also show the value the popup added.
+          this.TaskRecordControl.GetUIData();
           this.DataBind();
           
         } 

@@ -131,6 +131,8 @@ public class AddTestCasesPage : BaseApplicationPage, System.Web.SessionState.IRe
             DbUtils.StartTransaction();
 
           this.TestCasesRecordControl.LoadData();
+          // Keep what the user typed and chose; the lists then also show the value the popup added.
+          this.TestCasesRecordControl.GetUIData();
           this.DataBind();
           
         } 

@@ -13,7 +13,6 @@ using BaseClasses.Data.SqlProvider;
 
 using velnelio.Business;
 using velnelio.Data;
-using BaseClasses.Data.SqlProvider;
 
 namespace velnelio.UI
 {

@@ -12,7 +12,6 @@ using BaseClasses.Data.SqlProvider;
 
 using velnelio.Business;
 using velnelio.UI.Controls;
-using velnelio.UI.Controls;
 
 namespace velnelio.UI
 {

@@ -12,7 +12,7 @@ using BaseClasses.Data.SqlProvider;
 
 using velnelio.Business;
 using velnelio.UI.Controls;
-using velnelio.UI.Controls;
+using velnelio.UI.Controls.ShowUsersPage;
 
 namespace velnelio.UI
 {

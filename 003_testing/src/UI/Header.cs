@@ -185,8 +185,7 @@ public class Header : BaseApplicationUserControl, IHeader
         }
         else
         {
-            _UserStatusLbl.Text = GetResourceValue("Txt:Hello", "testing");
-            _UserStatusLbl.Text += ((BaseApplicationPage)Page).CurrentSecurity.GetUserStatus();
+            _UserStatusLbl.Text = string.Format(GetResourceValue("Txt:Hello", "testing"), userName);
         }
     }
 

@@ -19,7 +19,6 @@ namespace testing.UI {
   using Sample.Web.UI.Compatibility;
   using testing.Business;
   using testing.Data;
-  using testing.Business;
   using testing.UI.Controls;
 
   using FredCK.FCKeditorV2;

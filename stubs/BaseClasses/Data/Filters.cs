@@ -102,11 +102,10 @@ namespace BaseClasses.Data
             switch (_op)
             {
                 case ComparisonOperator.Contains:
+                case ComparisonOperator.Like:
                     return col + " LIKE " + parameters.Add("%" + _value + "%");
                 case ComparisonOperator.Starts_With:
                     return col + " LIKE " + parameters.Add(_value + "%");
-                case ComparisonOperator.Like:
-                    return col + " LIKE " + parameters.Add(_value);
             }
             object typed = _column.ParseText(_value);
             if (typed == null)

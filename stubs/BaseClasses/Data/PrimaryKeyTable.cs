@@ -217,7 +217,8 @@ namespace BaseClasses.Data
             return "\"" + text.Replace("\"", "\"\"") + "\"";
         }
 
-        // INSERT of the record's non-null values; an identity column gets the new row id.
+        // INSERT of the record's non-null values; an identity column, or a key column left empty (SQLite
+        // numbers an integer key), gets the new row id.
         internal void Insert(BaseRecord rec)
         {
             DbConnections.Run(ConnectionName, cmd =>
@@ -229,7 +230,7 @@ namespace BaseClasses.Data
                 int identity = -1;
                 for (int i = 0; i < list.Count; i++)
                 {
-                    if (((BaseColumn)list[i]).IsIdentity)
+                    if (((BaseColumn)list[i]).IsIdentity || (((BaseColumn)list[i]).IsPrimaryKey && rec.Values[i] == null))
                     {
                         identity = i;
                     }

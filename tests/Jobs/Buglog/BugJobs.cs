@@ -6,7 +6,7 @@ using static Tests.Jobs.Buglog.Buglog;
 
 namespace Tests.Jobs.Buglog
 {
-    /// <summary>The bug jobs of issue 9, driven over HTTP as a user does them.</summary>
+    /// <summary>The bug jobs of issue 9, driven as a user does them: in Chromium where the page's script takes part, else over HTTP.</summary>
     [Collection("sites")]
     public class BugJobs
     {
@@ -44,6 +44,20 @@ namespace Tests.Jobs.Buglog
         }
 
         [Fact]
+        public void List_FilterChoiceNarrowsAtOnce()
+        {
+            string tag = Tag();
+            long u = sites.NewUser(tag);
+            sites.NewBug("high " + tag, u, "High");
+            sites.NewBug("low " + tag, u, "Low");
+            using (var c = sites.Browse("BugsTrace/ShowBugsTraceTablePage.aspx").BugList(u).Choose("PriorityFilter", "Low").Done())
+            {
+                Assert.Contains("low " + tag, c.Text);
+                Assert.DoesNotContain("high " + tag, c.Text);
+            }
+        }
+
+        [Fact]
         public void List_SortsByHeaderAndPages()
         {
             string tag = Tag();
@@ -73,14 +87,17 @@ namespace Tests.Jobs.Buglog
         public void AddBug_AndCopyOne()
         {
             string tag = Tag();
-            long u = sites.NewUser(tag), id = sites.NewBug("add " + tag, u, "Critical", "Open");
-            Assert.Equal("Critical|Open|1", Scalar("SELECT Priority || '|' || Status || '|' || UserId FROM BugsTrace WHERE BugID = @p0", id));
-            var b = sites.BugList(u);
-            Assert.Contains("AddBugsTracePage.aspx", sites.BugList(u).Click("BugsTraceNewButton1").Url);
-            b.Click(b.Row("add " + tag) + "BugsTraceRowCopyButton1");
-            Assert.Equal("add " + tag, b.Fields[b.Resolve("BugDescription1")]);
-            b.Post(Set("BugDescription1", "copy " + tag), "SaveButton$_Button");
-            Assert.Equal("Critical|" + u, Scalar("SELECT Priority || '|' || AssignedTo FROM BugsTrace WHERE BugDescription = @p0", "copy " + tag));
+            long u = sites.NewUser(tag);
+            using (var c = sites.Browse("BugsTrace/AddBugsTracePage.aspx", true))
+            {
+                c.Type("Data2", "12/01/2026").Choose("Priority1", "Critical").Choose("Status1", "Open").Choose("AssignedTo1", "L" + tag)
+                    .Type("BugDescription1", "add " + tag).Click("SaveButton$_Button");
+                Assert.Equal("2026-12-01|Critical|Open|" + u + "|1", Scalar("SELECT substr(Data, 1, 10) || '|' || Priority || '|' || Status || '|' || AssignedTo || '|' || UserId FROM BugsTrace WHERE BugDescription = @p0", "add " + tag));
+                c.BugList(u).Click(c.InRow("add " + tag, "BugsTraceRowCopyButton1")).Arrive("AddBugsTracePage.aspx");
+                Assert.Equal("add " + tag, c.Value("BugDescription1"));
+                c.Type("BugDescription1", "copy " + tag).Click("SaveButton$_Button");
+                Assert.Equal("Critical|" + u, Scalar("SELECT Priority || '|' || AssignedTo FROM BugsTrace WHERE BugDescription = @p0", "copy " + tag));
+            }
         }
 
         [Fact]
@@ -88,24 +105,29 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long u = sites.NewUser(tag), id = sites.NewBug("edit " + tag, u);
-            var b = sites.BugList(u);
-            b.Click(b.Row("edit " + tag) + "BugsTraceRowEditButton1");
-            Assert.Contains("EditBugsTracePage.aspx?BugsTrace=" + id, b.Url);
-            b.Post(Set("Note1", "note " + tag, "Status1", "Fixed"), "SaveButton$_Button");
-            Assert.Equal("note " + tag + "|Fixed", Scalar("SELECT Note || '|' || Status FROM BugsTrace WHERE BugID = @p0", id));
+            using (var c = sites.Browse("BugsTrace/ShowBugsTraceTablePage.aspx", true))
+            {
+                c.BugList(u).Click(c.InRow("edit " + tag, "BugsTraceRowEditButton1")).Arrive("EditBugsTracePage.aspx?BugsTrace=" + id);
+                c.Type("Note1", "note " + tag).Choose("Status1", "Fixed").Click("SaveButton$_Button");
+                Assert.Equal("note " + tag + "|Fixed", Scalar("SELECT Note || '|' || Status FROM BugsTrace WHERE BugID = @p0", id));
+            }
         }
 
         [Fact]
         public void DeleteBugs_SelectedAndOneRow()
         {
             string tag = Tag();
-            long u = sites.NewUser(tag), a = sites.NewBug("dela " + tag, u), c = sites.NewBug("delc " + tag, u);
-            var b = sites.BugList(u);
-            b.Click("BugsTraceDeleteButton1", Set(b.Row("dela " + tag) + "BugsTraceRecordRowSelection1", "on"));
-            Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", a));
-            Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", c));
-            b.Click(b.Row("delc " + tag) + "BugsTraceRowDeleteButton1");
-            Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", c));
+            long u = sites.NewUser(tag), a = sites.NewBug("dela " + tag, u), b = sites.NewBug("delb " + tag, u);
+            using (var c = sites.Browse("BugsTrace/ShowBugsTraceTablePage.aspx", true))
+            {
+                c.BugList(u).Click(c.InRow("dela " + tag, "BugsTraceRecordRowSelection1")).Click("BugsTraceDeleteButton1").Done();
+                Assert.Single(c.Dialogs);
+                Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", a));
+                Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", b));
+                c.Click(c.InRow("delb " + tag, "BugsTraceRowDeleteButton1")).Done();
+                Assert.Equal(2, c.Dialogs.Count);
+                Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", b));
+            }
         }
 
         [Fact]
@@ -113,10 +135,12 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long u = sites.NewUser(tag), id = sites.NewBug("del1 " + tag, u);
-            var b = sites.Open("BugsTrace/SelectEditBugsTracePage.aspx", true).Link("BugsTraceFilterButton1$_Button", Set("AssignedToFilter1", u));
-            Assert.Contains("confirm(", Regex.Match(b.Html, "<input type=\"image\" name=\"BugsTraceDeleteButton1\"[^>]*>").Value);
-            b.Click("BugsTraceDeleteButton1");
-            Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", id));
+            using (var c = sites.Browse("BugsTrace/SelectEditBugsTracePage.aspx", true))
+            {
+                c.Choose("AssignedToFilter1", u.ToString()).Click("BugsTraceFilterButton1$_Button").Done().Click("BugsTraceDeleteButton1").Done();
+                Assert.Single(c.Dialogs);
+                Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", id));
+            }
         }
 
         [Fact]
@@ -124,12 +148,16 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long u = sites.NewUser(tag), id = sites.NewBug("grid " + tag, u);
-            var b = sites.Open("BugsTrace/EditBugsTraceTablePage.aspx", true).Post(Set("AssignedToFilter1", u), "AssignedToFilter1").Click("BugsTraceAddButton1");
-            string added = b.Fields.Keys.First(k => k.EndsWith("$BugDescription1") && b.Fields[k] == "").Replace("BugDescription1", "");
-            b.Click("BugsTraceSaveButton1", Set(added + "Data2", Today, added + "Priority1", "Low", added + "Status1", "Open", added + "AssignedTo1", u,
-                added + "UserId2", 1, added + "BugDescription1", "gridnew " + tag, b.Row("grid " + tag) + "Note1", "gridnote " + tag));
-            Assert.Equal("Low|" + u, Scalar("SELECT Priority || '|' || AssignedTo FROM BugsTrace WHERE BugDescription = @p0", "gridnew " + tag));
-            Assert.Equal("gridnote " + tag, Scalar("SELECT Note FROM BugsTrace WHERE BugID = @p0", id));
+            using (var c = sites.Browse("BugsTrace/EditBugsTraceTablePage.aspx", true))
+            {
+                c.Choose("AssignedToFilter1", u.ToString()).Done().Click("BugsTraceAddButton1").Done();
+                string added = c.EmptyRow("BugDescription1");
+                c.TypeIn(added, "Data2", Today).ChooseIn(added, "Priority1", "Low").ChooseIn(added, "Status1", "Open").ChooseIn(added, "AssignedTo1", "L" + tag)
+                    .ChooseIn(added, "UserId2", "1").TypeIn(added, "BugDescription1", "gridnew " + tag).Type(c.InRow("grid " + tag, "Note1"), "gridnote " + tag)
+                    .Click("BugsTraceSaveButton1").Done();
+                Assert.Equal("Low|" + u, Scalar("SELECT Priority || '|' || AssignedTo FROM BugsTrace WHERE BugDescription = @p0", "gridnew " + tag));
+                Assert.Equal("gridnote " + tag, Scalar("SELECT Note FROM BugsTrace WHERE BugID = @p0", id));
+            }
         }
 
         [Fact]
@@ -137,12 +165,15 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long u = sites.NewUser(tag), id = sites.NewBug("griddel " + tag, u);
-            var b = sites.Open("BugsTrace/EditBugsTraceTablePage.aspx", true).Post(Set("AssignedToFilter1", u), "AssignedToFilter1");
-            b.Click("BugsTraceDeleteButton1", Set(b.Row("griddel " + tag) + "BugsTraceRecordRowSelection1", "on"));
-            Assert.DoesNotContain("griddel " + tag, b.Html);
-            Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", id));
-            b.Click("BugsTraceSaveButton1");
-            Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", id));
+            using (var c = sites.Browse("BugsTrace/EditBugsTraceTablePage.aspx", true))
+            {
+                c.Choose("AssignedToFilter1", u.ToString()).Done().Click(c.InRow("griddel " + tag, "BugsTraceRecordRowSelection1")).Click("BugsTraceDeleteButton1").Done();
+                Assert.Single(c.Dialogs);
+                Assert.DoesNotContain("griddel " + tag, c.Html);
+                Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", id));
+                c.Click("BugsTraceSaveButton1").Done();
+                Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", id));
+            }
         }
 
         [Fact]
@@ -150,10 +181,13 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long u = sites.NewUser(tag), id = sites.NewBug("sel " + tag, u);
-            var b = sites.Open("BugsTrace/SelectEditBugsTracePage.aspx", true).Link("BugsTraceFilterButton1$_Button", Set("AssignedToFilter1", u));
-            Assert.Equal("sel " + tag, b.Fields["BugDescription1"]);
-            b.Click("BugsTraceSaveButton1", Set("Note1", "selnote " + tag));
-            Assert.Equal("selnote " + tag, Scalar("SELECT Note FROM BugsTrace WHERE BugID = @p0", id));
+            using (var c = sites.Browse("BugsTrace/SelectEditBugsTracePage.aspx", true))
+            {
+                c.Choose("AssignedToFilter1", u.ToString()).Click("BugsTraceFilterButton1$_Button").Done();
+                Assert.Equal("sel " + tag, c.Value("BugDescription1"));
+                c.Type("Note1", "selnote " + tag).Click("BugsTraceSaveButton1").Done();
+                Assert.Equal("selnote " + tag, Scalar("SELECT Note FROM BugsTrace WHERE BugID = @p0", id));
+            }
         }
 
         [Fact]
@@ -161,12 +195,14 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long u = sites.NewUser(tag), id = sites.NewBug("srch " + tag, u);
-            var b = sites.Open("BugsTrace/SearchEditBugsTracePage.aspx", true);
-            Assert.False(b.Fields.ContainsKey("BugDescription1"));
-            b.Link("BugsTraceFilterButton1$_Button", Set("AssignedToFilter1", u));
-            Assert.Equal("srch " + tag, b.Fields["BugDescription1"]);
-            b.Click("BugsTraceSaveButton1", Set("Note1", "srchnote " + tag));
-            Assert.Equal("srchnote " + tag, Scalar("SELECT Note FROM BugsTrace WHERE BugID = @p0", id));
+            using (var c = sites.Browse("BugsTrace/SearchEditBugsTracePage.aspx", true))
+            {
+                Assert.DoesNotContain("BugDescription1", c.Html);
+                c.Choose("AssignedToFilter1", u.ToString()).Click("BugsTraceFilterButton1$_Button").Done();
+                Assert.Equal("srch " + tag, c.Value("BugDescription1"));
+                c.Type("Note1", "srchnote " + tag).Click("BugsTraceSaveButton1").Done();
+                Assert.Equal("srchnote " + tag, Scalar("SELECT Note FROM BugsTrace WHERE BugID = @p0", id));
+            }
         }
 
         [Fact]
@@ -233,18 +269,21 @@ namespace Tests.Jobs.Buglog
         }
 
         [Fact]
-        public void AddUserPopup_FillsBugFormDropDown()
+        public void AddUserPopup_SelectsNewUserAndKeepsTheForm()
         {
             string tag = Tag();
-            var bug = sites.Open("BugsTrace/AddBugsTracePage.aspx", true);
-            var url = Regex.Match(bug.Html, "window.open\\(&#39;\\.\\./(Users/AddUsersPage\\.aspx\\?Target=[^&]*&amp;DFKA=LastName)").Groups[1].Value;
-            var popup = sites.NewBrowser().Get("buglog/" + url.Replace("&amp;", "&"));
-            popup.Post(Set("UserName1", tag, "Password", "pw", "FirstName", "F", "LastName", "L" + tag, "Role", "Tester", "TesterEMail", tag + "@test"), "SaveButton$_Button");
-            var id = Scalar("SELECT UserId FROM Users WHERE UserName = @p0", tag);
-            Assert.Contains("new Option('L" + tag + "', v, true, true)", popup.Html);
-            Assert.Contains("var v = '" + id + "'", popup.Html);
-            bug.Post(null, "ChildWindowPostBack");
-            Assert.Contains("<option value=\"" + id + "\">L" + tag + "</option>", bug.Html);
+            using (var c = sites.Browse("BugsTrace/AddBugsTracePage.aspx", true))
+            {
+                c.Type("Data2", "11/03/2026").Choose("Priority1", "Low").Choose("Status1", "Open").Type("BugDescription1", "pop " + tag);
+                using (var popup = c.Popup("AssignedTo1AddRecordLink"))
+                    popup.Type("UserName1", tag).Type("Password", "pw").Type("FirstName", "F").Type("LastName", "L" + tag).Choose("Role", "Tester")
+                        .Type("TesterEMail", tag + "@test").Click("SaveButton$_Button").Closed();
+                c.Settle();
+                Assert.Contains("*L" + tag, c.Options("AssignedTo1"));
+                Assert.Equal("pop " + tag + "|11/03/2026|Low", c.Value("BugDescription1") + "|" + c.Value("Data2") + "|" + c.Value("Priority1"));
+                c.Click("SaveButton$_Button");
+                Assert.Equal("2026-11-03|Low|" + Scalar("SELECT UserId FROM Users WHERE UserName = @p0", tag), Scalar("SELECT substr(Data, 1, 10) || '|' || Priority || '|' || AssignedTo FROM BugsTrace WHERE BugDescription = @p0", "pop " + tag));
+            }
         }
     }
 }

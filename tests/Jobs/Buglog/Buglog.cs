@@ -30,6 +30,18 @@ namespace Tests.Jobs.Buglog
             return sites.Open("BugsTrace/ShowBugsTraceTablePage.aspx", true).Post(Set("AssignedToFilter1", userId), "AssignedToFilter1");
         }
 
+        /// <summary>The bug list in the window, filtered (chosen in its Assigned To filter) to the bugs assigned to <paramref name="userId"/>.</summary>
+        public static Chrome BugList(this Chrome c, long userId)
+        {
+            return c.Go("buglog/BugsTrace/ShowBugsTraceTablePage.aspx").Choose("AssignedToFilter1", userId.ToString()).Done();
+        }
+
+        /// <summary>The users the window's Users page shows after a search for <paramref name="search"/> (typed into its search box).</summary>
+        public static Chrome UserList(this Chrome c, string search)
+        {
+            return c.Type("UsersSearchArea", search).Click("UsersSearchButton$_Button").Done();
+        }
+
         /// <summary>A new browser on a buglog page, signed in as the seeded admin when asked.</summary>
         public static Browser Open(this Sites sites, string page, bool signIn = false)
         {
@@ -98,6 +110,72 @@ namespace Tests.Jobs.Buglog
             b.Post(Set("Priority1", priority, "Status1", status, "AssignedTo1", assignedTo ?? "--PLEASE_SELECT--",
                 "BugDescription1", description, "Data2", date ?? b.Fields["Data2"]), "SaveButton$_Button");
             return (long)Scalar("SELECT BugID FROM BugsTrace WHERE BugDescription = @p0", description);
+        }
+
+        /// <summary>A user's Chromium window on a buglog page; first signed in as the seeded admin (typed into the sign-in page) when asked.</summary>
+        public static Chrome Browse(this Sites sites, string page, bool signIn = false)
+        {
+            var c = Chrome.Open(sites, null);
+            if (signIn) c.Go("buglog/Security/SignIn.aspx").Type("UserName", "admin").Type("Password", "admin").Click("SignInButton$_Button");
+            return c.Go("buglog/" + page);
+        }
+
+        static T Eval<T>(Chrome c, string function, params object[] args)
+        {
+            return System.Threading.Tasks.Task.Run(() => c.Page.EvaluateFunctionAsync<T>(function, args)).GetAwaiter().GetResult();
+        }
+
+        /// <summary>The client id of the control <paramref name="id"/> in the table row that shows <paramref name="text"/> (as text or in a box).
+        /// Controls in a repeated row are found by name: their client ids end with the row's index.</summary>
+        public static string InRow(this Chrome c, string text, string id)
+        {
+            var found = Eval<string>(c, "(t, s) => { for (const tr of document.querySelectorAll('tr')) { if (tr.querySelector('tr')) continue;"
+                + " if (!tr.innerText.includes(t) && !Array.from(tr.querySelectorAll('input')).some(i => i.value == t)) continue;"
+                + " const e = tr.querySelector(s); if (e) return e.id; } return null; }", text, Chrome.Selector(id) + ",[name$='$" + id + "']");
+            if (found == null) throw new Exception("no row shows " + text + " with " + id);
+            return found;
+        }
+
+        /// <summary>The name prefix ("...Repeater$ctlNN$") of the first row whose box <paramref name="box"/> is empty (a row just added to a grid).</summary>
+        public static string EmptyRow(this Chrome c, string box)
+        {
+            var name = Eval<string>(c, "s => { const e = Array.from(document.querySelectorAll(s)).find(x => x.value == ''); return e ? e.name : null; }", "[name$='$" + box + "']");
+            if (name == null) throw new Exception("no empty " + box);
+            return name.Substring(0, name.Length - box.Length);
+        }
+
+        /// <summary>Types into the box <paramref name="id"/> of the row named <paramref name="row"/> (see <see cref="EmptyRow"/>).</summary>
+        public static Chrome TypeIn(this Chrome c, string row, string id, string text) { return c.Type(Cell(c, row, id), text); }
+
+        /// <summary>Chooses in the drop-down <paramref name="id"/> of the row named <paramref name="row"/>.</summary>
+        public static Chrome ChooseIn(this Chrome c, string row, string id, string option) { return c.Choose(Cell(c, row, id), option); }
+
+        static string Cell(Chrome c, string row, string id) { return Eval<string>(c, "n => document.getElementsByName(n)[0].id", row + id); }
+
+        /// <summary>Marks the page shown now; <see cref="Posted"/> then tells whether the browser has loaded another page since.</summary>
+        public static Chrome Mark(this Chrome c) { Eval<bool>(c, "() => window.unposted = true"); return c; }
+
+        public static bool Posted(this Chrome c) { return !Eval<bool>(c, "() => window.unposted === true"); }
+
+        /// <summary>Waits until the window shows a page whose address holds <paramref name="url"/> (a click that redirects).</summary>
+        public static Chrome Arrive(this Chrome c, string url)
+        {
+            System.Threading.Tasks.Task.Run(() => c.Page.WaitForFunctionAsync("u => location.href.includes(u) && document.readyState == 'complete'", new PuppeteerSharp.WaitForFunctionOptions(), url)).GetAwaiter().GetResult();
+            return c;
+        }
+
+        /// <summary>Waits until a popup has closed itself (its Dispose would otherwise race the closing).</summary>
+        public static Chrome Closed(this Chrome popup)
+        {
+            System.Threading.SpinWait.SpinUntil(() => popup.Page.IsClosed, 30000);
+            return popup;
+        }
+
+        /// <summary>Waits until the page's partial post-back (a control inside an update panel posts only that panel) has come back.</summary>
+        public static Chrome Done(this Chrome c)
+        {
+            System.Threading.Tasks.Task.Run(() => c.Page.WaitForFunctionAsync("() => !(window.Sys && Sys.WebForms && Sys.WebForms.PageRequestManager.getInstance().get_isInAsyncPostBack())")).GetAwaiter().GetResult();
+            return c;
         }
 
         /// <summary>The first value of a query on the site's database (opened read-only), parameters @p0, @p1, …</summary>

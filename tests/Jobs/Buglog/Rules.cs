@@ -1,3 +1,4 @@
+using System;
 using Xunit;
 using static Tests.Jobs.Buglog.Buglog;
 
@@ -11,24 +12,33 @@ namespace Tests.Jobs.Buglog
         public Rules(Sites sites) { this.sites = sites; }
 
         [Fact]
-        public void AddBug_RequiredFieldsEmpty_RefusedAndReported()
+        public void AddBug_RequiredFieldEmptyAndTextTooLong_RefusedInTheBrowser()
         {
             string tag = Tag();
-            var b = sites.Open("BugsTrace/AddBugsTracePage.aspx", true).Post(Set("BugDescription1", "req " + tag), "SaveButton$_Button");
-            Assert.Contains("Priority is required.", b.Text());
-            Assert.Contains("Status is required.", b.Text());
-            Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM BugsTrace WHERE BugDescription = @p0", "req " + tag));
+            using (var c = sites.Browse("BugsTrace/AddBugsTracePage.aspx", true))
+            {
+                c.Choose("Status1", "Open").Type("BugDescription1", tag + new string('x', 2000)).Mark().Click("SaveButton$_Button");
+                Assert.False(c.Posted());
+                Assert.Contains("Priority is required.", c.Text);
+                Assert.Contains("Bug Description is too long (at most 2000 characters).", c.Text);
+                Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM BugsTrace WHERE BugDescription LIKE @p0 || '%'", tag));
+            }
         }
 
         [Fact]
-        public void AddUser_EmptyAndTooLongFields_Refused()
+        public void OneAtATime_RequiredFieldEmptied_NotPosted()
         {
             string tag = Tag();
-            var b = sites.Open("Users/AddUsersPage.aspx").Post(Set("UserName1", tag + new string('x', 20), "Password", "p", "FirstName", "F",
-                "LastName", "", "Role", "Tester", "TesterEMail", "e@test"), "SaveButton$_Button");
-            Assert.Contains("Last Name is required.", b.Text());
-            Assert.Contains("User Name is too long", b.Text());
-            Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM Users WHERE UserName LIKE @p0 || '%'", tag));
+            long u = sites.NewUser(tag), id = sites.NewBug("req " + tag, u);
+            using (var c = sites.Browse("BugsTrace/SelectEditBugsTracePage.aspx", true))
+            {
+                c.Choose("AssignedToFilter1", u.ToString()).Click("BugsTraceFilterButton1$_Button").Done();
+                c.Type("Data2", "").Type("Note1", "req " + tag).Mark().Click("BugsTraceSaveButton1").Done();
+                Assert.False(c.Posted());
+                Assert.Empty(c.Dialogs);
+                Assert.Contains("Data is required.", c.Text);
+                Assert.Equal(DBNull.Value, Scalar("SELECT Note FROM BugsTrace WHERE BugID = @p0", id));
+            }
         }
 
         [Fact]

@@ -6,7 +6,7 @@ using static Tests.Jobs.Buglog.Buglog;
 
 namespace Tests.Jobs.Buglog
 {
-    /// <summary>The user, role and sign-out jobs of issue 10, driven over HTTP as a user does them.</summary>
+    /// <summary>The user, role and sign-out jobs of issue 10, driven as a user does them: in Chromium where the page's script takes part, else over HTTP.</summary>
     [Collection("sites")]
     public class UserJobs
     {
@@ -80,26 +80,29 @@ namespace Tests.Jobs.Buglog
         public void AddUser_AndCopyOne()
         {
             string tag = Tag();
-            long id = sites.NewUser(tag);
-            Assert.Equal("pw" + tag + "|F" + tag + "|Tester", Scalar("SELECT Password || '|' || FirstName || '|' || Role FROM Users WHERE UserId = @p0", id));
-            Assert.Contains("AddUsersPage.aspx", UserList(tag).Click("UsersNewButton").Url);
-            var b = UserList(tag);
-            b.Click(b.Row(tag + "@test") + "UsersRowCopyButton");
-            Assert.Equal("F" + tag, b.Fields[b.Resolve("FirstName")]);
-            b.Post(Set("UserName1", tag + "c", "Password", "pwc"), "SaveButton$_Button");
-            Assert.Equal("F" + tag, Scalar("SELECT FirstName FROM Users WHERE UserName = @p0", tag + "c"));
+            using (var c = sites.Browse("Users/AddUsersPage.aspx"))
+            {
+                c.Type("DataRegistration", "12/01/2026").Type("UserName1", tag).Type("Password", "pw" + tag).Type("FirstName", "F" + tag).Type("LastName", "L" + tag)
+                    .Choose("Role", "Tester").Type("TesterEMail", tag + "@test").Click("SaveButton$_Button");
+                Assert.Equal("2026-12-01|pw" + tag + "|F" + tag + "|Tester", Scalar("SELECT substr(DataRegistration, 1, 10) || '|' || Password || '|' || FirstName || '|' || Role FROM Users WHERE UserName = @p0", tag));
+                c.Go("buglog/Users/ShowUsersTablePage.aspx").UserList(tag).Click(c.InRow(tag + "@test", "UsersRowCopyButton")).Arrive("AddUsersPage.aspx");
+                Assert.Equal("F" + tag, c.Value("FirstName"));
+                c.Type("UserName1", tag + "c").Type("Password", "pwc").Click("SaveButton$_Button");
+                Assert.Equal("F" + tag, Scalar("SELECT FirstName FROM Users WHERE UserName = @p0", tag + "c"));
+            }
         }
 
         [Fact]
-        public void EditUser_FromRow()
+        public void EditUser_FromRow_KeepsPasswordUntyped()
         {
             string tag = Tag();
             long id = sites.NewUser(tag);
-            var b = UserList(tag);
-            b.Click(b.Row(tag + "@test") + "UsersRowEditButton");
-            Assert.Contains("EditUsersPage.aspx?Users=" + id, b.Url);
-            b.Post(Set("FirstName", "E" + tag, "Role", "Developer"), "SaveButton$_Button");
-            Assert.Equal("E" + tag + "|Developer", Scalar("SELECT FirstName || '|' || Role FROM Users WHERE UserId = @p0", id));
+            using (var c = sites.Browse("Users/ShowUsersTablePage.aspx").UserList(tag))
+            {
+                c.Click(c.InRow(tag + "@test", "UsersRowEditButton")).Arrive("EditUsersPage.aspx?Users=" + id);
+                c.Type("FirstName", "E" + tag).Choose("Role", "Developer").Click("SaveButton$_Button");
+                Assert.Equal("E" + tag + "|Developer|pw" + tag, Scalar("SELECT FirstName || '|' || Role || '|' || Password FROM Users WHERE UserId = @p0", id));
+            }
         }
 
         [Fact]
@@ -107,9 +110,12 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long id = sites.NewUser(tag);
-            var b = UserList(tag);
-            b.Click(b.Row(tag + "@test") + "UsersRowDeleteButton");
-            Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM Users WHERE UserId = @p0", id));
+            using (var c = sites.Browse("Users/ShowUsersTablePage.aspx").UserList(tag))
+            {
+                c.Click(c.InRow(tag + "@test", "UsersRowDeleteButton")).Done();
+                Assert.Single(c.Dialogs);
+                Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM Users WHERE UserId = @p0", id));
+            }
         }
 
         [Fact]
@@ -117,14 +123,18 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long kept = sites.NewUser(tag + "k"), gone = sites.NewUser(tag + "g");
-            var b = sites.Open("Users/EditUsersTablePage.aspx", true).Link("UsersSearchButton$_Button", Set("UsersSearchArea", tag));
-            b.Click("UsersDeleteButton", Set(b.Row(tag + "g") + "UsersRecordRowSelection", "on")).Click("UsersAddButton");
-            string added = b.Fields.Keys.First(k => k.EndsWith("$UserName1") && b.Fields[k] == "").Replace("UserName1", "");
-            b.Click("UsersSaveButton", Set(added + "DataRegistration", Today, added + "UserName1", tag + "n", added + "Password", "pw", added + "FirstName", "F",
-                added + "LastName", "L", added + "Role", "Other", added + "TesterEMail", "n@test", b.Row(tag + "k") + "FirstName", "G" + tag));
-            Assert.Equal("Other", Scalar("SELECT Role FROM Users WHERE UserName = @p0", tag + "n"));
-            Assert.Equal("G" + tag, Scalar("SELECT FirstName FROM Users WHERE UserId = @p0", kept));
-            Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM Users WHERE UserId = @p0", gone));
+            using (var c = sites.Browse("Users/EditUsersTablePage.aspx").UserList(tag))
+            {
+                c.Click(c.InRow(tag + "g", "UsersRecordRowSelection")).Click("UsersDeleteButton").Done().Click("UsersAddButton").Done();
+                string added = c.EmptyRow("UserName1");
+                c.TypeIn(added, "DataRegistration", Today).TypeIn(added, "UserName1", tag + "n").TypeIn(added, "Password", "pw").TypeIn(added, "FirstName", "F")
+                    .TypeIn(added, "LastName", "L").ChooseIn(added, "Role", "Other").TypeIn(added, "TesterEMail", "n@test").Type(c.InRow(tag + "k", "FirstName"), "G" + tag)
+                    .Click("UsersSaveButton").Done();
+                Assert.Single(c.Dialogs);
+                Assert.Equal("Other", Scalar("SELECT Role FROM Users WHERE UserName = @p0", tag + "n"));
+                Assert.Equal("G" + tag, Scalar("SELECT FirstName FROM Users WHERE UserId = @p0", kept));
+                Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM Users WHERE UserId = @p0", gone));
+            }
         }
 
         [Fact]
@@ -132,10 +142,12 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long id = sites.NewUser(tag);
-            var b = sites.Open("Users/SelectEditUsersPage.aspx", true).Link("UsersSearchButton$_Button", Set("UsersSearchArea", tag));
-            Assert.Equal(tag, b.Fields["UserName1"]);
-            b.Click("UsersSaveButton", Set("LastName", "S" + tag));
-            Assert.Equal("S" + tag, Scalar("SELECT LastName FROM Users WHERE UserId = @p0", id));
+            using (var c = sites.Browse("Users/SelectEditUsersPage.aspx").UserList(tag))
+            {
+                Assert.Equal(tag, c.Value("UserName1"));
+                c.Type("LastName", "S" + tag).Click("UsersSaveButton").Done();
+                Assert.Equal("S" + tag + "|pw" + tag, Scalar("SELECT LastName || '|' || Password FROM Users WHERE UserId = @p0", id));
+            }
         }
 
         [Fact]
@@ -150,17 +162,20 @@ namespace Tests.Jobs.Buglog
         public void Roles_AddListViewAndEdit()
         {
             string tag = Tag();
-            long u = sites.NewUser(tag), id = NewRole(u, "R" + tag);
-            Assert.Equal(u, Scalar("SELECT UserId FROM Roles WHERE RolesID = @p0", id));
-            var list = sites.Open("Roles/ShowRolesTablePage.aspx", true).Link("RolesPagination$_PageSizeButton", Set("RolesPagination$_PageSize", "10000"));
-            Assert.Contains("R" + tag, list.Text());
-            var b = sites.Open("Roles/ShowRolesPage.aspx?Roles=" + id, true);
-            Assert.Contains("R" + tag, b.Text());
-            Assert.Contains("L" + tag, b.Text());
-            b.Link("EditButton$_Button");
-            Assert.Contains("EditRolesPage.aspx?Roles=" + id, b.Url);
-            b.Post(Set("Role", "E" + tag), "SaveButton$_Button");
-            Assert.Equal("E" + tag, Scalar("SELECT Role FROM Roles WHERE RolesID = @p0", id));
+            long u = sites.NewUser(tag);
+            using (var c = sites.Browse("Roles/ShowRolesTablePage.aspx", true))
+            {
+                c.Click("RolesNewButton").Arrive("EditRolesPage.aspx").Choose("UserId1", u.ToString()).Type("Role", "R" + tag).Click("SaveButton$_Button");
+                long id = (long)Scalar("SELECT RolesID FROM Roles WHERE Role = @p0", "R" + tag);
+                Assert.Equal(u, Scalar("SELECT UserId FROM Roles WHERE RolesID = @p0", id));
+                var list = sites.Open("Roles/ShowRolesTablePage.aspx", true).Link("RolesPagination$_PageSizeButton", Set("RolesPagination$_PageSize", "10000"));
+                Assert.Contains("R" + tag, list.Text());
+                c.Go("buglog/Roles/ShowRolesPage.aspx?Roles=" + id);
+                Assert.Contains("R" + tag, c.Text);
+                Assert.Contains("L" + tag, c.Text);
+                c.Click("EditButton$_Button").Arrive("EditRolesPage.aspx?Roles=" + id).Type("Role", "E" + tag).Click("SaveButton$_Button");
+                Assert.Equal("E" + tag, Scalar("SELECT Role FROM Roles WHERE RolesID = @p0", id));
+            }
         }
 
         [Fact]
@@ -168,10 +183,12 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long id = NewRole(sites.NewUser(tag), "R" + tag);
-            var b = sites.Open("Roles/SelectEditRolesPage.aspx", true).Click("RolesPagination$_LastPage");
-            Assert.Equal("R" + tag, b.Fields["Role"]);
-            b.Click("RolesSaveButton", Set("Role", "B" + tag));
-            Assert.Equal("B" + tag, Scalar("SELECT Role FROM Roles WHERE RolesID = @p0", id));
+            using (var c = sites.Browse("Roles/SelectEditRolesPage.aspx").Click("RolesPagination$_LastPage").Done())
+            {
+                Assert.Equal("R" + tag, c.Value("Role"));
+                c.Type("Role", "B" + tag).Click("RolesSaveButton").Done();
+                Assert.Equal("B" + tag, Scalar("SELECT Role FROM Roles WHERE RolesID = @p0", id));
+            }
         }
 
         [Fact]

@@ -6,7 +6,7 @@ using static Tests.Jobs.Testing.Site;
 
 namespace Tests.Jobs.Testing
 {
-    /// <summary>The bug-summary jobs of issue 14, driven over HTTP as a user does them.</summary>
+    /// <summary>The bug-summary jobs of issue 14, driven as a user does them: the form saves and the delete in Chrome, the rest over HTTP.</summary>
     [Collection("sites")]
     public class BugJobs
     {
@@ -21,8 +21,9 @@ namespace Tests.Jobs.Testing
         public void Submit_SavesTheBugAsTheSignedInUser()
         {
             string tag = Tag();
-            long id = sites.NewBug(tag, 3, 2);
-            Assert.Equal("1|3|2", Scalar("SELECT userID || '|' || PriorityID || '|' || StatusID FROM BugsSummary WHERE BugId = @p0", id));
+            using (var c = sites.InChrome("BugsSummary/AddBugsSummaryPage.aspx"))
+                c.Type("Date1", "05/02/2026").Choose("PriorityID", "Low").Choose("StatusID", "Fixed").Type("Description", tag).Click("SaveButton$_Button");
+            Assert.Equal("1|3|2", Scalar("SELECT userID || '|' || PriorityID || '|' || StatusID FROM BugsSummary WHERE Description = @p0", tag));
         }
 
         [Fact]
@@ -66,7 +67,8 @@ namespace Tests.Jobs.Testing
         {
             string tag = Tag();
             long id = sites.NewBug(tag);
-            sites.Open("BugsSummary/EditBugsSummaryPage.aspx?BugsSummary=" + id).Link("SaveButton$_Button", Set("Description", tag + " edited", "StatusID", 2));
+            using (var c = sites.InChrome("BugsSummary/EditBugsSummaryPage.aspx?BugsSummary=" + id))
+                c.Type("Description", tag + " edited").Choose("StatusID", "Fixed").Click("SaveButton$_Button");
             Assert.Equal(2L, Scalar("SELECT StatusID FROM BugsSummary WHERE BugId = @p0 AND Description = @p1", id, tag + " edited"));
         }
 
@@ -82,11 +84,15 @@ namespace Tests.Jobs.Testing
         }
 
         [Fact]
-        public void Delete_RemovesTheBug()
+        public void Delete_AsksAndRemovesTheBug()
         {
             string tag = Tag();
             sites.NewBug(tag);
-            List(tag).Click("BugsSummaryRowDeleteButton");
+            using (var c = sites.InChrome("BugsSummary/ShowBugsSummaryTablePage.aspx"))
+            {
+                c.Type("BugsSummarySearchArea", tag).Click("BugsSummarySearchButton$_Button").Click("BugsSummaryRowDeleteButton_0");
+                Assert.Equal(new[] { "Are you sure you want to delete this record?" }, c.Dialogs);
+            }
             Assert.Equal(0L, Count(tag));
         }
 
@@ -95,8 +101,11 @@ namespace Tests.Jobs.Testing
         {
             string tag = Tag();
             long id = sites.NewBug(tag);
-            var b = sites.Open("BugsSummary/" + page + "BugsSummaryPage.aspx").Link("BugsSummarySearchButton$_Button", Set("BugsSummarySearchArea", tag));
-            Assert.Equal("", b.Click("BugsSummarySaveButton", Set("Description", tag + " saved")).Alert());
+            using (var c = sites.InChrome("BugsSummary/" + page + "BugsSummaryPage.aspx"))
+            {
+                c.Type("BugsSummarySearchArea", tag).Click("BugsSummarySearchButton$_Button").Type("Description", tag + " saved").Click("BugsSummarySaveButton");
+                Assert.Empty(c.Dialogs);
+            }
             Assert.Equal(id, Scalar("SELECT BugId FROM BugsSummary WHERE Description = @p0", tag + " saved"));
         }
 
@@ -150,13 +159,18 @@ namespace Tests.Jobs.Testing
         }
 
         [Fact]
-        public void LargeListSelector_FindsAValueAndHandsItToTheOpener()
+        public void LargeListSelector_PickFillsTheFieldItWasOpenedFor()
         {
             string tag = Tag();
             long id = sites.NewUser(tag);
-            var b = sites.Open("Shared/LargeListSelector.aspx?Table=Users&Field=UserID&DisplayField=LastName&Target=Assigned")
-                .Link("SearchButton$_Button", Set("SearchText", tag));
-            Assert.Matches("getElementById\\(&#39;Assigned&#39;\\); if \\(d\\) \\{ d.value = &#39;" + id + "&#39;; \\}[^>]*>" + tag + "<", b.Html);
+            using (var c = sites.InChrome("BugsSummary/AddBugsSummaryPage.aspx"))
+            {
+                using (var picker = c.Popup("AssignedFvLlsHyperLink"))
+                    picker.Type("SearchText", tag).Click("SearchButton$_Button").Click("ItemLink_0");
+                Assert.Contains("*" + tag, c.Options("Assigned"));
+                c.Type("Date1", "05/02/2026").Choose("PriorityID", "Low").Choose("StatusID", "Open").Type("Description", tag).Click("SaveButton$_Button");
+            }
+            Assert.Equal(id, Scalar("SELECT Assigned FROM BugsSummary WHERE Description = @p0", tag));
         }
 
         [Fact]
@@ -183,15 +197,25 @@ namespace Tests.Jobs.Testing
                 "\",\"columnName\":\"Description\",\"title\":\"Description\",\"persist\":false,\"popupWindowHeight\":200,\"popupWindowWidth\":300,\"popupWindowScrollBar\":true}"));
         }
 
-        [Theory, InlineData("BugsSummary/AddBugsSummaryPage.aspx", "Date1", "Date is required.", "BugsSummary", "Date"),
-            InlineData("PriorityLevel/AddPriorityLevelPage.aspx", "PriorityLevel", "Priority Level is required.", "PriorityLevel", "PriorityLevel")]
-        public void RequiredFieldLeftEmpty_IsRefusedAndReported(string page, string field, string message, string table, string column)
+        [Fact]
+        public void RequiredFieldLeftEmpty_IsRefusedAndReported()
         {
-            string empty = "SELECT COUNT(*) FROM " + table + " WHERE " + column + " IS NULL OR " + column + " = ''";
-            object before = Scalar(empty);
-            var b = sites.Open(page).Link("SaveButton$_Button", Set(field, "", "PriorityID", 1, "StatusID", 1));
-            Assert.Contains(message, b.Text());
-            Assert.Equal(before, Scalar(empty));
+            string tag = Tag();
+            var b = sites.Open("BugsSummary/AddBugsSummaryPage.aspx").Link("SaveButton$_Button", Set("Date1", "", "PriorityID", 1, "StatusID", 1, "Description", tag));
+            Assert.Contains("Date is required.", b.Text());
+            Assert.Equal(0L, Count(tag));
+        }
+
+        [Fact]
+        public void EmptyOrTooLongField_IsRefusedAndReportedInTheBrowser()
+        {
+            string tag = Tag(), tooLong = tag + new string('x', 20);
+            using (var c = sites.InChrome("PriorityLevel/AddPriorityLevelPage.aspx"))
+            {
+                Assert.Contains("Priority Level is required.", c.Type("PriorityLevel", "").Click("SaveButton$_Button").Text);
+                Assert.Contains("Priority Level is too long (at most 25 characters).", c.Type("PriorityLevel", tooLong).Click("SaveButton$_Button").Text);
+            }
+            Assert.Null(Scalar("SELECT PriorityID FROM PriorityLevel WHERE PriorityLevel = @p0", tooLong));
         }
 
         [Fact]

@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using Xunit;
 using static Tests.Jobs.Testing.Site;
 
 namespace Tests.Jobs.Testing
 {
-    /// <summary>The user, role, status and priority-level jobs of issue 15: each page kind, for each table, as a user drives it.</summary>
+    /// <summary>The user, role, status and priority-level jobs of issue 15: each page kind, for each table, as a user drives it
+    /// (the form saves in Chrome, the rest over HTTP).</summary>
     [Collection("sites")]
     public class RecordJobs
     {
@@ -28,8 +30,7 @@ namespace Tests.Jobs.Testing
             { "PriorityLevel", new Table { Key = "PriorityID", Mark = "PriorityLevel", Field = "PriorityLevel", Value = (s, t) => t,
                 New = (s, t) => Set("PriorityLevel", t) } },
             { "Users", new Table { Key = "UserID", Mark = "UserName", Field = "UserName1", Value = (s, t) => t,
-                New = (s, t) => Set("UserName1", t, "Password", t, "FirstName", "F", "LastName", t, "EmailAddress", t + "@test", "Role", "Administrator"),
-                Find = t => Set("UsersSearchArea", t, "UserNameFilter", t) } },
+                New = (s, t) => Set("UserName1", t, "Password", t, "FirstName", "F", "LastName", t, "EmailAddress", t + "@test", "Role", "Administrator") } },
             { "Roles", new Table { Key = "RoleID", Mark = "(SELECT LastName FROM Users u WHERE u.UserID = Roles.UserID)", Field = "UserId1",
                 Value = (s, t) => s.NewUser(t), New = (s, t) => Set("UserId1", s.NewUser(t), "Role", "Administrator"),
                 Find = t => Set("UserIDFilter", Scalar("SELECT UserID FROM Users WHERE LastName = @p0", t)) } },
@@ -56,7 +57,11 @@ namespace Tests.Jobs.Testing
         [Theory, InlineData("Status"), InlineData("PriorityLevel"), InlineData("Users"), InlineData("Roles")]
         public void Add_SavesTheRecord(string table)
         {
-            Assert.NotNull(Id(table, Add(table)));
+            string tag = Tag();
+            var form = tables[table].New(sites, tag);
+            using (var c = sites.InChrome(table + "/Add" + table + "Page.aspx"))
+                c.Fill(form).Click("SaveButton$_Button");
+            Assert.NotNull(Id(table, tag));
         }
 
         [Theory, InlineData("Status"), InlineData("PriorityLevel"), InlineData("Users"), InlineData("Roles")]
@@ -64,6 +69,18 @@ namespace Tests.Jobs.Testing
         {
             string tag = Add(table);
             Assert.Contains(tag, Find(table, "Show" + table + "TablePage", tag).Text());
+        }
+
+        [Fact]
+        public void List_FilterChoiceNarrowsTheListAtOnce()
+        {
+            string tag = Add("PriorityLevel");
+            using (var c = sites.InChrome("PriorityLevel/ShowPriorityLevelTablePage.aspx"))
+            {
+                c.Choose("PriorityLevelFilter", tag);
+                Task.Run(() => c.Page.WaitForFunctionAsync("() => !Sys.WebForms.PageRequestManager.getInstance().get_isInAsyncPostBack()")).Wait();
+                Assert.Matches("Items: 1\\s[\\s\\S]*" + tag, c.Text);
+            }
         }
 
         [Theory, InlineData("Status"), InlineData("PriorityLevel"), InlineData("Users"), InlineData("Roles")]
@@ -90,15 +107,24 @@ namespace Tests.Jobs.Testing
             Assert.Equal("Open", Scalar("SELECT Status FROM Status WHERE StatusID = 1"));
         }
 
-        /// <summary>Edits a new record on one of the edit pages (how = Edit, Grid, SearchEdit, SelectEdit) and checks the change is saved.</summary>
+        /// <summary>Edits a new record in Chrome on one of the edit pages (how = Edit, Grid, SearchEdit, SelectEdit), finding it first
+        /// as a user does on the pages with a search, and checks the change is saved.</summary>
         void Edits(string table, string how)
         {
             var t = tables[table];
             string tag = Add(table), changed = Tag();
             object id = Id(table, tag), value = t.Value(sites, changed);
-            if (how == "Edit") sites.Open(table + "/Edit" + table + "Page.aspx?" + table + "=" + id).Link("SaveButton$_Button", Set(t.Field, value));
-            else if (how == "Grid") Find(table, "Edit" + table + "TablePage", tag).Click(table + "SaveButton", Set(table + "TableControlRepeater$ctl00$" + t.Field, value));
-            else Assert.Equal("", Find(table, how + table + "Page", tag).Click(table + "SaveButton", Set(t.Field, value)).Alert());
+            string page = how == "Edit" ? "Edit" + table + "Page.aspx?" + table + "=" + id : how == "Grid" ? "Edit" + table + "TablePage.aspx" : how + table + "Page.aspx";
+            using (var c = sites.InChrome(table + "/" + page))
+            {
+                if (how == "Edit") c.Fill(Set(t.Field, value)).Click("SaveButton$_Button");
+                else
+                {
+                    c.Fill(t.Find == null ? Set(table + "SearchArea", tag) : t.Find(tag)).Click(table + "SearchButton$_Button");
+                    c.Fill(Set(how == "Grid" ? table + "TableControlRepeater$ctl00$" + t.Field + "_0" : t.Field, value)).Click(table + "SaveButton");
+                }
+                Assert.Empty(c.Dialogs);
+            }
             Assert.Equal(id, Id(table, changed));
         }
 

@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 
 namespace Tests.Jobs.Testing
 {
@@ -35,6 +36,25 @@ namespace Tests.Jobs.Testing
             var b = sites.NewBrowser();
             if (user != "") b.SignIn(user, user);
             return b.Get("testing/" + page);
+        }
+
+        /// <summary>A new Chrome window signed in as admin by typing on the sign-in page, then on the testing page <paramref name="page"/>.</summary>
+        public static Chrome InChrome(this Sites sites, string page)
+        {
+            var c = Chrome.Open(sites, "testing/Security/SignIn.aspx");
+            c.Type("_UserName", "admin").Type("_Password", "admin").Click("OKButton$_Button");
+            return c.Go("testing/" + page);
+        }
+
+        /// <summary>Types each value into its text box, or chooses it (by text or value) in its list.</summary>
+        public static Chrome Fill(this Chrome c, IDictionary<string, string> set)
+        {
+            foreach (var kv in set)
+            {
+                var tag = Task.Run(() => c.Page.EvaluateFunctionAsync<string>("s => document.querySelector(s).tagName", Chrome.Selector(kv.Key))).Result;
+                if (tag == "SELECT") c.Choose(kv.Key, kv.Value); else c.Type(kv.Key, kv.Value);
+            }
+            return c;
         }
 
         public static Browser SignIn(this Browser b, string user, string password, bool remember = false)

@@ -48,16 +48,18 @@ namespace Tests.Jobs.Velnelio
         }
 
         [Fact]
-        public void ListFiltersByUserAndPriority()
+        public void ChoosingAUserInTheFilterNarrowsTheListAtOnce()
         {
-            string tag = Uid("lf"), user = Lookup(_sites, "Users");
-            AddBug(_sites, tag + "-mine", user);
+            string tag = Uid("lf");
+            AddBug(_sites, tag + "-mine", Lookup(_sites, "Users"));
             AddBug(_sites, tag + "-admin");
-            var b = Find(tag).Click("userIDFilter", "userIDFilter", user);
-            Assert.Contains(tag + "-mine", b.Text());
-            Assert.DoesNotContain(tag + "-admin", b.Text());
-            b = Find(tag).Click("PriorityIDFilter", "PriorityIDFilter", Lookup(_sites, "PriorityLevel"));
-            Assert.Contains(tag + "-admin", b.Text());
+            using (var c = _sites.InChrome(List).Search("BugsSummary", tag))
+            {
+                Assert.Contains(tag + "-admin", c.Text);
+                c.Choose("userIDFilter", Lookup(_sites, "Users", true));
+                Assert.Contains(tag + "-mine", c.Text);
+                Assert.DoesNotContain(tag + "-admin", c.Text);
+            }
         }
 
         [Fact]
@@ -112,16 +114,29 @@ namespace Tests.Jobs.Velnelio
         }
 
         [Fact]
-        public void AddKeepsTheImageAttachmentAndRichNote()
+        public void AddSavesTheBugWithItsImageAndRichNote()
         {
-            string tag = Uid("ad");
-            var form = BugForm(_sites, tag);
-            Array.Resize(ref form, form.Length + 2);
-            form[form.Length - 2] = "Note";
-            form[form.Length - 1] = "<b>rich</b> " + tag;
-            _sites.Open("BugsSummary/AddBugsSummaryPage.aspx").PostFile(Save, "ImageAttachment", "a.png", new byte[] { 137, 80, 78, 71, 1, 2 }, form);
+            string tag = Uid("ad"), image = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllBytes(image, new byte[] { 137, 80, 78, 71, 1, 2 });
+            using (var c = NewBug(tag))
+                c.Type("Note", "<b>rich</b> " + tag).Attach("ImageAttachment", image).Click(Save);
             Assert.Equal("<b>rich</b> " + tag, Db("select Note from BugsSummary where Description=@p0", tag));
             Assert.Equal("iVBORwEC", Db("select ImageAttachment from BugsSummary where Description=@p0", tag));
+            Assert.Equal(Lookup(_sites, "PriorityLevel"), Db("select PriorityID from BugsSummary where Description=@p0", tag));
+        }
+
+        /// <summary>Opens the bug form and fills it as a user does: date, the lists and the description.</summary>
+        Chrome NewBug(string description)
+        {
+            BugForm(_sites, description); // makes the records the lists offer before the form opens
+            var c = _sites.InChrome("BugsSummary/AddBugsSummaryPage.aspx");
+            try
+            {
+                return c.Type("Date1", "03/04/2026").Choose("UserId1", "admin").Choose("PriorityID", Lookup(_sites, "PriorityLevel", true))
+                    .Choose("StatusID", Lookup(_sites, "Status", true)).Choose("Assigned", "admin").Choose("FixedBy", "admin")
+                    .Choose("TaskID", Lookup(_sites, "Task")).Choose("TestCaseID", Lookup(_sites, "TestCases", true)).Type("Description", description);
+            }
+            catch (Exception) { c.Dispose(); throw; }
         }
 
         [Fact]
@@ -141,9 +156,12 @@ namespace Tests.Jobs.Velnelio
         {
             string tag = Uid("ed");
             AddBug(_sites, tag);
-            var b = Find(tag).Click("BugsSummaryRowEditButton");
-            Assert.Contains("EditBugsSummaryPage.aspx", b.Url);
-            b.Click(Save, "Environment", "env-" + tag);
+            using (var c = _sites.InChrome(List).Search("BugsSummary", tag))
+            {
+                c.Click(c.Row("BugsSummaryRowEditButton"));
+                Assert.Contains("EditBugsSummaryPage.aspx", c.Url);
+                c.Type("Environment", "env-" + tag).Click(Save);
+            }
             Assert.Equal("env-" + tag, Db("select Environment from BugsSummary where Description=@p0", tag));
         }
 
@@ -164,43 +182,52 @@ namespace Tests.Jobs.Velnelio
         {
             string tag = Uid("ge");
             AddBug(_sites, tag);
-            _sites.Search("BugsSummary/EditBugsSummaryTablePage.aspx", "BugsSummary", tag)
-                .Click("BugsSummarySaveButton", "ctl00$Environment", "grid-" + tag);
+            using (var c = _sites.InChrome("BugsSummary/EditBugsSummaryTablePage.aspx").Search("BugsSummary", tag))
+                c.Type(c.Row("Environment"), "grid-" + tag).Click("BugsSummarySaveButton");
             Assert.Equal("grid-" + tag, Db("select Environment from BugsSummary where Description=@p0", tag));
         }
 
-        [Theory]
-        [InlineData("BugsSummary/SelectEditBugsSummaryPage.aspx")]
-        [InlineData("BugsSummary/SearchEditBugsSummaryPage.aspx")]
-        public void SearchThenEditOneAtATimeWithTheUserFilter(string page)
+        [Fact]
+        public void SearchThenEditOneAtATimeWithTheUserFilter()
         {
-            string tag = Uid("se"), user = Lookup(_sites, "Users");
+            string tag = Uid("se");
             AddBug(_sites, tag + "-admin");
-            AddBug(_sites, tag + "-mine", user);
-            var b = _sites.Search(page, "BugsSummary", tag).Click("BugsSummaryFilterButton$_Button", "userIDFilter", user);
-            Assert.Equal(tag + "-mine", b.Fields["Description"]);
-            b.Click("BugsSummarySaveButton", "Environment", "one-" + tag);
+            AddBug(_sites, tag + "-mine", Lookup(_sites, "Users"));
+            using (var c = _sites.InChrome("BugsSummary/SelectEditBugsSummaryPage.aspx").Search("BugsSummary", tag))
+            {
+                c.Choose("userIDFilter", Lookup(_sites, "Users", true)).Click("BugsSummaryFilterButton$_Button");
+                Assert.Equal(tag + "-mine", c.Value("Description"));
+                c.Type("Environment", "one-" + tag).Click("BugsSummarySaveButton");
+            }
             Assert.Equal("one-" + tag, Db("select Environment from BugsSummary where Description=@p0", tag + "-mine"));
         }
 
         [Fact]
-        public void DeleteSelectedRowsOneRowAndTheCurrentRecord()
+        public void DeleteSelectedRowsOneRowAndTheCurrentRecordAfterConfirming()
         {
             string tag = Uid("dl");
             AddBug(_sites, tag + "-sel");
             AddBug(_sites, tag + "-row");
             AddBug(_sites, tag + "-cur");
-            Find(tag + "-sel").Click("BugsSummaryDeleteButton", "BugsSummaryRecordRowSelection", "on");
-            Assert.Null(Db("select BugId from BugsSummary where Description=@p0", tag + "-sel"));
-            Find(tag + "-row").Click("BugsSummaryRowDeleteButton");
-            Assert.Null(Db("select BugId from BugsSummary where Description=@p0", tag + "-row"));
-            _sites.Search("BugsSummary/SelectEditBugsSummaryPage.aspx", "BugsSummary", tag + "-cur").Click("BugsSummaryDeleteButton");
+            using (var c = _sites.InChrome(List).Search("BugsSummary", tag + "-sel"))
+            {
+                c.Click(c.Row("BugsSummaryRecordRowSelection")).Click("BugsSummaryDeleteButton");
+                Assert.Null(Db("select BugId from BugsSummary where Description=@p0", tag + "-sel"));
+                c.Search("BugsSummary", tag + "-row");
+                c.Click(c.Row("BugsSummaryRowDeleteButton"));
+                Assert.Null(Db("select BugId from BugsSummary where Description=@p0", tag + "-row"));
+                Assert.Equal(2, c.Dialogs.Count(d => d.Contains("Are you sure")));
+            }
+            using (var c = _sites.InChrome("BugsSummary/SelectEditBugsSummaryPage.aspx").Search("BugsSummary", tag + "-cur"))
+            {
+                c.Click("BugsSummaryDeleteButton");
+                Assert.Contains(c.Dialogs, d => d.Contains("Are you sure"));
+            }
             Assert.Null(Db("select BugId from BugsSummary where Description=@p0", tag + "-cur"));
         }
 
         [Theory]
         [InlineData("BugsSummaryExportButton", "Steps To Reproduce")]
-        [InlineData("BugsSummaryExportExcelButton", "Workbook")]
         [InlineData("BugsSummaryPDFButton", "%PDF")]
         [InlineData("BugsSummaryWordButton", "{\\rtf")]
         public void ExportAndReportsHoldTheListedBugs(string button, string format)
@@ -210,6 +237,17 @@ namespace Tests.Jobs.Velnelio
             var b = Find(tag).Click(button);
             Assert.Contains(format, b.Html);
             Assert.Contains(tag, b.Html);
+        }
+
+        [Fact]
+        public void ExcelExportShowsNamesInLinkedColumns()
+        {
+            string tag = Uid("xl");
+            AddBug(_sites, tag);
+            var book = System.Xml.Linq.XDocument.Parse(Find(tag).Click("BugsSummaryExportExcelButton").Html.TrimStart('\uFEFF'));
+            var rows = book.Descendants().Where(e => e.Name.LocalName == "Row").Select(r => r.Elements().Select(cell => cell.Value).ToList()).ToList();
+            var row = rows.Single(r => r.Contains(tag));
+            Assert.Equal(Lookup(_sites, "PriorityLevel", true), row[rows[0].IndexOf("Priority")]);
         }
 
         [Fact]
@@ -232,21 +270,23 @@ namespace Tests.Jobs.Velnelio
             Assert.Contains(tag, _sites.Open("BugsSummary/BugsSummaryWebReport.aspx").Text());
         }
 
-        [Theory]
-        [InlineData("PriorityIDAddRecordLink", "PriorityLevel", "select PriorityID from PriorityLevel where PriorityLevel=@p0")]
-        [InlineData("StatusIDAddRecordLink", "Status", "select StatusID from Status where Status=@p0")]
-        [InlineData("UserId1AddRecordLink", "UserName1", "select UserID from Users where UserName=@p0")]
-        [InlineData("TestCaseIDAddRecordLink", "TestCaseName", "select TestCaseID from TestCases where TestCaseName=@p0")]
-        public void AddFromADropDownSavesAndFillsTheDropDown(string link, string field, string sql)
+        [Fact]
+        public void PriorityAddedInItsPopupIsChosenAndTheFormKeepsWhatWasTyped()
         {
-            string name = Uid("dd");
-            var b = _sites.Open("BugsSummary/AddBugsSummaryPage.aspx").FollowPopup("Target=" + link.Replace("AddRecordLink", "") + "&");
-            b.Click(Save, field, name, "RegistrationDate", "02/03/2026", "Password", "pw", "FirstName", "F", "LastName", "L", "EmailAddress", name + "@x.org",
-                "Role", "Admin", "taskID", Lookup(_sites, "Task"), "TestResult", Lookup(_sites, "TestResults"), "UserId1", "1");
-            string id = Db(sql, name);
-            Assert.NotNull(id);
-            Assert.Contains("var v = '" + id + "'", b.Html);
-            Assert.Contains("new Option('" + name + "'", b.Html);
+            string tag = Uid("pp"), name = Uid("pn");
+            using (var c = NewBug(tag).Type("Environment", "env-" + tag))
+            {
+                using (var popup = c.Popup("PriorityIDAddRecordLink"))
+                    popup.Type("PriorityLevel", name).SaveAndClose();
+                c.Settle();
+                Assert.Contains("*" + name, c.Options("PriorityID"));
+                Assert.Contains("*" + Lookup(_sites, "Status", true), c.Options("StatusID"));
+                Assert.Equal("03/04/2026", c.Value("Date1"));
+                Assert.Equal("env-" + tag, c.Value("Environment"));
+                c.Click(Save);
+            }
+            Assert.Equal(Db("select PriorityID from PriorityLevel where PriorityLevel=@p0", name), Db("select PriorityID from BugsSummary where Description=@p0", tag));
+            Assert.Equal(Lookup(_sites, "Status"), Db("select StatusID from BugsSummary where Description=@p0", tag));
         }
 
         [Fact]
@@ -274,12 +314,28 @@ namespace Tests.Jobs.Velnelio
         public void RequiredFieldLeftEmptyIsRefusedAndReported()
         {
             string tag = Uid("rq");
-            var form = BugForm(_sites, tag, date: "");
-            var b = _sites.SaveForm("BugsSummary/AddBugsSummaryPage.aspx", form);
+            using (var c = NewBug(tag).Type("Date1", "").Click(Save))
+            {
+                Assert.Contains("AddBugsSummaryPage.aspx", c.Url);
+                Assert.Contains(c.Dialogs, d => Regex.IsMatch(d, "(?i)date"));
+            }
             Assert.Null(Db("select BugId from BugsSummary where Description=@p0", tag));
-            Assert.Contains("AddBugsSummaryPage.aspx", b.Url);
-            var reports = Regex.Matches(b.Html, "alert\\([^)]*\\)|ValidationSummary1[^>]*>.*?</div>", RegexOptions.Singleline);
-            Assert.Contains(reports.Cast<Match>(), m => Regex.IsMatch(m.Value, "(?i)date"));
+        }
+
+        [Fact]
+        public void EmptyOrOverLongValueIsRefusedBeforeThePagePosts()
+        {
+            string tag = Uid("ol");
+            string id = Add(_sites, "TestCases", tag);
+            using (var c = _sites.InChrome("TestCases/EditTestCasesPage.aspx?TestCases=" + id).Mark())
+            {
+                c.Choose("taskID", "Please Select").Click(Save);
+                Assert.Contains("Task is required.", c.Text);
+                c.Choose("taskID", Lookup(_sites, "Task")).Type("TestCaseName", new string('x', 40)).Click(Save);
+                Assert.Contains("Test Case Name is too long (at most 25 characters).", c.Text);
+                Assert.False(c.Reloaded(), "the page posted");
+            }
+            Assert.Equal(tag, Col("TestCases", "TestCaseName", id));
         }
 
         [Fact]

@@ -170,6 +170,51 @@ namespace Tests.Jobs.Velnelio
             return sites.PageMethod("velnelio/" + page + "/" + method, json);
         }
 
+        /// <summary>A new user's Chromium window on a velnelio page.</summary>
+        public static Chrome InChrome(this Sites sites, string page) { return Chrome.Open(sites, "velnelio/" + page); }
+
+        /// <summary>Types text into the list's search box and clicks Search.</summary>
+        public static Chrome Search(this Chrome c, string table, string text)
+        {
+            return c.Type(table + "SearchArea", text).Click(table + "SearchButton$_Button");
+        }
+
+        /// <summary>The client id of the first control whose name ends with "$" + id: Mono gives the controls of a
+        /// list's rows ids ending in "_0" as well, which <see cref="Chrome.Selector"/> does not match.</summary>
+        public static string Row(this Chrome c, string id)
+        {
+            return c.Page.EvaluateFunctionAsync<string>("n => { const e = document.querySelector(\"[name$='$\" + n + \"']\"); return e ? e.id : n; }", id).GetAwaiter().GetResult();
+        }
+
+        /// <summary>Clicks Save in an "Add" popup and waits until the popup has closed itself (its script posts the
+        /// opener back first); closing it from here while it closes itself can hang the browser connection.</summary>
+        public static void SaveAndClose(this Chrome popup)
+        {
+            popup.Click(Save);
+            var until = DateTime.UtcNow.AddSeconds(60);
+            while (!popup.Page.IsClosed && DateTime.UtcNow < until) System.Threading.Thread.Sleep(100);
+            Assert.True(popup.Page.IsClosed, "the popup did not close: " + string.Join(" | ", popup.Dialogs));
+        }
+
+        /// <summary>Marks the page loaded now; <see cref="Reloaded"/> then tells whether another page (a post) replaced it.</summary>
+        public static Chrome Mark(this Chrome c)
+        {
+            c.Page.EvaluateExpressionAsync("window.unposted = true").GetAwaiter().GetResult();
+            return c;
+        }
+
+        public static bool Reloaded(this Chrome c)
+        {
+            return !c.Page.EvaluateExpressionAsync<bool>("window.unposted === true").GetAwaiter().GetResult();
+        }
+
+        /// <summary>Chooses a file for a file input, as a user does in the file dialog.</summary>
+        public static Chrome Attach(this Chrome c, string id, string path)
+        {
+            c.Page.QuerySelectorAsync(Chrome.Selector(id)).GetAwaiter().GetResult().UploadFileAsync(path).GetAwaiter().GetResult();
+            return c;
+        }
+
         /// <summary>Posts the form as multipart/form-data with a file, as a browser does for a file input.</summary>
         public static Browser PostFile(this Browser b, string target, string fileField, string fileName, byte[] data, params string[] pairs)
         {

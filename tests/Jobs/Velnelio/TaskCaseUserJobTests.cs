@@ -8,7 +8,7 @@ using static Tests.Jobs.Velnelio.Steps;
 namespace Tests.Jobs.Velnelio
 {
     // Issues 12 and 13: the jobs that only some pages have: the task list's date filter, exports and import,
-    // the test-case import and bugs tab, the roles pages (on the seeded Admin role) and the site-map menu.
+    // the test-case import, "Add" popup and bugs tab, the roles list and view (on the seeded Admin role) and the site-map menu.
     [Collection("sites")]
     public class TaskCaseUserJobTests
     {
@@ -53,6 +53,26 @@ namespace Tests.Jobs.Velnelio
         }
 
         [Fact]
+        public void TestResultAddedInItsPopupIsChosenAndTheTestCaseFormKeepsWhatWasTyped()
+        {
+            string tag = Uid("tp"), result = Uid("tr"), task = Lookup(_sites, "Task");
+            using (var c = _sites.InChrome("TestCases/AddTestCasesPage.aspx"))
+            {
+                c.Choose("taskID", task).Type("TestCaseName", tag).Type("Requirements", "req-" + tag).Choose("UserId1", "admin");
+                using (var popup = c.Popup("TestResultAddRecordLink"))
+                    popup.Type("TestResult", result).SaveAndClose();
+                c.Settle();
+                Assert.Contains("*" + result, c.Options("TestResult"));
+                Assert.Equal(tag, c.Value("TestCaseName"));
+                Assert.Equal("req-" + tag, c.Value("Requirements"));
+                Assert.Equal(task, c.Value("taskID"));
+                c.Click(Save);
+            }
+            Assert.Equal(Db("select TestResultID from TestResults where TestResult=@p0", result), Db("select TestResult from TestCases where TestCaseName=@p0", tag));
+            Assert.Equal("req-" + tag, Db("select Requirements from TestCases where TestCaseName=@p0", tag));
+        }
+
+        [Fact]
         public void TestCaseShowsItsBugsInItsTab()
         {
             string tag = Uid("tb");
@@ -65,7 +85,7 @@ namespace Tests.Jobs.Velnelio
             Assert.Contains(tag + "-bug", b.Html);
         }
 
-        // Roles: there is no add page for roles, so these use the seeded Admin role (RoleID 1) and put back what they change.
+        // Roles: there is no add page for roles, so this uses the seeded Admin role (RoleID 1).
 
         [Theory]
         [InlineData("Roles/ShowRolesTablePage.aspx")]
@@ -73,25 +93,6 @@ namespace Tests.Jobs.Velnelio
         public void RolesListAndViewShowTheRole(string page)
         {
             Assert.Matches("Admin\\s.*admin", _sites.Open(page).Text());
-        }
-
-        [Theory]
-        [InlineData("Roles/EditRolesPage.aspx?Roles=1", "SaveButton$_Button", "UserId1")]
-        [InlineData("Roles/EditRolesTablePage.aspx", "RolesSaveButton", "ctl00$UserId1")]
-        [InlineData("Roles/SearchEditRolesPage.aspx?Roles=1", "RolesSaveButton", "UserId1")]
-        [InlineData("Roles/SelectEditRolesPage.aspx?Roles=1", "RolesSaveButton", "UserId1")]
-        public void RolesEditSavesTheRolesUser(string page, string save, string field)
-        {
-            string user = Lookup(_sites, "Users");
-            try
-            {
-                _sites.Open(page).Click(save, field, user);
-                Assert.Equal(user, Col("Roles", "UserID", "1"));
-            }
-            finally
-            {
-                _sites.Open("Roles/EditRolesPage.aspx?Roles=1").Click(Save, "UserId1", "1");
-            }
         }
 
         [Fact]

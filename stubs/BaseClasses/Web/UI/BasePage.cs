@@ -165,7 +165,10 @@ namespace BaseClasses.Web.UI
                 this.Response.Redirect(signInUrl + (signInUrl.IndexOf('?') < 0 ? "?" : "&") + "ReturnUrl=" + HttpUtility.UrlEncode(this.Request.RawUrl), true);
                 return;
             }
-            throw new HttpException(403, "You are not authorized to view this page.");
+            this.Response.Clear();
+            this.Response.StatusCode = 403;
+            this.Response.Write("You are not authorized to view this page.");
+            this.Response.End();
         }
 
         private static BasePageSettings FindPageSettings(Control ctl)
@@ -423,6 +426,21 @@ namespace BaseClasses.Web.UI
                 " if (parts.length >= order.length && date.getFullYear() == y && date.getMonth() == v.m - 1 && date.getDate() == v.d) return true;" +
                 " alert(\"'\" + text + \"' is not a date (\" + format + \").\"); return false; }\n";
             this.ClientScript.RegisterClientScriptBlock(typeof(BasePage), "BasePageScript", script, true);
+            // Mono's page script: a validating image button posts back from its click and then submits the form as well
+            // (past a failed check, or aborting its own partial post-back), so the form's own submit is dropped in the
+            // moment after a post-back or a failed check; a script that a partial post-back loads and that does not
+            // report itself loaded is taken as loaded.
+            const string startup =
+                "(function () { var posted = false, invalid = false;\n" +
+                " function reset() { setTimeout(function () { posted = invalid = false; }, 0); }\n" +
+                " document.addEventListener('click', function () { var v = window.Page_ClientValidate, p = window.__doPostBack;\n" +
+                "  if (v && !v.kept) { window.Page_ClientValidate = function () { var r = v.apply(this, arguments); if (!r) { invalid = true; reset(); } return r; }; window.Page_ClientValidate.kept = true; }\n" +
+                "  if (p && !p.kept) { window.__doPostBack = function () { posted = true; reset(); return p.apply(this, arguments); }; window.__doPostBack.kept = true; } }, true);\n" +
+                " document.addEventListener('submit', function (e) { if (posted || invalid) { e.preventDefault(); e.stopPropagation(); } }, true);\n" +
+                " if (window.Sys && Sys._ScriptLoader) { var h = Sys._ScriptLoader.prototype._scriptLoadedHandler;\n" +
+                "  Sys._ScriptLoader.prototype._scriptLoadedHandler = function (element, loaded) { if (!this._currentTask) return;" +
+                " if (loaded && !this._currentTask._notified) this._currentTask._notified = 1; h.call(this, element, loaded); }; } })();\n";
+            this.ClientScript.RegisterStartupScript(typeof(BasePage), "BasePageStartup", startup, true);
         }
 
         #endregion

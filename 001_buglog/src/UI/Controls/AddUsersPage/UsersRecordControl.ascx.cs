@@ -13,7 +13,6 @@ namespace buglog.UI.Controls.AddUsersPage
 
   using buglog.Business;
   using buglog.Data;
-  using BaseClasses.Data.SqlProvider;
 
   #endregion
 

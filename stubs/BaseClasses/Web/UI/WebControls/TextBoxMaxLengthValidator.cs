@@ -34,19 +34,31 @@ namespace BaseClasses.Web.UI.WebControls
         protected override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
-            if (this.RenderUplevel)
-                this.Page.ClientScript.RegisterClientScriptBlock(typeof(TextBoxMaxLengthValidator), "IsValid",
-                    "function TextBoxMaxLengthValidatorIsValid(val, args) { var max = parseInt(val.maxlength, 10); args.IsValid = !(max > 0) || args.Value.length <= max; }", true);
+            if (!this.RenderUplevel) return;
+            const string script = "function TextBoxMaxLengthValidatorIsValid(val, args) { var max = parseInt(val.maxlength, 10); args.IsValid = !(max > 0) || args.Value.length <= max; }";
+            if (ScriptManager.GetCurrent(this.Page) != null)
+                ScriptManager.RegisterClientScriptBlock(this, typeof(TextBoxMaxLengthValidator), "IsValid", script, true);
+            else
+                this.Page.ClientScript.RegisterClientScriptBlock(typeof(TextBoxMaxLengthValidator), "IsValid", script, true);
         }
 
-        // The page's validation script runs its custom-validator check, which calls the function above.
+        // The page's validation script runs its custom-validator check, which calls the function above
+        // (through the ScriptManager, where there is one, so that an UpdatePanel's partial post-back keeps it).
         protected override void AddAttributesToRender(HtmlTextWriter writer)
         {
             base.AddAttributesToRender(writer);
             if (!this.RenderUplevel) return;
-            this.Page.ClientScript.RegisterExpandoAttribute(this.ClientID, "evaluationfunction", "CustomValidatorEvaluateIsValid");
-            this.Page.ClientScript.RegisterExpandoAttribute(this.ClientID, "clientvalidationfunction", "TextBoxMaxLengthValidatorIsValid");
-            this.Page.ClientScript.RegisterExpandoAttribute(this.ClientID, "maxlength", this.Limit().ToString(CultureInfo.InvariantCulture));
+            this.Expando("evaluationfunction", "CustomValidatorEvaluateIsValid");
+            this.Expando("clientvalidationfunction", "TextBoxMaxLengthValidatorIsValid");
+            this.Expando("maxlength", this.Limit().ToString(CultureInfo.InvariantCulture));
+        }
+
+        void Expando(string name, string value)
+        {
+            if (ScriptManager.GetCurrent(this.Page) != null)
+                ScriptManager.RegisterExpandoAttribute(this, this.ClientID, name, value, false);
+            else
+                this.Page.ClientScript.RegisterExpandoAttribute(this.ClientID, name, value);
         }
     }
 }

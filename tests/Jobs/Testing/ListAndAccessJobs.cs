@@ -1,0 +1,56 @@
+using System;
+using System.Net;
+using System.Text.RegularExpressions;
+using Xunit;
+using static Tests.Jobs.Testing.Site;
+
+namespace Tests.Jobs.Testing
+{
+    /// <summary>The jobs of issue 21: Status import of its own export, partial-text select-edit search, the refusal page, the header greeting.</summary>
+    [Collection("sites")]
+    public class ListAndAccessJobs
+    {
+        readonly Sites sites;
+        public ListAndAccessJobs(Sites sites) { this.sites = sites; }
+
+        [Fact]
+        public void StatusImport_TakesBackTheStatusExport()
+        {
+            string tag = Tag();
+            sites.Open("Status/AddStatusPage.aspx").Link("SaveButton$_Button", Set("StatusID", new Random().Next(1000, int.MaxValue), "Status", tag));
+            var b = sites.Open("Status/ShowStatusTablePage.aspx").Link("StatusSearchButton$_Button", Set("StatusSearchArea", tag));
+            var csv = b.Download("StatusExportButton").Content.ReadAsByteArrayAsync().Result;
+            b.Click("StatusImportButton");
+            b.Get("testing/" + Regex.Match(b.Html, "window.open\\('\\.\\./([^']*)'").Groups[1].Value);
+            b.Upload(Set(), "InputFile", csv, "ImportButton$_Button");
+            Assert.Equal(2L, Scalar("SELECT COUNT(*) FROM Status WHERE Status = @p0", tag));
+        }
+
+        [Fact]
+        public void SelectEditSearch_FindsPartOfTheDescription()
+        {
+            string tag = Tag();
+            sites.NewBug("before " + tag + " after");
+            var b = sites.Open("BugsSummary/SelectEditBugsSummaryPage.aspx").Link("BugsSummarySearchButton$_Button", Set("BugsSummarySearchArea", tag));
+            Assert.Equal("before " + tag + " after", b.Fields[b.Resolve("Description")]);
+        }
+
+        [Fact]
+        public void PageNeedsARole_Answers403WithTheMessage()
+        {
+            string tag = Tag();
+            sites.NewUser(tag);
+            var b = sites.Open("Users/ShowUsersTablePage.aspx", tag);
+            Assert.Equal(HttpStatusCode.Forbidden, b.Status);
+            Assert.Equal("You are not authorized to view this page.", b.Html.Trim());
+        }
+
+        [Fact]
+        public void Header_GreetsTheSignedInUserByName()
+        {
+            string tag = Tag();
+            sites.NewUser(tag);
+            Assert.Contains("Hello, " + tag + " |", sites.Open("BugsSummary/ShowBugsSummaryTablePage.aspx", tag).Text());
+        }
+    }
+}
