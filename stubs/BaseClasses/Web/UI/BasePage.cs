@@ -439,7 +439,8 @@ namespace BaseClasses.Web.UI
                 " document.addEventListener('submit', function (e) { if (posted || invalid) { e.preventDefault(); e.stopPropagation(); } }, true);\n" +
                 " if (window.Sys && Sys._ScriptLoader) { var h = Sys._ScriptLoader.prototype._scriptLoadedHandler;\n" +
                 "  Sys._ScriptLoader.prototype._scriptLoadedHandler = function (element, loaded) { if (!this._currentTask) return;" +
-                " if (loaded && !this._currentTask._notified) this._currentTask._notified = 1; h.call(this, element, loaded); }; } })();\n";
+                " if (loaded && !this._currentTask._notified) this._currentTask._notified = 1; h.call(this, element, loaded); };\n" +
+                "  var l = Sys._ScriptLoader.getInstance(); l._scriptLoadedDelegate = Function.createDelegate(l, Sys._ScriptLoader.prototype._scriptLoadedHandler); } })();\n";
             this.ClientScript.RegisterStartupScript(typeof(BasePage), "BasePageStartup", startup, true);
         }
 
