@@ -13,7 +13,8 @@ namespace Tests.Jobs
     /// it types, chooses and clicks as a user does, runs the pages' script, answers each alert and confirm with OK and keeps
     /// the page's script errors, which <see cref="Dispose"/> fails on. Each <see cref="Open"/> is a new browser context, so
     /// its own cookies and session. Controls are named by their id as the code gives it ("SaveButton$_Button",
-    /// "UserName1"): the element whose client id is that, or ends with "_" and that ('$' read as '_').
+    /// "UserName1"): the element whose client id is that, or ends with "_" and that ('$' read as '_'), or, in a repeated
+    /// row (Mono ends those ids with the row's index), whose name ends with "$" and that, or whose id ends with "_" and that and "_0".
     /// </summary>
     public sealed class Chrome : IDisposable
     {
@@ -43,11 +44,13 @@ namespace Tests.Jobs
             Page.Request += (s, e) => { if (e.Request.IsNavigationRequest && e.Request.Frame == Page.MainFrame) Interlocked.Increment(ref _navigations); };
         }
 
-        /// <summary>A new user's window on <paramref name="url"/> (relative to the sites' base, e.g. "buglog/Users/AddUsersPage.aspx").</summary>
-        public static Chrome Open(Sites sites, string url)
+        /// <summary>A new user's window on <paramref name="url"/> (relative to the sites' base, e.g. "buglog/Users/AddUsersPage.aspx"),
+        /// first signed in as the seeded admin, typed into <paramref name="signIn"/>, when given.</summary>
+        public static Chrome Open(Sites sites, string url, SignInForm signIn = null)
         {
             var context = Run(() => Browser().CreateBrowserContextAsync());
             var chrome = new Chrome(sites.BaseUrl, context, Run(() => context.NewPageAsync()), true);
+            if (signIn != null) chrome.Go(signIn.Url).Type(signIn.UserName, "admin").Type(signIn.Password, "admin").Click(signIn.Button);
             return url == null ? chrome : chrome.Go(url);
         }
 
@@ -91,11 +94,12 @@ namespace Tests.Jobs
         public string Text { get { return Run(() => Page.EvaluateExpressionAsync<string>("document.body.innerText")); } }
         public string Html { get { return Run(() => Page.GetContentAsync()); } }
 
-        /// <summary>The CSS selector of the control with id (or id ending in "_" + id) <paramref name="id"/>.</summary>
+        /// <summary>The CSS selector of the control with id (or id ending in "_" + id, or in a repeated row name ending in "$" + id
+        /// or id ending in "_" + id + "_0") <paramref name="id"/>.</summary>
         public static string Selector(string id)
         {
             string client = id.Replace('$', '_');
-            return "[id='" + client + "'],[id$='_" + client + "']";
+            return "[id='" + client + "'],[id$='_" + client + "'],[name$='$" + id + "'],[id$='_" + client + "_0']";
         }
 
         /// <summary>The control's current value (text box or drop-down).</summary>
@@ -159,6 +163,76 @@ namespace Tests.Jobs
             var popup = new Chrome(_baseUrl, _context, opened.Task.Result, false);
             Run(() => popup.Page.WaitForFunctionAsync("() => document.readyState == 'complete'"));
             return popup;
+        }
+
+        /// <summary>Types each value into its text box, or chooses it (by text or value) in its list.</summary>
+        public Chrome Fill(IDictionary<string, string> set)
+        {
+            foreach (var kv in set)
+            {
+                if (Run(() => Page.EvaluateFunctionAsync<string>("s => document.querySelector(s).tagName", Selector(kv.Key))) == "SELECT") Choose(kv.Key, kv.Value);
+                else Type(kv.Key, kv.Value);
+            }
+            return this;
+        }
+
+        /// <summary>Chooses a file for a file input, as a user does in the file dialog.</summary>
+        public Chrome Attach(string id, string path)
+        {
+            Run(() => Page.QuerySelectorAsync(Selector(id)).ContinueWith(t => t.Result.UploadFileAsync(path)).Unwrap());
+            return this;
+        }
+
+        /// <summary>The client id of the control <paramref name="id"/> in the table row that shows <paramref name="text"/> (as text or in a box).</summary>
+        public string InRow(string text, string id)
+        {
+            var found = Run(() => Page.EvaluateFunctionAsync<string>("(t, s) => { for (const tr of document.querySelectorAll('tr')) { if (tr.querySelector('tr')) continue;"
+                + " if (!tr.innerText.includes(t) && !Array.from(tr.querySelectorAll('input')).some(i => i.value == t)) continue;"
+                + " const e = tr.querySelector(s); if (e) return e.id; } return null; }", text, Selector(id)));
+            if (found == null) throw new Exception("no row shows " + text + " with " + id);
+            return found;
+        }
+
+        /// <summary>The name prefix ("...Repeater$ctlNN$") of the first row whose box <paramref name="box"/> is empty (a row just added to a grid).</summary>
+        public string EmptyRow(string box)
+        {
+            var name = Run(() => Page.EvaluateFunctionAsync<string>("s => { const e = Array.from(document.querySelectorAll(s)).find(x => x.value == ''); return e ? e.name : null; }", "[name$='$" + box + "']"));
+            if (name == null) throw new Exception("no empty " + box);
+            return name.Substring(0, name.Length - box.Length);
+        }
+
+        /// <summary>Types into the box <paramref name="id"/> of the row named <paramref name="row"/> (see <see cref="EmptyRow"/>).</summary>
+        public Chrome TypeIn(string row, string id, string text) { return Type(Cell(row, id), text); }
+
+        /// <summary>Chooses in the drop-down <paramref name="id"/> of the row named <paramref name="row"/>.</summary>
+        public Chrome ChooseIn(string row, string id, string option) { return Choose(Cell(row, id), option); }
+
+        string Cell(string row, string id) { return Run(() => Page.EvaluateFunctionAsync<string>("n => document.getElementsByName(n)[0].id", row + id)); }
+
+        /// <summary>Marks the page shown now; <see cref="Posted"/> then tells whether the browser has loaded another page since.</summary>
+        public Chrome Mark() { Run(() => Page.EvaluateExpressionAsync("window.unposted = true")); return this; }
+
+        public bool Posted() { return !Run(() => Page.EvaluateExpressionAsync<bool>("window.unposted === true")); }
+
+        /// <summary>Waits until the window shows a page whose address holds <paramref name="url"/> (a click that redirects).</summary>
+        public Chrome Arrive(string url)
+        {
+            Run(() => Page.WaitForFunctionAsync("u => location.href.includes(u) && document.readyState == 'complete'", new WaitForFunctionOptions(), url));
+            return this;
+        }
+
+        /// <summary>Waits (up to a minute) until a popup has closed itself (its script posts the opener back first); tells whether it has.</summary>
+        public bool Closed()
+        {
+            SpinWait.SpinUntil(() => Page.IsClosed, 60000);
+            return Page.IsClosed;
+        }
+
+        /// <summary>Waits until the page's partial post-back (a control inside an update panel posts only that panel) has come back.</summary>
+        public Chrome Done()
+        {
+            Run(() => Page.WaitForFunctionAsync("() => !(window.Sys && Sys.WebForms && Sys.WebForms.PageRequestManager.getInstance().get_isInAsyncPostBack())"));
+            return this;
         }
 
         /// <summary>Waits until the page (after a popup of it posted it back, say) has loaded again.</summary>

@@ -53,17 +53,36 @@ namespace Tests.Jobs
 
         public Browser NewBrowser() { return new Browser(BaseUrl); }
 
-        /// <summary>Calls a page's web method (<paramref name="url"/> = "part/Folder/Page.aspx/Method") as its script does: a JSON POST; returns the body.</summary>
-        public string PageMethod(string url, string json)
+        /// <summary>A new user's browser on <paramref name="url"/> (e.g. "buglog/Users/AddUsersPage.aspx"), first signed in on
+        /// <paramref name="signIn"/> as <paramref name="user"/> (password the same, as the seeded admin has) when given.</summary>
+        public Browser Open(string url, SignInForm signIn = null, string user = "admin")
         {
-            using (var http = new HttpClient())
-                return http.PostAsync(BaseUrl + url, new StringContent(json, System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
+            var b = NewBrowser();
+            if (signIn != null) b.SignIn(signIn, user, user);
+            return b.Get(url);
         }
 
-        /// <summary>The first value of a query on a site's database (e.g. "001_buglog", "buglog"), opened read-only; parameters @p0, @p1, ….</summary>
-        public static object Scalar(string part, string name, string sql, params object[] args)
+        /// <summary>A short unique value after <paramref name="prefix"/>, sorting before all earlier ones (user drop-downs list only the first 100 names).</summary>
+        public static string Tag(string prefix = "")
         {
-            var db = Path.Combine(Root, part, "site", "App_Data", name + ".db");
+            long n = 604661759L - (long)(DateTime.UtcNow - new DateTime(2026, 1, 1)).TotalSeconds;
+            string tag = "";
+            for (int i = 0; i < 6; i++, n /= 36) tag = "0123456789abcdefghijklmnopqrstuvwxyz"[(int)(n % 36)] + tag;
+            return prefix + tag + Guid.NewGuid().ToString("N").Substring(0, 4);
+        }
+
+        /// <summary>A form's fields to set: "id", value, "id", value, ….</summary>
+        public static Dictionary<string, string> Set(params object[] pairs)
+        {
+            var set = new Dictionary<string, string>();
+            for (int i = 0; i < pairs.Length; i += 2) set[(string)pairs[i]] = pairs[i + 1].ToString();
+            return set;
+        }
+
+        /// <summary>The first value of a query on a site's database ("buglog", "velnelio", "testing"), opened read-only; parameters @p0, @p1, ….</summary>
+        public static object Scalar(string site, string sql, params object[] args)
+        {
+            var db = Path.Combine(Directory.GetDirectories(Root, "*_" + site)[0], "site", "App_Data", site + ".db");
             using (var c = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + db + ";Read Only=True"))
             using (var cmd = c.CreateCommand())
             {
@@ -101,6 +120,12 @@ namespace Tests.Jobs
 
     [CollectionDefinition("sites")]
     public class SitesCollection : ICollectionFixture<Sites> { }
+
+    /// <summary>A site's sign-in page: its address and the ids of its user-name and password boxes, its "remember me" box and its button.</summary>
+    public sealed class SignInForm
+    {
+        public string Url, UserName, Password, Remember, Button;
+    }
 
     /// <summary>A user's browser without script: keeps cookies, reads a WebForms page's form and posts it back.</summary>
     public sealed class Browser
@@ -162,6 +187,82 @@ namespace Tests.Jobs
             foreach (var name in Fields.Keys) if (name.EndsWith("$" + id)) return name;
             foreach (Match m in Regex.Matches(Html, "name=\"([^\"]*\\$" + Regex.Escape(id) + ")\"")) return m.Groups[1].Value;
             return id;
+        }
+
+        /// <summary>Signs in on the site's sign-in page, as a user fills it in.</summary>
+        public Browser SignIn(SignInForm form, string user, string password, bool remember = false)
+        {
+            var set = Sites.Set(form.UserName, user, form.Password, password);
+            if (remember) set[form.Remember] = "on";
+            return Get(form.Url).Post(set, form.Button);
+        }
+
+        /// <summary>Clicks an image button (its name ends with <paramref name="id"/>), after setting the fields in <paramref name="set"/>.</summary>
+        public Browser Click(string id, IDictionary<string, string> set = null)
+        {
+            var all = set == null ? new Dictionary<string, string>() : new Dictionary<string, string>(set);
+            all[ImageButton(id) + ".x"] = "1";
+            all[ImageButton(id) + ".y"] = "1";
+            return Post(all);
+        }
+
+        string ImageButton(string id)
+        {
+            var m = Regex.Match(Html, "<input type=\"image\" name=\"((?:[^\"]*\\$)?" + Regex.Escape(id) + ")\"");
+            if (!m.Success) throw new ArgumentException("no image button " + id + " on " + Url);
+            return m.Groups[1].Value;
+        }
+
+        /// <summary>Clicks a link button (ThemeButtons are link buttons "X$_Button"), after setting the fields in <paramref name="set"/>.</summary>
+        public Browser Link(string id, IDictionary<string, string> set = null)
+        {
+            var target = Regex.Match(Html, "__doPostBack\\(&#39;((?:[^&]*\\$)?" + Regex.Escape(id) + ")&#39;").Groups[1].Value;
+            return Post(set, target == "" ? id : target);
+        }
+
+        /// <summary>Clicks the image button <paramref name="id"/> and returns the raw response (a download), leaving the page as it is.</summary>
+        public HttpResponseMessage Download(string id)
+        {
+            var fields = FormFields(null, null, null);
+            fields[ImageButton(id) + ".x"] = fields[ImageButton(id) + ".y"] = "1";
+            var body = string.Join("&", fields.Select(kv => WebUtility.UrlEncode(kv.Key) + "=" + WebUtility.UrlEncode(kv.Value)));
+            return _http.PostAsync(Url, new StringContent(body, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded")).Result;
+        }
+
+        /// <summary>GETs <paramref name="url"/> (relative to the page) with the browser's cookies; returns the bytes.</summary>
+        public byte[] Bytes(string url)
+        {
+            return _http.GetAsync(new Uri(new Uri(Url), WebUtility.HtmlDecode(url))).Result.Content.ReadAsByteArrayAsync().Result;
+        }
+
+        /// <summary>Calls a web method of the page shown as the page's script does (JSON POST, with the browser's cookies); returns the response body.</summary>
+        public string PageMethod(string method, string json)
+        {
+            var url = new Uri(Url).GetLeftPart(UriPartial.Path) + "/" + method;
+            return _http.PostAsync(url, new StringContent(json, System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>The page's text as the user reads it: no tags, scripts, styles or drop-down lists (their options name every record).</summary>
+        public string Text()
+        {
+            var t = Regex.Replace(Html, "<(script|style|select)[^>]*>.*?</\\1>|<[^>]+>", " ", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+            return WebUtility.HtmlDecode(Regex.Replace(t, "\\s+", " "));
+        }
+
+        /// <summary>The alert the page raises (the code's error messages), or "".</summary>
+        public string Alert() { return Regex.Match(Html, "alert\\('((?:[^'\\\\]|\\\\.)*)'\\)").Groups[1].Value; }
+
+        /// <summary>The naming-container prefix ("...Repeater$ctlNN$") of the table row that shows <paramref name="text"/>.</summary>
+        public string Row(string text)
+        {
+            for (int i = Html.IndexOf(text); i >= 0; i = Html.IndexOf(text, i + 1))
+            {
+                int start = Html.LastIndexOf("<tr", i), end = Html.IndexOf("</tr>", i);
+                if (start < 0 || end < 0) continue;
+                var m = Regex.Match(Html.Substring(start, end - start), "name=\"([^\"]*\\$ctl\\d+\\$)");
+                if (m.Success) return m.Groups[1].Value;
+            }
+            throw new Exception("no row shows " + text);
         }
 
         Browser Read(HttpResponseMessage r)

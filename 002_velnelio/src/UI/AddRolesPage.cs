@@ -127,6 +127,8 @@ public partial class AddRolesPage
             {
                 DbUtils.StartTransaction();
                 this.RolesRecordControl.LoadData();
+                // Keep what the user typed and chose; the lists then also show the value the popup added.
+                this.RolesRecordControl.GetUIData();
                 this.DataBind();
             }
             catch (Exception ex)

@@ -1,8 +1,8 @@
-using System;
-using System.Linq;
+using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 using static Tests.Jobs.Buglog.Buglog;
+using static Tests.Jobs.Sites;
 
 namespace Tests.Jobs.Buglog
 {
@@ -18,11 +18,11 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long id = sites.NewBug("search " + tag);
-            var b = sites.Open("BugsTrace/ShowBugsTraceTablePage.aspx").Link("BugsTraceSearchButton$_Button", Set("BugsTraceSearchArea", id));
+            var b = sites.Open("buglog/BugsTrace/ShowBugsTraceTablePage.aspx").Link("BugsTraceSearchButton$_Button", Set("BugsTraceSearchArea", id));
             Assert.Contains("search " + tag, b.Html);
-            var count = Scalar("SELECT COUNT(*) FROM BugsTrace WHERE CAST(BugID AS TEXT) LIKE '%' || @p0 || '%'", id.ToString());
+            var count = Scalar("buglog", "SELECT COUNT(*) FROM BugsTrace WHERE CAST(BugID AS TEXT) LIKE '%' || @p0 || '%'", id.ToString());
             Assert.Contains("BugsTraceTotalItems1\">" + count + "<", b.Html);
-            Assert.Contains("\"" + id + "\"", sites.PageMethod("BugsTrace/ShowBugsTraceTablePage.aspx", "GetAutoCompletionList_BugsTraceSearchArea", "{\"prefixText\":\"" + id + "\",\"count\":10}"));
+            Assert.Contains("\"" + id + "\"", sites.Open("buglog/BugsTrace/ShowBugsTraceTablePage.aspx").PageMethod("GetAutoCompletionList_BugsTraceSearchArea", "{\"prefixText\":\"" + id + "\",\"count\":10}"));
         }
 
         [Fact]
@@ -50,7 +50,7 @@ namespace Tests.Jobs.Buglog
             long u = sites.NewUser(tag);
             sites.NewBug("high " + tag, u, "High");
             sites.NewBug("low " + tag, u, "Low");
-            using (var c = sites.Browse("BugsTrace/ShowBugsTraceTablePage.aspx").BugList(u).Choose("PriorityFilter", "Low").Done())
+            using (var c = Chrome.Open(sites, "buglog/BugsTrace/ShowBugsTraceTablePage.aspx").BugList(u).Choose("PriorityFilter", "Low").Done())
             {
                 Assert.Contains("low " + tag, c.Text);
                 Assert.DoesNotContain("high " + tag, c.Text);
@@ -88,15 +88,15 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long u = sites.NewUser(tag);
-            using (var c = sites.Browse("BugsTrace/AddBugsTracePage.aspx", true))
+            using (var c = Chrome.Open(sites, "buglog/BugsTrace/AddBugsTracePage.aspx", SignIn))
             {
                 c.Type("Data2", "12/01/2026").Choose("Priority1", "Critical").Choose("Status1", "Open").Choose("AssignedTo1", "L" + tag)
                     .Type("BugDescription1", "add " + tag).Click("SaveButton$_Button");
-                Assert.Equal("2026-12-01|Critical|Open|" + u + "|1", Scalar("SELECT substr(Data, 1, 10) || '|' || Priority || '|' || Status || '|' || AssignedTo || '|' || UserId FROM BugsTrace WHERE BugDescription = @p0", "add " + tag));
+                Assert.Equal("2026-12-01|Critical|Open|" + u + "|1", Scalar("buglog", "SELECT substr(Data, 1, 10) || '|' || Priority || '|' || Status || '|' || AssignedTo || '|' || UserId FROM BugsTrace WHERE BugDescription = @p0", "add " + tag));
                 c.BugList(u).Click(c.InRow("add " + tag, "BugsTraceRowCopyButton1")).Arrive("AddBugsTracePage.aspx");
                 Assert.Equal("add " + tag, c.Value("BugDescription1"));
                 c.Type("BugDescription1", "copy " + tag).Click("SaveButton$_Button");
-                Assert.Equal("Critical|" + u, Scalar("SELECT Priority || '|' || AssignedTo FROM BugsTrace WHERE BugDescription = @p0", "copy " + tag));
+                Assert.Equal("Critical|" + u, Scalar("buglog", "SELECT Priority || '|' || AssignedTo FROM BugsTrace WHERE BugDescription = @p0", "copy " + tag));
             }
         }
 
@@ -105,11 +105,11 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long u = sites.NewUser(tag), id = sites.NewBug("edit " + tag, u);
-            using (var c = sites.Browse("BugsTrace/ShowBugsTraceTablePage.aspx", true))
+            using (var c = Chrome.Open(sites, "buglog/BugsTrace/ShowBugsTraceTablePage.aspx", SignIn))
             {
                 c.BugList(u).Click(c.InRow("edit " + tag, "BugsTraceRowEditButton1")).Arrive("EditBugsTracePage.aspx?BugsTrace=" + id);
                 c.Type("Note1", "note " + tag).Choose("Status1", "Fixed").Click("SaveButton$_Button");
-                Assert.Equal("note " + tag + "|Fixed", Scalar("SELECT Note || '|' || Status FROM BugsTrace WHERE BugID = @p0", id));
+                Assert.Equal("note " + tag + "|Fixed", Scalar("buglog", "SELECT Note || '|' || Status FROM BugsTrace WHERE BugID = @p0", id));
             }
         }
 
@@ -118,15 +118,15 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long u = sites.NewUser(tag), a = sites.NewBug("dela " + tag, u), b = sites.NewBug("delb " + tag, u);
-            using (var c = sites.Browse("BugsTrace/ShowBugsTraceTablePage.aspx", true))
+            using (var c = Chrome.Open(sites, "buglog/BugsTrace/ShowBugsTraceTablePage.aspx", SignIn))
             {
                 c.BugList(u).Click(c.InRow("dela " + tag, "BugsTraceRecordRowSelection1")).Click("BugsTraceDeleteButton1").Done();
                 Assert.Single(c.Dialogs);
-                Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", a));
-                Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", b));
+                Assert.Equal(0L, Scalar("buglog", "SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", a));
+                Assert.Equal(1L, Scalar("buglog", "SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", b));
                 c.Click(c.InRow("delb " + tag, "BugsTraceRowDeleteButton1")).Done();
                 Assert.Equal(2, c.Dialogs.Count);
-                Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", b));
+                Assert.Equal(0L, Scalar("buglog", "SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", b));
             }
         }
 
@@ -135,11 +135,11 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long u = sites.NewUser(tag), id = sites.NewBug("del1 " + tag, u);
-            using (var c = sites.Browse("BugsTrace/SelectEditBugsTracePage.aspx", true))
+            using (var c = Chrome.Open(sites, "buglog/BugsTrace/SelectEditBugsTracePage.aspx", SignIn))
             {
                 c.Choose("AssignedToFilter1", u.ToString()).Click("BugsTraceFilterButton1$_Button").Done().Click("BugsTraceDeleteButton1").Done();
                 Assert.Single(c.Dialogs);
-                Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", id));
+                Assert.Equal(0L, Scalar("buglog", "SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", id));
             }
         }
 
@@ -148,15 +148,15 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long u = sites.NewUser(tag), id = sites.NewBug("grid " + tag, u);
-            using (var c = sites.Browse("BugsTrace/EditBugsTraceTablePage.aspx", true))
+            using (var c = Chrome.Open(sites, "buglog/BugsTrace/EditBugsTraceTablePage.aspx", SignIn))
             {
                 c.Choose("AssignedToFilter1", u.ToString()).Done().Click("BugsTraceAddButton1").Done();
                 string added = c.EmptyRow("BugDescription1");
                 c.TypeIn(added, "Data2", Today).ChooseIn(added, "Priority1", "Low").ChooseIn(added, "Status1", "Open").ChooseIn(added, "AssignedTo1", "L" + tag)
                     .ChooseIn(added, "UserId2", "1").TypeIn(added, "BugDescription1", "gridnew " + tag).Type(c.InRow("grid " + tag, "Note1"), "gridnote " + tag)
                     .Click("BugsTraceSaveButton1").Done();
-                Assert.Equal("Low|" + u, Scalar("SELECT Priority || '|' || AssignedTo FROM BugsTrace WHERE BugDescription = @p0", "gridnew " + tag));
-                Assert.Equal("gridnote " + tag, Scalar("SELECT Note FROM BugsTrace WHERE BugID = @p0", id));
+                Assert.Equal("Low|" + u, Scalar("buglog", "SELECT Priority || '|' || AssignedTo FROM BugsTrace WHERE BugDescription = @p0", "gridnew " + tag));
+                Assert.Equal("gridnote " + tag, Scalar("buglog", "SELECT Note FROM BugsTrace WHERE BugID = @p0", id));
             }
         }
 
@@ -165,14 +165,14 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long u = sites.NewUser(tag), id = sites.NewBug("griddel " + tag, u);
-            using (var c = sites.Browse("BugsTrace/EditBugsTraceTablePage.aspx", true))
+            using (var c = Chrome.Open(sites, "buglog/BugsTrace/EditBugsTraceTablePage.aspx", SignIn))
             {
                 c.Choose("AssignedToFilter1", u.ToString()).Done().Click(c.InRow("griddel " + tag, "BugsTraceRecordRowSelection1")).Click("BugsTraceDeleteButton1").Done();
                 Assert.Single(c.Dialogs);
                 Assert.DoesNotContain("griddel " + tag, c.Html);
-                Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", id));
+                Assert.Equal(1L, Scalar("buglog", "SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", id));
                 c.Click("BugsTraceSaveButton1").Done();
-                Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", id));
+                Assert.Equal(0L, Scalar("buglog", "SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", id));
             }
         }
 
@@ -181,12 +181,12 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long u = sites.NewUser(tag), id = sites.NewBug("sel " + tag, u);
-            using (var c = sites.Browse("BugsTrace/SelectEditBugsTracePage.aspx", true))
+            using (var c = Chrome.Open(sites, "buglog/BugsTrace/SelectEditBugsTracePage.aspx", SignIn))
             {
                 c.Choose("AssignedToFilter1", u.ToString()).Click("BugsTraceFilterButton1$_Button").Done();
                 Assert.Equal("sel " + tag, c.Value("BugDescription1"));
                 c.Type("Note1", "selnote " + tag).Click("BugsTraceSaveButton1").Done();
-                Assert.Equal("selnote " + tag, Scalar("SELECT Note FROM BugsTrace WHERE BugID = @p0", id));
+                Assert.Equal("selnote " + tag, Scalar("buglog", "SELECT Note FROM BugsTrace WHERE BugID = @p0", id));
             }
         }
 
@@ -195,13 +195,13 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long u = sites.NewUser(tag), id = sites.NewBug("srch " + tag, u);
-            using (var c = sites.Browse("BugsTrace/SearchEditBugsTracePage.aspx", true))
+            using (var c = Chrome.Open(sites, "buglog/BugsTrace/SearchEditBugsTracePage.aspx", SignIn))
             {
                 Assert.DoesNotContain("BugDescription1", c.Html);
                 c.Choose("AssignedToFilter1", u.ToString()).Click("BugsTraceFilterButton1$_Button").Done();
                 Assert.Equal("srch " + tag, c.Value("BugDescription1"));
                 c.Type("Note1", "srchnote " + tag).Click("BugsTraceSaveButton1").Done();
-                Assert.Equal("srchnote " + tag, Scalar("SELECT Note FROM BugsTrace WHERE BugID = @p0", id));
+                Assert.Equal("srchnote " + tag, Scalar("buglog", "SELECT Note FROM BugsTrace WHERE BugID = @p0", id));
             }
         }
 
@@ -238,10 +238,10 @@ namespace Tests.Jobs.Buglog
         public void Import_BugsFromCsv()
         {
             string tag = Tag();
-            var list = sites.Open("BugsTrace/ShowBugsTraceTablePage.aspx").Click("BugsTraceImportButton1");
-            var page = sites.NewBrowser().Get("buglog/" + Regex.Match(list.Html, "window.open\\('\\.\\./([^']*)'").Groups[1].Value);
-            sites.Upload(page, "InputFile", "Data,Priority,Status,Bug Description,User\r\n12/01/2026,Low,Closed,imp " + tag + ",1\r\n", "ImportButton$_Button");
-            Assert.Equal("Low|Closed|1", Scalar("SELECT Priority || '|' || Status || '|' || UserId FROM BugsTrace WHERE BugDescription = @p0", "imp " + tag));
+            var list = sites.Open("buglog/BugsTrace/ShowBugsTraceTablePage.aspx").Click("BugsTraceImportButton1");
+            var page = sites.Open("buglog/" + Regex.Match(list.Html, "window.open\\('\\.\\./([^']*)'").Groups[1].Value);
+            page.PostWithFile("InputFile", "import.csv", Encoding.UTF8.GetBytes("Data,Priority,Status,Bug Description,User\r\n12/01/2026,Low,Closed,imp " + tag + ",1\r\n"), null, "ImportButton$_Button");
+            Assert.Equal("Low|Closed|1", Scalar("buglog", "SELECT Priority || '|' || Status || '|' || UserId FROM BugsTrace WHERE BugDescription = @p0", "imp " + tag));
         }
 
         [Fact]
@@ -249,7 +249,7 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             sites.NewBug("web " + tag, date: "01/01/2000");
-            Assert.Contains("web " + tag, sites.Open("BugsTrace/BugsTraceWebReport.aspx").Text());
+            Assert.Contains("web " + tag, sites.Open("buglog/BugsTrace/BugsTraceWebReport.aspx").Text());
         }
 
         [Fact]
@@ -261,9 +261,9 @@ namespace Tests.Jobs.Buglog
             Assert.DoesNotContain(text, list.Html);
             Assert.Contains("GetRecordFieldValue(\\\"buglog.Business.BugsTraceTable, App_Code\\\",\\\"" + id + "\\\"", list.Html);
             string args = "{\"tableName\":\"buglog.Business.BugsTraceTable, App_Code\",\"recordID\":\"" + id + "\",\"columnName\":\"BugDescription\",\"title\":\"T\",\"persist\":false,\"popupWindowHeight\":200,\"popupWindowWidth\":300,\"popupWindowScrollBar\":true}";
-            Assert.Contains(text, sites.PageMethod("BugsTrace/ShowBugsTraceTablePage.aspx", "GetRecordFieldValue", args));
-            var img = Regex.Match(sites.PageMethod("BugsTrace/ShowBugsTraceTablePage.aspx", "GetImage", args), "\\.\\./(Shared/ExportFieldValue\\.aspx[^\\\\\"]*)").Groups[1].Value;
-            var field = sites.NewBrowser().Get("buglog/" + img);
+            Assert.Contains(text, sites.Open("buglog/BugsTrace/ShowBugsTraceTablePage.aspx").PageMethod("GetRecordFieldValue", args));
+            var img = Regex.Match(sites.Open("buglog/BugsTrace/ShowBugsTraceTablePage.aspx").PageMethod("GetImage", args), "\\.\\./(Shared/ExportFieldValue\\.aspx[^\\\\\"]*)").Groups[1].Value;
+            var field = sites.Open("buglog/" + img);
             Assert.Equal(System.Net.HttpStatusCode.OK, field.Status);
             Assert.Contains(text, field.Html);
         }
@@ -272,7 +272,7 @@ namespace Tests.Jobs.Buglog
         public void AddUserPopup_SelectsNewUserAndKeepsTheForm()
         {
             string tag = Tag();
-            using (var c = sites.Browse("BugsTrace/AddBugsTracePage.aspx", true))
+            using (var c = Chrome.Open(sites, "buglog/BugsTrace/AddBugsTracePage.aspx", SignIn))
             {
                 c.Type("Data2", "11/03/2026").Choose("Priority1", "Low").Choose("Status1", "Open").Type("BugDescription1", "pop " + tag);
                 using (var popup = c.Popup("AssignedTo1AddRecordLink"))
@@ -282,7 +282,7 @@ namespace Tests.Jobs.Buglog
                 Assert.Contains("*L" + tag, c.Options("AssignedTo1"));
                 Assert.Equal("pop " + tag + "|11/03/2026|Low", c.Value("BugDescription1") + "|" + c.Value("Data2") + "|" + c.Value("Priority1"));
                 c.Click("SaveButton$_Button");
-                Assert.Equal("2026-11-03|Low|" + Scalar("SELECT UserId FROM Users WHERE UserName = @p0", tag), Scalar("SELECT substr(Data, 1, 10) || '|' || Priority || '|' || AssignedTo FROM BugsTrace WHERE BugDescription = @p0", "pop " + tag));
+                Assert.Equal("2026-11-03|Low|" + Scalar("buglog", "SELECT UserId FROM Users WHERE UserName = @p0", tag), Scalar("buglog", "SELECT substr(Data, 1, 10) || '|' || Priority || '|' || AssignedTo FROM BugsTrace WHERE BugDescription = @p0", "pop " + tag));
             }
         }
     }

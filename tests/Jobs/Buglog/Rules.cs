@@ -1,6 +1,7 @@
 using System;
 using Xunit;
 using static Tests.Jobs.Buglog.Buglog;
+using static Tests.Jobs.Sites;
 
 namespace Tests.Jobs.Buglog
 {
@@ -15,13 +16,13 @@ namespace Tests.Jobs.Buglog
         public void AddBug_RequiredFieldEmptyAndTextTooLong_RefusedInTheBrowser()
         {
             string tag = Tag();
-            using (var c = sites.Browse("BugsTrace/AddBugsTracePage.aspx", true))
+            using (var c = Chrome.Open(sites, "buglog/BugsTrace/AddBugsTracePage.aspx", SignIn))
             {
                 c.Choose("Status1", "Open").Type("BugDescription1", tag + new string('x', 2000)).Mark().Click("SaveButton$_Button");
                 Assert.False(c.Posted());
                 Assert.Contains("Priority is required.", c.Text);
                 Assert.Contains("Bug Description is too long (at most 2000 characters).", c.Text);
-                Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM BugsTrace WHERE BugDescription LIKE @p0 || '%'", tag));
+                Assert.Equal(0L, Scalar("buglog", "SELECT COUNT(*) FROM BugsTrace WHERE BugDescription LIKE @p0 || '%'", tag));
             }
         }
 
@@ -30,14 +31,14 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long u = sites.NewUser(tag), id = sites.NewBug("req " + tag, u);
-            using (var c = sites.Browse("BugsTrace/SelectEditBugsTracePage.aspx", true))
+            using (var c = Chrome.Open(sites, "buglog/BugsTrace/SelectEditBugsTracePage.aspx", SignIn))
             {
                 c.Choose("AssignedToFilter1", u.ToString()).Click("BugsTraceFilterButton1$_Button").Done();
                 c.Type("Data2", "").Type("Note1", "req " + tag).Mark().Click("BugsTraceSaveButton1").Done();
                 Assert.False(c.Posted());
                 Assert.Empty(c.Dialogs);
                 Assert.Contains("Data is required.", c.Text);
-                Assert.Equal(DBNull.Value, Scalar("SELECT Note FROM BugsTrace WHERE BugID = @p0", id));
+                Assert.Equal(DBNull.Value, Scalar("buglog", "SELECT Note FROM BugsTrace WHERE BugID = @p0", id));
             }
         }
 
@@ -46,30 +47,30 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long id = sites.NewBug("stale " + tag);
-            var first = sites.Open("bugsTrace/EditBugsTracePage.aspx?BugsTrace=" + id, true);
-            var second = sites.Open("bugsTrace/EditBugsTracePage.aspx?BugsTrace=" + id, true);
+            var first = sites.Open("buglog/bugsTrace/EditBugsTracePage.aspx?BugsTrace=" + id, SignIn);
+            var second = sites.Open("buglog/bugsTrace/EditBugsTracePage.aspx?BugsTrace=" + id, SignIn);
             first.Post(Set("Note1", "first"), "SaveButton$_Button");
             second.Post(Set("Note1", "second"), "SaveButton$_Button");
             Assert.Contains("changed by another user", second.Html);
-            Assert.Equal("first", Scalar("SELECT Note FROM BugsTrace WHERE BugID = @p0", id));
+            Assert.Equal("first", Scalar("buglog", "SELECT Note FROM BugsTrace WHERE BugID = @p0", id));
         }
 
         [Fact]
         public void EditBug_WithoutKey_ReportsMissingParameter()
         {
-            Assert.Contains("The URL parameter BugsTrace is missing.", sites.Open("bugsTrace/EditBugsTracePage.aspx", true).Html);
+            Assert.Contains("The URL parameter BugsTrace is missing.", sites.Open("buglog/bugsTrace/EditBugsTracePage.aspx", SignIn).Html);
         }
 
         [Fact]
         public void AddBug_Anonymous_SentToSignIn()
         {
-            Assert.Contains("Security/SignIn.aspx?ReturnUrl=", sites.Open("BugsTrace/AddBugsTracePage.aspx").Url);
+            Assert.Contains("Security/SignIn.aspx?ReturnUrl=", sites.Open("buglog/BugsTrace/AddBugsTracePage.aspx").Url);
         }
 
         [Fact]
         public void SignIn_WrongPassword_Refused()
         {
-            var b = sites.NewBrowser().SignIn("admin", "wrong");
+            var b = sites.NewBrowser().SignIn(SignIn, "admin", "wrong");
             Assert.Contains("The user name or password is incorrect.", b.Html);
             Assert.Contains("Security/SignIn.aspx", b.Get("buglog/BugsTrace/AddBugsTracePage.aspx").Url);
         }

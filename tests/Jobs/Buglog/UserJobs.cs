@@ -1,8 +1,8 @@
-using System;
-using System.Linq;
+using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 using static Tests.Jobs.Buglog.Buglog;
+using static Tests.Jobs.Sites;
 
 namespace Tests.Jobs.Buglog
 {
@@ -15,13 +15,13 @@ namespace Tests.Jobs.Buglog
 
         Browser UserList(string search)
         {
-            return sites.Open("Users/ShowUsersTablePage.aspx", true).Link("UsersSearchButton$_Button", Set("UsersSearchArea", search));
+            return sites.Open("buglog/Users/ShowUsersTablePage.aspx", SignIn).Link("UsersSearchButton$_Button", Set("UsersSearchArea", search));
         }
 
         long NewRole(long userId, string role)
         {
-            sites.Open("Roles/ShowRolesTablePage.aspx", true).Click("RolesNewButton").Post(Set("UserId1", userId, "Role", role), "SaveButton$_Button");
-            return (long)Scalar("SELECT RolesID FROM Roles WHERE Role = @p0", role);
+            sites.Open("buglog/Roles/ShowRolesTablePage.aspx", SignIn).Click("RolesNewButton").Post(Set("UserId1", userId, "Role", role), "SaveButton$_Button");
+            return (long)Scalar("buglog", "SELECT RolesID FROM Roles WHERE Role = @p0", role);
         }
 
         [Fact]
@@ -35,7 +35,7 @@ namespace Tests.Jobs.Buglog
             Assert.Contains(">" + tag + "a<", b.Link("UserNameLabel1").Html);
             Assert.Contains(">" + tag + "b<", b.Link("UserNameLabel1").Html);
             Assert.Contains(">" + tag + "a<", b.Click("UsersPagination$_NextPage").Html);
-            Assert.Contains(tag + "a", sites.PageMethod("Users/ShowUsersTablePage.aspx", "GetAutoCompletionList_UsersSearchArea", "{\"prefixText\":\"" + tag + "\",\"count\":10}"));
+            Assert.Contains(tag + "a", sites.Open("buglog/Users/ShowUsersTablePage.aspx").PageMethod("GetAutoCompletionList_UsersSearchArea", "{\"prefixText\":\"" + tag + "\",\"count\":10}"));
         }
 
         [Fact]
@@ -43,7 +43,7 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             sites.NewUser(tag);
-            var b = sites.Open("Users/ShowUsersTablePage.aspx", true).Link("UsersFilterButton$_Button", Set("DataRegistrationFromFilter", Today, "DataRegistrationToFilter", Today));
+            var b = sites.Open("buglog/Users/ShowUsersTablePage.aspx", SignIn).Link("UsersFilterButton$_Button", Set("DataRegistrationFromFilter", Today, "DataRegistrationToFilter", Today));
             Assert.DoesNotContain("admin@localhost", b.Html);
             b.Post(Set("UserNameFilter", tag), "UserNameFilter");
             Assert.Contains(">" + tag + "<", b.Html);
@@ -58,9 +58,9 @@ namespace Tests.Jobs.Buglog
             foreach (var button in new[] { "UsersExportButton", "UsersExportExcelButton", "UsersPDFButton", "UsersWordButton" })
                 Assert.Contains(tag + "@test", UserList(tag).Click(button).Html);
             var list = UserList(tag).Click("UsersImportButton");
-            var page = sites.NewBrowser().Get("buglog/" + Regex.Match(list.Html, "window.open\\('\\.\\./([^']*)'").Groups[1].Value);
-            sites.Upload(page, "InputFile", "Data Registration,User Name,Password,First Name,Last Name,Role,Tester E Mail\r\n" + Today + "," + tag + "i,pw,F,L,Tester,i@test\r\n", "ImportButton$_Button");
-            Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM Users WHERE UserName = @p0", tag + "i"));
+            var page = sites.Open("buglog/" + Regex.Match(list.Html, "window.open\\('\\.\\./([^']*)'").Groups[1].Value);
+            page.PostWithFile("InputFile", "import.csv", Encoding.UTF8.GetBytes("Data Registration,User Name,Password,First Name,Last Name,Role,Tester E Mail\r\n" + Today + "," + tag + "i,pw,F,L,Tester,i@test\r\n"), null, "ImportButton$_Button");
+            Assert.Equal(1L, Scalar("buglog", "SELECT COUNT(*) FROM Users WHERE UserName = @p0", tag + "i"));
         }
 
         [Fact]
@@ -80,15 +80,15 @@ namespace Tests.Jobs.Buglog
         public void AddUser_AndCopyOne()
         {
             string tag = Tag();
-            using (var c = sites.Browse("Users/AddUsersPage.aspx"))
+            using (var c = Chrome.Open(sites, "buglog/Users/AddUsersPage.aspx"))
             {
                 c.Type("DataRegistration", "12/01/2026").Type("UserName1", tag).Type("Password", "pw" + tag).Type("FirstName", "F" + tag).Type("LastName", "L" + tag)
                     .Choose("Role", "Tester").Type("TesterEMail", tag + "@test").Click("SaveButton$_Button");
-                Assert.Equal("2026-12-01|pw" + tag + "|F" + tag + "|Tester", Scalar("SELECT substr(DataRegistration, 1, 10) || '|' || Password || '|' || FirstName || '|' || Role FROM Users WHERE UserName = @p0", tag));
+                Assert.Equal("2026-12-01|pw" + tag + "|F" + tag + "|Tester", Scalar("buglog", "SELECT substr(DataRegistration, 1, 10) || '|' || Password || '|' || FirstName || '|' || Role FROM Users WHERE UserName = @p0", tag));
                 c.Go("buglog/Users/ShowUsersTablePage.aspx").UserList(tag).Click(c.InRow(tag + "@test", "UsersRowCopyButton")).Arrive("AddUsersPage.aspx");
                 Assert.Equal("F" + tag, c.Value("FirstName"));
                 c.Type("UserName1", tag + "c").Type("Password", "pwc").Click("SaveButton$_Button");
-                Assert.Equal("F" + tag, Scalar("SELECT FirstName FROM Users WHERE UserName = @p0", tag + "c"));
+                Assert.Equal("F" + tag, Scalar("buglog", "SELECT FirstName FROM Users WHERE UserName = @p0", tag + "c"));
             }
         }
 
@@ -97,11 +97,11 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long id = sites.NewUser(tag);
-            using (var c = sites.Browse("Users/ShowUsersTablePage.aspx").UserList(tag))
+            using (var c = Chrome.Open(sites, "buglog/Users/ShowUsersTablePage.aspx").UserList(tag))
             {
                 c.Click(c.InRow(tag + "@test", "UsersRowEditButton")).Arrive("EditUsersPage.aspx?Users=" + id);
                 c.Type("FirstName", "E" + tag).Choose("Role", "Developer").Click("SaveButton$_Button");
-                Assert.Equal("E" + tag + "|Developer|pw" + tag, Scalar("SELECT FirstName || '|' || Role || '|' || Password FROM Users WHERE UserId = @p0", id));
+                Assert.Equal("E" + tag + "|Developer|pw" + tag, Scalar("buglog", "SELECT FirstName || '|' || Role || '|' || Password FROM Users WHERE UserId = @p0", id));
             }
         }
 
@@ -110,11 +110,11 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long id = sites.NewUser(tag);
-            using (var c = sites.Browse("Users/ShowUsersTablePage.aspx").UserList(tag))
+            using (var c = Chrome.Open(sites, "buglog/Users/ShowUsersTablePage.aspx").UserList(tag))
             {
                 c.Click(c.InRow(tag + "@test", "UsersRowDeleteButton")).Done();
                 Assert.Single(c.Dialogs);
-                Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM Users WHERE UserId = @p0", id));
+                Assert.Equal(0L, Scalar("buglog", "SELECT COUNT(*) FROM Users WHERE UserId = @p0", id));
             }
         }
 
@@ -123,7 +123,7 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long kept = sites.NewUser(tag + "k"), gone = sites.NewUser(tag + "g");
-            using (var c = sites.Browse("Users/EditUsersTablePage.aspx").UserList(tag))
+            using (var c = Chrome.Open(sites, "buglog/Users/EditUsersTablePage.aspx").UserList(tag))
             {
                 c.Click(c.InRow(tag + "g", "UsersRecordRowSelection")).Click("UsersDeleteButton").Done().Click("UsersAddButton").Done();
                 string added = c.EmptyRow("UserName1");
@@ -131,9 +131,9 @@ namespace Tests.Jobs.Buglog
                     .TypeIn(added, "LastName", "L").ChooseIn(added, "Role", "Other").TypeIn(added, "TesterEMail", "n@test").Type(c.InRow(tag + "k", "FirstName"), "G" + tag)
                     .Click("UsersSaveButton").Done();
                 Assert.Single(c.Dialogs);
-                Assert.Equal("Other", Scalar("SELECT Role FROM Users WHERE UserName = @p0", tag + "n"));
-                Assert.Equal("G" + tag, Scalar("SELECT FirstName FROM Users WHERE UserId = @p0", kept));
-                Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM Users WHERE UserId = @p0", gone));
+                Assert.Equal("Other", Scalar("buglog", "SELECT Role FROM Users WHERE UserName = @p0", tag + "n"));
+                Assert.Equal("G" + tag, Scalar("buglog", "SELECT FirstName FROM Users WHERE UserId = @p0", kept));
+                Assert.Equal(0L, Scalar("buglog", "SELECT COUNT(*) FROM Users WHERE UserId = @p0", gone));
             }
         }
 
@@ -142,11 +142,11 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long id = sites.NewUser(tag);
-            using (var c = sites.Browse("Users/SelectEditUsersPage.aspx").UserList(tag))
+            using (var c = Chrome.Open(sites, "buglog/Users/SelectEditUsersPage.aspx").UserList(tag))
             {
                 Assert.Equal(tag, c.Value("UserName1"));
                 c.Type("LastName", "S" + tag).Click("UsersSaveButton").Done();
-                Assert.Equal("S" + tag + "|pw" + tag, Scalar("SELECT LastName || '|' || Password FROM Users WHERE UserId = @p0", id));
+                Assert.Equal("S" + tag + "|pw" + tag, Scalar("buglog", "SELECT LastName || '|' || Password FROM Users WHERE UserId = @p0", id));
             }
         }
 
@@ -155,7 +155,7 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             sites.NewUser(tag);
-            Assert.Contains(tag + "@test", sites.Open("Users/UsersWebReport.aspx").Text());
+            Assert.Contains(tag + "@test", sites.Open("buglog/Users/UsersWebReport.aspx").Text());
         }
 
         [Fact]
@@ -163,18 +163,18 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long u = sites.NewUser(tag);
-            using (var c = sites.Browse("Roles/ShowRolesTablePage.aspx", true))
+            using (var c = Chrome.Open(sites, "buglog/Roles/ShowRolesTablePage.aspx", SignIn))
             {
                 c.Click("RolesNewButton").Arrive("EditRolesPage.aspx").Choose("UserId1", u.ToString()).Type("Role", "R" + tag).Click("SaveButton$_Button");
-                long id = (long)Scalar("SELECT RolesID FROM Roles WHERE Role = @p0", "R" + tag);
-                Assert.Equal(u, Scalar("SELECT UserId FROM Roles WHERE RolesID = @p0", id));
-                var list = sites.Open("Roles/ShowRolesTablePage.aspx", true).Link("RolesPagination$_PageSizeButton", Set("RolesPagination$_PageSize", "10000"));
+                long id = (long)Scalar("buglog", "SELECT RolesID FROM Roles WHERE Role = @p0", "R" + tag);
+                Assert.Equal(u, Scalar("buglog", "SELECT UserId FROM Roles WHERE RolesID = @p0", id));
+                var list = sites.Open("buglog/Roles/ShowRolesTablePage.aspx", SignIn).Link("RolesPagination$_PageSizeButton", Set("RolesPagination$_PageSize", "10000"));
                 Assert.Contains("R" + tag, list.Text());
                 c.Go("buglog/Roles/ShowRolesPage.aspx?Roles=" + id);
                 Assert.Contains("R" + tag, c.Text);
                 Assert.Contains("L" + tag, c.Text);
                 c.Click("EditButton$_Button").Arrive("EditRolesPage.aspx?Roles=" + id).Type("Role", "E" + tag).Click("SaveButton$_Button");
-                Assert.Equal("E" + tag, Scalar("SELECT Role FROM Roles WHERE RolesID = @p0", id));
+                Assert.Equal("E" + tag, Scalar("buglog", "SELECT Role FROM Roles WHERE RolesID = @p0", id));
             }
         }
 
@@ -183,18 +183,18 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long id = NewRole(sites.NewUser(tag), "R" + tag);
-            using (var c = sites.Browse("Roles/SelectEditRolesPage.aspx").Click("RolesPagination$_LastPage").Done())
+            using (var c = Chrome.Open(sites, "buglog/Roles/SelectEditRolesPage.aspx").Click("RolesPagination$_LastPage").Done())
             {
                 Assert.Equal("R" + tag, c.Value("Role"));
                 c.Type("Role", "B" + tag).Click("RolesSaveButton").Done();
-                Assert.Equal("B" + tag, Scalar("SELECT Role FROM Roles WHERE RolesID = @p0", id));
+                Assert.Equal("B" + tag, Scalar("buglog", "SELECT Role FROM Roles WHERE RolesID = @p0", id));
             }
         }
 
         [Fact]
         public void SignOut_EndsSignInAndForgetsRememberedName()
         {
-            var b = sites.NewBrowser().SignIn("admin", "admin", true);
+            var b = sites.NewBrowser().SignIn(SignIn, "admin", "admin", true);
             Assert.Equal("admin", b.Get("buglog/Security/SignIn.aspx").Fields["UserName"]);
             b.Get("buglog/Security/SignOut.aspx");
             Assert.Contains("Security/SignIn.aspx", b.Get("buglog/BugsTrace/AddBugsTracePage.aspx").Url);

@@ -1,7 +1,7 @@
-using System;
 using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Tests.Jobs.Sites;
 using static Tests.Jobs.Testing.Site;
 
 namespace Tests.Jobs.Testing
@@ -13,17 +13,17 @@ namespace Tests.Jobs.Testing
         readonly Sites sites;
         public BugJobs(Sites sites) { this.sites = sites; }
 
-        Browser List(string tag) { return sites.Open("BugsSummary/ShowBugsSummaryTablePage.aspx").Link("BugsSummarySearchButton$_Button", Set("BugsSummarySearchArea", tag)); }
+        Browser List(string tag) { return sites.Open("testing/BugsSummary/ShowBugsSummaryTablePage.aspx", SignIn).Link("BugsSummarySearchButton$_Button", Set("BugsSummarySearchArea", tag)); }
 
-        static long Count(string description) { return (long)Scalar("SELECT COUNT(*) FROM BugsSummary WHERE Description = @p0", description); }
+        static long Count(string description) { return (long)Scalar("testing", "SELECT COUNT(*) FROM BugsSummary WHERE Description = @p0", description); }
 
         [Fact]
         public void Submit_SavesTheBugAsTheSignedInUser()
         {
             string tag = Tag();
-            using (var c = sites.InChrome("BugsSummary/AddBugsSummaryPage.aspx"))
+            using (var c = Chrome.Open(sites, "testing/BugsSummary/AddBugsSummaryPage.aspx", SignIn))
                 c.Type("Date1", "05/02/2026").Choose("PriorityID", "Low").Choose("StatusID", "Fixed").Type("Description", tag).Click("SaveButton$_Button");
-            Assert.Equal("1|3|2", Scalar("SELECT userID || '|' || PriorityID || '|' || StatusID FROM BugsSummary WHERE Description = @p0", tag));
+            Assert.Equal("1|3|2", Scalar("testing", "SELECT userID || '|' || PriorityID || '|' || StatusID FROM BugsSummary WHERE Description = @p0", tag));
         }
 
         [Fact]
@@ -57,7 +57,7 @@ namespace Tests.Jobs.Testing
         public void View_ShowsTheBugWithItsPriority()
         {
             string tag = Tag();
-            var text = sites.Open("BugsSummary/ShowBugsSummaryPage.aspx?BugsSummary=" + sites.NewBug(tag, 3)).Text();
+            var text = sites.Open("testing/BugsSummary/ShowBugsSummaryPage.aspx?BugsSummary=" + sites.NewBug(tag, 3), SignIn).Text();
             Assert.Contains(tag, text);
             Assert.Contains("Low", text);
         }
@@ -67,9 +67,9 @@ namespace Tests.Jobs.Testing
         {
             string tag = Tag();
             long id = sites.NewBug(tag);
-            using (var c = sites.InChrome("BugsSummary/EditBugsSummaryPage.aspx?BugsSummary=" + id))
+            using (var c = Chrome.Open(sites, "testing/BugsSummary/EditBugsSummaryPage.aspx?BugsSummary=" + id, SignIn))
                 c.Type("Description", tag + " edited").Choose("StatusID", "Fixed").Click("SaveButton$_Button");
-            Assert.Equal(2L, Scalar("SELECT StatusID FROM BugsSummary WHERE BugId = @p0 AND Description = @p1", id, tag + " edited"));
+            Assert.Equal(2L, Scalar("testing", "SELECT StatusID FROM BugsSummary WHERE BugId = @p0 AND Description = @p1", id, tag + " edited"));
         }
 
         [Fact]
@@ -80,7 +80,7 @@ namespace Tests.Jobs.Testing
             var b = List(tag).Click("BugsSummaryRowCopyButton");
             Assert.Equal(tag, b.Fields[b.Resolve("Description")]);
             b.Link("SaveButton$_Button");
-            Assert.Equal(2L, Scalar("SELECT COUNT(*) FROM BugsSummary WHERE Description = @p0 AND PriorityID = 3", tag));
+            Assert.Equal(2L, Scalar("testing", "SELECT COUNT(*) FROM BugsSummary WHERE Description = @p0 AND PriorityID = 3", tag));
         }
 
         [Fact]
@@ -88,9 +88,9 @@ namespace Tests.Jobs.Testing
         {
             string tag = Tag();
             sites.NewBug(tag);
-            using (var c = sites.InChrome("BugsSummary/ShowBugsSummaryTablePage.aspx"))
+            using (var c = Chrome.Open(sites, "testing/BugsSummary/ShowBugsSummaryTablePage.aspx", SignIn))
             {
-                c.Type("BugsSummarySearchArea", tag).Click("BugsSummarySearchButton$_Button").Click("BugsSummaryRowDeleteButton_0");
+                c.Type("BugsSummarySearchArea", tag).Click("BugsSummarySearchButton$_Button").Click("BugsSummaryRowDeleteButton");
                 Assert.Equal(new[] { "Are you sure you want to delete this record?" }, c.Dialogs);
             }
             Assert.Equal(0L, Count(tag));
@@ -101,12 +101,12 @@ namespace Tests.Jobs.Testing
         {
             string tag = Tag();
             long id = sites.NewBug(tag);
-            using (var c = sites.InChrome("BugsSummary/" + page + "BugsSummaryPage.aspx"))
+            using (var c = Chrome.Open(sites, "testing/BugsSummary/" + page + "BugsSummaryPage.aspx", SignIn))
             {
                 c.Type("BugsSummarySearchArea", tag).Click("BugsSummarySearchButton$_Button").Type("Description", tag + " saved").Click("BugsSummarySaveButton");
                 Assert.Empty(c.Dialogs);
             }
-            Assert.Equal(id, Scalar("SELECT BugId FROM BugsSummary WHERE Description = @p0", tag + " saved"));
+            Assert.Equal(id, Scalar("testing", "SELECT BugId FROM BugsSummary WHERE Description = @p0", tag + " saved"));
         }
 
         [Theory, InlineData("BugsSummaryExportButton", "text/csv"), InlineData("BugsSummaryExportExcelButton", "application/vnd.ms-excel"),
@@ -127,8 +127,8 @@ namespace Tests.Jobs.Testing
             var b = List(tag).Click("BugsSummaryImportButton");
             b.Get("testing/" + Regex.Match(b.Html, "window.open\\('\\.\\./([^']*)'").Groups[1].Value);
             var csv = "Date,User,Priority,Status,Description\r\n05/02/2026,Administrator,Low,Fixed," + tag + "\r\n";
-            b.Upload(Set(), "InputFile", Encoding.UTF8.GetBytes(csv), "ImportButton$_Button");
-            Assert.Equal("1|3|2", Scalar("SELECT userID || '|' || PriorityID || '|' || StatusID FROM BugsSummary WHERE Description = @p0", tag));
+            b.PostWithFile("InputFile", "upload", Encoding.UTF8.GetBytes(csv), null, "ImportButton$_Button");
+            Assert.Equal("1|3|2", Scalar("testing", "SELECT userID || '|' || PriorityID || '|' || StatusID FROM BugsSummary WHERE Description = @p0", tag));
         }
 
         [Fact]
@@ -137,7 +137,7 @@ namespace Tests.Jobs.Testing
             string tag = Tag();
             long id = sites.NewBug(tag);
             sites.NewBug(tag + " other");
-            var b = sites.Open("BugsSummary/BugsSummaryWebReport.aspx").Link("BugsSummaryFilterButton$_Button", Set("BugIdFromFilter", id, "BugIdToFilter", id));
+            var b = sites.Open("testing/BugsSummary/BugsSummaryWebReport.aspx", SignIn).Link("BugsSummaryFilterButton$_Button", Set("BugIdFromFilter", id, "BugIdToFilter", id));
             Assert.Contains(tag, b.Text());
             Assert.DoesNotContain(tag + " other", b.Text());
             foreach (var button in new[] { "BugsSummaryExportButton", "BugsSummaryExportExcelButton", "BugsSummaryPDFButton" })
@@ -152,9 +152,9 @@ namespace Tests.Jobs.Testing
         public void AddUserPopup_SavesTheUserAndHandsItToTheOpenerList()
         {
             string tag = Tag();
-            var b = sites.Open("Users/AddUsersPage.aspx?Target=UserId1&DFKA=LastName").Link("SaveButton$_Button",
+            var b = sites.Open("testing/Users/AddUsersPage.aspx?Target=UserId1&DFKA=LastName", SignIn).Link("SaveButton$_Button",
                 Set("UserName1", tag, "Password", tag, "FirstName", "F", "LastName", tag, "EmailAddress", tag + "@test", "Role", "Administrator"));
-            var id = Scalar("SELECT UserID FROM Users WHERE UserName = @p0", tag);
+            var id = Scalar("testing", "SELECT UserID FROM Users WHERE UserName = @p0", tag);
             Assert.Matches("getElementById\\('UserId1'\\).*'" + id + "'.*'" + tag + "'", b.Html);
         }
 
@@ -163,14 +163,14 @@ namespace Tests.Jobs.Testing
         {
             string tag = Tag();
             long id = sites.NewUser(tag);
-            using (var c = sites.InChrome("BugsSummary/AddBugsSummaryPage.aspx"))
+            using (var c = Chrome.Open(sites, "testing/BugsSummary/AddBugsSummaryPage.aspx", SignIn))
             {
                 using (var picker = c.Popup("AssignedFvLlsHyperLink"))
-                    picker.Type("SearchText", tag).Click("SearchButton$_Button").Click("ItemLink_0");
+                    picker.Type("SearchText", tag).Click("SearchButton$_Button").Click("ItemLink");
                 Assert.Contains("*" + tag, c.Options("Assigned"));
                 c.Type("Date1", "05/02/2026").Choose("PriorityID", "Low").Choose("StatusID", "Open").Type("Description", tag).Click("SaveButton$_Button");
             }
-            Assert.Equal(id, Scalar("SELECT Assigned FROM BugsSummary WHERE Description = @p0", tag));
+            Assert.Equal(id, Scalar("testing", "SELECT Assigned FROM BugsSummary WHERE Description = @p0", tag));
         }
 
         [Fact]
@@ -178,8 +178,8 @@ namespace Tests.Jobs.Testing
         {
             string tag = Tag();
             var image = Encoding.ASCII.GetBytes("GIF89a" + tag);
-            sites.Open("BugsSummary/AddBugsSummaryPage.aspx").Upload(Set("PriorityID", 1, "StatusID", 1, "Description", tag), "ImageAttachment", image, "SaveButton$_Button");
-            var b = sites.Open("BugsSummary/ShowBugsSummaryPage.aspx?BugsSummary=" + Scalar("SELECT BugId FROM BugsSummary WHERE Description = @p0", tag));
+            sites.Open("testing/BugsSummary/AddBugsSummaryPage.aspx", SignIn).PostWithFile("ImageAttachment", "upload", image, Set("PriorityID", 1, "StatusID", 1, "Description", tag), "SaveButton$_Button");
+            var b = sites.Open("testing/BugsSummary/ShowBugsSummaryPage.aspx?BugsSummary=" + Scalar("testing", "SELECT BugId FROM BugsSummary WHERE Description = @p0", tag), SignIn);
             var src = Regex.Match(b.Html, "<img[^>]*id=\"ImageAttachment\"[^>]*src=\"([^\"]*)\"|<img[^>]*src=\"([^\"]*)\"[^>]*id=\"ImageAttachment\"");
             Assert.Contains("ExportFieldValue.aspx", src.Value);
             Assert.Equal(image, b.Bytes(src.Groups[1].Value + src.Groups[2].Value));
@@ -190,7 +190,7 @@ namespace Tests.Jobs.Testing
         {
             string tag = Tag(), description = tag + new string('x', 120) + " end" + tag;
             long id = sites.NewBug(description);
-            var b = sites.Open("BugsSummary/BugsSummaryWebReport.aspx").Link("BugsSummaryFilterButton$_Button", Set("BugIdFromFilter", id, "BugIdToFilter", id));
+            var b = sites.Open("testing/BugsSummary/BugsSummaryWebReport.aspx", SignIn).Link("BugsSummaryFilterButton$_Button", Set("BugIdFromFilter", id, "BugIdToFilter", id));
             Assert.DoesNotContain("end" + tag, b.Text());
             Assert.Contains("GetRecordFieldValue(\\\"testing.Business.BugsSummaryTable, App_Code\\\",\\\"" + id + "\\\", \\\"Description\\\"", b.Html);
             Assert.Contains(description, b.PageMethod("GetRecordFieldValue", "{\"tableName\":\"testing.Business.BugsSummaryTable, App_Code\",\"recordID\":\"" + id +
@@ -201,7 +201,7 @@ namespace Tests.Jobs.Testing
         public void RequiredFieldLeftEmpty_IsRefusedAndReported()
         {
             string tag = Tag();
-            var b = sites.Open("BugsSummary/AddBugsSummaryPage.aspx").Link("SaveButton$_Button", Set("Date1", "", "PriorityID", 1, "StatusID", 1, "Description", tag));
+            var b = sites.Open("testing/BugsSummary/AddBugsSummaryPage.aspx", SignIn).Link("SaveButton$_Button", Set("Date1", "", "PriorityID", 1, "StatusID", 1, "Description", tag));
             Assert.Contains("Date is required.", b.Text());
             Assert.Equal(0L, Count(tag));
         }
@@ -210,12 +210,12 @@ namespace Tests.Jobs.Testing
         public void EmptyOrTooLongField_IsRefusedAndReportedInTheBrowser()
         {
             string tag = Tag(), tooLong = tag + new string('x', 20);
-            using (var c = sites.InChrome("PriorityLevel/AddPriorityLevelPage.aspx"))
+            using (var c = Chrome.Open(sites, "testing/PriorityLevel/AddPriorityLevelPage.aspx", SignIn))
             {
                 Assert.Contains("Priority Level is required.", c.Type("PriorityLevel", "").Click("SaveButton$_Button").Text);
                 Assert.Contains("Priority Level is too long (at most 25 characters).", c.Type("PriorityLevel", tooLong).Click("SaveButton$_Button").Text);
             }
-            Assert.Null(Scalar("SELECT PriorityID FROM PriorityLevel WHERE PriorityLevel = @p0", tooLong));
+            Assert.Null(Scalar("testing", "SELECT PriorityID FROM PriorityLevel WHERE PriorityLevel = @p0", tooLong));
         }
 
         [Fact]
@@ -223,8 +223,8 @@ namespace Tests.Jobs.Testing
         {
             string tag = Tag();
             long id = sites.NewBug(tag);
-            var first = sites.Open("BugsSummary/EditBugsSummaryPage.aspx?BugsSummary=" + id);
-            sites.Open("BugsSummary/EditBugsSummaryPage.aspx?BugsSummary=" + id).Link("SaveButton$_Button", Set("Description", tag + " second"));
+            var first = sites.Open("testing/BugsSummary/EditBugsSummaryPage.aspx?BugsSummary=" + id, SignIn);
+            sites.Open("testing/BugsSummary/EditBugsSummaryPage.aspx?BugsSummary=" + id, SignIn).Link("SaveButton$_Button", Set("Description", tag + " second"));
             Assert.Contains("updated by another user", first.Link("SaveButton$_Button", Set("Description", tag + " first")).Alert());
             Assert.Equal(1L, Count(tag + " second"));
         }

@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Tests.Jobs.Sites;
 using static Tests.Jobs.Testing.Site;
 
 namespace Tests.Jobs.Testing
@@ -17,13 +18,13 @@ namespace Tests.Jobs.Testing
         public void StatusImport_TakesBackTheStatusExport()
         {
             string tag = Tag();
-            sites.Open("Status/AddStatusPage.aspx").Link("SaveButton$_Button", Set("StatusID", new Random().Next(1000, int.MaxValue), "Status", tag));
-            var b = sites.Open("Status/ShowStatusTablePage.aspx").Link("StatusSearchButton$_Button", Set("StatusSearchArea", tag));
+            sites.Open("testing/Status/AddStatusPage.aspx", SignIn).Link("SaveButton$_Button", Set("StatusID", new Random().Next(1000, int.MaxValue), "Status", tag));
+            var b = sites.Open("testing/Status/ShowStatusTablePage.aspx", SignIn).Link("StatusSearchButton$_Button", Set("StatusSearchArea", tag));
             var csv = b.Download("StatusExportButton").Content.ReadAsByteArrayAsync().Result;
             b.Click("StatusImportButton");
             b.Get("testing/" + Regex.Match(b.Html, "window.open\\('\\.\\./([^']*)'").Groups[1].Value);
-            b.Upload(Set(), "InputFile", csv, "ImportButton$_Button");
-            Assert.Equal(2L, Scalar("SELECT COUNT(*) FROM Status WHERE Status = @p0", tag));
+            b.PostWithFile("InputFile", "upload", csv, null, "ImportButton$_Button");
+            Assert.Equal(2L, Scalar("testing", "SELECT COUNT(*) FROM Status WHERE Status = @p0", tag));
         }
 
         [Fact]
@@ -31,7 +32,7 @@ namespace Tests.Jobs.Testing
         {
             string tag = Tag();
             sites.NewBug("before " + tag + " after");
-            var b = sites.Open("BugsSummary/SelectEditBugsSummaryPage.aspx").Link("BugsSummarySearchButton$_Button", Set("BugsSummarySearchArea", tag));
+            var b = sites.Open("testing/BugsSummary/SelectEditBugsSummaryPage.aspx", SignIn).Link("BugsSummarySearchButton$_Button", Set("BugsSummarySearchArea", tag));
             Assert.Equal("before " + tag + " after", b.Fields[b.Resolve("Description")]);
         }
 
@@ -40,7 +41,7 @@ namespace Tests.Jobs.Testing
         {
             string tag = Tag();
             sites.NewUser(tag);
-            var b = sites.Open("Users/ShowUsersTablePage.aspx", tag);
+            var b = sites.Open("testing/Users/ShowUsersTablePage.aspx", SignIn, tag);
             Assert.Equal(HttpStatusCode.Forbidden, b.Status);
             Assert.Equal("You are not authorized to view this page.", b.Html.Trim());
         }
@@ -50,7 +51,7 @@ namespace Tests.Jobs.Testing
         {
             string tag = Tag();
             sites.NewUser(tag);
-            Assert.Contains("Hello, " + tag + " |", sites.Open("BugsSummary/ShowBugsSummaryTablePage.aspx", tag).Text());
+            Assert.Contains("Hello, " + tag + " |", sites.Open("testing/BugsSummary/ShowBugsSummaryTablePage.aspx", SignIn, tag).Text());
         }
     }
 }

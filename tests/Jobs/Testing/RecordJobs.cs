@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Threading.Tasks;
 using Xunit;
+using static Tests.Jobs.Sites;
 using static Tests.Jobs.Testing.Site;
 
 namespace Tests.Jobs.Testing
@@ -33,7 +33,7 @@ namespace Tests.Jobs.Testing
                 New = (s, t) => Set("UserName1", t, "Password", t, "FirstName", "F", "LastName", t, "EmailAddress", t + "@test", "Role", "Administrator") } },
             { "Roles", new Table { Key = "RoleID", Mark = "(SELECT LastName FROM Users u WHERE u.UserID = Roles.UserID)", Field = "UserId1",
                 Value = (s, t) => s.NewUser(t), New = (s, t) => Set("UserId1", s.NewUser(t), "Role", "Administrator"),
-                Find = t => Set("UserIDFilter", Scalar("SELECT UserID FROM Users WHERE LastName = @p0", t)) } },
+                Find = t => Set("UserIDFilter", Scalar("testing", "SELECT UserID FROM Users WHERE LastName = @p0", t)) } },
         };
 
         /// <summary>Adds a record marked with a new tag on Add{table}Page; returns the tag.</summary>
@@ -41,7 +41,7 @@ namespace Tests.Jobs.Testing
         {
             string tag = Tag();
             var form = tables[table].New(sites, tag);
-            sites.Open(table + "/Add" + table + "Page.aspx").Link("SaveButton$_Button", form);
+            sites.Open("testing/" + table + "/Add" + table + "Page.aspx", SignIn).Link("SaveButton$_Button", form);
             return tag;
         }
 
@@ -49,17 +49,17 @@ namespace Tests.Jobs.Testing
         Browser Find(string table, string page, string tag)
         {
             var find = tables[table].Find == null ? Set(table + "SearchArea", tag) : tables[table].Find(tag);
-            return sites.Open(table + "/" + page + ".aspx").Link(table + "SearchButton$_Button", find);
+            return sites.Open("testing/" + table + "/" + page + ".aspx", SignIn).Link(table + "SearchButton$_Button", find);
         }
 
-        object Id(string table, string tag) { return Scalar("SELECT " + tables[table].Key + " FROM " + table + " WHERE " + tables[table].Mark + " = @p0", tag); }
+        object Id(string table, string tag) { return Scalar("testing", "SELECT " + tables[table].Key + " FROM " + table + " WHERE " + tables[table].Mark + " = @p0", tag); }
 
         [Theory, InlineData("Status"), InlineData("PriorityLevel"), InlineData("Users"), InlineData("Roles")]
         public void Add_SavesTheRecord(string table)
         {
             string tag = Tag();
             var form = tables[table].New(sites, tag);
-            using (var c = sites.InChrome(table + "/Add" + table + "Page.aspx"))
+            using (var c = Chrome.Open(sites, "testing/" + table + "/Add" + table + "Page.aspx", SignIn))
                 c.Fill(form).Click("SaveButton$_Button");
             Assert.NotNull(Id(table, tag));
         }
@@ -75,10 +75,9 @@ namespace Tests.Jobs.Testing
         public void List_FilterChoiceNarrowsTheListAtOnce()
         {
             string tag = Add("PriorityLevel");
-            using (var c = sites.InChrome("PriorityLevel/ShowPriorityLevelTablePage.aspx"))
+            using (var c = Chrome.Open(sites, "testing/PriorityLevel/ShowPriorityLevelTablePage.aspx", SignIn))
             {
-                c.Choose("PriorityLevelFilter", tag);
-                Task.Run(() => c.Page.WaitForFunctionAsync("() => !Sys.WebForms.PageRequestManager.getInstance().get_isInAsyncPostBack()")).Wait();
+                c.Choose("PriorityLevelFilter", tag).Done();
                 Assert.Matches("Items: 1\\s[\\s\\S]*" + tag, c.Text);
             }
         }
@@ -87,24 +86,24 @@ namespace Tests.Jobs.Testing
         public void View_ShowsTheRecord(string table)
         {
             string tag = Add(table);
-            Assert.Contains(tag, sites.Open(table + "/Show" + table + "Page.aspx?" + table + "=" + Id(table, tag)).Text());
+            Assert.Contains(tag, sites.Open("testing/" + table + "/Show" + table + "Page.aspx?" + table + "=" + Id(table, tag), SignIn).Text());
         }
 
         [Theory, InlineData("Status"), InlineData("PriorityLevel"), InlineData("Users"), InlineData("Roles")]
         public void WebReport_ShowsTheRecord(string table)
         {
             string tag = Add(table);
-            Assert.Contains(tag, sites.Open(table + "/" + table + "WebReport.aspx").Text());
+            Assert.Contains(tag, sites.Open("testing/" + table + "/" + table + "WebReport.aspx", SignIn).Text());
         }
 
         [Fact]
         public void AddStatus_TakenStatusIdIsRefusedAndReported()
         {
             string tag = Tag();
-            var b = sites.Open("Status/AddStatusPage.aspx").Link("SaveButton$_Button", Set("StatusID", 1, "Status", tag));
+            var b = sites.Open("testing/Status/AddStatusPage.aspx", SignIn).Link("SaveButton$_Button", Set("StatusID", 1, "Status", tag));
             Assert.NotEqual("", b.Alert());
             Assert.Null(Id("Status", tag));
-            Assert.Equal("Open", Scalar("SELECT Status FROM Status WHERE StatusID = 1"));
+            Assert.Equal("Open", Scalar("testing", "SELECT Status FROM Status WHERE StatusID = 1"));
         }
 
         /// <summary>Edits a new record in Chrome on one of the edit pages (how = Edit, Grid, SearchEdit, SelectEdit), finding it first
@@ -115,14 +114,10 @@ namespace Tests.Jobs.Testing
             string tag = Add(table), changed = Tag();
             object id = Id(table, tag), value = t.Value(sites, changed);
             string page = how == "Edit" ? "Edit" + table + "Page.aspx?" + table + "=" + id : how == "Grid" ? "Edit" + table + "TablePage.aspx" : how + table + "Page.aspx";
-            using (var c = sites.InChrome(table + "/" + page))
+            using (var c = Chrome.Open(sites, "testing/" + table + "/" + page, SignIn))
             {
-                if (how == "Edit") c.Fill(Set(t.Field, value)).Click("SaveButton$_Button");
-                else
-                {
-                    c.Fill(t.Find == null ? Set(table + "SearchArea", tag) : t.Find(tag)).Click(table + "SearchButton$_Button");
-                    c.Fill(Set(how == "Grid" ? table + "TableControlRepeater$ctl00$" + t.Field + "_0" : t.Field, value)).Click(table + "SaveButton");
-                }
+                if (how != "Edit") c.Fill(t.Find == null ? Set(table + "SearchArea", tag) : t.Find(tag)).Click(table + "SearchButton$_Button");
+                c.Fill(Set(t.Field, value)).Click(how == "Edit" ? "SaveButton$_Button" : table + "SaveButton");
                 Assert.Empty(c.Dialogs);
             }
             Assert.Equal(id, Id(table, changed));

@@ -1,4 +1,5 @@
 using Xunit;
+using static Tests.Jobs.Sites;
 using static Tests.Jobs.Testing.Site;
 
 namespace Tests.Jobs.Testing
@@ -13,7 +14,7 @@ namespace Tests.Jobs.Testing
         [Fact]
         public void SignIn_OpensTheBugListAndGreetsTheUser()
         {
-            var b = sites.NewBrowser().SignIn("admin", "admin");
+            var b = sites.NewBrowser().SignIn(SignIn, "admin", "admin");
             Assert.Contains("ShowBugsSummaryTablePage.aspx", b.Url);
             Assert.Matches("id=\"PageHeader__UserStatusLbl\">[^<]*\\badmin\\b", b.Html);
         }
@@ -21,7 +22,7 @@ namespace Tests.Jobs.Testing
         [Fact]
         public void SignIn_WrongPasswordIsRefusedAndSaid()
         {
-            var b = sites.NewBrowser().SignIn("admin", "wrong");
+            var b = sites.NewBrowser().SignIn(SignIn, "admin", "wrong");
             Assert.Contains("Login failed", b.Alert());
             Assert.Contains("SignIn.aspx", b.Get("testing/Status/ShowStatusTablePage.aspx").Url);
         }
@@ -29,7 +30,7 @@ namespace Tests.Jobs.Testing
         [Fact]
         public void SignOut_SignsOutAndRememberMeKeepsTheNameUntilForgetMe()
         {
-            var b = sites.NewBrowser().SignIn("admin", "admin", true);
+            var b = sites.NewBrowser().SignIn(SignIn, "admin", "admin", true);
             b.Get("testing/Security/SignOut.aspx");
             Assert.Contains("SignIn.aspx", b.Get("testing/Status/ShowStatusTablePage.aspx").Url);
             Assert.Equal("admin", b.Get("testing/Security/SignIn.aspx").Fields[b.Resolve("_UserName")]);
@@ -40,7 +41,7 @@ namespace Tests.Jobs.Testing
         [Fact]
         public void Menu_ItemOpensItsPageAndIsHighlightedThere()
         {
-            var b = sites.Open("Status/StatusWebReport.aspx").Link("MenuV$_PriorityLevelMenuItem$_Button");
+            var b = sites.Open("testing/Status/StatusWebReport.aspx", SignIn).Link("MenuV$_PriorityLevelMenuItem$_Button");
             Assert.EndsWith("/testing/PriorityLevel/ShowPriorityLevelTablePage.aspx", b.Url);
             Assert.Contains("MenuV$_PriorityLevelMenuItemHilited$_Button", b.Html);
         }
@@ -48,7 +49,7 @@ namespace Tests.Jobs.Testing
         [Fact]
         public void PageNeedsSignIn_RefusesAnAnonymousUser()
         {
-            var b = sites.Open("BugsSummary/ShowBugsSummaryTablePage.aspx", "");
+            var b = sites.Open("testing/BugsSummary/ShowBugsSummaryTablePage.aspx");
             Assert.True(b.Url.Contains("SignIn.aspx"), b.Status + " " + b.Url + " " + b.Text());
         }
 
@@ -57,11 +58,11 @@ namespace Tests.Jobs.Testing
         {
             string tag = Tag();
             long id = sites.NewUser(tag);
-            var b = sites.Open("Users/ShowUsersTablePage.aspx", tag);
+            var b = sites.Open("testing/Users/ShowUsersTablePage.aspx", SignIn, tag);
             Assert.Contains("You are not authorized to view this page.", b.Html);
             Assert.DoesNotContain("UsersSearchArea", b.Html);
-            sites.Open("Roles/AddRolesPage.aspx").Link("SaveButton$_Button", Set("UserId1", id, "Role", "Administrator"));
-            b = sites.Open("Users/ShowUsersTablePage.aspx", tag).Link("UsersSearchButton$_Button", Set("UsersSearchArea", tag));
+            sites.Open("testing/Roles/AddRolesPage.aspx", SignIn).Link("SaveButton$_Button", Set("UserId1", id, "Role", "Administrator"));
+            b = sites.Open("testing/Users/ShowUsersTablePage.aspx", SignIn, tag).Link("UsersSearchButton$_Button", Set("UsersSearchArea", tag));
             Assert.Contains(tag + "@test", b.Text());
         }
     }

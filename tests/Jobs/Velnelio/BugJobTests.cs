@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Tests.Jobs.Sites;
 using static Tests.Jobs.Velnelio.Steps;
 
 namespace Tests.Jobs.Velnelio
@@ -28,7 +29,7 @@ namespace Tests.Jobs.Velnelio
         [Fact]
         public void ListSearchFindsTheBugAndResetShowsAllAgain()
         {
-            string tag = Uid("ls"), other = Uid("lo");
+            string tag = Tag("ls"), other = Tag("lo");
             AddBug(_sites, tag);
             AddBug(_sites, other);
             var b = Find(tag);
@@ -36,24 +37,24 @@ namespace Tests.Jobs.Velnelio
             Assert.DoesNotContain(other, b.Text());
             b.Click("BugsSummaryResetButton");
             Assert.Equal("", b.Fields["BugsSummarySearchArea"]);
-            Assert.Contains(other, b.Click("BugsSummaryPagination$_PageSizeButton", "BugsSummaryPagination$_PageSize", "1000").Text());
+            Assert.Contains(other, b.Link("BugsSummaryPagination$_PageSizeButton", Set("BugsSummaryPagination$_PageSize", "1000")).Text());
         }
 
         [Fact]
         public void SearchBoxSuggestsMatchingBugs()
         {
-            string tag = Uid("ac");
+            string tag = Tag("ac");
             AddBug(_sites, tag + " crash");
-            Assert.Contains(tag, PageMethod(_sites, List, "GetAutoCompletionList_BugsSummarySearchArea", "{\"prefixText\":\"" + tag + "\",\"count\":10}"));
+            Assert.Contains(tag, _sites.Open("velnelio/" + List).PageMethod("GetAutoCompletionList_BugsSummarySearchArea", "{\"prefixText\":\"" + tag + "\",\"count\":10}"));
         }
 
         [Fact]
         public void ChoosingAUserInTheFilterNarrowsTheListAtOnce()
         {
-            string tag = Uid("lf");
+            string tag = Tag("lf");
             AddBug(_sites, tag + "-mine", Lookup(_sites, "Users"));
             AddBug(_sites, tag + "-admin");
-            using (var c = _sites.InChrome(List).Search("BugsSummary", tag))
+            using (var c = Chrome.Open(_sites, "velnelio/" + List).Search("BugsSummary", tag))
             {
                 Assert.Contains(tag + "-admin", c.Text);
                 c.Choose("userIDFilter", Lookup(_sites, "Users", true));
@@ -65,22 +66,22 @@ namespace Tests.Jobs.Velnelio
         [Fact]
         public void ListSortsByAColumnBothWays()
         {
-            string tag = Uid("so");
+            string tag = Tag("so");
             AddBug(_sites, tag + "-b");
             AddBug(_sites, tag + "-a");
-            var b = Find(tag).Click("DescriptionLabel");
+            var b = Find(tag).Link("DescriptionLabel");
             Assert.True(b.Text().IndexOf(tag + "-a") < b.Text().IndexOf(tag + "-b"));
-            b.Click("DescriptionLabel");
+            b.Link("DescriptionLabel");
             Assert.True(b.Text().IndexOf(tag + "-b") < b.Text().IndexOf(tag + "-a"));
         }
 
         [Fact]
         public void ListPagesThroughTheBugs()
         {
-            string tag = Uid("pg");
+            string tag = Tag("pg");
             AddBug(_sites, tag + "-1");
             AddBug(_sites, tag + "-2");
-            var b = Find(tag).Click("BugsSummaryPagination$_PageSizeButton", "BugsSummaryPagination$_PageSize", "1");
+            var b = Find(tag).Link("BugsSummaryPagination$_PageSizeButton", Set("BugsSummaryPagination$_PageSize", "1"));
             Assert.Contains(tag + "-1", b.Text());
             Assert.DoesNotContain(tag + "-2", b.Text());
             b.Click("BugsSummaryPagination$_NextPage");
@@ -91,7 +92,7 @@ namespace Tests.Jobs.Velnelio
         [Fact]
         public void ViewShowsTheBugWithItsValues()
         {
-            string tag = Uid("vw");
+            string tag = Tag("vw");
             string id = AddBug(_sites, tag);
             var b = Find(tag).Click("BugsSummaryRowViewButton");
             Assert.Contains("ShowBugsSummaryPage.aspx?BugsSummary=" + id, b.Url);
@@ -106,8 +107,8 @@ namespace Tests.Jobs.Velnelio
         [InlineData("StatusID", "Status")]
         public void ViewLinksOpenTheLinkedRecord(string link, string table)
         {
-            string id = AddBug(_sites, Uid("vl"), Lookup(_sites, "Users"));
-            var b = _sites.Open("BugsSummary/ShowBugsSummaryPage.aspx?BugsSummary=" + id).Click(link);
+            string id = AddBug(_sites, Tag("vl"), Lookup(_sites, "Users"));
+            var b = _sites.Open("velnelio/BugsSummary/ShowBugsSummaryPage.aspx?BugsSummary=" + id).Link(link);
             Assert.Equal(200, (int)b.Status);
             Assert.DoesNotContain("ShowBugsSummaryPage", b.Url);
             Assert.Contains(Lookup(_sites, table, true), b.Text());
@@ -116,20 +117,20 @@ namespace Tests.Jobs.Velnelio
         [Fact]
         public void AddSavesTheBugWithItsImageAndRichNote()
         {
-            string tag = Uid("ad"), image = System.IO.Path.GetTempFileName();
+            string tag = Tag("ad"), image = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllBytes(image, new byte[] { 137, 80, 78, 71, 1, 2 });
             using (var c = NewBug(tag))
                 c.Type("Note", "<b>rich</b> " + tag).Attach("ImageAttachment", image).Click(Save);
-            Assert.Equal("<b>rich</b> " + tag, Db("select Note from BugsSummary where Description=@p0", tag));
-            Assert.Equal("iVBORwEC", Db("select ImageAttachment from BugsSummary where Description=@p0", tag));
-            Assert.Equal(Lookup(_sites, "PriorityLevel"), Db("select PriorityID from BugsSummary where Description=@p0", tag));
+            Assert.Equal("<b>rich</b> " + tag, Scalar("velnelio", "select Note from BugsSummary where Description=@p0", tag));
+            Assert.Equal(new byte[] { 137, 80, 78, 71, 1, 2 }, (byte[])Scalar("velnelio", "select ImageAttachment from BugsSummary where Description=@p0", tag));
+            Assert.Equal(Lookup(_sites, "PriorityLevel"), Scalar("velnelio", "select PriorityID from BugsSummary where Description=@p0", tag)?.ToString());
         }
 
         /// <summary>Opens the bug form and fills it as a user does: date, the lists and the description.</summary>
         Chrome NewBug(string description)
         {
             BugForm(_sites, description); // makes the records the lists offer before the form opens
-            var c = _sites.InChrome("BugsSummary/AddBugsSummaryPage.aspx");
+            var c = Chrome.Open(_sites, "velnelio/BugsSummary/AddBugsSummaryPage.aspx");
             try
             {
                 return c.Type("Date1", "03/04/2026").Choose("UserId1", "admin").Choose("PriorityID", Lookup(_sites, "PriorityLevel", true))
@@ -142,37 +143,37 @@ namespace Tests.Jobs.Velnelio
         [Fact]
         public void CopyAddsANewBugWithTheSameValues()
         {
-            string tag = Uid("cp");
+            string tag = Tag("cp");
             AddBug(_sites, tag);
             var b = Find(tag).Click("BugsSummaryRowCopyButton");
             Assert.Contains("AddBugsSummaryPage.aspx", b.Url);
             Assert.Equal(tag, b.Fields["Description"]);
-            b.Click(Save);
-            Assert.Equal("2", Db("select count(*) from BugsSummary where Description=@p0", tag));
+            b.Link(Save);
+            Assert.Equal(2L, Scalar("velnelio", "select count(*) from BugsSummary where Description=@p0", tag));
         }
 
         [Fact]
         public void EditSavesTheChange()
         {
-            string tag = Uid("ed");
+            string tag = Tag("ed");
             AddBug(_sites, tag);
-            using (var c = _sites.InChrome(List).Search("BugsSummary", tag))
+            using (var c = Chrome.Open(_sites, "velnelio/" + List).Search("BugsSummary", tag))
             {
-                c.Click(c.Row("BugsSummaryRowEditButton"));
+                c.Click("BugsSummaryRowEditButton");
                 Assert.Contains("EditBugsSummaryPage.aspx", c.Url);
                 c.Type("Environment", "env-" + tag).Click(Save);
             }
-            Assert.Equal("env-" + tag, Db("select Environment from BugsSummary where Description=@p0", tag));
+            Assert.Equal("env-" + tag, Scalar("velnelio", "select Environment from BugsSummary where Description=@p0", tag));
         }
 
         [Fact]
         public void EditInPopupModeSavesAndFillsTheOpener()
         {
-            string tag = Uid("ep");
+            string tag = Tag("ep");
             string id = AddBug(_sites, tag);
-            var b = _sites.Open("BugsSummary/EditBugsSummaryPage.aspx?BugsSummary=" + id + "&Target=BugsSummaryID&DFKA=Description")
-                .Click(Save, "Environment", "pop-" + tag);
-            Assert.Equal("pop-" + tag, Db("select Environment from BugsSummary where BugId=@p0", id));
+            var b = _sites.Open("velnelio/BugsSummary/EditBugsSummaryPage.aspx?BugsSummary=" + id + "&Target=BugsSummaryID&DFKA=Description")
+                .Link(Save, Set("Environment", "pop-" + tag));
+            Assert.Equal("pop-" + tag, Scalar("velnelio", "select Environment from BugsSummary where BugId=@p0", id));
             Assert.Contains("var v = '" + id + "'", b.Html);
             Assert.Contains("new Option('" + tag + "'", b.Html);
         }
@@ -180,50 +181,50 @@ namespace Tests.Jobs.Velnelio
         [Fact]
         public void GridEditSavesARowChange()
         {
-            string tag = Uid("ge");
+            string tag = Tag("ge");
             AddBug(_sites, tag);
-            using (var c = _sites.InChrome("BugsSummary/EditBugsSummaryTablePage.aspx").Search("BugsSummary", tag))
-                c.Type(c.Row("Environment"), "grid-" + tag).Click("BugsSummarySaveButton");
-            Assert.Equal("grid-" + tag, Db("select Environment from BugsSummary where Description=@p0", tag));
+            using (var c = Chrome.Open(_sites, "velnelio/BugsSummary/EditBugsSummaryTablePage.aspx").Search("BugsSummary", tag))
+                c.Type("Environment", "grid-" + tag).Click("BugsSummarySaveButton");
+            Assert.Equal("grid-" + tag, Scalar("velnelio", "select Environment from BugsSummary where Description=@p0", tag));
         }
 
         [Fact]
         public void SearchThenEditOneAtATimeWithTheUserFilter()
         {
-            string tag = Uid("se");
+            string tag = Tag("se");
             AddBug(_sites, tag + "-admin");
             AddBug(_sites, tag + "-mine", Lookup(_sites, "Users"));
-            using (var c = _sites.InChrome("BugsSummary/SelectEditBugsSummaryPage.aspx").Search("BugsSummary", tag))
+            using (var c = Chrome.Open(_sites, "velnelio/BugsSummary/SelectEditBugsSummaryPage.aspx").Search("BugsSummary", tag))
             {
                 c.Choose("userIDFilter", Lookup(_sites, "Users", true)).Click("BugsSummaryFilterButton$_Button");
                 Assert.Equal(tag + "-mine", c.Value("Description"));
                 c.Type("Environment", "one-" + tag).Click("BugsSummarySaveButton");
             }
-            Assert.Equal("one-" + tag, Db("select Environment from BugsSummary where Description=@p0", tag + "-mine"));
+            Assert.Equal("one-" + tag, Scalar("velnelio", "select Environment from BugsSummary where Description=@p0", tag + "-mine"));
         }
 
         [Fact]
         public void DeleteSelectedRowsOneRowAndTheCurrentRecordAfterConfirming()
         {
-            string tag = Uid("dl");
+            string tag = Tag("dl");
             AddBug(_sites, tag + "-sel");
             AddBug(_sites, tag + "-row");
             AddBug(_sites, tag + "-cur");
-            using (var c = _sites.InChrome(List).Search("BugsSummary", tag + "-sel"))
+            using (var c = Chrome.Open(_sites, "velnelio/" + List).Search("BugsSummary", tag + "-sel"))
             {
-                c.Click(c.Row("BugsSummaryRecordRowSelection")).Click("BugsSummaryDeleteButton");
-                Assert.Null(Db("select BugId from BugsSummary where Description=@p0", tag + "-sel"));
+                c.Click("BugsSummaryRecordRowSelection").Click("BugsSummaryDeleteButton");
+                Assert.Null(Scalar("velnelio", "select BugId from BugsSummary where Description=@p0", tag + "-sel"));
                 c.Search("BugsSummary", tag + "-row");
-                c.Click(c.Row("BugsSummaryRowDeleteButton"));
-                Assert.Null(Db("select BugId from BugsSummary where Description=@p0", tag + "-row"));
+                c.Click("BugsSummaryRowDeleteButton");
+                Assert.Null(Scalar("velnelio", "select BugId from BugsSummary where Description=@p0", tag + "-row"));
                 Assert.Equal(2, c.Dialogs.Count(d => d.Contains("Are you sure")));
             }
-            using (var c = _sites.InChrome("BugsSummary/SelectEditBugsSummaryPage.aspx").Search("BugsSummary", tag + "-cur"))
+            using (var c = Chrome.Open(_sites, "velnelio/BugsSummary/SelectEditBugsSummaryPage.aspx").Search("BugsSummary", tag + "-cur"))
             {
                 c.Click("BugsSummaryDeleteButton");
                 Assert.Contains(c.Dialogs, d => d.Contains("Are you sure"));
             }
-            Assert.Null(Db("select BugId from BugsSummary where Description=@p0", tag + "-cur"));
+            Assert.Null(Scalar("velnelio", "select BugId from BugsSummary where Description=@p0", tag + "-cur"));
         }
 
         [Theory]
@@ -232,7 +233,7 @@ namespace Tests.Jobs.Velnelio
         [InlineData("BugsSummaryWordButton", "{\\rtf")]
         public void ExportAndReportsHoldTheListedBugs(string button, string format)
         {
-            string tag = Uid("ex");
+            string tag = Tag("ex");
             AddBug(_sites, tag);
             var b = Find(tag).Click(button);
             Assert.Contains(format, b.Html);
@@ -242,7 +243,7 @@ namespace Tests.Jobs.Velnelio
         [Fact]
         public void ExcelExportShowsNamesInLinkedColumns()
         {
-            string tag = Uid("xl");
+            string tag = Tag("xl");
             AddBug(_sites, tag);
             var book = System.Xml.Linq.XDocument.Parse(Find(tag).Click("BugsSummaryExportExcelButton").Html.TrimStart('\uFEFF'));
             var rows = book.Descendants().Where(e => e.Name.LocalName == "Row").Select(r => r.Elements().Select(cell => cell.Value).ToList()).ToList();
@@ -253,31 +254,34 @@ namespace Tests.Jobs.Velnelio
         [Fact]
         public void ImportAddsTheBugsOfACsvFile()
         {
-            string tag = Uid("im");
+            string tag = Tag("im");
             string csv = "Date,User,Priority,Status,Assigned,Fixed By,Description,Environment,Steps To Reproduce,Note,Task,Test Case\r\n"
                 + "03/05/2026,admin," + Lookup(_sites, "PriorityLevel", true) + "," + Lookup(_sites, "Status", true) + ",admin,admin," + tag + ",,,,"
                 + Lookup(_sites, "Task") + "," + Lookup(_sites, "TestCases", true) + "\r\n";
-            var b = _sites.Open(List).Click("BugsSummaryImportButton").FollowPopup("SelectFileToImport.aspx");
-            b.PostFile("ImportButton$_Button", "InputFile", "bugs.csv", System.Text.Encoding.UTF8.GetBytes(csv));
-            Assert.Equal(Lookup(_sites, "PriorityLevel"), Db("select PriorityID from BugsSummary where Description=@p0", tag));
+            _sites.Open("velnelio/" + List).Click("BugsSummaryImportButton").FollowPopup("SelectFileToImport.aspx")
+                .PostWithFile("InputFile", "bugs.csv", System.Text.Encoding.UTF8.GetBytes(csv), null, "ImportButton$_Button");
+            Assert.Equal(Lookup(_sites, "PriorityLevel"), Scalar("velnelio", "select PriorityID from BugsSummary where Description=@p0", tag)?.ToString());
         }
 
         [Fact]
         public void WebReportListsTheBugs()
         {
-            string tag = Uid("wr");
+            string tag = Tag("wr");
             AddBug(_sites, tag);
-            Assert.Contains(tag, _sites.Open("BugsSummary/BugsSummaryWebReport.aspx").Text());
+            Assert.Contains(tag, _sites.Open("velnelio/BugsSummary/BugsSummaryWebReport.aspx").Text());
         }
 
         [Fact]
         public void PriorityAddedInItsPopupIsChosenAndTheFormKeepsWhatWasTyped()
         {
-            string tag = Uid("pp"), name = Uid("pn");
+            string tag = Tag("pp"), name = Tag("pn");
             using (var c = NewBug(tag).Type("Environment", "env-" + tag))
             {
                 using (var popup = c.Popup("PriorityIDAddRecordLink"))
-                    popup.Type("PriorityLevel", name).SaveAndClose();
+                {
+                    popup.Type("PriorityLevel", name).Click(Save);
+                    Assert.True(popup.Closed(), "the popup did not close: " + string.Join(" | ", popup.Dialogs));
+                }
                 c.Settle();
                 Assert.Contains("*" + name, c.Options("PriorityID"));
                 Assert.Contains("*" + Lookup(_sites, "Status", true), c.Options("StatusID"));
@@ -285,27 +289,24 @@ namespace Tests.Jobs.Velnelio
                 Assert.Equal("env-" + tag, c.Value("Environment"));
                 c.Click(Save);
             }
-            Assert.Equal(Db("select PriorityID from PriorityLevel where PriorityLevel=@p0", name), Db("select PriorityID from BugsSummary where Description=@p0", tag));
-            Assert.Equal(Lookup(_sites, "Status"), Db("select StatusID from BugsSummary where Description=@p0", tag));
+            Assert.Equal(Scalar("velnelio", "select PriorityID from PriorityLevel where PriorityLevel=@p0", name), Scalar("velnelio", "select PriorityID from BugsSummary where Description=@p0", tag));
+            Assert.Equal(Lookup(_sites, "Status"), Scalar("velnelio", "select StatusID from BugsSummary where Description=@p0", tag)?.ToString());
         }
 
         [Fact]
         public void ImageAndLongNoteOpenInTheirPopups()
         {
-            string tag = Uid("ig"), note = tag + new string('n', 300);
+            string tag = Tag("ig"), note = tag + new string('n', 300);
             var form = BugForm(_sites, tag);
-            Array.Resize(ref form, form.Length + 2);
-            form[form.Length - 2] = "Note";
-            form[form.Length - 1] = note;
-            _sites.Open("BugsSummary/AddBugsSummaryPage.aspx").PostFile(Save, "ImageAttachment", "a.png", new byte[] { 137, 80, 78, 71, 9, 9 }, form);
+            form["Note"] = note;
+            _sites.Open("velnelio/BugsSummary/AddBugsSummaryPage.aspx").PostWithFile("ImageAttachment", "a.png", new byte[] { 137, 80, 78, 71, 9, 9 }, form, Save);
             var b = Find(tag);
             var src = Regex.Match(b.Html, "\"([^\"]*Shared/ExportFieldValue\\.aspx\\?[^\"]*)\"");
             Assert.True(src.Success, "no link to the image");
-            string id = Db("select BugId from BugsSummary where Description=@p0", tag);
-            Assert.Contains(note, PageMethod(_sites, List, "GetRecordFieldValue", "{\"tableName\":\"velnelio.Business.BugsSummaryTable, App_Code\",\"recordID\":\"" + id
+            var id = Scalar("velnelio", "select BugId from BugsSummary where Description=@p0", tag);
+            Assert.Contains(note, _sites.Open("velnelio/" + List).PageMethod("GetRecordFieldValue", "{\"tableName\":\"velnelio.Business.BugsSummaryTable, App_Code\",\"recordID\":\"" + id
                 + "\",\"columnName\":\"Note\",\"title\":\"Note\",\"persist\":false,\"popupWindowHeight\":200,\"popupWindowWidth\":300,\"popupWindowScrollBar\":true}"));
-            b.Get(new Uri(new Uri(b.Url), System.Net.WebUtility.HtmlDecode(src.Groups[1].Value)).ToString());
-            Assert.Equal("PNG", b.Html.Substring(1, 3));
+            Assert.Equal(new byte[] { 137, 80, 78, 71, 9, 9 }, b.Bytes(src.Groups[1].Value));
         }
 
         // Rules the bug forms rest on.
@@ -313,27 +314,27 @@ namespace Tests.Jobs.Velnelio
         [Fact]
         public void RequiredFieldLeftEmptyIsRefusedAndReported()
         {
-            string tag = Uid("rq");
+            string tag = Tag("rq");
             using (var c = NewBug(tag).Type("Date1", "").Click(Save))
             {
                 Assert.Contains("AddBugsSummaryPage.aspx", c.Url);
                 Assert.Contains(c.Dialogs, d => Regex.IsMatch(d, "(?i)date"));
             }
-            Assert.Null(Db("select BugId from BugsSummary where Description=@p0", tag));
+            Assert.Null(Scalar("velnelio", "select BugId from BugsSummary where Description=@p0", tag));
         }
 
         [Fact]
         public void EmptyOrOverLongValueIsRefusedBeforeThePagePosts()
         {
-            string tag = Uid("ol");
+            string tag = Tag("ol");
             string id = Add(_sites, "TestCases", tag);
-            using (var c = _sites.InChrome("TestCases/EditTestCasesPage.aspx?TestCases=" + id).Mark())
+            using (var c = Chrome.Open(_sites, "velnelio/TestCases/EditTestCasesPage.aspx?TestCases=" + id).Mark())
             {
                 c.Choose("taskID", "Please Select").Click(Save);
                 Assert.Contains("Task is required.", c.Text);
                 c.Choose("taskID", Lookup(_sites, "Task")).Type("TestCaseName", new string('x', 40)).Click(Save);
                 Assert.Contains("Test Case Name is too long (at most 25 characters).", c.Text);
-                Assert.False(c.Reloaded(), "the page posted");
+                Assert.False(c.Posted(), "the page posted");
             }
             Assert.Equal(tag, Col("TestCases", "TestCaseName", id));
         }
@@ -341,28 +342,28 @@ namespace Tests.Jobs.Velnelio
         [Fact]
         public void DateThatIsNoDateIsRefusedAndReported()
         {
-            string tag = Uid("dt");
+            string tag = Tag("dt");
             var b = _sites.SaveForm("BugsSummary/AddBugsSummaryPage.aspx", BugForm(_sites, tag, date: "31/31/2026"));
-            Assert.Null(Db("select BugId from BugsSummary where Description=@p0", tag));
+            Assert.Null(Scalar("velnelio", "select BugId from BugsSummary where Description=@p0", tag));
             Assert.Contains("is not a valid date", b.Html);
         }
 
         [Fact]
         public void StaleRecordIsRefused()
         {
-            string tag = Uid("st");
+            string tag = Tag("st");
             string id = AddBug(_sites, tag);
-            var first = _sites.Open("BugsSummary/EditBugsSummaryPage.aspx?BugsSummary=" + id);
-            _sites.Open("BugsSummary/EditBugsSummaryPage.aspx?BugsSummary=" + id).Click(Save, "Environment", "second");
-            first.Click(Save, "Environment", "first");
-            Assert.Equal("second", Db("select Environment from BugsSummary where BugId=@p0", id));
+            var first = _sites.Open("velnelio/BugsSummary/EditBugsSummaryPage.aspx?BugsSummary=" + id);
+            _sites.Open("velnelio/BugsSummary/EditBugsSummaryPage.aspx?BugsSummary=" + id).Link(Save, Set("Environment", "second"));
+            first.Link(Save, Set("Environment", "first"));
+            Assert.Equal("second", Scalar("velnelio", "select Environment from BugsSummary where BugId=@p0", id));
             Assert.Contains("changed by another user", first.Html);
         }
 
         [Fact]
         public void MissingRecordIsReported()
         {
-            var b = _sites.Open("BugsSummary/ShowBugsSummaryPage.aspx?BugsSummary=987654321");
+            var b = _sites.Open("velnelio/BugsSummary/ShowBugsSummaryPage.aspx?BugsSummary=987654321");
             Assert.Matches("could not be retrieved|No record was retrieved", b.Html);
         }
     }

@@ -1,4 +1,5 @@
 using Xunit;
+using static Tests.Jobs.Sites;
 using static Tests.Jobs.Velnelio.Steps;
 
 namespace Tests.Jobs.Velnelio
@@ -27,9 +28,9 @@ namespace Tests.Jobs.Velnelio
         [InlineData("Status/ShowStatusTablePage.aspx", "Status", false)]
         public void ListOrReportShowsTheRecord(string page, string table, bool search)
         {
-            string tag = Uid("l");
+            string tag = Tag("l");
             Add(_sites, table, tag);
-            Assert.Contains(tag, (search ? _sites.Search(page, table, tag) : _sites.Open(page).LastPage()).Text());
+            Assert.Contains(tag, (search ? _sites.Search(page, table, tag) : _sites.Open("velnelio/" + page).LastPage()).Text());
         }
 
         [Theory]
@@ -41,9 +42,9 @@ namespace Tests.Jobs.Velnelio
         [InlineData("Status/ShowStatusPage.aspx", "Status")]
         public void ViewShowsTheRecord(string page, string table)
         {
-            string tag = Uid("v");
+            string tag = Tag("v");
             string id = Add(_sites, table, tag);
-            Assert.Contains(tag, _sites.Open(page + "?" + table + "=" + id).Text());
+            Assert.Contains(tag, _sites.Open("velnelio/" + page + "?" + table + "=" + id).Text());
         }
     }
 }

@@ -3,12 +3,14 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using Xunit;
+using static Tests.Jobs.Sites;
 using static Tests.Jobs.Velnelio.Steps;
 
 namespace Tests.Jobs.Velnelio
 {
     // Issues 12 and 13: the jobs that only some pages have: the task list's date filter, exports and import,
-    // the test-case import, "Add" popup and bugs tab, the roles list and view (on the seeded Admin role) and the site-map menu.
+    // the test-case import, "Add" popup and bugs tab, the roles add page's user popup (issue 25), the roles list and view
+    // (on the seeded Admin role) and the site-map menu.
     [Collection("sites")]
     public class TaskCaseUserJobTests
     {
@@ -19,10 +21,10 @@ namespace Tests.Jobs.Velnelio
         [Fact]
         public void TaskListFiltersByStartedDateRange()
         {
-            string tag = Uid("tf");
-            _sites.SaveForm("Task/AddTaskPage.aspx", "StartedDate", "01/10/2020", "TaskDscription", tag + "-old", "UserId1", "1");
+            string tag = Tag("tf");
+            _sites.SaveForm("Task/AddTaskPage.aspx", Set("StartedDate", "01/10/2020", "TaskDscription", tag + "-old", "UserId1", "1"));
             Add(_sites, "Task", tag + "-new");
-            var b = _sites.Open("Task/ShowTaskTablePage.aspx").Click("TaskFilterButton$_Button", "TaskSearchArea", tag, "StartedDateFromFilter", "01/01/2025");
+            var b = _sites.Open("velnelio/Task/ShowTaskTablePage.aspx").Link("TaskFilterButton$_Button", Set("TaskSearchArea", tag, "StartedDateFromFilter", "01/01/2025"));
             Assert.Contains(tag + "-new", b.Text());
             Assert.DoesNotContain(tag + "-old", b.Text());
         }
@@ -34,7 +36,7 @@ namespace Tests.Jobs.Velnelio
         [InlineData("TaskWordButton", "{\\rtf")]
         public void TaskListExportsAndReportsHoldTheListedTasks(string button, string format)
         {
-            string tag = Uid("tx");
+            string tag = Tag("tx");
             Add(_sites, "Task", tag);
             var b = _sites.Search("Task/ShowTaskTablePage.aspx", "Task", tag).Click(button);
             Assert.Contains(format, b.Html);
@@ -46,21 +48,24 @@ namespace Tests.Jobs.Velnelio
         [InlineData("TestCases/ShowTestCasesTablePage.aspx", "TestCases", "Task,Test Case Name,Requirements,Prerequisite,Repr Steps,Expected Result,Test Result,User\r\n{1},{0},,,,,{2},admin\r\n", "TestCaseName")]
         public void ImportAddsTheRecordsOfACsvFile(string page, string table, string csv, string column)
         {
-            string tag = Uid("im");
-            var b = _sites.Open(page).Click(table + "ImportButton").FollowPopup("SelectFileToImport.aspx");
-            b.PostFile("ImportButton$_Button", "InputFile", "import.csv", Encoding.UTF8.GetBytes(string.Format(csv, tag, Lookup(_sites, "Task"), Lookup(_sites, "TestResults", true))));
-            Assert.NotNull(Db("select 1 from [" + table + "] where [" + column + "]=@p0", tag));
+            string tag = Tag("im");
+            _sites.Open("velnelio/" + page).Click(table + "ImportButton").FollowPopup("SelectFileToImport.aspx")
+                .PostWithFile("InputFile", "import.csv", Encoding.UTF8.GetBytes(string.Format(csv, tag, Lookup(_sites, "Task"), Lookup(_sites, "TestResults", true))), null, "ImportButton$_Button");
+            Assert.NotNull(Scalar("velnelio", "select 1 from [" + table + "] where [" + column + "]=@p0", tag));
         }
 
         [Fact]
-        public void TestResultAddedInItsPopupIsChosenAndTheTestCaseFormKeepsWhatWasTyped()
+        public void RecordAddedInItsPopupIsChosenAndTheAddFormKeepsWhatWasTyped()
         {
-            string tag = Uid("tp"), result = Uid("tr"), task = Lookup(_sites, "Task");
-            using (var c = _sites.InChrome("TestCases/AddTestCasesPage.aspx"))
+            string tag = Tag("tp"), result = Tag("tr"), task = Lookup(_sites, "Task");
+            using (var c = Chrome.Open(_sites, "velnelio/TestCases/AddTestCasesPage.aspx"))
             {
                 c.Choose("taskID", task).Type("TestCaseName", tag).Type("Requirements", "req-" + tag).Choose("UserId1", "admin");
                 using (var popup = c.Popup("TestResultAddRecordLink"))
-                    popup.Type("TestResult", result).SaveAndClose();
+                {
+                    popup.Type("TestResult", result).Click(Save);
+                    Assert.True(popup.Closed(), "the popup did not close: " + string.Join(" | ", popup.Dialogs));
+                }
                 c.Settle();
                 Assert.Contains("*" + result, c.Options("TestResult"));
                 Assert.Equal(tag, c.Value("TestCaseName"));
@@ -68,37 +73,54 @@ namespace Tests.Jobs.Velnelio
                 Assert.Equal(task, c.Value("taskID"));
                 c.Click(Save);
             }
-            Assert.Equal(Db("select TestResultID from TestResults where TestResult=@p0", result), Db("select TestResult from TestCases where TestCaseName=@p0", tag));
-            Assert.Equal("req-" + tag, Db("select Requirements from TestCases where TestCaseName=@p0", tag));
+            Assert.Equal(Scalar("velnelio", "select TestResultID from TestResults where TestResult=@p0", result), Scalar("velnelio", "select TestResult from TestCases where TestCaseName=@p0", tag));
+            Assert.Equal("req-" + tag, Scalar("velnelio", "select Requirements from TestCases where TestCaseName=@p0", tag));
+
+            // Issue 25: the "Add" popup beside User on the roles add page wiped the typed Role.
+            string role = Tag("ro"), user = Tag("Us");
+            using (var c = Chrome.Open(_sites, "velnelio/Roles/AddRolesPage.aspx").Type("Role", role))
+            {
+                using (var popup = c.Popup("UserId1AddRecordLink"))
+                {
+                    popup.Fill(Set("RegistrationDate", "02/03/2026", "UserName1", user, "Password", "pw", "FirstName", "F" + user, "LastName", "L" + user,
+                        "EmailAddress", user + "@x.org", "Role", "Admin")).Click(Save);
+                    Assert.True(popup.Closed(), "the popup did not close: " + string.Join(" | ", popup.Dialogs));
+                }
+                c.Settle();
+                Assert.Equal(role, c.Value("Role"));
+                Assert.Contains("*" + user, c.Options("UserId1"));
+                c.Click(Save);
+            }
+            Assert.Equal(user, Scalar("velnelio", "select u.UserName from Roles r join Users u on u.UserID=r.UserID where r.Role=@p0", role));
         }
 
         [Fact]
         public void TestCaseShowsItsBugsInItsTab()
         {
-            string tag = Uid("tb");
+            string tag = Tag("tb");
             string caseId = Add(_sites, "TestCases", tag);
             var form = BugForm(_sites, tag + "-bug");
-            form[15] = caseId;
+            form["TestCaseID"] = caseId;
             _sites.SaveForm("BugsSummary/AddBugsSummaryPage.aspx", form);
             var b = _sites.Search("TestCases/SelectEditTestCasesPage.aspx", "TestCases", tag);
             Assert.Equal(tag, b.Fields["TestCaseName"]);
             Assert.Contains(tag + "-bug", b.Html);
         }
 
-        // Roles: there is no add page for roles, so this uses the seeded Admin role (RoleID 1).
+        // Roles: the list and view show the seeded Admin role (RoleID 1).
 
         [Theory]
         [InlineData("Roles/ShowRolesTablePage.aspx")]
         [InlineData("Roles/ShowRolesPage.aspx?Roles=1")]
         public void RolesListAndViewShowTheRole(string page)
         {
-            Assert.Matches("Admin\\s.*admin", _sites.Open(page).Text());
+            Assert.Matches("Admin\\s.*admin", _sites.Open("velnelio/" + page).Text());
         }
 
         [Fact]
         public void MenuListsTheSiteMapAndEachItemOpensItsPage()
         {
-            var b = _sites.Open("BugsSummary/ShowBugsSummaryTablePage.aspx");
+            var b = _sites.Open("velnelio/BugsSummary/ShowBugsSummaryTablePage.aspx");
             var urls = XDocument.Load(System.IO.Path.Combine(Sites.Root, "002_velnelio/site/Web.sitemap")).Descendants()
                 .Select(n => (string)n.Attribute("url")).Where(u => u != null).Select(u => u.Replace("~/", "/velnelio/")).ToList();
             Assert.NotEmpty(urls);
