@@ -165,6 +165,12 @@ namespace Tests.Jobs
             return popup;
         }
 
+        /// <summary>Types <paramref name="text"/> into the list's search box of <paramref name="table"/> and clicks Search.</summary>
+        public Chrome Search(string table, string text)
+        {
+            return Type(table + "SearchArea", text).Click(table + "SearchButton$_Button");
+        }
+
         /// <summary>Types each value into its text box, or chooses it (by text or value) in its list.</summary>
         public Chrome Fill(IDictionary<string, string> set)
         {
@@ -226,13 +232,6 @@ namespace Tests.Jobs
         {
             SpinWait.SpinUntil(() => Page.IsClosed, 60000);
             return Page.IsClosed;
-        }
-
-        /// <summary>Waits until the page's partial post-back (a control inside an update panel posts only that panel) has come back.</summary>
-        public Chrome Done()
-        {
-            Run(() => Page.WaitForFunctionAsync("() => !(window.Sys && Sys.WebForms && Sys.WebForms.PageRequestManager.getInstance().get_isInAsyncPostBack())"));
-            return this;
         }
 
         /// <summary>Waits until the page (after a popup of it posted it back, say) has loaded again.</summary>

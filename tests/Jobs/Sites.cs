@@ -149,9 +149,14 @@ namespace Tests.Jobs
         /// <paramref name="eventTarget"/> or a submit button's name in <paramref name="button"/>.</summary>
         public Browser Post(IDictionary<string, string> set = null, string eventTarget = null, string button = null)
         {
-            // FormUrlEncodedContent refuses a field over 64 KB (a grid page's view state grows past it): encode by hand.
-            var body = string.Join("&", FormFields(set, eventTarget, button).Select(kv => WebUtility.UrlEncode(kv.Key) + "=" + WebUtility.UrlEncode(kv.Value)));
-            return Send(new StringContent(body, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded"));
+            return Send(Encoded(FormFields(set, eventTarget, button)));
+        }
+
+        // FormUrlEncodedContent refuses a field over 64 KB (a grid page's view state grows past it): encode by hand.
+        static StringContent Encoded(Dictionary<string, string> fields)
+        {
+            var body = string.Join("&", fields.Select(kv => WebUtility.UrlEncode(kv.Key) + "=" + WebUtility.UrlEncode(kv.Value)));
+            return new StringContent(body, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded");
         }
 
         /// <summary>Posts the form back as a browser does with a file chosen in the file input <paramref name="fileField"/>.</summary>
@@ -220,13 +225,18 @@ namespace Tests.Jobs
             return Post(set, target == "" ? id : target);
         }
 
+        /// <summary>Searches the list of <paramref name="table"/> for <paramref name="text"/> (its search box and Search button).</summary>
+        public Browser Search(string table, string text)
+        {
+            return Link(table + "SearchButton$_Button", Sites.Set(table + "SearchArea", text));
+        }
+
         /// <summary>Clicks the image button <paramref name="id"/> and returns the raw response (a download), leaving the page as it is.</summary>
         public HttpResponseMessage Download(string id)
         {
             var fields = FormFields(null, null, null);
             fields[ImageButton(id) + ".x"] = fields[ImageButton(id) + ".y"] = "1";
-            var body = string.Join("&", fields.Select(kv => WebUtility.UrlEncode(kv.Key) + "=" + WebUtility.UrlEncode(kv.Value)));
-            return _http.PostAsync(Url, new StringContent(body, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded")).Result;
+            return _http.PostAsync(Url, Encoded(fields)).Result;
         }
 
         /// <summary>GETs <paramref name="url"/> (relative to the page) with the browser's cookies; returns the bytes.</summary>

@@ -18,7 +18,7 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long id = sites.NewBug("search " + tag);
-            var b = sites.Open("buglog/BugsTrace/ShowBugsTraceTablePage.aspx").Link("BugsTraceSearchButton$_Button", Set("BugsTraceSearchArea", id));
+            var b = sites.Open("buglog/BugsTrace/ShowBugsTraceTablePage.aspx").Search("BugsTrace", id.ToString());
             Assert.Contains("search " + tag, b.Html);
             var count = Scalar("buglog", "SELECT COUNT(*) FROM BugsTrace WHERE CAST(BugID AS TEXT) LIKE '%' || @p0 || '%'", id.ToString());
             Assert.Contains("BugsTraceTotalItems1\">" + count + "<", b.Html);
@@ -50,7 +50,7 @@ namespace Tests.Jobs.Buglog
             long u = sites.NewUser(tag);
             sites.NewBug("high " + tag, u, "High");
             sites.NewBug("low " + tag, u, "Low");
-            using (var c = Chrome.Open(sites, "buglog/BugsTrace/ShowBugsTraceTablePage.aspx").BugList(u).Choose("PriorityFilter", "Low").Done())
+            using (var c = Chrome.Open(sites, "buglog/BugsTrace/ShowBugsTraceTablePage.aspx").BugList(u).Choose("PriorityFilter", "Low"))
             {
                 Assert.Contains("low " + tag, c.Text);
                 Assert.DoesNotContain("high " + tag, c.Text);
@@ -120,11 +120,11 @@ namespace Tests.Jobs.Buglog
             long u = sites.NewUser(tag), a = sites.NewBug("dela " + tag, u), b = sites.NewBug("delb " + tag, u);
             using (var c = Chrome.Open(sites, "buglog/BugsTrace/ShowBugsTraceTablePage.aspx", SignIn))
             {
-                c.BugList(u).Click(c.InRow("dela " + tag, "BugsTraceRecordRowSelection1")).Click("BugsTraceDeleteButton1").Done();
+                c.BugList(u).Click(c.InRow("dela " + tag, "BugsTraceRecordRowSelection1")).Click("BugsTraceDeleteButton1");
                 Assert.Single(c.Dialogs);
                 Assert.Equal(0L, Scalar("buglog", "SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", a));
                 Assert.Equal(1L, Scalar("buglog", "SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", b));
-                c.Click(c.InRow("delb " + tag, "BugsTraceRowDeleteButton1")).Done();
+                c.Click(c.InRow("delb " + tag, "BugsTraceRowDeleteButton1"));
                 Assert.Equal(2, c.Dialogs.Count);
                 Assert.Equal(0L, Scalar("buglog", "SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", b));
             }
@@ -137,7 +137,7 @@ namespace Tests.Jobs.Buglog
             long u = sites.NewUser(tag), id = sites.NewBug("del1 " + tag, u);
             using (var c = Chrome.Open(sites, "buglog/BugsTrace/SelectEditBugsTracePage.aspx", SignIn))
             {
-                c.Choose("AssignedToFilter1", u.ToString()).Click("BugsTraceFilterButton1$_Button").Done().Click("BugsTraceDeleteButton1").Done();
+                c.Choose("AssignedToFilter1", u.ToString()).Click("BugsTraceFilterButton1$_Button").Click("BugsTraceDeleteButton1");
                 Assert.Single(c.Dialogs);
                 Assert.Equal(0L, Scalar("buglog", "SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", id));
             }
@@ -150,11 +150,11 @@ namespace Tests.Jobs.Buglog
             long u = sites.NewUser(tag), id = sites.NewBug("grid " + tag, u);
             using (var c = Chrome.Open(sites, "buglog/BugsTrace/EditBugsTraceTablePage.aspx", SignIn))
             {
-                c.Choose("AssignedToFilter1", u.ToString()).Done().Click("BugsTraceAddButton1").Done();
+                c.Choose("AssignedToFilter1", u.ToString()).Click("BugsTraceAddButton1");
                 string added = c.EmptyRow("BugDescription1");
                 c.TypeIn(added, "Data2", Today).ChooseIn(added, "Priority1", "Low").ChooseIn(added, "Status1", "Open").ChooseIn(added, "AssignedTo1", "L" + tag)
                     .ChooseIn(added, "UserId2", "1").TypeIn(added, "BugDescription1", "gridnew " + tag).Type(c.InRow("grid " + tag, "Note1"), "gridnote " + tag)
-                    .Click("BugsTraceSaveButton1").Done();
+                    .Click("BugsTraceSaveButton1");
                 Assert.Equal("Low|" + u, Scalar("buglog", "SELECT Priority || '|' || AssignedTo FROM BugsTrace WHERE BugDescription = @p0", "gridnew " + tag));
                 Assert.Equal("gridnote " + tag, Scalar("buglog", "SELECT Note FROM BugsTrace WHERE BugID = @p0", id));
             }
@@ -167,11 +167,11 @@ namespace Tests.Jobs.Buglog
             long u = sites.NewUser(tag), id = sites.NewBug("griddel " + tag, u);
             using (var c = Chrome.Open(sites, "buglog/BugsTrace/EditBugsTraceTablePage.aspx", SignIn))
             {
-                c.Choose("AssignedToFilter1", u.ToString()).Done().Click(c.InRow("griddel " + tag, "BugsTraceRecordRowSelection1")).Click("BugsTraceDeleteButton1").Done();
+                c.Choose("AssignedToFilter1", u.ToString()).Click(c.InRow("griddel " + tag, "BugsTraceRecordRowSelection1")).Click("BugsTraceDeleteButton1");
                 Assert.Single(c.Dialogs);
                 Assert.DoesNotContain("griddel " + tag, c.Html);
                 Assert.Equal(1L, Scalar("buglog", "SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", id));
-                c.Click("BugsTraceSaveButton1").Done();
+                c.Click("BugsTraceSaveButton1");
                 Assert.Equal(0L, Scalar("buglog", "SELECT COUNT(*) FROM BugsTrace WHERE BugID = @p0", id));
             }
         }
@@ -183,9 +183,9 @@ namespace Tests.Jobs.Buglog
             long u = sites.NewUser(tag), id = sites.NewBug("sel " + tag, u);
             using (var c = Chrome.Open(sites, "buglog/BugsTrace/SelectEditBugsTracePage.aspx", SignIn))
             {
-                c.Choose("AssignedToFilter1", u.ToString()).Click("BugsTraceFilterButton1$_Button").Done();
+                c.Choose("AssignedToFilter1", u.ToString()).Click("BugsTraceFilterButton1$_Button");
                 Assert.Equal("sel " + tag, c.Value("BugDescription1"));
-                c.Type("Note1", "selnote " + tag).Click("BugsTraceSaveButton1").Done();
+                c.Type("Note1", "selnote " + tag).Click("BugsTraceSaveButton1");
                 Assert.Equal("selnote " + tag, Scalar("buglog", "SELECT Note FROM BugsTrace WHERE BugID = @p0", id));
             }
         }
@@ -198,9 +198,9 @@ namespace Tests.Jobs.Buglog
             using (var c = Chrome.Open(sites, "buglog/BugsTrace/SearchEditBugsTracePage.aspx", SignIn))
             {
                 Assert.DoesNotContain("BugDescription1", c.Html);
-                c.Choose("AssignedToFilter1", u.ToString()).Click("BugsTraceFilterButton1$_Button").Done();
+                c.Choose("AssignedToFilter1", u.ToString()).Click("BugsTraceFilterButton1$_Button");
                 Assert.Equal("srch " + tag, c.Value("BugDescription1"));
-                c.Type("Note1", "srchnote " + tag).Click("BugsTraceSaveButton1").Done();
+                c.Type("Note1", "srchnote " + tag).Click("BugsTraceSaveButton1");
                 Assert.Equal("srchnote " + tag, Scalar("buglog", "SELECT Note FROM BugsTrace WHERE BugID = @p0", id));
             }
         }

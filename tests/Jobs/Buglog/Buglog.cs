@@ -21,13 +21,7 @@ namespace Tests.Jobs.Buglog
         /// <summary>The bug list in the window, filtered (chosen in its Assigned To filter) to the bugs assigned to <paramref name="userId"/>.</summary>
         public static Chrome BugList(this Chrome c, long userId)
         {
-            return c.Go("buglog/BugsTrace/ShowBugsTraceTablePage.aspx").Choose("AssignedToFilter1", userId.ToString()).Done();
-        }
-
-        /// <summary>The users the window's Users page shows after a search for <paramref name="search"/> (typed into its search box).</summary>
-        public static Chrome UserList(this Chrome c, string search)
-        {
-            return c.Type("UsersSearchArea", search).Click("UsersSearchButton$_Button").Done();
+            return c.Go("buglog/BugsTrace/ShowBugsTraceTablePage.aspx").Choose("AssignedToFilter1", userId.ToString());
         }
 
         /// <summary>Adds a user on AddUsersPage; returns its UserId.</summary>

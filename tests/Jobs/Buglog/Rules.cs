@@ -33,8 +33,8 @@ namespace Tests.Jobs.Buglog
             long u = sites.NewUser(tag), id = sites.NewBug("req " + tag, u);
             using (var c = Chrome.Open(sites, "buglog/BugsTrace/SelectEditBugsTracePage.aspx", SignIn))
             {
-                c.Choose("AssignedToFilter1", u.ToString()).Click("BugsTraceFilterButton1$_Button").Done();
-                c.Type("Data2", "").Type("Note1", "req " + tag).Mark().Click("BugsTraceSaveButton1").Done();
+                c.Choose("AssignedToFilter1", u.ToString()).Click("BugsTraceFilterButton1$_Button");
+                c.Type("Data2", "").Type("Note1", "req " + tag).Mark().Click("BugsTraceSaveButton1");
                 Assert.False(c.Posted());
                 Assert.Empty(c.Dialogs);
                 Assert.Contains("Data is required.", c.Text);

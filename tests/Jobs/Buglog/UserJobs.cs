@@ -15,7 +15,7 @@ namespace Tests.Jobs.Buglog
 
         Browser UserList(string search)
         {
-            return sites.Open("buglog/Users/ShowUsersTablePage.aspx", SignIn).Link("UsersSearchButton$_Button", Set("UsersSearchArea", search));
+            return sites.Open("buglog/Users/ShowUsersTablePage.aspx", SignIn).Search("Users", search);
         }
 
         long NewRole(long userId, string role)
@@ -85,7 +85,7 @@ namespace Tests.Jobs.Buglog
                 c.Type("DataRegistration", "12/01/2026").Type("UserName1", tag).Type("Password", "pw" + tag).Type("FirstName", "F" + tag).Type("LastName", "L" + tag)
                     .Choose("Role", "Tester").Type("TesterEMail", tag + "@test").Click("SaveButton$_Button");
                 Assert.Equal("2026-12-01|pw" + tag + "|F" + tag + "|Tester", Scalar("buglog", "SELECT substr(DataRegistration, 1, 10) || '|' || Password || '|' || FirstName || '|' || Role FROM Users WHERE UserName = @p0", tag));
-                c.Go("buglog/Users/ShowUsersTablePage.aspx").UserList(tag).Click(c.InRow(tag + "@test", "UsersRowCopyButton")).Arrive("AddUsersPage.aspx");
+                c.Go("buglog/Users/ShowUsersTablePage.aspx").Search("Users", tag).Click(c.InRow(tag + "@test", "UsersRowCopyButton")).Arrive("AddUsersPage.aspx");
                 Assert.Equal("F" + tag, c.Value("FirstName"));
                 c.Type("UserName1", tag + "c").Type("Password", "pwc").Click("SaveButton$_Button");
                 Assert.Equal("F" + tag, Scalar("buglog", "SELECT FirstName FROM Users WHERE UserName = @p0", tag + "c"));
@@ -97,7 +97,7 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long id = sites.NewUser(tag);
-            using (var c = Chrome.Open(sites, "buglog/Users/ShowUsersTablePage.aspx").UserList(tag))
+            using (var c = Chrome.Open(sites, "buglog/Users/ShowUsersTablePage.aspx").Search("Users", tag))
             {
                 c.Click(c.InRow(tag + "@test", "UsersRowEditButton")).Arrive("EditUsersPage.aspx?Users=" + id);
                 c.Type("FirstName", "E" + tag).Choose("Role", "Developer").Click("SaveButton$_Button");
@@ -110,9 +110,9 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long id = sites.NewUser(tag);
-            using (var c = Chrome.Open(sites, "buglog/Users/ShowUsersTablePage.aspx").UserList(tag))
+            using (var c = Chrome.Open(sites, "buglog/Users/ShowUsersTablePage.aspx").Search("Users", tag))
             {
-                c.Click(c.InRow(tag + "@test", "UsersRowDeleteButton")).Done();
+                c.Click(c.InRow(tag + "@test", "UsersRowDeleteButton"));
                 Assert.Single(c.Dialogs);
                 Assert.Equal(0L, Scalar("buglog", "SELECT COUNT(*) FROM Users WHERE UserId = @p0", id));
             }
@@ -123,13 +123,13 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long kept = sites.NewUser(tag + "k"), gone = sites.NewUser(tag + "g");
-            using (var c = Chrome.Open(sites, "buglog/Users/EditUsersTablePage.aspx").UserList(tag))
+            using (var c = Chrome.Open(sites, "buglog/Users/EditUsersTablePage.aspx").Search("Users", tag))
             {
-                c.Click(c.InRow(tag + "g", "UsersRecordRowSelection")).Click("UsersDeleteButton").Done().Click("UsersAddButton").Done();
+                c.Click(c.InRow(tag + "g", "UsersRecordRowSelection")).Click("UsersDeleteButton").Click("UsersAddButton");
                 string added = c.EmptyRow("UserName1");
                 c.TypeIn(added, "DataRegistration", Today).TypeIn(added, "UserName1", tag + "n").TypeIn(added, "Password", "pw").TypeIn(added, "FirstName", "F")
                     .TypeIn(added, "LastName", "L").ChooseIn(added, "Role", "Other").TypeIn(added, "TesterEMail", "n@test").Type(c.InRow(tag + "k", "FirstName"), "G" + tag)
-                    .Click("UsersSaveButton").Done();
+                    .Click("UsersSaveButton");
                 Assert.Single(c.Dialogs);
                 Assert.Equal("Other", Scalar("buglog", "SELECT Role FROM Users WHERE UserName = @p0", tag + "n"));
                 Assert.Equal("G" + tag, Scalar("buglog", "SELECT FirstName FROM Users WHERE UserId = @p0", kept));
@@ -142,10 +142,10 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long id = sites.NewUser(tag);
-            using (var c = Chrome.Open(sites, "buglog/Users/SelectEditUsersPage.aspx").UserList(tag))
+            using (var c = Chrome.Open(sites, "buglog/Users/SelectEditUsersPage.aspx").Search("Users", tag))
             {
                 Assert.Equal(tag, c.Value("UserName1"));
-                c.Type("LastName", "S" + tag).Click("UsersSaveButton").Done();
+                c.Type("LastName", "S" + tag).Click("UsersSaveButton");
                 Assert.Equal("S" + tag + "|pw" + tag, Scalar("buglog", "SELECT LastName || '|' || Password FROM Users WHERE UserId = @p0", id));
             }
         }
@@ -183,10 +183,10 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             long id = NewRole(sites.NewUser(tag), "R" + tag);
-            using (var c = Chrome.Open(sites, "buglog/Roles/SelectEditRolesPage.aspx").Click("RolesPagination$_LastPage").Done())
+            using (var c = Chrome.Open(sites, "buglog/Roles/SelectEditRolesPage.aspx").Click("RolesPagination$_LastPage"))
             {
                 Assert.Equal("R" + tag, c.Value("Role"));
-                c.Type("Role", "B" + tag).Click("RolesSaveButton").Done();
+                c.Type("Role", "B" + tag).Click("RolesSaveButton");
                 Assert.Equal("B" + tag, Scalar("buglog", "SELECT Role FROM Roles WHERE RolesID = @p0", id));
             }
         }

@@ -13,7 +13,7 @@ namespace Tests.Jobs.Testing
         readonly Sites sites;
         public BugJobs(Sites sites) { this.sites = sites; }
 
-        Browser List(string tag) { return sites.Open("testing/BugsSummary/ShowBugsSummaryTablePage.aspx", SignIn).Link("BugsSummarySearchButton$_Button", Set("BugsSummarySearchArea", tag)); }
+        Browser List(string tag) { return sites.Open("testing/BugsSummary/ShowBugsSummaryTablePage.aspx", SignIn).Search("BugsSummary", tag); }
 
         static long Count(string description) { return (long)Scalar("testing", "SELECT COUNT(*) FROM BugsSummary WHERE Description = @p0", description); }
 
@@ -90,7 +90,7 @@ namespace Tests.Jobs.Testing
             sites.NewBug(tag);
             using (var c = Chrome.Open(sites, "testing/BugsSummary/ShowBugsSummaryTablePage.aspx", SignIn))
             {
-                c.Type("BugsSummarySearchArea", tag).Click("BugsSummarySearchButton$_Button").Click("BugsSummaryRowDeleteButton");
+                c.Search("BugsSummary", tag).Click("BugsSummaryRowDeleteButton");
                 Assert.Equal(new[] { "Are you sure you want to delete this record?" }, c.Dialogs);
             }
             Assert.Equal(0L, Count(tag));
@@ -103,7 +103,7 @@ namespace Tests.Jobs.Testing
             long id = sites.NewBug(tag);
             using (var c = Chrome.Open(sites, "testing/BugsSummary/" + page + "BugsSummaryPage.aspx", SignIn))
             {
-                c.Type("BugsSummarySearchArea", tag).Click("BugsSummarySearchButton$_Button").Type("Description", tag + " saved").Click("BugsSummarySaveButton");
+                c.Search("BugsSummary", tag).Type("Description", tag + " saved").Click("BugsSummarySaveButton");
                 Assert.Empty(c.Dialogs);
             }
             Assert.Equal(id, Scalar("testing", "SELECT BugId FROM BugsSummary WHERE Description = @p0", tag + " saved"));

@@ -19,7 +19,7 @@ namespace Tests.Jobs.Testing
         {
             string tag = Tag();
             sites.Open("testing/Status/AddStatusPage.aspx", SignIn).Link("SaveButton$_Button", Set("StatusID", new Random().Next(1000, int.MaxValue), "Status", tag));
-            var b = sites.Open("testing/Status/ShowStatusTablePage.aspx", SignIn).Link("StatusSearchButton$_Button", Set("StatusSearchArea", tag));
+            var b = sites.Open("testing/Status/ShowStatusTablePage.aspx", SignIn).Search("Status", tag);
             var csv = b.Download("StatusExportButton").Content.ReadAsByteArrayAsync().Result;
             b.Click("StatusImportButton");
             b.Get("testing/" + Regex.Match(b.Html, "window.open\\('\\.\\./([^']*)'").Groups[1].Value);
@@ -32,7 +32,7 @@ namespace Tests.Jobs.Testing
         {
             string tag = Tag();
             sites.NewBug("before " + tag + " after");
-            var b = sites.Open("testing/BugsSummary/SelectEditBugsSummaryPage.aspx", SignIn).Link("BugsSummarySearchButton$_Button", Set("BugsSummarySearchArea", tag));
+            var b = sites.Open("testing/BugsSummary/SelectEditBugsSummaryPage.aspx", SignIn).Search("BugsSummary", tag);
             Assert.Equal("before " + tag + " after", b.Fields[b.Resolve("Description")]);
         }
 

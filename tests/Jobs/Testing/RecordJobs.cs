@@ -77,7 +77,7 @@ namespace Tests.Jobs.Testing
             string tag = Add("PriorityLevel");
             using (var c = Chrome.Open(sites, "testing/PriorityLevel/ShowPriorityLevelTablePage.aspx", SignIn))
             {
-                c.Choose("PriorityLevelFilter", tag).Done();
+                c.Choose("PriorityLevelFilter", tag);
                 Assert.Matches("Items: 1\\s[\\s\\S]*" + tag, c.Text);
             }
         }

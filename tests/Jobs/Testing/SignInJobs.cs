@@ -62,7 +62,7 @@ namespace Tests.Jobs.Testing
             Assert.Contains("You are not authorized to view this page.", b.Html);
             Assert.DoesNotContain("UsersSearchArea", b.Html);
             sites.Open("testing/Roles/AddRolesPage.aspx", SignIn).Link("SaveButton$_Button", Set("UserId1", id, "Role", "Administrator"));
-            b = sites.Open("testing/Users/ShowUsersTablePage.aspx", SignIn, tag).Link("UsersSearchButton$_Button", Set("UsersSearchArea", tag));
+            b = sites.Open("testing/Users/ShowUsersTablePage.aspx", SignIn, tag).Search("Users", tag);
             Assert.Contains(tag + "@test", b.Text());
         }
     }

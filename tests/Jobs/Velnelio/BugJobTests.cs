@@ -16,7 +16,7 @@ namespace Tests.Jobs.Velnelio
 
         public BugJobTests(Sites sites) { _sites = sites; }
 
-        Browser Find(string description) { return _sites.Search(List, "BugsSummary", description); }
+        Browser Find(string description) { return _sites.Open("velnelio/" + List).Search("BugsSummary", description); }
 
         [Fact]
         public void StartPageOpensTheBugList()

@@ -30,7 +30,7 @@ namespace Tests.Jobs.Velnelio
         {
             string tag = Tag("l");
             Add(_sites, table, tag);
-            Assert.Contains(tag, (search ? _sites.Search(page, table, tag) : _sites.Open("velnelio/" + page).LastPage()).Text());
+            Assert.Contains(tag, (search ? _sites.Open("velnelio/" + page).Search(table, tag) : _sites.Open("velnelio/" + page).LastPage()).Text());
         }
 
         [Theory]

@@ -7,18 +7,12 @@ using static Tests.Jobs.Sites;
 
 namespace Tests.Jobs.Velnelio
 {
-    /// <summary>Velnelio's own: its Save button, its pages (a search on a list, a form saved, a list's last page, an
+    /// <summary>Velnelio's own: its Save button, its pages (a form saved, a list's last page, an
     /// import popup) and its records (made through the site's own add pages, read back from its database).</summary>
     public static class Steps
     {
         public const string Save = "SaveButton$_Button";
         static readonly Dictionary<string, string> Made = new Dictionary<string, string>();
-
-        /// <summary>Opens a page with a search box, searches for text.</summary>
-        public static Browser Search(this Sites sites, string page, string table, string text)
-        {
-            return sites.Open("velnelio/" + page).Link(table + "SearchButton$_Button", Set(table + "SearchArea", text));
-        }
 
         /// <summary>Goes to the last page of the page's list when it has a pager (new records are listed last).</summary>
         public static Browser LastPage(this Browser b)
@@ -133,12 +127,6 @@ namespace Tests.Jobs.Velnelio
         {
             sites.SaveForm("BugsSummary/AddBugsSummaryPage.aspx", BugForm(sites, description, user));
             return Need("select BugId from BugsSummary where Description=@p0", description);
-        }
-
-        /// <summary>Types text into the list's search box and clicks Search.</summary>
-        public static Chrome Search(this Chrome c, string table, string text)
-        {
-            return c.Type(table + "SearchArea", text).Click(table + "SearchButton$_Button");
         }
     }
 }

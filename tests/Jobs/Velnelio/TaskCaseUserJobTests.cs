@@ -38,7 +38,7 @@ namespace Tests.Jobs.Velnelio
         {
             string tag = Tag("tx");
             Add(_sites, "Task", tag);
-            var b = _sites.Search("Task/ShowTaskTablePage.aspx", "Task", tag).Click(button);
+            var b = _sites.Open("velnelio/Task/ShowTaskTablePage.aspx").Search("Task", tag).Click(button);
             Assert.Contains(format, b.Html);
             Assert.Contains(tag, b.Html);
         }
@@ -102,7 +102,7 @@ namespace Tests.Jobs.Velnelio
             var form = BugForm(_sites, tag + "-bug");
             form["TestCaseID"] = caseId;
             _sites.SaveForm("BugsSummary/AddBugsSummaryPage.aspx", form);
-            var b = _sites.Search("TestCases/SelectEditTestCasesPage.aspx", "TestCases", tag);
+            var b = _sites.Open("velnelio/TestCases/SelectEditTestCasesPage.aspx").Search("TestCases", tag);
             Assert.Equal(tag, b.Fields["TestCaseName"]);
             Assert.Contains(tag + "-bug", b.Html);
         }
