@@ -401,18 +401,18 @@ public class BaseBugsTraceRecordControl1 : BaseApplicationRecordControl
             
             if ((BaseClasses.Utils.StringUtils.InvariantLCase(autoTypeAheadSearch)).Equals("wordsstartingwithsearchstring") && (startIndex != 0))
             {
-                // AutoTypeAheadWordSeparators and prefixText are placed into the pattern as-is, so
-                // characters with regex meaning in either act as pattern syntax. The match finds
-                // the prefix right after a separator, that is, at a word start.
-                System.Text.RegularExpressions.Regex myRegex = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                // AutoTypeAheadWordSeparators is placed into the pattern as-is, so characters with
+                // regex meaning in it act as pattern syntax, while prefixText is matched literally.
+                // The match finds the prefix right after a separator, that is, at a word start.
+                System.Text.RegularExpressions.Regex myRegex = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 if (myRegex.IsMatch(resultItem))
                 {
                     startIndex = (myRegex.Match(resultItem)).Index;
                     MATCH_FOUND = true;
                 }
-                if (resultItem[startIndex].ToString() != " ")
+                if (startIndex >= 0 && resultItem[startIndex].ToString() != " ")
                 {
-                    System.Text.RegularExpressions.Regex myRegex2 = new System.Text.RegularExpressions.Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                    System.Text.RegularExpressions.Regex myRegex2 = new System.Text.RegularExpressions.Regex("\\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                     if (myRegex2.IsMatch(resultItem))
                     {
                         startIndex = (myRegex2.Match(resultItem)).Index;
@@ -427,7 +427,7 @@ public class BaseBugsTraceRecordControl1 : BaseApplicationRecordControl
             {
                 if ((BaseClasses.Utils.StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText)).Equals("atbeginningofmatchedstring"))
                 {
-                    System.Text.RegularExpressions.Regex myRegex = new System.Text.RegularExpressions.Regex("\\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                    System.Text.RegularExpressions.Regex myRegex = new System.Text.RegularExpressions.Regex("\\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                     if ((BaseClasses.Utils.StringUtils.InvariantLCase(autoTypeAheadSearch)).Equals("anywhereinstring"))
                     {
                         if (myRegex.IsMatch(resultItem))
@@ -479,11 +479,11 @@ public class BaseBugsTraceRecordControl1 : BaseApplicationRecordControl
                     }
                     else if ((startIndex + prefixText.Length) == columnLength)
                     {
-                        formattedValue = "..." + resultItem.Substring((startIndex - columnLength), (startIndex));
+                        formattedValue = resultItem.Substring(0, columnLength) + "...";
                     }
-                    else if ((resultItem.Length - startIndex) < halfColumnLength)
+                    else if ((resultItem.Length - startIndex) < (columnLength - halfColumnLength))
                     {
-                        formattedValue = "..." + resultItem.Substring((resultItem.Length - columnLength), (resultItem.Length));
+                        formattedValue = "..." + resultItem.Substring((resultItem.Length - columnLength), columnLength);
                     }
                     else if (startIndex <= halfColumnLength)
                     {    
@@ -543,6 +543,8 @@ public class BaseBugsTraceRecordControl1 : BaseApplicationRecordControl
                 
                 // Search for New Line within formattedValue, and if found remove string
                 int foundIndex = formattedValue.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+                if (foundIndex < 0)
+                    foundIndex = 0;
                 System.Text.RegularExpressions.Regex myNewRegex = new System.Text.RegularExpressions.Regex("(\r\n|\n)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 int newLineIndex = -1;
                 if (myNewRegex.IsMatch(formattedValue, foundIndex))
