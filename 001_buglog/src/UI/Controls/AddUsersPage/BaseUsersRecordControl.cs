@@ -308,7 +308,7 @@ namespace buglog.UI.Controls.AddUsersPage
                     && (foundIndex != 0))
             {
                 System.Text.RegularExpressions.Regex regex =
-                            new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + prefixText,
+                            new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText),
                                 System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 if (regex.IsMatch(resultItem))
                 {
@@ -320,11 +320,11 @@ namespace buglog.UI.Controls.AddUsersPage
                 // it by 1 to account for the separator, unless the index of the search text was in the
                 // first position, since there won't be a separator in that case.
 
-                if (resultItem[foundIndex].ToString() != " ")
+                if (foundIndex >= 0 && resultItem[foundIndex].ToString() != " ")
                 {
                     System.Text.RegularExpressions.Regex nonSpaceWordSeparatorRegex =
                                 new System.Text.RegularExpressions.Regex
-                                    (@"\S*" + AutoTypeAheadWordSeparators + prefixText,
+                                    (@"\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText),
                                         System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                     if (nonSpaceWordSeparatorRegex.IsMatch(resultItem))
                     {
@@ -345,7 +345,7 @@ namespace buglog.UI.Controls.AddUsersPage
 
                     System.Text.RegularExpressions.Regex beginningStringRegex =
                                 new System.Text.RegularExpressions.Regex
-                                    (@"\S*" + prefixText,
+                                    (@"\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText),
                                         System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
                     if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals
@@ -406,8 +406,7 @@ namespace buglog.UI.Controls.AddUsersPage
 
                         if ((foundIndex + prefixText.Length) == columnLength)
                         {
-                            resultString = "..." + resultItem.Substring
-                                    (foundIndex - columnLength, foundIndex);
+                            resultString = resultItem.Substring(0, columnLength) + "...";
                         }
                         else
                         {
@@ -415,10 +414,10 @@ namespace buglog.UI.Controls.AddUsersPage
                             // the foundIndex is near the end of the string, 
                             // so display the remaining characters
 
-                            if ((resultItem.Length - foundIndex) < midColumnLength)
+                            if ((resultItem.Length - foundIndex) < (columnLength - midColumnLength))
                             {
                                 resultString = "..." + resultItem.Substring
-                                        (resultItem.Length - columnLength, resultItem.Length);
+                                        (resultItem.Length - columnLength, columnLength);
                             }
                             else
                             {
@@ -506,6 +505,7 @@ namespace buglog.UI.Controls.AddUsersPage
                 // Go through and cut off any rows after the first enter if they are trying to put in more
 
                 prefixIndex = resultString.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+                if (prefixIndex < 0) prefixIndex = 0;
                 System.Text.RegularExpressions.Regex enterChar = new
                         System.Text.RegularExpressions.Regex(@"(\r\n|\n)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 suffixIndex = -1;
