@@ -262,17 +262,17 @@ namespace buglog.UI.Controls.BugsTraceWebReport
             if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && startSearchChar != 0)
             {
                 Regex r;
-                r = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                r = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                 if (r.IsMatch(resultItem))
                 {
                     startSearchChar = r.Match(resultItem).Index;
                     isMatch = true;
                 }
-                if (resultItem[startSearchChar].ToString() != " ")
+                if (startSearchChar >= 0 && resultItem[startSearchChar].ToString() != " ")
                 {
                     // When the found position is not a space, the match is widened back over the
                     // preceding non-space characters.
-                    r = new Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                    r = new Regex("\\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     if (r.IsMatch(resultItem))
                     {
                         startSearchChar = r.Match(resultItem).Index;
@@ -286,7 +286,7 @@ namespace buglog.UI.Controls.BugsTraceWebReport
                 if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
                 {
                     Regex r;
-                    r = new Regex("\\S*" + prefixText, RegexOptions.IgnoreCase);
+                    r = new Regex("\\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring"))
                     {
                         if (r.IsMatch(resultItem))
@@ -330,11 +330,11 @@ namespace buglog.UI.Controls.BugsTraceWebReport
                     }
                     else if ((startSearchChar + prefixText.Length) == columnLength)
                     {
-                        tempResult = "..." + resultItem.Substring((startSearchChar - columnLength), startSearchChar);
+                        tempResult = resultItem.Substring(0, columnLength) + "...";
                     }
-                    else if ((resultItem.Length - startSearchChar) < midLength)
+                    else if ((resultItem.Length - startSearchChar) < (columnLength - midLength))
                     {
-                        tempResult = "..." + resultItem.Substring((resultItem.Length - columnLength), resultItem.Length);
+                        tempResult = "..." + resultItem.Substring((resultItem.Length - columnLength), columnLength);
                     }
                     else if (startSearchChar <= midLength)
                     {
@@ -386,6 +386,7 @@ namespace buglog.UI.Controls.BugsTraceWebReport
                     }
                 }
                 int prefixIndex = tempResult.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+                if (prefixIndex < 0) prefixIndex = 0;
 
                 // remove CR from beginnign of text
                 Regex rx;
