@@ -456,16 +456,16 @@ namespace buglog.UI.Controls.EditBugsTracePage
       // separator.
       if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && startIndex != 0)
       {
-        Regex startRegex = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+        Regex startRegex = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
         
         if (startRegex.IsMatch(resultItem))
         {
           startIndex = startRegex.Match(resultItem).Index;
           regexIsMatch = true;
         }
-        if (resultItem[startIndex].ToString()  != " ")
+        if (startIndex >= 0 && resultItem[startIndex].ToString()  != " ")
         {
-          Regex startRegex1 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+          Regex startRegex1 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
           if (startRegex1.IsMatch(resultItem))
           {
             startIndex = startRegex1.Match(resultItem).Index;
@@ -478,7 +478,7 @@ namespace buglog.UI.Controls.EditBugsTracePage
       {
         if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
         {
-          Regex startRegex = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+          Regex startRegex = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
           
           if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && startRegex.IsMatch(resultItem))
           {
@@ -524,9 +524,9 @@ namespace buglog.UI.Controls.EditBugsTracePage
           }
           else if ((startIndex+prefixText.Length) == columnLength)
           {
-            suggestedText = "..." + resultItem.Substring(startIndex - columnLength, startIndex);
+            suggestedText = resultItem.Substring(0, columnLength) + "...";
           }
-          else if ((resultItem.Length - startIndex) < middleValue)
+          else if ((resultItem.Length - startIndex) < (columnLength - middleValue))
           {
             suggestedText =  "..." + resultItem.Substring(resultItem.Length - columnLength , columnLength);
           }
@@ -586,6 +586,7 @@ namespace buglog.UI.Controls.EditBugsTracePage
         // the next line break after the prefix, and the second drops everything up to the nearest
         // line break before it.
         int indexOfPrefixText = suggestedText.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+        if (indexOfPrefixText < 0) indexOfPrefixText = 0;
         
         Regex lineBreakRegex1 = new Regex(@"(\r\n|\n)", RegexOptions.IgnoreCase);
         int  lineBreakIndex = -1;
