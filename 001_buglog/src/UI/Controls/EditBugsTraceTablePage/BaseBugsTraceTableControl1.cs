@@ -394,7 +394,7 @@ public class BaseBugsTraceTableControl1 : BaseApplicationTableControl
             {
               // AutoTypeAheadWordSeparators is placed directly into the pattern text, so it must
               // be valid regular expression syntax, such as a character class.
-              Regex reg = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+              Regex reg = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                 
               if (reg.IsMatch(resultItem)) 
               {
@@ -405,9 +405,9 @@ public class BaseBugsTraceTableControl1 : BaseApplicationTableControl
               // in front, which moves foundIndex back to the start of the whole non-blank run. For
               // example, with item "foo-bar", prefix "bar" and separator "-", the first pattern
               // matches at 3 and the second at 0, so "foo-bar" is shown from its start.
-              if (resultItem[foundIndex] != (char)32)
+              if (foundIndex >= 0 && resultItem[foundIndex] != (char)32)
               {
-                Regex reg1 = new Regex(@"\S*" + AutoTypeAheadWordSeparators +  prefixText, RegexOptions.IgnoreCase);
+                Regex reg1 = new Regex(@"\S*" + AutoTypeAheadWordSeparators +  Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                 if (reg1.IsMatch(resultItem)) 
                 {
                   foundIndex = reg1.Match(resultItem).Index;
@@ -425,7 +425,7 @@ public class BaseBugsTraceTableControl1 : BaseApplicationTableControl
               // In "anywhereinstring" mode, foundIndex is moved to the start of the run of
               // non-blank characters that contains the prefix, so the shown text begins at a word
               // boundary.
-              Regex rs1 = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+              Regex rs1 = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
               if( StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && rs1.IsMatch(resultItem) ) 
               {
                 foundIndex = rs1.Match(resultItem).Index;
@@ -473,11 +473,11 @@ public class BaseBugsTraceTableControl1 : BaseApplicationTableControl
               }
               else if(foundIndex + prefixText.Length == columnLength)
               {
-                resultText = "..." + resultItem.Substring( foundIndex - columnLength , foundIndex);
+                resultText = resultItem.Substring( 0 , columnLength) + "...";
               }
-              else if( (resultItem.Length - foundIndex) < displayLength)
+              else if( (resultItem.Length - foundIndex) < (columnLength - displayLength))
               {
-                resultText = "..." + resultItem.Substring( resultItem.Length - columnLength , resultItem.Length);
+                resultText = "..." + resultItem.Substring( resultItem.Length - columnLength , columnLength);
               }
               else if(foundIndex <= displayLength)
               {
@@ -539,6 +539,7 @@ public class BaseBugsTraceTableControl1 : BaseApplicationTableControl
             // indexOfFoundString stays valid for the right-to-left search below. Cutting the
             // leading part first would shift the match and make that index wrong.
             int indexOfFoundString = resultText.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+            if (indexOfFoundString < 0) indexOfFoundString = 0;
             Regex r = new Regex(@"(\r\n|\n)", RegexOptions.IgnoreCase);
             int indexNextLine = -1;
             if (r.IsMatch(resultText, indexOfFoundString)) 
