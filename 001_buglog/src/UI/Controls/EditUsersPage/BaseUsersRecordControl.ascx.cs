@@ -207,15 +207,15 @@ namespace buglog.UI.Controls.EditUsersPage
       bool wasAdded = false;
 
       if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && matchIndex != 0) {
-        Regex re = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+        Regex re = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 
         if (re.IsMatch(resultItem)) { 
           matchIndex = re.Match(resultItem).Index; 
           regexMatch = true;
         }
 
-        if (resultItem[matchIndex].ToString() != " ") {
-          Regex re2 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+        if (matchIndex >= 0 && resultItem[matchIndex].ToString() != " ") {
+          Regex re2 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 
           if (re2.IsMatch(resultItem)) { 
             matchIndex = re2.Match(resultItem).Index;   
@@ -227,7 +227,7 @@ namespace buglog.UI.Controls.EditUsersPage
       if (matchIndex == 0 || regexMatch || StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring")) { 
         // display found text at beginning of column
         if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring")) {
-          Regex regex = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+          Regex regex = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
           
           if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") 
               && regex.IsMatch(resultItem)) 
@@ -259,9 +259,9 @@ namespace buglog.UI.Controls.EditUsersPage
             s = resultItem;
           } else { 
             if ((matchIndex + prefixText.Length) == columnLength) {
-                s = "..." + resultItem.Substring(matchIndex-columnLength, matchIndex);
+                s = resultItem.Substring(0, columnLength) + "...";
             } else { 
-                if ((resultItem.Length - matchIndex) < columnLengthOverTwo) { 
+                if ((resultItem.Length - matchIndex) < (columnLength - columnLengthOverTwo)) { 
                     s = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
                 } else { 
                     if (matchIndex <= columnLengthOverTwo) { 
@@ -303,6 +303,7 @@ namespace buglog.UI.Controls.EditUsersPage
         }
 
         int sIndexOfPrefixText = s.IndexOf(prefixText, System.StringComparison.InvariantCultureIgnoreCase);
+        if (sIndexOfPrefixText < 0) sIndexOfPrefixText = 0;
         Regex regexCRLF = new Regex("(\r\n|\n)", RegexOptions.IgnoreCase);
         int regexCRLFMatchIndex = -1;
         
