@@ -263,6 +263,7 @@ public class BaseBugsTraceRecordControl1 : BaseApplicationRecordControl
 
             // Setup the CheckSum value on the first time through.
 
+            if (DataSource.IsCreated && DataSource.GetID().ToXmlString() != this.RecordUniqueId) CheckSum = ""; // another record is shown now
             if (DataSource.GetCheckSumValue() != null && (CheckSum == null || CheckSum.Trim().Length == 0))
             {
                 // The checksum is taken only when none is held, so it keeps the value from when
@@ -757,19 +758,19 @@ this.CheckSum = "";
                 if (indexof != 0)
                 { 
                   // For word-start matching, the typed text must follow a separator.
-                  // AutoTypeAheadWordSeparators and prefixText are used as regex pattern text.
-                  Regex regularized = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                  // AutoTypeAheadWordSeparators is used as regex pattern text, and prefixText is matched literally.
+                  Regex regularized = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 
                   if (regularized.IsMatch(resultItem))
                   {
                     indexof = regularized.Match(resultItem).Index;
                     isMatched = true;
                   } 
-                  if (resultItem[indexof].ToString() != " ")
+                  if (indexof >= 0 && resultItem[indexof].ToString() != " ")
                   {
                     // \S* moves the start back to the beginning of the run of non-space characters
                     // before the separator.
-                    Regex regularized1 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                    Regex regularized1 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     if (regularized1.IsMatch(resultItem))
                     {
                       indexof = regularized1.Match(resultItem).Index;
@@ -784,7 +785,7 @@ this.CheckSum = "";
               {
                 if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
                 {
-                  Regex regularized = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+                  Regex regularized = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                   if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && 
                     regularized.IsMatch(resultItem))
                   {
@@ -825,9 +826,9 @@ this.CheckSum = "";
                  }
                  else if((indexof + prefixText.Length) == columnLength)
                  { 
-                   resultItemto = "..." + resultItem.Substring((indexof-columnLength),indexof);
+                   resultItemto = resultItem.Substring(0, columnLength) + "...";
                  }   
-                 else if ((resultItem.Length - indexof) < halfSize)
+                 else if ((resultItem.Length - indexof) < (columnLength - halfSize))
                  { 
                    resultItemto = "..." +  resultItem.Substring((resultItem.Length - columnLength), columnLength);
                  }         
@@ -873,6 +874,7 @@ this.CheckSum = "";
                // Trim the strings before and after Line Feed strings.
 
               int startPosition = resultItemto.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+              if (startPosition < 0) startPosition = 0;
 
               // Cuts the entry at the first line break after the match, keeping a trailing "..."
               // if there was one.
@@ -1225,6 +1227,11 @@ this.CheckSum = "";
             if (isNewRecord != null && isNewRecord.Length > 0)
             {
                 this.IsNewRecord = Boolean.Parse(isNewRecord);
+            }
+            string myCheckSum = (string)ViewState["CheckSum"];
+            if (myCheckSum != null && myCheckSum.Length > 0)
+            {
+                this.CheckSum = myCheckSum;
             }
             string orderByStr = (string)ViewState["BugsTraceRecordControl1_OrderBy"];
 
