@@ -262,6 +262,7 @@ public class BaseBugsTraceRecordControl1
 
       // The checksum is captured only while CheckSum is blank. SaveData clears it after a save, so
       // the next bind records the saved version.
+      if (this.DataSource.IsCreated && this.DataSource.GetID().ToXmlString() != this.RecordUniqueId) this.CheckSum = ""; // another record is shown now
       if (this.DataSource.GetCheckSumValue() != null)
           if (CheckSum == null || CheckSum.Trim().Length == 0)
               this.CheckSum = this.DataSource.GetCheckSumValue().Value;
@@ -626,15 +627,15 @@ bool addItemToList = false;
 // contains it.
 if(StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && indexOf != 0)
 {
-Regex regex = new Regex((AutoTypeAheadWordSeparators + prefixText), RegexOptions.IgnoreCase);
+Regex regex = new Regex((AutoTypeAheadWordSeparators + Regex.Escape(prefixText)), RegexOptions.IgnoreCase);
 if(regex.IsMatch(resultItem))
 {
 indexOf = regex.Match(resultItem).Index;
 existsInMiddleOfWord = true;
 }
-if(resultItem[indexOf].ToString()!= " " )
+if(indexOf >= 0 && resultItem[indexOf].ToString()!= " " )
 {
-Regex regex1 = new Regex(("\\S*" + AutoTypeAheadWordSeparators + prefixText), RegexOptions.IgnoreCase);
+Regex regex1 = new Regex(("\\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText)), RegexOptions.IgnoreCase);
 if(regex1.IsMatch(resultItem))
 {
 indexOf = regex1.Match(resultItem).Index;
@@ -648,7 +649,7 @@ if(indexOf == 0 || existsInMiddleOfWord || StringUtils.InvariantLCase(autoTypeAh
 {
 if(StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
 {
-Regex regexpattern2 = new Regex(("\\S*" + prefixText), RegexOptions.IgnoreCase);
+Regex regexpattern2 = new Regex(("\\S*" + Regex.Escape(prefixText)), RegexOptions.IgnoreCase);
 if(StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && regexpattern2.IsMatch(resultItem))
 {
 indexOf = regexpattern2.Match(resultItem).Index;
@@ -693,9 +694,9 @@ myString = resultItem;
 }
 else if(indexOf + prefixText.Length == columnLength)
 {
-myString = "..." + resultItem.Substring(indexOf - columnLength, indexOf);
+myString = resultItem.Substring(0, columnLength) + "...";
 }
-else if(resultItem.Length - indexOf < offsetLength)
+else if(resultItem.Length - indexOf < columnLength - offsetLength)
 {
 myString = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
 }
@@ -760,6 +761,7 @@ myString = "..." + resultItem.Substring(indexOf - (columnLength - 6), (columnLen
 // The snippet is cut to the line that holds the match. Text after the first line break following
 // the match is dropped, and the trailing "..." is kept.
 var indexOfAccurence = myString.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+if(indexOfAccurence < 0) indexOfAccurence = 0;
 Regex regexpattern = new Regex("(\r\n|\n)", RegexOptions.IgnoreCase);
 int index = -1;
 if(regexpattern.IsMatch(myString, indexOfAccurence))
@@ -1097,6 +1099,9 @@ int flag=0;
     string isNewRecord = (string)ViewState["IsNewRecord"];
     if (isNewRecord != null && isNewRecord.Length > 0)
       this.IsNewRecord = Boolean.Parse(isNewRecord);
+    string myCheckSum = (string)ViewState["CheckSum"];
+    if (myCheckSum != null && myCheckSum.Length > 0)
+      this.CheckSum = myCheckSum;
       
     string pageIndex = (string)this.ViewState["Page_Index"];
       if (pageIndex != null)
