@@ -721,16 +721,16 @@ public class BaseBugsTraceRecordControl1 : BaseApplicationRecordControl
             // expression.
             if(StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && i != 0)
             {
-                Regex r = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                Regex r = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                 if (r.IsMatch(resultItem))
                 {
                     i = r.Match(resultItem).Index;
                     wordDelimiterUsed = true;
                 }
                 
-                if (resultItem[i].ToString() != " ")
+                if (i >= 0 && resultItem[i].ToString() != " ")
                 {
-                    Regex r1 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                    Regex r1 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     if (r1.IsMatch(resultItem))
                     {
                         i = r1.Match(resultItem).Index;
@@ -745,7 +745,7 @@ public class BaseBugsTraceRecordControl1 : BaseApplicationRecordControl
                 {
                     if(StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") == true)
                     {
-                        Regex r2 = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+                        Regex r2 = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                         if (r2.IsMatch(resultItem))
                         {
                             i = r2.Match(resultItem).Index;
@@ -789,9 +789,9 @@ public class BaseBugsTraceRecordControl1 : BaseApplicationRecordControl
                     }
                     else if ((i+prefixText.Length) == columnLength)
                     {
-                        newStr = "..." + resultItem.Substring(i - columnLength, i);
+                        newStr = resultItem.Substring(0, columnLength) + "...";
                     }
-                    else if ((resultItem.Length - i) < partLenght )
+                    else if ((resultItem.Length - i) < (columnLength - partLenght) )
                     {
                         // A match within the last partLenght characters shows the final
                         // columnLength characters of the item.
@@ -849,6 +849,7 @@ public class BaseBugsTraceRecordControl1 : BaseApplicationRecordControl
                 }
                 
                 int j = newStr.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+                if (j < 0) j = 0;
     
                 // The suggestion is cut at the first line break after the match, keeping a
                 // trailing "..." marker if there was one.
