@@ -469,7 +469,7 @@ public class BaseUsersRecordControl : BaseApplicationRecordControl
             {
                 
                     //To pick only  words that start with the search text
-                    Regex wordSearchRegEx = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                    Regex wordSearchRegEx = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 
                     if (wordSearchRegEx.IsMatch(resultItem))
                     {
@@ -480,11 +480,11 @@ public class BaseUsersRecordControl : BaseApplicationRecordControl
                     }
 
                     //For some languages such as Japanese the words are not separated by empty spaces
-                    if (resultItem[foundAt].ToString() != " ")
+                    if (foundAt >= 0 && resultItem[foundAt].ToString() != " ")
                     {
                         // Where words are not separated by spaces, \S* widens the match back to
                         // the start of the run of non-space characters.
-                        Regex wordSearchRegEx2 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                        Regex wordSearchRegEx2 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                         if (wordSearchRegEx2.IsMatch(resultItem))
                         {
                             foundAt = wordSearchRegEx2.Match(resultItem).Index;
@@ -507,7 +507,7 @@ public class BaseUsersRecordControl : BaseApplicationRecordControl
 
                     //To check match at first index
                                
-                    Regex firstWordMatch = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+                    Regex firstWordMatch = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 
                     // In anywhere mode the start moves back to the beginning of the word that
                     // holds the first match.
@@ -560,9 +560,9 @@ public class BaseUsersRecordControl : BaseApplicationRecordControl
                     }
                     else if ((foundAt + prefixText.Length) == columnLength)
                     {
-                        resultString = "..." + resultItem.Substring((foundAt - columnLength), foundAt);
+                        resultString = resultItem.Substring(0, columnLength) + "...";
                     }
-                    else if (resultItem.Length - foundAt < halfColumnLength)
+                    else if (resultItem.Length - foundAt < (columnLength - halfColumnLength))
                     {
                         // The match lies within the last half-window, so the last columnLength
                         // characters are shown. For example, with length 50 and foundAt 45, this
@@ -635,6 +635,7 @@ public class BaseUsersRecordControl : BaseApplicationRecordControl
                 // Position of the prefix in the shortened text. Both line-break searches begin
                 // there.
                 int foundText = resultString.IndexOf(prefixText, System.StringComparison.InvariantCultureIgnoreCase);
+                if (foundText < 0) foundText = 0;
                 //To check for line break occurrence after match found
                 Regex lineFeedCarriageRetursRegEx = new Regex("(\r\n|\n)", RegexOptions.IgnoreCase);
                 int lineFeedCarriageRetursAt=-1;
