@@ -131,7 +131,7 @@ public class BaseUsersTableControlRow : BaseApplicationRecordControl
 					tmpstr += "...";
 				}
 			}
-			this.Password.Text = tmpstr;
+			this.Password.Text = "********";
 		} else {
 			this.Password.Text = BaseUsersTable.Password.Format(BaseUsersTable.Password.DefaultValue);
 		}
