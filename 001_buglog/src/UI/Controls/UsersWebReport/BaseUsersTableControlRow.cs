@@ -194,7 +194,7 @@ public class BaseUsersTableControlRow : BaseApplicationRecordControl
 						str += "...";
 					}
 				}
-				this.Password.Text = str;
+				this.Password.Text = "********";
 			} else
 				this.Password.Text = UsersTable.Password.Format(UsersTable.Password.DefaultValue);
 			if (this.Password.Text == null || this.Password.Text.Trim().Length == 0)
