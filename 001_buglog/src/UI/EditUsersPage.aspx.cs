@@ -142,7 +142,7 @@ namespace buglog.UI
 		}
 		public static object[] GetImage_Base(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
 		{
-			string imageTag = "<IMG src =\"" + "../Shared/ExportFieldValue.aspx?Table=" + tableName + "&Field=" + columnName + "&Record=" + recordID + "\"/>";
+			string imageTag = "<IMG src =\"" + System.Web.HttpUtility.HtmlAttributeEncode("../Shared/ExportFieldValue.aspx?Table=" + tableName + "&Field=" + columnName + "&Record=" + recordID) + "\"/>";
 			return new object[]{title, imageTag, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar};
 		}
 	
