@@ -140,7 +140,7 @@ namespace buglog.UI
 		}
 		public static object[] GetImage_Base(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
 		{
-			string imageTag = "<IMG src =\"" + "../Shared/ExportFieldValue.aspx?Table=" + tableName + "&Field=" + columnName + "&Record=" + recordID + "\"/>";
+			string imageTag = "<IMG src =\"" + "../Shared/ExportFieldValue.aspx?Table=" + System.Web.HttpUtility.HtmlAttributeEncode(tableName) + "&Field=" + System.Web.HttpUtility.HtmlAttributeEncode(columnName) + "&Record=" + System.Web.HttpUtility.HtmlAttributeEncode(recordID) + "\"/>";
 			return new object[]{title, imageTag, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar};
 		}
 	
