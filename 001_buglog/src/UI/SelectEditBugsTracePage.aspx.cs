@@ -201,7 +201,7 @@ namespace buglog.UI {
                          , int    popupWindowWidth
                          , bool   popupWindowScrollBar) {
       string result = null;
-              result = "<IMG src =\"../Shared/ExportFieldValue.aspx?Table=" + tableName + "&Field=" + columnName + "&Record=" + recordID + "\"/>";
+              result = "<IMG src =\"../Shared/ExportFieldValue.aspx?Table=" + HttpUtility.HtmlAttributeEncode(tableName) + "&Field=" + HttpUtility.HtmlAttributeEncode(columnName) + "&Record=" + HttpUtility.HtmlAttributeEncode(recordID) + "\"/>";
               return new object[] {title, result, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar};
     } // GetImage
     
