@@ -484,15 +484,15 @@ public class BaseBugsSummaryRecordControl : BaseApplicationRecordControl
     if(StringUtils.InvariantLCase(autoTypeAheadSearch).Equals(StringUtils.InvariantLCase("WordsStartingWithSearchString")) && position != 0)
     {
         //The position is set based upon the regEx if previous position is not 0.
-        Regex wordSeparatorRegex = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+        Regex wordSeparatorRegex = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
         if(wordSeparatorRegex.IsMatch(resultItem))
         {
           position = wordSeparatorRegex.Match(resultItem).Index;
           isRegexFound = true;
         }
-        if(resultItem[position].ToString() != " ")
+        if(position >= 0 && resultItem[position].ToString() != " ")
         {
-          Regex wordSeparatorRegex1 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+          Regex wordSeparatorRegex1 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
           if(wordSeparatorRegex1.IsMatch(resultItem))
           {
             position = wordSeparatorRegex1.Match(resultItem).Index;
@@ -509,7 +509,7 @@ public class BaseBugsSummaryRecordControl : BaseApplicationRecordControl
       //Based upon the match position, the ResultList is formatted.
       if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals(StringUtils.InvariantLCase("atbeginningofmatchedstring")))
       {
-        Regex matchedbeginningStringRegex = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+        Regex matchedbeginningStringRegex = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
         if(StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && matchedbeginningStringRegex.IsMatch(resultItem))
         {
           position = matchedbeginningStringRegex.Match(resultItem).Index;
@@ -556,9 +556,9 @@ public class BaseBugsSummaryRecordControl : BaseApplicationRecordControl
         else if (position + prefixText.Length == columnLength) 
         {
           // Applies when the match ends exactly at columnLength.
-          tempResultItem = "..." + resultItem.Substring(position-columnLength,position);
+          tempResultItem = resultItem.Substring(0,columnLength) + "...";
         } 
-        else if (resultItem.Length - (position) < middle) 
+        else if (resultItem.Length - (position) < (columnLength - middle)) 
         {
           // Applies when the match lies within the last half-window. The final columnLength
           // characters are shown, with a leading ellipsis.
@@ -621,6 +621,7 @@ public class BaseBugsSummaryRecordControl : BaseApplicationRecordControl
       
       //Cutting the result at line breaks so as to display the results correctly.
       int startPos = tempResultItem.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+      if (startPos < 0) startPos = 0;
       // Keeps only the line that holds the match. The forward search cuts at the first line break
       // after the match, and the ellipsis is re-added if the text had one.
       Regex forwardSearch = new Regex(@"(\r\n|\n)", RegexOptions.IgnoreCase);
