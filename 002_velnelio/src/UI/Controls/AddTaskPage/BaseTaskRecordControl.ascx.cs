@@ -325,16 +325,16 @@ public class BaseTaskRecordControl : BaseApplicationRecordControl
     // Display text that matches query from the very beginning of each word.
     if(StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && startAt != 0)
     {
-      Regex reg = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+      Regex reg = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
       if(reg.IsMatch(resultItem))
       {
        startAt = reg.Match(resultItem).Index;
        search = true;
       }
 
-      if(resultItem[startAt].ToString() != " ") 
+      if(startAt >= 0 && resultItem[startAt].ToString() != " ") 
       {
-        Regex reg1 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+        Regex reg1 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
         if(reg1.IsMatch(resultItem))
         {
           startAt = reg1.Match(resultItem).Index;
@@ -350,7 +350,7 @@ public class BaseTaskRecordControl : BaseApplicationRecordControl
       // at the beginning of the whole string
       if(StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
       {
-        Regex reg1 = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+        Regex reg1 = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
         if(StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring"))
         {
           if(reg1.IsMatch(resultItem))
@@ -396,9 +396,9 @@ public class BaseTaskRecordControl : BaseApplicationRecordControl
         }
         else if(startAt + prefixText.Length == columnLength) 
         {
-          strTemp = "..." + resultItem.Substring((startAt - columnLength), startAt);
+          strTemp = resultItem.Substring(0, columnLength) + "...";
         }
-        else if((resultItem.Length - startAt) < endLength)
+        else if((resultItem.Length - startAt) < (columnLength - endLength))
         {
           strTemp = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
         }
@@ -455,6 +455,7 @@ public class BaseTaskRecordControl : BaseApplicationRecordControl
       //in strTemp we have after search string can contain new line characters - we will remove those characters 
       //before returning the resultitem
       int prefixFrom = strTemp.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+      if(prefixFrom < 0) prefixFrom = 0;
       Regex removeLnCh = new Regex(@"(\r\n|\n)", RegexOptions.IgnoreCase);
       int removeLnChfrom = -1;
       //search for ln cahr after prefix text
