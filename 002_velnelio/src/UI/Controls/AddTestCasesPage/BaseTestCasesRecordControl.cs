@@ -329,13 +329,13 @@ public class BaseTestCasesRecordControl  : BaseApplicationRecordControl
 			// separator comes right before the prefix.
 			if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && posStart != 0) {
 				
-				Regex regExp = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+				Regex regExp = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 				if (regExp.IsMatch(resultItem.ToString())) {
 					posStart = regExp.Match(resultItem).Index;
 					foundWord = true;
 				}
-				if (resultItem[posStart].ToString() != " ") {
-					Regex regExp1 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+				if (posStart >= 0 && resultItem[posStart].ToString() != " ") {
+					Regex regExp1 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 					if (regExp1.IsMatch(resultItem.ToString())) {
 						posStart = regExp1.Match(resultItem).Index;
 						foundWord = true;
@@ -351,7 +351,7 @@ public class BaseTestCasesRecordControl  : BaseApplicationRecordControl
 			if (posStart == 0 || foundWord == true || StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring")) {
 				
 				if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring")) {
-					Regex regExpBeginning = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+					Regex regExpBeginning = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 					if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && regExpBeginning.IsMatch(resultItem.ToString())) {
 						posStart = regExpBeginning.Match(resultItem).Index;
 						foundWord = true;
@@ -383,9 +383,9 @@ public class BaseTestCasesRecordControl  : BaseApplicationRecordControl
 						suggestionValue = resultItem;
 					} else {
 						if ((posStart + prefixText.Length) == columnLength) {
-							suggestionValue = "..." + resultItem.Substring(posStart - columnLength, posStart);
-						} else if (resultItem.Length - posStart < halfColumnLengthVar) {
-							suggestionValue = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+							suggestionValue = resultItem.Substring(0, columnLength) + "...";
+						} else if (resultItem.Length - posStart < (columnLength - halfColumnLengthVar)) {
+							suggestionValue = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
 						} else if (posStart <= halfColumnLengthVar) {
 							suggestionValue = resultItem.Substring(0, columnLength) + "...";
 						} else {
@@ -430,6 +430,7 @@ public class BaseTestCasesRecordControl  : BaseApplicationRecordControl
 				// text. It is cut at the first line break after the text and started after the
 				// last line break before it, and existing "..." markers are kept.
 				int posOfSearchString = suggestionValue.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+				if (posOfSearchString < 0) posOfSearchString = 0;
 				
 				Regex regExpNew = new Regex(@"(\r\n|\n)", RegexOptions.IgnoreCase);
 				int posOfStartLine = -1;
