@@ -232,15 +232,15 @@ namespace velnelio.UI.Controls.AddTestResultsPage
 
       // need to do this step for search which is "Words Starting With Search Text" and which doesn't have text at the beginning of matched string
       if ((StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring")) && (index != 0)) {
-        Regex regExPattern = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+        Regex regExPattern = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
         if  (regExPattern.IsMatch(resultItem)) {
           index = regExPattern.Match(resultItem).Index;
           bMatch = true;
         }
           
         //if there is still not a match, then we need to look for a word with any number of whitepace characters preceding it
-        if  (resultItem[index].ToString() != " ") {
-          regExPattern = new Regex("\\S*" + AutoTypeAheadWordSeparators +  prefixText, RegexOptions.IgnoreCase);
+        if  (index >= 0 && resultItem[index].ToString() != " ") {
+          regExPattern = new Regex("\\S*" + AutoTypeAheadWordSeparators +  Regex.Escape(prefixText), RegexOptions.IgnoreCase);
           if  (regExPattern.IsMatch(resultItem)) {
             index = regExPattern.Match(resultItem).Index;
             bMatch = true;
@@ -254,7 +254,7 @@ namespace velnelio.UI.Controls.AddTestResultsPage
       if ((index == 0) || (bMatch == true) || (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring"))) {
         // need to do this step for search which is "Words Starting With Search Text" and with and without text at the beginning of matched string
         if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring")) {
-          Regex regExPattern = new Regex("\\S*" + prefixText, RegexOptions.IgnoreCase);
+          Regex regExPattern = new Regex("\\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
           if ((StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring")) && regExPattern.IsMatch(resultItem))
           {
             index = regExPattern.Match(resultItem).Index;
@@ -291,11 +291,11 @@ namespace velnelio.UI.Controls.AddTestResultsPage
           }
           //index of item is at the end of the result item, there has to be the search text at the end, we check for when the whole 
           else if ((index + prefixText.Length) == columnLength) {
-            resultItemText = "..." + resultItem.Substring(index - columnLength, index);
+            resultItemText = resultItem.Substring(0, columnLength) + "...";
           }
           //special case when index is around the last 3 characters
-          else if ((resultItem.Length - index) < middleColumnLength) {
-            resultItemText = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+          else if ((resultItem.Length - index) < (columnLength - middleColumnLength)) {
+            resultItemText = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
           }
           //special case when index is around the first 3 character
           else if (index <= middleColumnLength) {
@@ -351,6 +351,7 @@ namespace velnelio.UI.Controls.AddTestResultsPage
         // The prefix is located again inside the shortened text, so line breaks are judged
         // relative to the visible match.
         int indexPrefixWhenRegex = resultItemText.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+        if (indexPrefixWhenRegex < 0) indexPrefixWhenRegex = 0;
 
         Regex regSearchEndOfLine = new Regex(@"(\r\n|\n)", RegexOptions.IgnoreCase);
         int indexRegSearchEndOfLine = -1;
