@@ -221,7 +221,7 @@ namespace velnelio.UI.Controls.BugsSummaryWebReport
         // This branch is reached only when the prefix is not at position 0. The separators string
         // is used as a regex fragment, so a match gives the index of the separator that comes
         // before the prefix.
-        System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+        System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
         if (regex.IsMatch(resultItem))
         {
           index = regex.Match(resultItem).Index;
@@ -230,9 +230,9 @@ namespace velnelio.UI.Controls.BugsSummaryWebReport
         // When the separator match does not start on a space, the start moves back over the
         // non-space run before the separator. The displayed text then begins at the start of that
         // word.
-        if (resultItem[index].ToString() != " ")
+        if (index >= 0 && resultItem[index].ToString() != " ")
         {
-          regex = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+          regex = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
           if (regex.IsMatch(resultItem))
           {
             index = regex.Match(resultItem).Index;
@@ -244,7 +244,7 @@ namespace velnelio.UI.Controls.BugsSummaryWebReport
       {
         if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
         {
-          System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+          System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
           if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && regex.IsMatch(resultItem))
           {
@@ -290,9 +290,9 @@ namespace velnelio.UI.Controls.BugsSummaryWebReport
           }
           else if (index + prefixText.Length == columnLength)
           {
-            finalItem = "..." + resultItem.Substring(index - columnLength, index);
+            finalItem = resultItem.Substring(0, columnLength) + "...";
           }
-          else if (resultItem.Length - index < middleColWidth)
+          else if (resultItem.Length - index < (columnLength - middleColWidth))
           {
             finalItem = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
           }
@@ -347,6 +347,7 @@ namespace velnelio.UI.Controls.BugsSummaryWebReport
         }
 
         int startindex = finalItem.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+        if (startindex < 0) startindex = 0;
 
 
         // A suggestion must be a single line. The text is cut at the first line break after the
