@@ -383,20 +383,20 @@ public  class BaseBugsSummaryRecordControl : BaseApplicationRecordControl
 
             if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && found != 0)
             {
-                // The separators and the prefix are joined as regex pattern text, with no
-                // escaping. The separators value must therefore be a valid pattern fragment, and
-                // any regex syntax in the typed prefix is read as pattern syntax.
-                Regex r = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                // The separators and the escaped prefix are joined as regex pattern text. The
+                // separators value must therefore be a valid pattern fragment, and the typed
+                // prefix is read as literal text.
+                Regex r = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                 if (r.IsMatch(resultItem))
                 {
                     found = r.Match(resultItem).Index;
                     found_foundTextAfterWordSeparator = true;
                 }
-                if (resultItem[found].ToString() != " ")
+                if (found >= 0 && resultItem[found].ToString() != " ")
                 {
                     // The \S* widens the match back to the start of the word that holds the
                     // separator, so the shown text begins at a word boundary.
-                    Regex r_space = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                    Regex r_space = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     if (r_space.IsMatch(resultItem))
                     {
                         found = r_space.Match(resultItem).Index;
@@ -412,7 +412,7 @@ public  class BaseBugsSummaryRecordControl : BaseApplicationRecordControl
                 if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
                     // La cadena con el criterio de búsqueda conincide al comienzo de la cadena encontrada.
                 {
-                    Regex r_spaceAnywhereInString = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+                    Regex r_spaceAnywhereInString = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring"))
                     {
                         if (r_spaceAnywhereInString.IsMatch(resultItem))
@@ -458,10 +458,10 @@ public  class BaseBugsSummaryRecordControl : BaseApplicationRecordControl
                         resultListElement = resultItem;
 
                     else if (found + prefixText.Length == columnLength)
-                        resultListElement = "..." + resultItem.Substring(found - columnLength, found);
+                        resultListElement = resultItem.Substring(0, columnLength) + "...";
 
-                    else if (resultItem.Length - found < halfColumnLength)
-                        resultListElement = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+                    else if (resultItem.Length - found < (columnLength - halfColumnLength))
+                        resultListElement = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
 
                     else if (found <= halfColumnLength)
                         resultListElement = resultItem.Substring(0, columnLength) + "...";
@@ -518,6 +518,7 @@ public  class BaseBugsSummaryRecordControl : BaseApplicationRecordControl
 
                 // Eliminar líneas intermedias
                 int i = resultListElement.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+                if (i < 0) i = 0;
                 Regex r_newline = new Regex(@"(\r\n|\n)", RegexOptions.IgnoreCase);
 
                 int iReplace1 = -1;
