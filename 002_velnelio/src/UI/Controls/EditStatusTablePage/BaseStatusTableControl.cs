@@ -222,16 +222,16 @@ namespace velnelio.UI.Controls.EditStatusTablePage {
       // find the right position to extract the resultitem to be displayed    
       if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && foundtext != 0)
       {
-        Regex rg = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+        Regex rg = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
         if (rg.IsMatch(resultItem))
         {
            foundtext = rg.Match(resultItem).Index;  
            addItem = true; 
         }
         
-        if(resultItem[foundtext].ToString() != " ")
+        if(foundtext >= 0 && resultItem[foundtext].ToString() != " ")
         {
-          Regex rgCheck = new Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+          Regex rgCheck = new Regex("\\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
           if (rgCheck.IsMatch(resultItem))
           {
             foundtext = rgCheck.Match(resultItem).Index;  
@@ -244,7 +244,7 @@ namespace velnelio.UI.Controls.EditStatusTablePage {
       {
         if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
         {
-          Regex rg = new Regex("\\S*" + prefixText, RegexOptions.IgnoreCase);
+          Regex rg = new Regex("\\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
           if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") ) 
           {
             if (rg.IsMatch(resultItem))
@@ -282,8 +282,8 @@ namespace velnelio.UI.Controls.EditStatusTablePage {
           if (resultItem.Length <= columnLength)
             resultString = resultItem;
           else if (foundtext + prefixText.Length == columnLength)
-            resultString = "..." + resultItem.Substring((foundtext-columnLength), (foundtext));
-          else if ((resultItem.Length - foundtext) < middle)
+            resultString = resultItem.Substring(0, columnLength) + "...";
+          else if ((resultItem.Length - foundtext) < (columnLength - middle))
             resultString = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
           else if ( foundtext <= middle)
             resultString = resultItem.Substring(0, columnLength) + "...";
@@ -317,6 +317,7 @@ namespace velnelio.UI.Controls.EditStatusTablePage {
           }
         }
         int foundIndex = resultString.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+        if (foundIndex < 0) foundIndex = 0;
         Regex r = new Regex("(\r\n|\n)", RegexOptions.IgnoreCase );
         int enterInd = -1;
         if (r.IsMatch(resultString, foundIndex))
