@@ -302,16 +302,16 @@ namespace velnelio.UI.Controls.EditTaskPage
       // used as a regex fragment placed before the prefix.
       if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && index != 0)
       {
-        Regex regularExpressionObject = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+        Regex regularExpressionObject = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
         if (regularExpressionObject.IsMatch(resultItem))
         {
           index = regularExpressionObject.Match(resultItem).Index;
           bMatched = true;
         }
 
-        if (resultItem[index].ToString() != " ")
+        if (index >= 0 && resultItem[index].ToString() != " ")
         {
-          regularExpressionObject = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+          regularExpressionObject = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
           if (regularExpressionObject.IsMatch(resultItem))
           {
             index = regularExpressionObject.Match(resultItem).Index;
@@ -323,7 +323,7 @@ namespace velnelio.UI.Controls.EditTaskPage
       {
         if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
         {
-          Regex regularExpressionObject = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+          Regex regularExpressionObject = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
           if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && regularExpressionObject.IsMatch(resultItem))
           {
             index = regularExpressionObject.Match(resultItem).Index;
@@ -365,11 +365,11 @@ namespace velnelio.UI.Controls.EditTaskPage
           }
           else if ((index + prefixText.Length) == columnLength)
           {
-            newResultItem = "..." + resultItem.Substring(index - columnLength, index);
+            newResultItem = resultItem.Substring(0, columnLength) + "...";
           }
-          else if ((resultItem.Length - index) < HalfOfColumn)
+          else if ((resultItem.Length - index) < (columnLength - HalfOfColumn))
           {
-            newResultItem = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+            newResultItem = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
           }
           else if (index <= HalfOfColumn)
           {
@@ -421,6 +421,7 @@ namespace velnelio.UI.Controls.EditTaskPage
         // everything up to the previous line break is dropped, and any ellipsis on that side is
         // kept.
         int pStart = newResultItem.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+        if (pStart < 0) pStart = 0;
         Regex newLineRegularExpressionObject = new Regex(@"(\r\n|\n)", RegexOptions.IgnoreCase);
         int newLineCharIndex = -1;
         if (newLineRegularExpressionObject.IsMatch(newResultItem, pStart))
