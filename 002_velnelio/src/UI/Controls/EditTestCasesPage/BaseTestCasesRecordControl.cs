@@ -307,7 +307,7 @@ public class BaseTestCasesRecordControl : BaseApplicationRecordControl
 			// second pattern also allows leading non-space characters.
 			if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals(@"wordsstartingwithsearchstring") && matchIndex != 0)
 			{
-				System.Text.RegularExpressions.Regex prefixMatchRegex = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + @prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+				System.Text.RegularExpressions.Regex prefixMatchRegex = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 				if (prefixMatchRegex.IsMatch(resultItem))
 				{
 					matchIndex = prefixMatchRegex.Match(resultItem).Index;
@@ -316,9 +316,9 @@ public class BaseTestCasesRecordControl : BaseApplicationRecordControl
 
 				// account for the possibility of the first word of the phrase not being preceded by a space
 				// ex: 'one two'
-				if (resultItem[matchIndex].ToString() != " ")
+				if (matchIndex >= 0 && resultItem[matchIndex].ToString() != " ")
 				{
-					prefixMatchRegex = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + @prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+					prefixMatchRegex = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 					if (prefixMatchRegex.IsMatch(resultItem))
 					{
 						matchIndex = prefixMatchRegex.Match(resultItem).Index;
@@ -333,7 +333,7 @@ public class BaseTestCasesRecordControl : BaseApplicationRecordControl
 			{
 				if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals(@"atbeginningofmatchedstring"))
 				{
-					System.Text.RegularExpressions.Regex containsRegex = new System.Text.RegularExpressions.Regex(@"\S*" + @prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+					System.Text.RegularExpressions.Regex containsRegex = new System.Text.RegularExpressions.Regex(@"\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 					if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals(@"anywhereinstring") && containsRegex.IsMatch(resultItem))
 					{
 						matchIndex = containsRegex.Match(resultItem).Index;
@@ -372,9 +372,9 @@ public class BaseTestCasesRecordControl : BaseApplicationRecordControl
                     else
                     {
                         if (((matchIndex + prefixText.Length) == columnLength))
-                            displayResultItem = @"..." + resultItem.Substring(matchIndex - columnLength, matchIndex);
-                        else if ((resultItem.Length - matchIndex) < half)
-                            displayResultItem = @"..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+                            displayResultItem = resultItem.Substring(0, columnLength) + @"...";
+                        else if ((resultItem.Length - matchIndex) < (columnLength - half))
+                            displayResultItem = @"..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
                         else if (matchIndex <= half)
                             displayResultItem = resultItem.Substring(0, columnLength) + @"...";
                         else
@@ -417,6 +417,7 @@ public class BaseTestCasesRecordControl : BaseApplicationRecordControl
 
 				// fix for when the match picked up is on a different line than the matched text
 				int prefixIndex = displayResultItem.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+				if (prefixIndex < 0) prefixIndex = 0;
 
 				// split on newline
 				System.Text.RegularExpressions.Regex newLineRegex = new System.Text.RegularExpressions.Regex(@"(\r\n|\n)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
