@@ -974,20 +974,17 @@ public class BaseTestCasesTableControl : BaseApplicationTableControl
         // the match back to the start of the word that contains the separator.
         if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && pos != 0)
         {
-            // The prefix is placed into the pattern without escaping, so characters that are
-            // special in regular expressions in the typed text change what the pattern matches or
-            // can make the pattern invalid.
-            Regex rgx = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+            // The prefix is escaped before it is placed into the pattern, so characters that are
+            // special in regular expressions in the typed text are matched literally.
+            Regex rgx = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
             if (rgx.IsMatch(resultItem))
             {
                 pos = rgx.Match(resultItem).Index;
                 addThisSuggestion = true;
             }
-            // If no match was found, pos is still -1 from IndexOf, and indexing at -1 throws. This
-            // method depends on the caller having checked that the prefix occurs in the text.
-            if (resultItem[pos].ToString() != " ")
+            if (pos >= 0 && resultItem[pos].ToString() != " ")
             {
-                Regex rgx2 = new Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                Regex rgx2 = new Regex("\\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                 if (rgx2.IsMatch(resultItem))
                 {
                     pos = rgx2.Match(resultItem).Index;
@@ -1000,7 +997,7 @@ public class BaseTestCasesTableControl : BaseApplicationTableControl
         {
             if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
             {
-                Regex rgx = new Regex("\\S*" + prefixText, RegexOptions.IgnoreCase);
+                Regex rgx = new Regex("\\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                 if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && rgx.IsMatch(resultItem))
                 {
                     pos = rgx.Match(resultItem).Index;
@@ -1043,11 +1040,11 @@ public class BaseTestCasesTableControl : BaseApplicationTableControl
                 }
                 else if ((pos + prefixText.Length) == columnLength)
                 {
-                    searchResult = "..." + resultItem.Substring(pos - columnLength, pos);
+                    searchResult = resultItem.Substring(0, columnLength) + "...";
                 }
-                else if ((resultItem.Length - pos) < shift)
+                else if ((resultItem.Length - pos) < (columnLength - shift))
                 {
-                    searchResult = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+                    searchResult = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
                 }
                 else if (pos <= shift)
                 {
@@ -1100,6 +1097,7 @@ public class BaseTestCasesTableControl : BaseApplicationTableControl
             }
             // See if new line break exists and remove remaining part.
             int pos2 = searchResult.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+            if (pos2 < 0) pos2 = 0;
             Regex rgx2 = new Regex("(\r\n|\n)", RegexOptions.IgnoreCase);
 
             int matchIndex = -1;
