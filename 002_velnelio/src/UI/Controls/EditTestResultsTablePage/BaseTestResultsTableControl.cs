@@ -296,9 +296,9 @@ public class BaseTestResultsTableControl  : BaseApplicationTableControl
             // that does.
             if ((BaseClasses.Utils.StringUtils.InvariantLCase(autoTypeAheadSearch).Equals(BaseClasses.Utils.StringUtils.InvariantLCase("WordsStartingWithSearchString"))) && (searchResult != 0))
             {
-                // AutoTypeAheadWordSeparators and prefixText are joined unescaped as regex pattern
-                // text. The match index points at the separator, not at the prefix.
-                System.Text.RegularExpressions.Regex prefixWordRegEx = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                // AutoTypeAheadWordSeparators is used as regex pattern text and prefixText is
+                // matched literally. The match index points at the separator, not at the prefix.
+                System.Text.RegularExpressions.Regex prefixWordRegEx = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 if (prefixWordRegEx.IsMatch(resultItem))
                 {
                     searchResult = prefixWordRegEx.Match(resultItem).Index;
@@ -308,7 +308,7 @@ public class BaseTestResultsTableControl  : BaseApplicationTableControl
                 // the non-space run leading into the match.
                 if (searchResult >= 0 && resultItem[searchResult].ToString() != " ")
                 {
-                    System.Text.RegularExpressions.Regex prefixStartRegEx = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                    System.Text.RegularExpressions.Regex prefixStartRegEx = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                     if (prefixStartRegEx.IsMatch(resultItem))
                     {
                         searchResult = prefixStartRegEx.Match(resultItem).Index;
@@ -324,7 +324,7 @@ public class BaseTestResultsTableControl  : BaseApplicationTableControl
                 {
                     // In AnywhereInString mode, moves back to the start of the word containing the
                     // match.
-                    System.Text.RegularExpressions.Regex suggestSearchNoSpaceRegEx = new System.Text.RegularExpressions.Regex(@"\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                    System.Text.RegularExpressions.Regex suggestSearchNoSpaceRegEx = new System.Text.RegularExpressions.Regex(@"\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                     if ((BaseClasses.Utils.StringUtils.InvariantLCase(autoTypeAheadSearch).Equals(BaseClasses.Utils.StringUtils.InvariantLCase("AnywhereInString"))) && (suggestSearchNoSpaceRegEx.IsMatch(resultItem)))
                     {
                         searchResult = suggestSearchNoSpaceRegEx.Match(resultItem).Index;
@@ -369,9 +369,9 @@ public class BaseTestResultsTableControl  : BaseApplicationTableControl
                     }
                     else if ((searchResult + prefixText.Length) == columnLength)
                     {
-                        suggestWord = "..." + resultItem.Substring(searchResult - columnLength, searchResult);
+                        suggestWord = resultItem.Substring(0, columnLength) + "...";
                     }
-                    else if ((resultItem.Length - searchResult) < middleOfColumn)
+                    else if ((resultItem.Length - searchResult) < (columnLength - middleOfColumn))
                     {
                         suggestWord = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
                     }
@@ -432,6 +432,7 @@ public class BaseTestResultsTableControl  : BaseApplicationTableControl
                 // match. Text is dropped up to the last line break before the match. Any "..."
                 // markers are kept.
                 int searchMatch = suggestWord.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+                if (searchMatch < 0) searchMatch = 0;
                 System.Text.RegularExpressions.Regex newLineRegEx = new System.Text.RegularExpressions.Regex(@"(\r\n|\n)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 int newLineFromLeft = -1;
                 if (newLineRegEx.IsMatch(suggestWord, searchMatch))
