@@ -916,7 +916,7 @@ this.UserId1AddRecordLink
             // When that character is not a space, the second pattern moves back to the start of
             // the whole non-space run. For example, prefix "eas" in "x a-b-east" moves from 5 to
             // 2, the start of "a-b-east".
-            if (resultItem[indexOfMatchingPrefix].ToString() != " ")
+            if (indexOfMatchingPrefix >= 0 && resultItem[indexOfMatchingPrefix].ToString() != " ")
             {
               regEx = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
               if (regEx.IsMatch(resultItem))
@@ -989,13 +989,13 @@ this.UserId1AddRecordLink
               }
               else if (indexOfMatchingPrefix + prefixText.Length == columnLength)
               {
-                newResultItem = "..." + resultItem.Substring(
-                    indexOfMatchingPrefix - columnLength, indexOfMatchingPrefix);
+                newResultItem = resultItem.Substring(
+                    0, columnLength) + "...";
               }
-              else if (resultItem.Length - indexOfMatchingPrefix < columnLengthHalf)
+              else if (resultItem.Length - indexOfMatchingPrefix < (columnLength - columnLengthHalf))
               {
                 newResultItem = "..." + resultItem.Substring(
-                    resultItem.Length - columnLength, resultItem.Length);
+                    resultItem.Length - columnLength, columnLength);
               }
               else if (indexOfMatchingPrefix <= columnLengthHalf)
               {
@@ -1066,6 +1066,7 @@ this.UserId1AddRecordLink
             // keeping any "..." markers. For example, "abc\nfoo bar\nxyz" with prefix "foo" gives
             // "foo bar".
             int nlPriorityIDIdx = newResultItem.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+            if (nlPriorityIDIdx < 0) nlPriorityIDIdx = 0;
             Regex nl = new Regex(@"(\r\n|\n)", RegexOptions.IgnoreCase);
             int newLineIdx = -1;
             if (nl.IsMatch(newResultItem, nlPriorityIDIdx))
@@ -1845,7 +1846,7 @@ this.UserId1AddRecordLink
           {
             DbUtils.StartTransaction();
             // Saves only when a record is loaded.
-            if (this.DataSource != null)
+            if (this.RecordUniqueId != null)
             {
               SaveDataOnPage();
             }
@@ -2532,6 +2533,7 @@ this.UserId1AddRecordLink
           {
             this.IsNewRecord = Boolean.Parse(isNewRecord);
           }
+          this.CheckSum = (string)ViewState["CheckSum"];
           string indexValue = (string)ViewState["Page_Index"];
           if (indexValue != null)
           {
