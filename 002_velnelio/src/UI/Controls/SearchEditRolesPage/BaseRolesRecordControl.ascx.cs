@@ -325,7 +325,7 @@ public class BaseRolesRecordControl : velnelio.UI.BaseApplicationRecordControl
       if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals(StringUtils.InvariantLCase("WordsStartingWithSearchString")) && indexFoundAt != 0) //need to look for words separated by word separators
       {
         // first look for a word with word separator as a space...
-        Regex re = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+        Regex re = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
         if (re.IsMatch(resultItem)) 
         {
           indexFoundAt = re.Match(resultItem).Index;
@@ -336,10 +336,10 @@ public class BaseRolesRecordControl : velnelio.UI.BaseApplicationRecordControl
         // middle of word but it is nto the first word in case prefix text is
         // someth like acd and we have a value like "2 accidents in nyc" -- the "ac" is
         // in the middle of the first word
-        if (resultItem[indexFoundAt].ToString() != " ")
+        if (indexFoundAt >= 0 && resultItem[indexFoundAt].ToString() != " ")
         {
           // The match is widened back to the start of the word that holds it.
-          Regex re2 = new Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+          Regex re2 = new Regex("\\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
           if (re2.IsMatch(resultItem))
           {
             indexFoundAt = re2.Match(resultItem).Index;
@@ -353,7 +353,7 @@ public class BaseRolesRecordControl : velnelio.UI.BaseApplicationRecordControl
       {
         if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals(StringUtils.InvariantLCase("AtBeginningOfMatchedString")))
         {
-              Regex r = new Regex("\\S*" + prefixText, RegexOptions.IgnoreCase);
+              Regex r = new Regex("\\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
               if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals(StringUtils.InvariantLCase("AnywhereInString")) && r.IsMatch(resultItem))
               {
                     indexFoundAt = r.Match(resultItem).Index;
@@ -385,8 +385,8 @@ public class BaseRolesRecordControl : velnelio.UI.BaseApplicationRecordControl
               if (resultItem.Length <= columnLength)
                formattedItem = resultItem;
               else if (indexFoundAt + prefixText.Length == columnLength)
-               formattedItem = "..." + resultItem.Substring(indexFoundAt - columnLength, indexFoundAt);
-              else if (resultItem.Length - indexFoundAt < columnHalfWidth)
+               formattedItem = resultItem.Substring(0, columnLength) + "...";
+              else if (resultItem.Length - indexFoundAt < (columnLength - columnHalfWidth))
                  formattedItem = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
               else if (indexFoundAt <= (columnHalfWidth))
                formattedItem = resultItem.Substring(0, columnLength) + "...";
@@ -424,6 +424,7 @@ public class BaseRolesRecordControl : velnelio.UI.BaseApplicationRecordControl
 
         // Find the prefix text in the formatted item
         int indexOfPrefixText = formattedItem.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+        if (indexOfPrefixText < 0) indexOfPrefixText = 0;
 
         // If there are any carriage returns/line feeds display text only up to those characters
         // Search for carriage returns/line feeds before prefix text
@@ -545,6 +546,10 @@ public class BaseRolesRecordControl : velnelio.UI.BaseApplicationRecordControl
       {
         this.IsNewRecord = Boolean.Parse(isNewRecord);
       }
+
+      string checkSum = (string)this.ViewState["CheckSum"];
+      if (checkSum != null)
+        this.CheckSum = checkSum;
 
 	  //restore PageIndex
       string currentPageIndex = (string)ViewState["Page_Index"];
