@@ -689,7 +689,7 @@ public class BaseTaskRecordControl : BaseApplicationRecordControl
       foundIndex != 0 )
     {
       // searchClause was not found at the beginning of resultItem
-      Regex regEx = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+      Regex regEx = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
       if (regEx.IsMatch(resultItem))
       {
         foundIndex = regEx.Match(resultItem).Index;
@@ -697,9 +697,9 @@ public class BaseTaskRecordControl : BaseApplicationRecordControl
       }
       // When the separator is not a space, the index is moved back with \S* to the start of the
       // run of non-space characters before the prefix.
-      if (resultItem[foundIndex].ToString() != " ")
+      if (foundIndex >= 0 && resultItem[foundIndex].ToString() != " ")
       {
-        regEx = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+        regEx = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
         if (regEx.IsMatch(resultItem))
         {
           foundIndex = regEx.Match(resultItem).Index;
@@ -714,7 +714,7 @@ public class BaseTaskRecordControl : BaseApplicationRecordControl
     {
       if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
       {
-        Regex regEx = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+        Regex regEx = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
         // cut off the beginning of the string so matched value is at the start
         if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && regEx.IsMatch(resultItem))
         {
@@ -759,12 +759,12 @@ public class BaseTaskRecordControl : BaseApplicationRecordControl
         }// cut off ends and put match in the middle of the string
         else if ((foundIndex + prefixText.Length) == columnLength)
         {
-          // found at end of string -- need to add a preceding ...
-          newItem = "..." + resultItem.Substring(foundIndex - columnLength, foundIndex);
+          // match ends at columnLength -- show the start and add a trailing ...
+          newItem = resultItem.Substring(0, columnLength) + "...";
         }// less than count characters after found value but more than count characters other wise.  Cut off the front and add ...
-        else if (resultItem.Length - foundIndex < middleLength)
+        else if (resultItem.Length - foundIndex < (columnLength - middleLength))
         {
-          newItem = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+          newItem = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
         }// value found near or at beginning of string -- less than middleLength
         else if (foundIndex <= middleLength)
         {
@@ -816,6 +816,7 @@ public class BaseTaskRecordControl : BaseApplicationRecordControl
       // Try to return single line matches.
       // string contained a mulitline text find carriage return and format correctly.
       int searchClauseAfterReturn = newItem.IndexOf(prefixText, System.StringComparison.InvariantCultureIgnoreCase);
+      if (searchClauseAfterReturn < 0) searchClauseAfterReturn = 0;
       Regex returnRegEx = new Regex(@"(\r\n|\n)", RegexOptions.IgnoreCase);
       int crIndex = -1;
       if (returnRegEx.IsMatch(newItem, searchClauseAfterReturn))
@@ -1113,6 +1114,12 @@ public class BaseTaskRecordControl : BaseApplicationRecordControl
       if (s != null && s.Length > 0)
       {
         this.IsNewRecord = Boolean.Parse(s);
+      }
+
+      s = (String) ViewState["CheckSum"];
+      if (s != null && s.Length > 0)
+      {
+        this.CheckSum = s;
       }
 
       // On a postback this runs after Control_Init, so the page index and sort order from
