@@ -877,7 +877,7 @@ namespace velnelio.UI.Controls.SearchEditTestCasesPage
             if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && ptr!=0)
             {
                 //move ptr to first occurence on the word start
-                System.Text.RegularExpressions.Regex rxMove = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                System.Text.RegularExpressions.Regex rxMove = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 if (rxMove.IsMatch(resultItem)) {
                     ptr = rxMove.Match(resultItem).Index;
                     foundWordStart = true;
@@ -885,9 +885,9 @@ namespace velnelio.UI.Controls.SearchEditTestCasesPage
                 // When the character at ptr is not a space, ptr moves back to the start of the run
                 // of non-space characters that holds the match. The snippet then begins at a whole
                 // token, for example "User-login" rather than "-login".
-                if (!resultItem[ptr].ToString().Equals(" "))
+                if (ptr >= 0 && !resultItem[ptr].ToString().Equals(" "))
                 {
-                    System.Text.RegularExpressions.Regex rxMove1 = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                    System.Text.RegularExpressions.Regex rxMove1 = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                     if (rxMove1.IsMatch(resultItem))
                     {
                         ptr = rxMove1.Match(resultItem).Index;
@@ -899,7 +899,7 @@ namespace velnelio.UI.Controls.SearchEditTestCasesPage
             {
                 if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
                 {
-                    System.Text.RegularExpressions.Regex rx5 = new System.Text.RegularExpressions.Regex(@"\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                    System.Text.RegularExpressions.Regex rx5 = new System.Text.RegularExpressions.Regex(@"\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                     if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && rx5.IsMatch(resultItem))
                     {
                         ptr = rx5.Match(resultItem).Index;
@@ -944,11 +944,11 @@ namespace velnelio.UI.Controls.SearchEditTestCasesPage
                     }
                     else if (ptr + prefixText.Length == columnLength)
                     {
-                        formattedResult = "..." + resultItem.Substring(ptr - columnLength, ptr);
+                        formattedResult = resultItem.Substring(0, columnLength) + "...";
                     }
-                    else if (resultItem.Length - ptr < str2Length)
+                    else if (resultItem.Length - ptr < (columnLength - str2Length))
                     {
-                        formattedResult = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+                        formattedResult = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
                     }
                     else if (ptr <= str2Length)
                     {
@@ -1004,6 +1004,7 @@ namespace velnelio.UI.Controls.SearchEditTestCasesPage
                 // "...abc\nlogin x\nmore" becomes "...login x". The "..." markers are kept where
                 // they were.
                 int indx = formattedResult.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+                if (indx < 0) indx = 0;
 
                 System.Text.RegularExpressions.Regex regex1 = new System.Text.RegularExpressions.Regex(@"(\r\n|\n)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 int enterMatch1 = -1;
@@ -2818,7 +2819,7 @@ namespace velnelio.UI.Controls.SearchEditTestCasesPage
             {
                 DbUtils.StartTransaction();
 
-                if (DataSource != null) 
+                if (this.RecordUniqueId != null) 
                 {
                     this.SaveDataOnPage();
                 }
