@@ -305,10 +305,10 @@ namespace velnelio.UI.Controls.SearchEditTestResultsPage
 			if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && matchIndex != 0)
 			{
 				System.Text.RegularExpressions.Regex separatorAndPrefix = 
-					new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + prefixText,
+					new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText),
 						System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-				// The separators and the prefix are placed into a regular expression as given.
-				// Characters with a regex meaning therefore act as pattern syntax.
+				// The separators are placed into a regular expression as given, and the prefix is
+				// escaped. Characters with a regex meaning in the separators act as pattern syntax.
 				if (separatorAndPrefix.IsMatch(resultItem))
 				{
 					matchIndex = separatorAndPrefix.Match(resultItem).Index;
@@ -316,10 +316,10 @@ namespace velnelio.UI.Controls.SearchEditTestResultsPage
 				}
 
 				// A word separator other than a space may follow non-space characters of the same word.
-				if (resultItem[matchIndex].ToString() != " ")
+				if (matchIndex >= 0 && resultItem[matchIndex].ToString() != " ")
 				{
 					System.Text.RegularExpressions.Regex nonSpacesBeforeSeparatorAndPrefix = 
-						new System.Text.RegularExpressions.Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText,
+						new System.Text.RegularExpressions.Regex("\\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText),
 							System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 					if (nonSpacesBeforeSeparatorAndPrefix.IsMatch(resultItem))
 					{
@@ -337,7 +337,7 @@ namespace velnelio.UI.Controls.SearchEditTestResultsPage
 				{
 					// The text found should be at the beginning of the result if possible.
 					System.Text.RegularExpressions.Regex nonSpacesAndPrefix = 
-						new System.Text.RegularExpressions.Regex("\\S*" + prefixText,
+						new System.Text.RegularExpressions.Regex("\\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText),
 							System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 					if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") &&
 						nonSpacesAndPrefix.IsMatch(resultItem))
@@ -381,11 +381,11 @@ namespace velnelio.UI.Controls.SearchEditTestResultsPage
 					}
 					else if (matchIndex + prefixText.Length == columnLength)
 					{
-						displayItem = "..." + resultItem.Substring(matchIndex - columnLength, matchIndex);
+						displayItem = resultItem.Substring(0, columnLength) + "...";
 					}
-					else if (resultItem.Length - matchIndex < halfOfColumnLength)
+					else if (resultItem.Length - matchIndex < (columnLength - halfOfColumnLength))
 					{
-						displayItem = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+						displayItem = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
 					}
 					else if (matchIndex <= halfOfColumnLength)
 					{
@@ -442,6 +442,7 @@ namespace velnelio.UI.Controls.SearchEditTestResultsPage
 
 				// Remove any line breaks, first looking right of the match.
 				int displayMatchStartIndex = displayItem.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+				if (displayMatchStartIndex < 0) displayMatchStartIndex = 0;
 				System.Text.RegularExpressions.Regex lineTerminator = 
 					new System.Text.RegularExpressions.Regex("(\r\n|\n)",
 						System.Text.RegularExpressions.RegexOptions.IgnoreCase);
@@ -589,6 +590,10 @@ namespace velnelio.UI.Controls.SearchEditTestResultsPage
 			string sPageIndex = (string)ViewState["Page_Index"];
 			if (sPageIndex != null)
 				this.PageIndex = Int32.Parse(sPageIndex);
+
+			string checkSum = (string)ViewState["CheckSum"];
+			if (checkSum != null && checkSum.Length > 0)
+				this.CheckSum = checkSum;
 
 			// Read the order by columns
 			string orderBy;
