@@ -1632,18 +1632,18 @@ int maxLoopCount = 0;
       if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && indexOfValueFound != 0) {
           // The separator class followed by the prefix matches a non-alphanumeric character just
           // before the text. So "bar" in "foo-bar" is found at the "-", index 3.
-          Regex newRexTemp1 = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+          Regex newRexTemp1 = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
           if(newRexTemp1.IsMatch(resultItem)) {
           indexOfValueFound = newRexTemp1.Match(resultItem).Index;
           blnFoundUsingWordSeparators = true;
           }
           
-          if(resultItem[indexOfValueFound].ToString() != " ") {
+          if(indexOfValueFound >= 0 && resultItem[indexOfValueFound].ToString() != " ") {
           
           // When the character before the text is not a space, the start moves back to the
           // beginning of the whole non-space run. In "foo-bar" the match then starts at index 0,
           // and the suggestion shows "foo-bar".
-          Regex newRexTemp2 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+          Regex newRexTemp2 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
           if(newRexTemp2.IsMatch(resultItem)) {
           indexOfValueFound = newRexTemp2.Match(resultItem).Index;
           blnFoundUsingWordSeparators = true;
@@ -1664,7 +1664,7 @@ int maxLoopCount = 0;
       //Beginning of Text
       if(StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring")) {
           
-          Regex newRexTemp = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+          Regex newRexTemp = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
           if(StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && newRexTemp.IsMatch(resultItem)) {
           indexOfValueFound = newRexTemp.Match(resultItem).Index;
           blnFoundUsingWordSeparators = true;
@@ -1697,10 +1697,10 @@ int maxLoopCount = 0;
           if(resultItem.Length <= columnLength) {
               formattedData = resultItem;
           } else if(indexOfValueFound + prefixText.Length == columnLength) {
-              formattedData = "..." + resultItem.Substring(indexOfValueFound - columnLength, indexOfValueFound);
+              formattedData = resultItem.Substring(0, columnLength) + "...";
           }
-              else if(resultItem.Length - indexOfValueFound < halfColumnLength) {
-                  formattedData = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+              else if(resultItem.Length - indexOfValueFound < (columnLength - halfColumnLength)) {
+                  formattedData = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
               } else if(indexOfValueFound <= halfColumnLength) {
                   formattedData = resultItem.Substring(0, columnLength) + "...";
               } else {
@@ -1743,6 +1743,7 @@ int maxLoopCount = 0;
       // were search for wont work.
       
       int temp = formattedData.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+      if (temp < 0) temp = 0;
       // for line break at beginning
       Regex rexTemp = new Regex(@"(\r\n|\n)", RegexOptions.IgnoreCase);
       // The suggestion is cut at the first line break after the match, keeping a trailing "..." if
@@ -2603,6 +2604,11 @@ protected virtual void PopulatePriorityIDFilter(ArrayList selectedValue, int max
     {
       this.IsNewRecord = Boolean.Parse(isNewRecord);
     }
+    string myCheckSum = (string)this.ViewState["CheckSum"];
+    if (myCheckSum != null && myCheckSum.Length > 0)
+    {
+      this.CheckSum = myCheckSum;
+    }
         string pageIndex = (string)this.ViewState["Page_Index"];
         if (pageIndex != null) {
         this.PageIndex = Int32.Parse(pageIndex);
@@ -2742,7 +2748,7 @@ protected virtual void PopulatePriorityIDFilter(ArrayList selectedValue, int max
       DbUtils.StartTransaction();
 
       // Saving is skipped when no record is loaded.
-      if (this.DataSource != null)
+      if (this.RecordUniqueId != null)
       {
         this.SaveDataOnPage(); 
       }
