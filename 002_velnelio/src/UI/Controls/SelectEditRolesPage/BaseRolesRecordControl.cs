@@ -307,16 +307,16 @@ public class BaseRolesRecordControl : BaseApplicationRecordControl
     // In word-start mode a match not at position 0 must follow one of the separator characters.
     if((StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring")) && (valueIndex != 0))
     {
-      Regex autoTypeAheadwordSeperators = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+      Regex autoTypeAheadwordSeperators = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
       if(autoTypeAheadwordSeperators.IsMatch(resultItem))
       {
         valueIndex = autoTypeAheadwordSeperators.Match(resultItem).Index;
         isMatchFound = true;
       }
 
-      if(resultItem[valueIndex] != ' ')
+      if(valueIndex >= 0 && resultItem[valueIndex] != ' ')
       {
-        Regex autoTypeAheadNWordSeperators = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+        Regex autoTypeAheadNWordSeperators = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
         if(autoTypeAheadNWordSeperators.IsMatch(resultItem))
         {
           valueIndex = autoTypeAheadNWordSeperators.Match(resultItem).Index;
@@ -329,7 +329,7 @@ public class BaseRolesRecordControl : BaseApplicationRecordControl
     {
       if(StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
       {
-        Regex nonEmptyString = new Regex(@"\S*"+prefixText, RegexOptions.IgnoreCase);
+        Regex nonEmptyString = new Regex(@"\S*"+Regex.Escape(prefixText), RegexOptions.IgnoreCase);
         if(StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") &&
            (nonEmptyString.IsMatch(resultItem)))
         {
@@ -370,11 +370,10 @@ public class BaseRolesRecordControl : BaseApplicationRecordControl
         }
         else if((valueIndex + prefixText.Length) == columnLength)
         {
-          autoTypeAheadSuggestion = "..." + 
-                                    resultItem.Substring(valueIndex - columnLength,
-                                                         valueIndex);
+          autoTypeAheadSuggestion = resultItem.Substring(0, columnLength) +
+                                    "...";
         }
-        else if((resultItem.Length - valueIndex) < eachSideLength)
+        else if((resultItem.Length - valueIndex) < (columnLength - eachSideLength))
         {
           autoTypeAheadSuggestion = "..." + 
                                     resultItem.Substring(resultItem.Length - columnLength,
@@ -444,6 +443,7 @@ public class BaseRolesRecordControl : BaseApplicationRecordControl
 
       // To remove any new line characters in the AutoTypeAhead Suggestion
       int indexOfPrefixText = autoTypeAheadSuggestion.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+      if (indexOfPrefixText < 0) indexOfPrefixText = 0;
       Regex newLineMatch = new Regex(@"(\r\n|\n)",RegexOptions.IgnoreCase);
       int findNewLine = -1;
 
@@ -666,6 +666,7 @@ public class BaseRolesRecordControl : BaseApplicationRecordControl
   protected override void LoadViewState(object savedState)
   {
     base.LoadViewState(savedState);
+    this.CheckSum = (string)this.ViewState["CheckSum"];
     string isNewRecord = (string)this.ViewState["IsNewRecord"];
     if(isNewRecord != null && isNewRecord.Length > 0)
     {
