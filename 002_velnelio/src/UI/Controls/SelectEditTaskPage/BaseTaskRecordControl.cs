@@ -628,7 +628,7 @@ public class BaseTaskRecordControl : BaseApplicationRecordControl
                 // character is not a space, \S* backs up to the start of the whole non-space run.
                 // For "fix re-open bug" with prefix "open", the separator match "-open" at 6
                 // becomes "re-open" at 4, so the suggestion starts at the beginning of that word.
-                if (resultItem[matchIndex].ToString() != " ")
+                if (matchIndex >= 0 && resultItem[matchIndex].ToString() != " ")
                 {
 
                     Regex searchWordSeparators1 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
@@ -690,11 +690,11 @@ public class BaseTaskRecordControl : BaseApplicationRecordControl
                     }
                     else if (matchIndex + prefixText.Length == columnLength)
                     {
-                        formattedSuggestion = "..." + resultItem.Substring(matchIndex - columnLength, matchIndex);
+                        formattedSuggestion = resultItem.Substring(0, columnLength) + "...";
                     }
 
-                    else if (resultItem.Length - matchIndex < lengthSuggestionDiv2)
-                        formattedSuggestion = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+                    else if (resultItem.Length - matchIndex < (columnLength - lengthSuggestionDiv2))
+                        formattedSuggestion = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
                     else if (matchIndex <= lengthSuggestionDiv2)
                     {
                         formattedSuggestion = resultItem.Substring(0, columnLength) + "...";
@@ -744,6 +744,7 @@ public class BaseTaskRecordControl : BaseApplicationRecordControl
                 // This step expects one of the three display modes above to have set
                 // formattedSuggestion.
                 int matchPrefix = formattedSuggestion.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+                if (matchPrefix < 0) matchPrefix = 0;
                 Regex searchEOL = new Regex("(\r\n|\n)", RegexOptions.IgnoreCase);
                 int suggestionEOL = -1;
                 // The forward search drops everything from the first line break after the prefix
@@ -1048,6 +1049,10 @@ public class BaseTaskRecordControl : BaseApplicationRecordControl
             string IsNewRecord = (string)ViewState["IsNewRecord"];
             if (IsNewRecord != null && IsNewRecord.Length > 0)
                 this.IsNewRecord = Boolean.Parse(IsNewRecord);
+
+            string checkSum = (string)ViewState["CheckSum"];
+            if (checkSum != null && checkSum.Length > 0)
+                this.CheckSum = checkSum;
 
             string pageIndex = (string)ViewState["Page_Index"];
             if (pageIndex != null)
