@@ -353,7 +353,7 @@ protected virtual void Control_Load(object sender, EventArgs e)
 	{
         // First look for matches starting with a separator
         Regex separatorRegEx = 
-             new Regex(AutoTypeAheadWordSeparators + prefixText, 
+             new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), 
                         RegexOptions.IgnoreCase);
 
         if (separatorRegEx.IsMatch(resultItem) == true)
@@ -365,10 +365,10 @@ protected virtual void Control_Load(object sender, EventArgs e)
 
         // For Eg. A search for "hog" in the string "Ad hoc requests" does not hit any of the above Regular
         // Expressions. Most languages do not have valid separators before the last word in a sentence.
-        if (resultItem[foundAt] != ' ')
+        if (foundAt >= 0 && resultItem[foundAt] != ' ')
         {
           Regex wordRegEx = 
-               new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, 
+               new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), 
                RegexOptions.IgnoreCase);
 
           if (wordRegEx.IsMatch(resultItem) == true)
@@ -395,7 +395,7 @@ protected virtual void Control_Load(object sender, EventArgs e)
 		if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
 		{
             Regex regEx = 
-                  new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+                  new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
             if ((StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") &&		
                 (regEx.IsMatch(resultItem) == true)))
             {
@@ -431,8 +431,8 @@ protected virtual void Control_Load(object sender, EventArgs e)
 			if(resultItem.Length <= columnLength)
 				finalString = resultItem;
 			else if ((foundAt + prefixText.Length) == columnLength)
-				finalString = "..." + resultItem.Substring(foundAt - columnLength, foundAt);
-			else if (((resultItem.Length - foundAt) < mid))
+				finalString = resultItem.Substring(0, columnLength) + "...";
+			else if (((resultItem.Length - foundAt) < (columnLength - mid)))
 				finalString = "..." + resultItem.Substring((resultItem.Length - columnLength), columnLength);
 			else if (foundAt <= mid)
 				finalString = resultItem.Substring(0, columnLength) + "...";
@@ -485,6 +485,8 @@ protected virtual void Control_Load(object sender, EventArgs e)
 		// line break after the match onward is dropped, and so is everything up to the last line
 		// break before it. Any "..." markers are kept.
 		int idx = finalString.IndexOf(prefixText, System.StringComparison.InvariantCultureIgnoreCase);
+		if (idx < 0)
+			idx = 0;
 
 		Regex lfRegExp = 
 			new Regex(@"(\r\n|\n)", RegexOptions.IgnoreCase);
