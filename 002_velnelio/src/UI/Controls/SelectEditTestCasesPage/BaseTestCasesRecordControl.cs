@@ -662,7 +662,7 @@ namespace velnelio.UI.Controls.SelectEditTestCasesPage {
       // text.
       if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && matchedItemFoundOnIndex != 0) {
         // search for a work starting with the searchstring
-        Regex moveToMatch = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+        Regex moveToMatch = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
         // move up to 1 index to get the exact index of the match
         if (moveToMatch.IsMatch(resultItem)){
           matchedItemFoundOnIndex = moveToMatch.Match(resultItem).Index;
@@ -670,8 +670,8 @@ namespace velnelio.UI.Controls.SelectEditTestCasesPage {
         }
         // When that character is not a space, the start moves back over the non-space characters
         // before it, so the shown text begins at a whitespace boundary.
-        if (resultItem[matchedItemFoundOnIndex].ToString() != " ") {
-          Regex moveToMatch2 = new Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+        if (matchedItemFoundOnIndex >= 0 && resultItem[matchedItemFoundOnIndex].ToString() != " ") {
+          Regex moveToMatch2 = new Regex("\\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
           // move up to 1 index to get the exact index of the match
           if (moveToMatch2.IsMatch(resultItem)) {
             matchedItemFoundOnIndex = moveToMatch2.Match(resultItem).Index;
@@ -685,7 +685,7 @@ namespace velnelio.UI.Controls.SelectEditTestCasesPage {
         
         
         if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring")) {
-          Regex moveToWord = new Regex("\\S*" + prefixText, RegexOptions.IgnoreCase);
+          Regex moveToWord = new Regex("\\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
           // move up to 1 index to get the exact index of the match
           if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring")) {
             if (moveToWord.IsMatch(resultItem)){
@@ -718,9 +718,9 @@ namespace velnelio.UI.Controls.SelectEditTestCasesPage {
           if(resultItem.Length <= columnLength) {
             displayedMatchedString = resultItem;
           } else if(matchedItemFoundOnIndex + prefixText.Length == columnLength) {
-            displayedMatchedString = "..." + resultItem.Substring(matchedItemFoundOnIndex - columnLength, matchedItemFoundOnIndex);
-          } else if((resultItem.Length - matchedItemFoundOnIndex) < middleValue) {
-            displayedMatchedString = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+            displayedMatchedString = resultItem.Substring(0, columnLength) + "...";
+          } else if((resultItem.Length - matchedItemFoundOnIndex) < (columnLength - middleValue)) {
+            displayedMatchedString = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
           } else if(matchedItemFoundOnIndex <= middleValue) {
             displayedMatchedString = resultItem.Substring(0, columnLength) + "...";
           } else {
@@ -751,6 +751,7 @@ namespace velnelio.UI.Controls.SelectEditTestCasesPage {
 
         // remove line breaks
         int firstIndexOfSearchString = displayedMatchedString.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+        if (firstIndexOfSearchString < 0) firstIndexOfSearchString = 0;
         // The display is cut at the first line break after the typed text, keeping a trailing
         // "...", so a suggestion is a single line.
         Regex moveToWB = new Regex(@"(\r\n|\n)", RegexOptions.IgnoreCase);
@@ -1229,6 +1230,10 @@ namespace velnelio.UI.Controls.SelectEditTestCasesPage {
       if (isNewRecord != null && isNewRecord.Length > 0)
         this.IsNewRecord = Boolean.Parse(isNewRecord);
       
+      string myCheckSum = (string)ViewState["CheckSum"];
+      if (myCheckSum != null && myCheckSum.Length > 0)
+        this.CheckSum = myCheckSum;
+      
       string pageIndex = (string)ViewState["Page_Index"];
       if (pageIndex != null)
         this.PageIndex = Int32.Parse(pageIndex);
@@ -1333,7 +1338,7 @@ namespace velnelio.UI.Controls.SelectEditTestCasesPage {
       try {
         try {
           BaseClasses.Utils.DbUtils.StartTransaction();
-          if (this.DataSource != null)
+          if (this.RecordUniqueId != null)
             this.SaveDataOnPage();
           DataChanged = true;
           // Switch to the page specified in the textbox if valid
