@@ -311,7 +311,7 @@ public class BaseTestResultsRecordControl : BaseApplicationRecordControl
 
                 // Search for the word beginning with the searched string
                 // can be described as " prefixText" after a word separator
-                Regex wordsepSearchRegex = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                Regex wordsepSearchRegex = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                 if (wordsepSearchRegex.IsMatch(resultItem))
                 {
                     foundAt = wordsepSearchRegex.Match(resultItem).Index;
@@ -325,10 +325,10 @@ public class BaseTestResultsRecordControl : BaseApplicationRecordControl
                 // if the last character is not a blank space
                 // the search for the last occurence of word beginning
                 // with the prefixText 
-                string resultChar = resultItem[foundAt].ToString();
+                string resultChar = foundAt >= 0 ? resultItem[foundAt].ToString() : " ";
                 if (resultChar != " ")
                 {
-                    Regex wordSearchRegex = new Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                    Regex wordSearchRegex = new Regex("\\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     if (wordSearchRegex.IsMatch(resultItem))
                     {
                         foundAt = wordSearchRegex.Match(resultItem).Index;
@@ -349,7 +349,7 @@ public class BaseTestResultsRecordControl : BaseApplicationRecordControl
                 // Display the suggestions at the beginning of the found string
                 if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
                 {
-                    searchPrefixRegex = new Regex("\\S*" + prefixText, RegexOptions.IgnoreCase);
+                    searchPrefixRegex = new Regex("\\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && searchPrefixRegex.IsMatch(resultItem))
                     {
                         foundAt = searchPrefixRegex.Match(resultItem).Index;
@@ -398,11 +398,11 @@ public class BaseTestResultsRecordControl : BaseApplicationRecordControl
                     }
                     else if ((foundAt + prefixText.Length) == columnLength)
                     {
-                        formattedSuggestionString = "..." + resultItem.Substring(foundAt - columnLength, foundAt);
+                        formattedSuggestionString = resultItem.Substring(0, columnLength) + "...";
                     }
-                    else if ((resultItem.Length - foundAt) < dotEncountered)
+                    else if ((resultItem.Length - foundAt) < (columnLength - dotEncountered))
                     {
-                        formattedSuggestionString = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+                        formattedSuggestionString = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
                     }
                     else if (foundAt <= dotEncountered)
                     {
@@ -466,6 +466,7 @@ public class BaseTestResultsRecordControl : BaseApplicationRecordControl
                 // end of the formatted string i.e. after the prefixText
                 // matching. The line break could be before or after the "..."
                 int searchStringStart = formattedSuggestionString.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+                if (searchStringStart < 0) searchStringStart = 0;
                 // The text is cut at the first line break after the match, and a trailing "..." is
                 // kept if it was present.
                 Regex downwardLineBreakRegex = new Regex("(\r\n|\n)", RegexOptions.IgnoreCase);
@@ -620,6 +621,7 @@ public class BaseTestResultsRecordControl : BaseApplicationRecordControl
           string isNewRecord = (string)this.ViewState["IsNewRecord"];
           if (isNewRecord != null && isNewRecord.Length > 0)
             this.IsNewRecord = Boolean.Parse(isNewRecord);
+
           this.CheckSum = (string)this.ViewState["CheckSum"];
 
           string orderByStr = (string)ViewState["TestResultsRecordControl_OrderBy"];
