@@ -434,15 +434,15 @@ namespace velnelio.UI.Controls.ShowBugsSummaryPage
 
           if(StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && itemIndex != 0)
           {
-            Regex rx = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+            Regex rx = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
             if (rx.IsMatch(resultItem))
             {
               itemIndex = rx.Match(resultItem).Index;
               found = true;
             }
-            if(resultItem[itemIndex].ToString() != " ")
+            if(itemIndex >= 0 && resultItem[itemIndex].ToString() != " ")
             {
-              rx = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+              rx = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
               if (rx.IsMatch(resultItem))
               {
                 itemIndex = rx.Match(resultItem).Index;
@@ -455,7 +455,7 @@ namespace velnelio.UI.Controls.ShowBugsSummaryPage
           {
             if(StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
             {
-              Regex rx = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+              Regex rx = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     
               if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && rx.IsMatch(resultItem))
               {
@@ -483,8 +483,8 @@ namespace velnelio.UI.Controls.ShowBugsSummaryPage
               if(resultItem.Length <= columnLength)
                 returnItem = resultItem;
               else if(itemIndex + prefixText.Length == columnLength)
-                returnItem = "..." + resultItem.Substring(itemIndex - columnLength, itemIndex);
-              else if (resultItem.Length - itemIndex < middleOfDisplayLength)
+                returnItem = resultItem.Substring(0, columnLength) + "...";
+              else if (resultItem.Length - itemIndex < (columnLength - middleOfDisplayLength))
                 returnItem = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
               else if(itemIndex <= middleOfDisplayLength)
                 returnItem = resultItem.Substring(0, columnLength) + "...";
@@ -522,6 +522,7 @@ namespace velnelio.UI.Controls.ShowBugsSummaryPage
               }
             }
             int firstMatchPosition = returnItem.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+          if (firstMatchPosition < 0) firstMatchPosition = 0;
 
             Regex returnItemRx = new Regex(@"(\r\n|\n)", RegexOptions.IgnoreCase);
             int foundPosition = -1;
