@@ -504,16 +504,16 @@ public class BaseBugsSummaryTableControl : BaseApplicationTableControl
     // separator is followed by the prefix, and then back to the start of the word before it.
     if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && foundPos != 0)
     {
-      Regex regexFoundWord = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+      Regex regexFoundWord = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
       if(regexFoundWord.IsMatch(resultItem))
       {
         foundPos = regexFoundWord.Match(resultItem).Index;
         isFoundPos = true;
       }
 
-      if(resultItem[foundPos].ToString() != " ")
+      if(foundPos >= 0 && resultItem[foundPos].ToString() != " ")
       {
-        Regex regexWordBeforeFound = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+        Regex regexWordBeforeFound = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
         if(regexWordBeforeFound.IsMatch(resultItem))
         {
           foundPos = regexWordBeforeFound.Match(resultItem).Index;
@@ -529,7 +529,7 @@ public class BaseBugsSummaryTableControl : BaseApplicationTableControl
       // AtBeginningOfMatchedString
       if(StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
       {
-        Regex wordFound = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+        Regex wordFound = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
         if(StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && wordFound.IsMatch(resultItem))
         {
           foundPos = wordFound.Match(resultItem).Index;
@@ -577,12 +577,12 @@ public class BaseBugsSummaryTableControl : BaseApplicationTableControl
 
         else if((foundPos + prefixText.Length) == columnLength)
         {
-          str = "..." + resultItem.Substring(foundPos-columnLength, foundPos);
+          str = resultItem.Substring(0, columnLength) + "...";
         }
 
-        else if((resultItem.Length - foundPos) < theHalfValue)
+        else if((resultItem.Length - foundPos) < (columnLength - theHalfValue))
         {
-          str = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+          str = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
         }
 
         else if(foundPos <= theHalfValue)
@@ -642,6 +642,7 @@ public class BaseBugsSummaryTableControl : BaseApplicationTableControl
       // Suggestions must stay on one line. The searches below drop the text after the first line
       // break that follows the match, and the text before the last line break that precedes it.
       int findWordStart = str.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+      if (findWordStart < 0) findWordStart = 0;
 
       // Remove \n, \r prefix characters
       Regex regexGoBack = new Regex(@"(\r\n|\n)", RegexOptions.IgnoreCase);
@@ -2123,7 +2124,7 @@ public class BaseBugsSummaryTableControl : BaseApplicationTableControl
           // Increment total record counter.
           count += data.Length;
         }
-      } while ((data != null) && (count < totalCount) && wc.RunQuery);
+      } while ((data != null) && (data.Length > 0) && (count < totalCount) && wc.RunQuery);
 
       report.Close();
 
@@ -2235,7 +2236,7 @@ public class BaseBugsSummaryTableControl : BaseApplicationTableControl
           // Increment total record counter.
           count += data.Length;
         }
-      } while ((data != null) && (count < totalCount) && wc.RunQuery);
+      } while ((data != null) && (data.Length > 0) && (count < totalCount) && wc.RunQuery);
 
       report.save();
       NetUtils.WriteResponseBinaryAttachment(Page.Response, report.Title + ".doc", report.ReportInByteArray, 0, true);
