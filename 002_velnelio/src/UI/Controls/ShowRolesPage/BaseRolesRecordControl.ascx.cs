@@ -241,17 +241,17 @@ public class BaseRolesRecordControl : BaseApplicationRecordControl
           	// The word-start mode applies only when the item does not already start with the
           	// prefix.
           	if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && d != 0) {
-          		// The separators and the prefix together form the pattern, so both are read as
-          		// regex syntax.
-          		Regex r = new Regex(AutoTypeAheadWordSeparators+prefixText, RegexOptions.IgnoreCase);
+          		// The separators and the prefix together form the pattern; the separators are read
+          		// as regex syntax and the prefix as literal text.
+          		Regex r = new Regex(AutoTypeAheadWordSeparators+Regex.Escape(prefixText), RegexOptions.IgnoreCase);
           		if ( r.IsMatch(resultItem) ) {
                   d = r.Match(resultItem).Index;
           		  isWordPostionSearch = true;
           		}
           		// When the match does not begin on a space, the start moves back to the beginning
           		// of the word before the separator.
-          		if (!(resultItem[d] == ' ')) {
-          			Regex r1 = new Regex(@"\S*"+AutoTypeAheadWordSeparators+prefixText, RegexOptions.IgnoreCase);
+          		if (d >= 0 && !(resultItem[d] == ' ')) {
+          			Regex r1 = new Regex(@"\S*"+AutoTypeAheadWordSeparators+Regex.Escape(prefixText), RegexOptions.IgnoreCase);
           			if ( r1.IsMatch(resultItem) ) {
                   		d = r1.Match(resultItem).Index;
           		  		isWordPostionSearch = true;
@@ -263,7 +263,7 @@ public class BaseRolesRecordControl : BaseApplicationRecordControl
           	// position, or the mode is "anywhereinstring".
           	if (d == 0 || isWordPostionSearch || (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring"))) {	
           		if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring")) {
-          			Regex r = new Regex(@"\S*"+prefixText, RegexOptions.IgnoreCase);
+          			Regex r = new Regex(@"\S*"+Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 					if ( (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring")) &&  r.IsMatch(resultItem) ) {
 			                  d = r.Match(resultItem).Index;
           		          	  isWordPostionSearch = true;
@@ -293,8 +293,8 @@ public class BaseRolesRecordControl : BaseApplicationRecordControl
           		    if (resultItem.Length <= columnLength)
           		  		suggestionItem = resultItem;
           		  	else if (d + prefixText.Length == columnLength)
-          		  		suggestionItem = "..." + resultItem.Substring(d - columnLength, d);	
-                    else if (resultItem.Length - d < i)
+          		  		suggestionItem = resultItem.Substring(0, columnLength) + "...";	
+                    else if (resultItem.Length - d < (columnLength - i))
    	          		  	suggestionItem = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);   	          		  		
           		  	else if (d <= i)
           		  		suggestionItem = resultItem.Substring(0, columnLength) + "...";          		  	     
@@ -332,6 +332,7 @@ public class BaseRolesRecordControl : BaseApplicationRecordControl
           		// The suggestion is trimmed to the line containing the match. First it is cut at
           		// the next line break after the match.
           		int pstn = suggestionItem.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+          		if (pstn < 0) pstn = 0;
                 Regex r3 = new Regex(@"(\r\n|\n)", RegexOptions.IgnoreCase);
                 int newlinesPosition = -1;
                 if ( r3.IsMatch(suggestionItem, pstn) ) {
