@@ -244,16 +244,16 @@ public class BaseStatusTableControl : BaseApplicationTableControl
             {
                 // Look for the prefix right after a word separator, so matches at the start of
                 // later words count too.
-                System.Text.RegularExpressions.Regex myRegex = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                System.Text.RegularExpressions.Regex myRegex = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 if (myRegex.IsMatch(resultItem))
                 {
                     found = myRegex.Match(resultItem).Index;
                     matchFound = true;
                 }
                 // if the first thing we found is a single space, find the next, which should be the first word
-                if (resultItem[found].ToString() != " ")
+                if (found >= 0 && resultItem[found].ToString() != " ")
                 {
-                    myRegex = new System.Text.RegularExpressions.Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                    myRegex = new System.Text.RegularExpressions.Regex("\\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                     if (myRegex.IsMatch(resultItem))
                     {
                         found = myRegex.Match(resultItem).Index;
@@ -270,7 +270,7 @@ public class BaseStatusTableControl : BaseApplicationTableControl
                 // Find the displayFound. atbeginningofmatchedstring is the default
                 if (BaseClasses.Utils.StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
                 {
-                    System.Text.RegularExpressions.Regex myRegex = new System.Text.RegularExpressions.Regex("\\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                    System.Text.RegularExpressions.Regex myRegex = new System.Text.RegularExpressions.Regex("\\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                     if (BaseClasses.Utils.StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") == true && myRegex.IsMatch(resultItem))
                     {
                         found = myRegex.Match(resultItem).Index;
@@ -302,8 +302,8 @@ public class BaseStatusTableControl : BaseApplicationTableControl
                     if (resultItem.Length <= columnLength)
                     { displayResult = resultItem; }
                     else if (found + prefixText.Length == columnLength)
-                    { displayResult = "..." + resultItem.Substring(found - columnLength, found); }
-                    else if (resultItem.Length - found < half)
+                    { displayResult = resultItem.Substring(0, columnLength) + "..."; }
+                    else if (resultItem.Length - found < (columnLength - half))
                     { displayResult = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength); }
                     else if (found <= half)
                     { displayResult = resultItem.Substring(0, columnLength) + "..."; }
@@ -343,6 +343,7 @@ public class BaseStatusTableControl : BaseApplicationTableControl
 
                 // find the result index from the start of the display string and replace the new lines     
                 int start = displayResult.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+                if (start < 0) start = 0;
                 System.Text.RegularExpressions.Regex myRegex2 = new System.Text.RegularExpressions.Regex("(\r\n|\n)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 int foundStart = -1;
                 if (myRegex2.IsMatch(displayResult, start))
