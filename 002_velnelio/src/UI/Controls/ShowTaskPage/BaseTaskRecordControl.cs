@@ -394,7 +394,7 @@ public class BaseTaskRecordControl : BaseApplicationRecordControl
                 //NOTE: startIndex is added to include the prefixText in the AutoTypeAheadWordSeparators
                 //boolIsSuggestionFound is set to true because later on when checking for a match a startIndex 
                 //not equal to 0 is sufficient to mean that match was found
-                Regex wordsStartingWithSearchStringAheadLookupReg = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                Regex wordsStartingWithSearchStringAheadLookupReg = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                 if (wordsStartingWithSearchStringAheadLookupReg.IsMatch(resultItem))
                 {
                     startIndex = wordsStartingWithSearchStringAheadLookupReg.Match(resultItem).Index;
@@ -403,9 +403,9 @@ public class BaseTaskRecordControl : BaseApplicationRecordControl
             
                 //change startIndex to start at the startIndex of the first full word in the resulting string
                 //NOTE: if startIndex is at a whitespace or is the first word in the string resultItem then leave as is  
-                if (resultItem[startIndex].ToString() != " ")
+                if (startIndex >= 0 && resultItem[startIndex].ToString() != " ")
                 { 
-                    Regex wordsStartingWithSearchStringBehindLookupReg = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                    Regex wordsStartingWithSearchStringBehindLookupReg = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     if (wordsStartingWithSearchStringBehindLookupReg.IsMatch(resultItem))
                     {          
                         startIndex = wordsStartingWithSearchStringBehindLookupReg.Match(resultItem).Index;
@@ -425,7 +425,7 @@ public class BaseTaskRecordControl : BaseApplicationRecordControl
                 if(StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals(StringUtils.InvariantLCase("AtBeginningOfMatchedString")))
                 {
                     //This is used to trim the characters from the front of resultItem to correspond with the startIndex
-                    Regex startIndexLookupReg = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+                    Regex startIndexLookupReg = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                   
                     //NOTE: This will be executed if the prefixText is found in a middle of a whitespace seperated group of characters
                     //ie. "stone" found in "forestone". Without this check the startIndex to build the resulting string seperated 
@@ -476,9 +476,9 @@ public class BaseTaskRecordControl : BaseApplicationRecordControl
                     if (resultItem.Length <= columnLength)
                         formattedResultItem = resultItem;
                     else if (startIndex + prefixText.Length == columnLength)
-                        formattedResultItem = "..." + resultItem.Substring(startIndex - columnLength, startIndex);
-                    else if ((resultItem.Length - startIndex) < upperHalfOfColumn)                
-                        formattedResultItem = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+                        formattedResultItem = resultItem.Substring(0, columnLength) + "...";
+                    else if ((resultItem.Length - startIndex) < (columnLength - upperHalfOfColumn))                
+                        formattedResultItem = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
                     else if (startIndex <= upperHalfOfColumn)
                         formattedResultItem = resultItem.Substring(0, columnLength) + "...";
                     else
@@ -522,6 +522,7 @@ public class BaseTaskRecordControl : BaseApplicationRecordControl
                 // the backward search runs. For example, "abc\r\nfoo bar\r\nxyz" with prefix "foo"
                 // becomes "foo bar". A "..." on either side is kept on that side.
                 int newLineStartFound = formattedResultItem.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+                if (newLineStartFound < 0) newLineStartFound = 0;
                 
                 Regex matchNewLineReg = new Regex(@"(" + (char) 13 + @"" + (char) 10 + @")|" + (char) 10 + @"", RegexOptions.IgnoreCase);
                 
