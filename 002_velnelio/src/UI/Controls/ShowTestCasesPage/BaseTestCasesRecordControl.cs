@@ -442,15 +442,15 @@ public class BaseTestCasesRecordControl : BaseApplicationRecordControl
 
           if (BaseClasses.Utils.StringUtils.InvariantLCase(autoTypeAheadSearch) == "wordsstartingwithsearchstring" && searchIndex != 0)
           {
-            Regex startOfWordIndex = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+            Regex startOfWordIndex = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
             if(startOfWordIndex.IsMatch(resultItem)) {
                 searchIndex = startOfWordIndex.Match(resultItem).Index;
                 bWordsStartingWithSearchStringFound = true;
             } 
 
-            if(resultItem[searchIndex].ToString() != " ")
+            if(searchIndex >= 0 && resultItem[searchIndex].ToString() != " ")
             {
-              Regex startOfWordSeparator = new Regex(@"\S*" +AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+              Regex startOfWordSeparator = new Regex(@"\S*" +AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
               if(startOfWordSeparator.IsMatch(resultItem)) {
                   searchIndex = startOfWordSeparator.Match(resultItem).Index;
                   bWordsStartingWithSearchStringFound = true;
@@ -464,7 +464,7 @@ public class BaseTestCasesRecordControl : BaseApplicationRecordControl
 
               if (BaseClasses.Utils.StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText) == "atbeginningofmatchedstring")
               {
-                  Regex startOfWordInRegex = new Regex(@"\S*" + prefixText,RegexOptions.IgnoreCase);
+                  Regex startOfWordInRegex = new Regex(@"\S*" + Regex.Escape(prefixText),RegexOptions.IgnoreCase);
                   if(BaseClasses.Utils.StringUtils.InvariantLCase(autoTypeAheadSearch) == "anywhereinstring" && startOfWordInRegex.IsMatch(resultItem)) {
                       searchIndex = startOfWordInRegex.Match(resultItem).Index;
                       bWordsStartingWithSearchStringFound = true;
@@ -497,11 +497,11 @@ public class BaseTestCasesRecordControl : BaseApplicationRecordControl
                   }
                   else if ((searchIndex + prefixText.Length) == columnLength)
                   {
-                      formattedResultItem = "..." + resultItem.Substring(searchIndex - columnLength, searchIndex);
+                      formattedResultItem = resultItem.Substring(0, columnLength) + "...";
                   }
-                  else if ((resultItem.Length - searchIndex) < innerStart)
+                  else if ((resultItem.Length - searchIndex) < (columnLength - innerStart))
                   {
-                      formattedResultItem = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+                      formattedResultItem = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
                   }
                   else if (searchIndex <= innerStart)
                   {
@@ -543,6 +543,7 @@ public class BaseTestCasesRecordControl : BaseApplicationRecordControl
                   }
               } 
               int indexOfMatch = formattedResultItem.IndexOf(prefixText,StringComparison.InvariantCultureIgnoreCase);
+              if(indexOfMatch < 0) indexOfMatch = 0;
               Regex startRegex = new Regex(@"(\r\n|\n)", RegexOptions.IgnoreCase);
               int indexOfBreak = -1;
               if(startRegex.IsMatch(formattedResultItem,indexOfMatch)) {
