@@ -207,7 +207,7 @@ public class BaseTestResultsTableControl : BaseApplicationTableControl
       // word separators. matched records that such a match was found.
       if (startIndex != 0)
       {
-        Regex rgx2 = new Regex( AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+        Regex rgx2 = new Regex( AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
         if (rgx2.IsMatch(resultItem))
         {
           startIndex = rgx2.Match(resultItem).Index;
@@ -215,9 +215,9 @@ public class BaseTestResultsTableControl : BaseApplicationTableControl
         }
         // The separator match can land on a non-space separator, so the search is widened to take
         // in the whole word that holds it.
-        if (resultItem[startIndex].ToString() != " ")
+        if (startIndex >= 0 && resultItem[startIndex].ToString() != " ")
         {
-          Regex rgx3 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+          Regex rgx3 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
           if (rgx3.IsMatch(resultItem))
           {
             startIndex = rgx3.Match(resultItem).Index;
@@ -232,7 +232,7 @@ public class BaseTestResultsTableControl : BaseApplicationTableControl
 
       if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
       {
-        Regex rgx5 = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+        Regex rgx5 = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
         if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring"))
         {
           if (rgx5.IsMatch(resultItem))
@@ -280,10 +280,10 @@ public class BaseTestResultsTableControl : BaseApplicationTableControl
           // If the match ends exactly at the width, the text leading up to it is shown.
           if (startIndex + prefixText.Length == columnLength)
           {
-            displayItem = "..." + resultItem.Substring(startIndex - columnLength, startIndex);
+            displayItem = resultItem.Substring(0, columnLength) + "...";
           }
           else
-            if (resultItem.Length - startIndex < allowedStringLength)
+            if (resultItem.Length - startIndex < (columnLength - allowedStringLength))
           {
             displayItem = "..." + resultItem.Substring(resultItem.Length - columnLength);
           }
@@ -343,6 +343,7 @@ public class BaseTestResultsTableControl : BaseApplicationTableControl
       // Line breaks after the match are cut off, and so are line breaks before it, so the
       // suggestion stays on one line. Ellipses already added are kept.
       int indexItem = displayItem.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+      if (indexItem < 0) indexItem = 0;
       Regex rgxNewLine = new Regex("(\r\n|\n)", RegexOptions.IgnoreCase);
       int  startNewLine = -1;
       if (rgxNewLine.IsMatch(displayItem, indexItem))
