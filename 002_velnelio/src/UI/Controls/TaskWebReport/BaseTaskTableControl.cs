@@ -310,7 +310,7 @@ public class BaseTaskTableControl : BaseApplicationTableControl
             if ((StringUtils.InvariantLCase(autoTypeAheadSearch)).Equals(StringUtils.InvariantLCase("WordsStartingWithSearchString")) && indexOfSearchText != 0)
             {
                 // See if a word begins with the search text that is in a string.
-                System.Text.RegularExpressions.Regex regexSearchText = new System.Text.RegularExpressions.Regex((AutoTypeAheadWordSeparators + prefixText), (System.Text.RegularExpressions.RegexOptions.IgnoreCase));
+                System.Text.RegularExpressions.Regex regexSearchText = new System.Text.RegularExpressions.Regex((AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText)), (System.Text.RegularExpressions.RegexOptions.IgnoreCase));
 
                 if (regexSearchText.IsMatch(resultItem))
                 {
@@ -320,10 +320,10 @@ public class BaseTaskTableControl : BaseApplicationTableControl
 
                 // The second pattern also allows non-space characters before the separator, so it
                 // finds the prefix at the start of a word part inside a longer token.
-                if (resultItem[indexOfSearchText].ToString() != " ")
+                if (indexOfSearchText >= 0 && resultItem[indexOfSearchText].ToString() != " ")
                 {
                     // See if a word has the search text in it somewhere.
-                    System.Text.RegularExpressions.Regex regexSearchTextInWord = new System.Text.RegularExpressions.Regex(("[^\\s]*" + AutoTypeAheadWordSeparators + prefixText), (System.Text.RegularExpressions.RegexOptions.IgnoreCase));
+                    System.Text.RegularExpressions.Regex regexSearchTextInWord = new System.Text.RegularExpressions.Regex(("[^\\s]*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText)), (System.Text.RegularExpressions.RegexOptions.IgnoreCase));
                     if (regexSearchTextInWord.IsMatch(resultItem))
                     {
                         indexOfSearchText = regexSearchTextInWord.Match(resultItem).Index ;
@@ -341,7 +341,7 @@ public class BaseTaskTableControl : BaseApplicationTableControl
                 {
                     // In AnywhereInString mode, the start moves back to the beginning of the
                     // non-space run that contains the prefix.
-                    System.Text.RegularExpressions.Regex regexNotSpace = new System.Text.RegularExpressions.Regex("[^\\s]*" + prefixText, (System.Text.RegularExpressions.RegexOptions.IgnoreCase));
+                    System.Text.RegularExpressions.Regex regexNotSpace = new System.Text.RegularExpressions.Regex("[^\\s]*" + System.Text.RegularExpressions.Regex.Escape(prefixText), (System.Text.RegularExpressions.RegexOptions.IgnoreCase));
                     if ((StringUtils.InvariantLCase(autoTypeAheadSearch)).Equals(StringUtils.InvariantLCase("AnywhereInString")) )
                     {
                         if (regexNotSpace.IsMatch(resultItem))
@@ -393,9 +393,9 @@ public class BaseTaskTableControl : BaseApplicationTableControl
                     }
                     else if (indexOfSearchText + prefixText.Length == columnLength)
                     {
-                        resultDisplayString = "..." + resultItem.Substring(indexOfSearchText - columnLength , indexOfSearchText);
+                        resultDisplayString = resultItem.Substring(0, columnLength) + "...";
                     }
-                    else if (resultItem.Length - indexOfSearchText < halfColumnLength)
+                    else if (resultItem.Length - indexOfSearchText < (columnLength - halfColumnLength))
                     {
                         resultDisplayString = "..." + resultItem.Substring(resultItem.Length - columnLength , columnLength);
                     }
@@ -458,6 +458,7 @@ public class BaseTaskTableControl : BaseApplicationTableControl
                 // line break after the match removes the tail and the last one before it removes
                 // the head, and each cut side keeps its "..." marker.
                 int index = resultDisplayString.IndexOf(prefixText, System.StringComparison.InvariantCultureIgnoreCase);
+                if (index < 0) index = 0;
                 System.Text.RegularExpressions.Regex regexLineEnding = new System.Text.RegularExpressions.Regex("(\r\n|\n)",(((System.Text.RegularExpressions.RegexOptions)(System.Text.RegularExpressions.RegexOptions.IgnoreCase))));
                 // This is the index of the last line that is less than the search string index.
                 int EndIndex = -1;
