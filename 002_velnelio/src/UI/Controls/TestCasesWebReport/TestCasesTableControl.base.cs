@@ -295,18 +295,17 @@ public class BaseTestCasesTableControl : BaseApplicationTableControl
       // "AutoTypeAheadDisplayFoundText" option to work properly.
 
       System.Text.RegularExpressions.Regex r2 = new System.Text.RegularExpressions.Regex(
-        AutoTypeAheadWordSeparators + prefixText,	System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+        AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText),	System.Text.RegularExpressions.RegexOptions.IgnoreCase);
       if (r2.IsMatch(resultItem))
       {
         idx = r2.Match(resultItem).Index;
         wordStart = true;
       }
 
-      // This reads resultItem at idx, so idx must lie inside the string here.
-      if (resultItem[idx].ToString() != " ")
+      if (idx >= 0 && resultItem[idx].ToString() != " ")
       {
         System.Text.RegularExpressions.Regex r3 = new System.Text.RegularExpressions.Regex(
-          @"\S*" + AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+          @"\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
         if (r3.IsMatch(resultItem))
           {
           idx = r3.Match(resultItem).Index;
@@ -333,7 +332,7 @@ public class BaseTestCasesTableControl : BaseApplicationTableControl
         // this section cuts off the portion of the string in front of the last word
 
         System.Text.RegularExpressions.Regex r10 = new System.Text.RegularExpressions.Regex(
-          @"\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+          @"\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
         if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && r10.IsMatch(resultItem))
              {
@@ -374,9 +373,9 @@ public class BaseTestCasesTableControl : BaseApplicationTableControl
         }
         else if ((idx + prefixText.Length) == columnLength)
         {
-          resultMatch = "..." + resultItem.Substring((idx - columnLength), idx);
+          resultMatch = resultItem.Substring(0, columnLength) + "...";
         }
-        else if ((resultItem.Length - idx) < shift)
+        else if ((resultItem.Length - idx) < (columnLength - shift))
         {
           resultMatch = "..." + resultItem.Substring(resultItem.Length - columnLength , columnLength);
         }
@@ -432,6 +431,7 @@ public class BaseTestCasesTableControl : BaseApplicationTableControl
 
       // This section removes any newlines at the front or end of the string - for display purposes
       int strStart = resultMatch.IndexOf(prefixText, System.StringComparison.InvariantCultureIgnoreCase);
+      if (strStart < 0) strStart = 0;
       System.Text.RegularExpressions.Regex newlineF = new System.Text.RegularExpressions.Regex(
         @"(\r\n|\n)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
       int endAtNewLineF = -1;
