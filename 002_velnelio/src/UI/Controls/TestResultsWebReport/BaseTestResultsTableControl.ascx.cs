@@ -231,7 +231,7 @@ public class BaseTestResultsTableControl : BaseApplicationTableControl
 			{
 				// The separator pattern and the prefix form one regular expression, so this finds
 				// the prefix right after a separator inside the item.
-				Regex regex = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+				Regex regex = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 				if(regex.IsMatch(resultItem)) 
 				{
 					indexValue = regex.Match(resultItem).Index;
@@ -240,9 +240,9 @@ public class BaseTestResultsTableControl : BaseApplicationTableControl
 
 				// When the character at the match is not a space, the match is widened back over
 				// the non-space characters before the separator.
-				if(resultItem[indexValue].ToString() != " ")
+				if(indexValue >= 0 && resultItem[indexValue].ToString() != " ")
 				{
-					regex = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+					regex = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 					if(regex.IsMatch(resultItem)) 
 					{
 						indexValue = regex.Match(resultItem).Index;
@@ -258,7 +258,7 @@ public class BaseTestResultsTableControl : BaseApplicationTableControl
 			{
 				if(StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
 				{
-					Regex regex = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+					Regex regex = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 					if(StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && regex.IsMatch(resultItem)) 
 					{
 						indexValue = regex.Match(resultItem).Index;
@@ -293,8 +293,8 @@ public class BaseTestResultsTableControl : BaseApplicationTableControl
 					if(resultItem.Length <= columnLength)
 						stringToDisplay = resultItem;
 					else if ((indexValue + prefixText.Length) == columnLength)
-						stringToDisplay = "..." + resultItem.Substring(indexValue-columnLength, indexValue);
-					else if ((resultItem.Length - indexValue) < middleLength)
+						stringToDisplay = resultItem.Substring(0, columnLength) + "...";
+					else if ((resultItem.Length - indexValue) < (columnLength - middleLength))
 						stringToDisplay = "..." + resultItem.Substring(resultItem.Length-columnLength, columnLength);
 					else if (indexValue <= middleLength)
 						stringToDisplay = resultItem.Substring(0, columnLength) + "...";
@@ -336,6 +336,7 @@ public class BaseTestResultsTableControl : BaseApplicationTableControl
 		
 				// Make sure the String contains the search parameter if the that parameter was removed due back when the string was truncated.
 				int strSearchIndex = stringToDisplay.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+				if(strSearchIndex < 0) strSearchIndex = 0;
 
 				// Handle the case when there are new line characters. When inserted into the treeview control
 				// these characters cause problems and the treeview will not display anything.
