@@ -96,6 +96,7 @@ namespace velnelio.UI
 				bool inQuote = false;
 				bool trimLeadingSpace = true;
 				bool endQuote = false;
+				char quoteChar = '"';
 				StringBuilder item = new StringBuilder();
 
 				while (true) {
@@ -126,6 +127,7 @@ namespace velnelio.UI
 
 					if (trimLeadingSpace && (c == '"' || c == '\'')) {
 						inQuote = true;
+						quoteChar = c;
 						trimLeadingSpace = false;
 						continue;
 					}
@@ -134,7 +136,7 @@ namespace velnelio.UI
 						trimLeadingSpace = false;
 						item.Append(c);
 						continue;
-					} else if ((c == '"' || c == '\'')) {
+					} else if (c == quoteChar) {
 						if (inQuote) {
 							if (GetNextChar(false) == '"') {
 								item.Append(GetNextChar(true));
