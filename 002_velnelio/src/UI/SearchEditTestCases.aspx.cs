@@ -172,7 +172,7 @@ namespace velnelio.UI
 
         public static object[] GetImage_Base(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
         {
-            string content = "<IMG src =\"../Shared/ExportFieldValue.aspx?Table=" + tableName + "&Field=" + columnName + "&Record=" + recordID + "\"/>";
+            string content = "<IMG src =\"../Shared/ExportFieldValue.aspx?Table=" + HttpUtility.UrlEncode(tableName) + "&amp;Field=" + HttpUtility.UrlEncode(columnName) + "&amp;Record=" + HttpUtility.UrlEncode(recordID) + "\"/>";
             return new object[] { title, content, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar };
         }
 
