@@ -253,7 +253,7 @@ public class SelectEditBugsSummaryPage : BaseApplicationPage, System.Web.Session
     public static object[] GetImage_Base(String tableName, String recordID, String columnName, String title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
     {
         
-        string imageUrl = "\u003cIMG src =\u0022../Shared/ExportFieldValue.aspx?Table=" + tableName + "&Field=" + columnName + "&Record=" + recordID + "\u0022/\u003e";
+        string imageUrl = "\u003cIMG src =\u0022../Shared/ExportFieldValue.aspx?Table=" + HttpUtility.HtmlAttributeEncode(tableName) + "&Field=" + HttpUtility.HtmlAttributeEncode(columnName) + "&Record=" + HttpUtility.HtmlAttributeEncode(recordID) + "\u0022/\u003e";
         
         
         return new object[] { title, imageUrl, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar };
