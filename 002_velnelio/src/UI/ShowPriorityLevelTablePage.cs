@@ -130,7 +130,7 @@ public class ShowPriorityLevelTablePage
 
   public static object[] GetImage_Base(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
   {
-      string imageUrl = @"<IMG src =""../Shared/ExportFieldValue.aspx?Table=" + tableName + "&Field=" + columnName + "&Record=" + recordID + @"""/>";
+      string imageUrl = @"<IMG src =""../Shared/ExportFieldValue.aspx?Table=" + HttpUtility.HtmlAttributeEncode(tableName) + "&Field=" + HttpUtility.HtmlAttributeEncode(columnName) + "&Record=" + HttpUtility.HtmlAttributeEncode(recordID) + @"""/>";
       object[] result = { title, imageUrl, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar };
       return result;
   }
