@@ -23,7 +23,7 @@ namespace velnelio.UI
 {
 #region "Class ShowTaskPage"
 
-public class ShowTaskPage
+public partial class ShowTaskPage
         : BaseApplicationPage, System.Web.SessionState.IRequiresSessionState
 {
          protected System.Web.UI.WebControls.Literal PageTitle;
