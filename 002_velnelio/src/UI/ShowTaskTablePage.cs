@@ -24,7 +24,7 @@ namespace velnelio.UI
 {
 #region "Class ShowTaskTablePage"
 
-public class ShowTaskTablePage
+public partial class ShowTaskTablePage
         : BaseApplicationPage, System.Web.SessionState.IRequiresSessionState
 {
          protected System.Web.UI.WebControls.Literal PageTitle;
