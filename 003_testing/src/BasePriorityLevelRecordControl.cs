@@ -232,6 +232,7 @@ public class BasePriorityLevelRecordControl : BaseApplicationRecordControl
         ArrayList selectedList = null;
         string selectedValues = GetFromSession(this.PriorityLevelFilter);
         if(selectedValues != null){
+            selectedList = new ArrayList();
             string[] selectionValues = selectedValues.Split(new char[]{'$'});
             foreach(string selectionValue in selectionValues){
                 selectedList.Add(selectionValue);
@@ -565,13 +566,13 @@ public class BasePriorityLevelRecordControl : BaseApplicationRecordControl
         if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && firstCharPos != 0) {
             // The pattern is the separator class followed by the prefix, so it finds a word that
             // starts with the prefix. For "Very urgent" and "urg" it matches " urg" at index 4.
-            Regex rg = new Regex((AutoTypeAheadWordSeparators + prefixText), RegexOptions.IgnoreCase);
+            Regex rg = new Regex((AutoTypeAheadWordSeparators + Regex.Escape(prefixText)), RegexOptions.IgnoreCase);
             if (rg.IsMatch(resultItem)) {
                 firstCharPos = rg.Match(resultItem).Index;
                 regexWordStartMatch = true;
             }
-            if(resultItem[firstCharPos].ToString() != " ") {   //word begins with one or more symbolic characters/ spaces other than " "
-                Regex rg2 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+            if(firstCharPos >= 0 && resultItem[firstCharPos].ToString() != " ") {   //word begins with one or more symbolic characters/ spaces other than " "
+                Regex rg2 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                 if (rg2.IsMatch(resultItem)) {
                     firstCharPos = rg2.Match(resultItem).Index;
                     regexWordStartMatch = true;
@@ -584,7 +585,7 @@ public class BasePriorityLevelRecordControl : BaseApplicationRecordControl
         // anywhere in anywhere mode.
         if( (firstCharPos == 0) || (regexWordStartMatch == true) || (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring")) ) {
             if(StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring")) {
-                Regex r1 = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+                Regex r1 = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                 if( (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring")) && (r1.IsMatch(resultItem)) ) {
                     firstCharPos = r1.Match(resultItem).Index;
                     regexWordStartMatch = true;
@@ -611,9 +612,9 @@ public class BasePriorityLevelRecordControl : BaseApplicationRecordControl
                 if(resultItem.Length <= columnLength) {
                     newValue = resultItem;
                 } else if((firstCharPos + prefixText.Length) == columnLength) {
-                    newValue = "..." + resultItem.Substring(firstCharPos - columnLength, firstCharPos);
-                } else if((resultItem.Length - firstCharPos) < mid ) {
-                    newValue = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+                    newValue = resultItem.Substring(0, columnLength) + "...";
+                } else if((resultItem.Length - firstCharPos) < (columnLength - mid) ) {
+                    newValue = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
                 } else if(firstCharPos <= mid) {
                     newValue = resultItem.Substring(0, columnLength) + "...";
                 } else {
@@ -651,6 +652,7 @@ public class BasePriorityLevelRecordControl : BaseApplicationRecordControl
 
 
             int selectedStrPos = newValue.IndexOf(prefixText, System.StringComparison.InvariantCultureIgnoreCase );
+            if (selectedStrPos < 0) selectedStrPos = 0;
             
             //trim anything that is below
             Regex reg_downtrim = new Regex(@"(\r\n|\n)", RegexOptions.IgnoreCase);
