@@ -84,7 +84,7 @@ namespace testing.Business
 
       if (this._CryptoService.LegalBlockSizes.Length > 0)
       {
-        int intMaxBlockSize = (int)this._CryptoService.LegalBlockSizes[0].MaxSize;
+        int intMaxBlockSize = this._CryptoService.BlockSize;
         intMaxKeySizeBytes = intMaxBlockSize / 8;
 
         int intIVLength;
