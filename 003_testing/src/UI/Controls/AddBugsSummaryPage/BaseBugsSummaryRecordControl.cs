@@ -773,7 +773,7 @@ public virtual void SaveData()
                 // non-space characters before the separator.
                 if (matchPos != 0)
                 {          
-                  System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);  
+                  System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);  
                 
                   if (regex.IsMatch(resultItem))
                   { 
@@ -782,9 +782,9 @@ public virtual void SaveData()
                   }
 
                 //For multi-word matched string the above regex does not work, for such cases following regex will help matching
-                if (resultItem[matchPos].ToString() != " ")
+                if (matchPos >= 0 && resultItem[matchPos].ToString() != " ")
                 {
-                  System.Text.RegularExpressions.Regex regex2 = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                  System.Text.RegularExpressions.Regex regex2 = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                  
                    if (regex2.IsMatch(resultItem))
                    {
@@ -806,7 +806,7 @@ public virtual void SaveData()
 
                 if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
                 {
-                  regexSearch = new System.Text.RegularExpressions.Regex(@"\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                  regexSearch = new System.Text.RegularExpressions.Regex(@"\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
                   if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring"))
                   {
@@ -859,12 +859,12 @@ public virtual void SaveData()
                   else
                   if ((matchPos+prefixText.Length) == columnLength)
                   {
-                    resElement= "..." + resultItem.Substring(matchPos - columnLength, matchPos);
+                    resElement= resultItem.Substring(0, columnLength) + "...";
                   }
                   else 
-                  if ((resultItem.Length - matchPos) < sectionLength)              
+                  if ((resultItem.Length - matchPos) < (columnLength - sectionLength))              
                   {
-                    resElement = "..."+ resultItem.Substring(resultItem.Length - columnLength ,resultItem.Length);
+                    resElement = "..."+ resultItem.Substring(resultItem.Length - columnLength ,columnLength);
                   }
                   else
                   if (matchPos <= sectionLength)
@@ -925,6 +925,7 @@ public virtual void SaveData()
                 // The shown text is cut at the first line break after the match and at the last
                 // one before it, so a suggestion shows a single line.
                 int vCaseOccurance = resElement.IndexOf(prefixText,System.StringComparison.InvariantCultureIgnoreCase);
+                if (vCaseOccurance < 0) vCaseOccurance = 0;
                 //Modifications for numberOfLinesToShowMatchedLines
                 //Check if result element has new line after match string, if so trim all chracters after new line
                 System.Text.RegularExpressions.Regex regexFindNewLineSearch = new System.Text.RegularExpressions.Regex("(\r\n|\n)",System.Text.RegularExpressions.RegexOptions.IgnoreCase);                
