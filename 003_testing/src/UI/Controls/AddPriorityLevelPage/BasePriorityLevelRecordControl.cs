@@ -359,18 +359,18 @@ public class BasePriorityLevelRecordControl : BaseApplicationRecordControl
             // AutoTypeAheadWordSeparators is used as a regex fragment.
             if(StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && matchedAt != 0)
             {
-                System.Text.RegularExpressions.Regex patternToSearch = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators+prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                System.Text.RegularExpressions.Regex patternToSearch = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators+System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
                 if(patternToSearch.IsMatch(resultItem))
                 {  
                     matchedAt = patternToSearch.Match(resultItem).Index; 
                     patternNoMatched = true;
                 } 
-                if(resultItem[matchedAt].ToString() != " ")
+                if(matchedAt >= 0 && resultItem[matchedAt].ToString() != " ")
                 {
                     // Moves the match back to the start of the non-space run. Example: separators
                     // "[ -]", prefix "bo", item "high-bold" gives matchedAt 0.
-                    System.Text.RegularExpressions.Regex patternToSearchExtended = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators+prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                    System.Text.RegularExpressions.Regex patternToSearchExtended = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators+System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                     if(patternToSearchExtended.IsMatch(resultItem))
                     {  
                         matchedAt = patternToSearchExtended.Match(resultItem).Index; 
@@ -385,7 +385,7 @@ public class BasePriorityLevelRecordControl : BaseApplicationRecordControl
                 if(StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
                 {
                     
-                    System.Text.RegularExpressions.Regex patternToSearch = new System.Text.RegularExpressions.Regex(@"\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                    System.Text.RegularExpressions.Regex patternToSearch = new System.Text.RegularExpressions.Regex(@"\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                     if(StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring"))
                     {  
                         if(patternToSearch.IsMatch(resultItem))
@@ -419,9 +419,9 @@ public class BasePriorityLevelRecordControl : BaseApplicationRecordControl
                     if(resultItem.Length <= columnLength) 
                         stringTOSendToResult = resultItem;
                     else if(matchedAt+prefixText.Length == columnLength)
-                        stringTOSendToResult =  "..."+resultItem.Substring(matchedAt-columnLength, matchedAt); 
-                    else if((resultItem.Length-matchedAt) < middle) 
-                        stringTOSendToResult = "..."+ resultItem.Substring(resultItem.Length-columnLength, resultItem.Length); 
+                        stringTOSendToResult =  resultItem.Substring(0, columnLength) + "..."; 
+                    else if((resultItem.Length-matchedAt) < (columnLength-middle)) 
+                        stringTOSendToResult = "..."+ resultItem.Substring(resultItem.Length-columnLength, columnLength); 
                     else if(matchedAt <= middle) 
                         stringTOSendToResult =  resultItem.Substring(0, columnLength) +"...";
                     else 
@@ -457,6 +457,7 @@ public class BasePriorityLevelRecordControl : BaseApplicationRecordControl
                 }   
                 // To retrieve text between Lines
                 int StrForRegExMatch = stringTOSendToResult.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+                if(StrForRegExMatch < 0) StrForRegExMatch = 0;
                 // Cuts the text at the first line break after the prefix, keeping a trailing
                 // "...".
                 System.Text.RegularExpressions.Regex getBackMatch = new System.Text.RegularExpressions.Regex(@"(\r\n|\n)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
