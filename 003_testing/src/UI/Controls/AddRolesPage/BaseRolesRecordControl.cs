@@ -269,16 +269,16 @@ public class BaseRolesRecordControl : BaseApplicationRecordControl
             {
                 if (startIndex != 0)
                 {
-                    System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                    System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 if (regex.IsMatch(resultItem))
                 {
                     startIndex = regex.Match(resultItem).Index;
                     MatchedWordSeparator = true;
                 }
 
-                if (resultItem[startIndex].ToString() != " ")
+                if (startIndex >= 0 && resultItem[startIndex].ToString() != " ")
                 {
-                    System.Text.RegularExpressions.Regex anywhereExp = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                    System.Text.RegularExpressions.Regex anywhereExp = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                     if (anywhereExp.IsMatch(resultItem))
                     {
                         startIndex = anywhereExp.Match(resultItem).Index;
@@ -295,7 +295,7 @@ public class BaseRolesRecordControl : BaseApplicationRecordControl
             {
                 if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
                 {
-                    System.Text.RegularExpressions.Regex anywhereExp = new System.Text.RegularExpressions.Regex(@"\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                    System.Text.RegularExpressions.Regex anywhereExp = new System.Text.RegularExpressions.Regex(@"\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && anywhereExp.IsMatch(resultItem))
                 {
                     startIndex = anywhereExp.Match(resultItem).Index;
@@ -340,9 +340,9 @@ public class BaseRolesRecordControl : BaseApplicationRecordControl
                 }
                 else if ((startIndex + prefixText.Length) == columnLength)
                 {
-                    formattedResultItem = "..." + resultItem.Substring(startIndex - columnLength, startIndex);
+                    formattedResultItem = resultItem.Substring(0, columnLength) + "...";
                 }
-                else if ((resultItem.Length - startIndex) < columnLengthFromCenter)
+                else if ((resultItem.Length - startIndex) < (columnLength - columnLengthFromCenter))
                 {
                     // When the match lies within the last 10 characters, the item's final
                     // columnLength characters are shown.
@@ -409,6 +409,7 @@ public class BaseRolesRecordControl : BaseApplicationRecordControl
 
                 int startFoundIndex;
                 startFoundIndex = formattedResultItem.IndexOf(prefixText, System.StringComparison.InvariantCultureIgnoreCase);
+                if (startFoundIndex < 0) startFoundIndex = 0;
 
                 // The text is cut at the first line break after the match. Any trailing "..." is
                 // kept.
