@@ -302,12 +302,12 @@ public virtual WhereClause CreateWhereClause(string searchText, string fromSearc
 
        bool valueMatched = false;
 
-       // In word-start mode, a match not at position 0 must follow a separator. The separators and
-       // prefixText are joined into a regex pattern unescaped, so any regex syntax in either is
-       // interpreted as pattern syntax.
+       // In word-start mode, a match not at position 0 must follow a separator. The separators are
+       // joined into a regex pattern unescaped, so any regex syntax in them is interpreted as
+       // pattern syntax; prefixText is matched literally.
        if(StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && found != 0)
        {
-         Regex r1 = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+         Regex r1 = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 		 
          if(r1.IsMatch(resultItem))
          {
@@ -315,11 +315,11 @@ public virtual WhereClause CreateWhereClause(string searchText, string fromSearc
            foundInWord = true;
          }
 
-         if(!resultItem[found].ToString().Equals(" "))
+         if(found >= 0 && !resultItem[found].ToString().Equals(" "))
          {
            // The leading \S* moves the start back to the beginning of the non-space run before the
            // separator.
-           Regex r2 = new Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+           Regex r2 = new Regex("\\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 		     
            if(r2.IsMatch(resultItem))
            {
@@ -335,7 +335,7 @@ public virtual WhereClause CreateWhereClause(string searchText, string fromSearc
         {
            if(StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
            {
-             Regex r2 = new Regex("\\S*" + prefixText, RegexOptions.IgnoreCase);
+             Regex r2 = new Regex("\\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 
              if(StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && r2.IsMatch(resultItem))
              {
@@ -380,9 +380,9 @@ public virtual WhereClause CreateWhereClause(string searchText, string fromSearc
                }
             else if(found + prefixText.Length == columnLength)
                {
-                   strPack = "..." + resultItem.Substring(found-columnLength, found);
+                   strPack = resultItem.Substring(0, columnLength) + "...";
                }
-               else if((resultItem.Length - found) < limit)
+               else if((resultItem.Length - found) < (columnLength - limit))
                {
                    strPack =  "..." + resultItem.Substring(resultItem.Length-columnLength, columnLength);
                }
@@ -445,6 +445,7 @@ public virtual WhereClause CreateWhereClause(string searchText, string fromSearc
            // match is cut, and text up to the last break before the match is dropped, with "..."
            // markers kept.
            int searchStringIn = strPack.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+           if(searchStringIn < 0) searchStringIn = 0;
 
            Regex r3 = new Regex(@"(\r\n|\n)", RegexOptions.IgnoreCase);
            int firstMatch = -1;
