@@ -459,14 +459,14 @@ public virtual WhereClause CreateWhereClause()
           // In word-start mode, a match that is not at position 0 counts only when it follows one
           // of the word separators.
           if (val != 0) {
-            Regex r = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+            Regex r = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
             if (r.IsMatch(resultItem)) {
               val = r.Match(resultItem).Index;
               isFirstCharSpace = true;
             }
 
-            if (resultItem[val].ToString() != " ") {
-              Regex r1 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+            if (val >= 0 && resultItem[val].ToString() != " ") {
+              Regex r1 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
               if (r1.IsMatch(resultItem)) {
                 val = r1.Match(resultItem).Index;
                 isFirstCharSpace = true;
@@ -482,7 +482,7 @@ public virtual WhereClause CreateWhereClause()
           if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
           {
             //Starts With Case
-            Regex r2 = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+            Regex r2 = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
             if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && r2.IsMatch(resultItem))
             {
               val = r2.Match(resultItem).Index;
@@ -527,11 +527,11 @@ public virtual WhereClause CreateWhereClause()
             }
             else if (val + prefixText.Length == columnLength)
             {
-              str = "..." + resultItem.Substring(val - columnLength, val);
+              str = resultItem.Substring(0, columnLength) + "...";
             }
-            else if ((resultItem.Length - val) < columnLength_tmpstr)
+            else if ((resultItem.Length - val) < (columnLength - columnLength_tmpstr))
             {
-              str = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+              str = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
             }
             else if (val <= columnLength_tmpstr)
             {
@@ -586,6 +586,7 @@ public virtual WhereClause CreateWhereClause()
 
           /* begin of postprocessing step which ensures (as long as feasible) that the search text is not section-wise*/
           int	index = str.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+          if (index < 0) index = 0;
 
           // The suggestion is cut at the first line break after the prefix, and below at the last
           // break before it. This keeps the text on the prefix's own line.
