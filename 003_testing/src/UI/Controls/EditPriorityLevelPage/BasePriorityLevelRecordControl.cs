@@ -225,13 +225,13 @@ public class BasePriorityLevelRecordControl : BaseApplicationRecordControl
         // characters.
         if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals(StringUtils.InvariantLCase("WORDSSTARTINGWITHSEARCHSTRING"))) {
             if (indexOfMatch != 0) {
-                Regex r = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                Regex r = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                 if (r.IsMatch(resultItem)) {
                     indexOfMatch = r.Match(resultItem).Index;
                     add = true;
                 }
-				if (resultItem[indexOfMatch].ToString() != " ") {
-					Regex r1 = new Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+				if (indexOfMatch >= 0 && resultItem[indexOfMatch].ToString() != " ") {
+					Regex r1 = new Regex("\\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 					if(r1.IsMatch(resultItem)) {
 						indexOfMatch = r1.Match(resultItem).Index;
 						add = true;
@@ -241,7 +241,7 @@ public class BasePriorityLevelRecordControl : BaseApplicationRecordControl
         }
         if (indexOfMatch == 0 || add == true || StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring")) {
             if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring")) {
-                Regex r = new Regex("\\S*" + prefixText, RegexOptions.IgnoreCase);
+                Regex r = new Regex("\\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                 if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring")) {
                     if (r.IsMatch(resultItem)) {
                         indexOfMatch = r.Match(resultItem).Index;
@@ -270,8 +270,8 @@ public class BasePriorityLevelRecordControl : BaseApplicationRecordControl
                 if (resultItem.Length <= columnLength) {
                     suggestion = resultItem;
                 } else if (indexOfMatch + prefixText.Length == columnLength) {
-                    suggestion = "..." + resultItem.Substring(indexOfMatch - columnLength, indexOfMatch);
-                } else  if ((resultItem.Length - indexOfMatch) < halfColumnLength) {
+                    suggestion = resultItem.Substring(0, columnLength) + "...";
+                } else  if ((resultItem.Length - indexOfMatch) < (columnLength - halfColumnLength)) {
                     suggestion = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
                 } else  if (indexOfMatch <= halfColumnLength) {
                     suggestion = resultItem.Substring(0, columnLength) + "...";
@@ -307,6 +307,7 @@ public class BasePriorityLevelRecordControl : BaseApplicationRecordControl
                             
             // Remove additional new lines, if any
             int indexOfpreFix = suggestion.IndexOf(prefixText, System.StringComparison.InvariantCultureIgnoreCase);
+            if (indexOfpreFix < 0) indexOfpreFix = 0;
             Regex newLineRegexStart = new Regex("(\r\n|\n)", RegexOptions.IgnoreCase);
             int indexOfNewLineStart = -1;
 
