@@ -924,17 +924,17 @@ public class BasePriorityLevelTableControl : BaseApplicationTableControl
             // the word via the separator patterns.
             if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && pos != 0)
             {
-              // prefixText is inserted into the pattern as typed, so its characters act as regular
-              // expression syntax.
-              Regex delimWordBegin = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+              // prefixText is escaped before it is inserted into the pattern, so its characters
+              // match literally.
+              Regex delimWordBegin = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
               if (delimWordBegin.IsMatch(resultItem))
               {
                 pos = delimWordBegin.Match(resultItem).Index;
                 wordSeparatorMatch = true;
               }
-              if (resultItem[pos].ToString() != " ")
+              if (pos >= 0 && resultItem[pos].ToString() != " ")
               {
-                Regex delimWordContains = new Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                Regex delimWordContains = new Regex("\\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                 if (delimWordContains.IsMatch(resultItem))
                 {
                   pos = delimWordContains.Match(resultItem).Index;              
@@ -948,7 +948,7 @@ public class BasePriorityLevelTableControl : BaseApplicationTableControl
             {
                 if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
                 {
-                    Regex delimContains = new Regex("\\S*" + prefixText, RegexOptions.IgnoreCase);
+                    Regex delimContains = new Regex("\\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && delimContains.IsMatch(resultItem))
                     {
                         pos = delimContains.Match(resultItem).Index;
@@ -991,11 +991,11 @@ public class BasePriorityLevelTableControl : BaseApplicationTableControl
                     }
                     else if ((pos + prefixText.Length) == columnLength)
                     {
-                        formattedSuggestion = "..." + resultItem.Substring((pos - columnLength), pos);
+                        formattedSuggestion = resultItem.Substring(0, columnLength) + "...";
                     }
-                    else if ((resultItem.Length - pos) < prefixPlacement)
+                    else if ((resultItem.Length - pos) < (columnLength - prefixPlacement))
                     {
-                        formattedSuggestion = "..." + resultItem.Substring((resultItem.Length - columnLength), resultItem.Length);
+                        formattedSuggestion = "..." + resultItem.Substring((resultItem.Length - columnLength), columnLength);
                     }
                     else if (pos <= prefixPlacement)
                     {
@@ -1054,6 +1054,7 @@ public class BasePriorityLevelTableControl : BaseApplicationTableControl
                 // keeps each suggestion to the single line holding the match, while preserving any
                 // "..." marks.
                 int lastDelimPos = formattedSuggestion.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+                if (lastDelimPos < 0) lastDelimPos = 0;
                 // Remove the white space after the last matching delimiter character
                 Regex delim_WS_EL = new Regex(@"(\r\n|\n)", RegexOptions.IgnoreCase);
                 int endWS_EL = -1;
