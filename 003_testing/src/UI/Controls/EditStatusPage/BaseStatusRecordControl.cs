@@ -350,7 +350,7 @@ namespace testing.UI.Controls.EditStatusPage
                         start = regex.Match(resultItem).Index;
                         searchStringMatchesMiddleWordInString = true;
                     }
-                    if (resultItem[start].ToString() != " ")
+                    if (start >= 0 && resultItem[start].ToString() != " ")
                     {
                         // match is not against custom word separator
                         // try searching for space before the prefix string
@@ -423,11 +423,11 @@ namespace testing.UI.Controls.EditStatusPage
                     } //end if resultset is less than the length provided
                     else if ((start + prefixText.Length) == columnLength)
                     {   //if found string is the last word in the result string
-                        displayedText = "..." + resultItem.Substring((start - columnLength), start);
+                        displayedText = resultItem.Substring(0, columnLength) + "...";
                     } //end if found string is the last word in the result string
-                    else if ((resultItem.Length - start) < displayTextLength)
+                    else if ((resultItem.Length - start) < (columnLength - displayTextLength))
                     {   //to prevent the found string break from the middle of the word
-                        displayedText = "..." + resultItem.Substring((resultItem.Length - columnLength), resultItem.Length);
+                        displayedText = "..." + resultItem.Substring((resultItem.Length - columnLength), columnLength);
                     } //end if distance between found string and end of the result string is less than columnlength/2
                     else if (start <= (displayTextLength))
                     {   //to prevent the found string break from the middle of the word
@@ -496,6 +496,7 @@ namespace testing.UI.Controls.EditStatusPage
 
                 // to avoid the record terminating proceeding from the found setting
                 int FoundIndex = displayedText.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+                if (FoundIndex < 0) FoundIndex = 0;
                 // A multi-line value is cut at the first CRLF or LF after the match, so only the
                 // line holding the match is shown. A trailing "..." is kept.
                 Regex regex1 = new Regex(@"(" + "\x0D" + "\x0A" +"|" +"\x0A" + ")", RegexOptions.IgnoreCase);
