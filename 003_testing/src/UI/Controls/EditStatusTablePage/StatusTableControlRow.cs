@@ -122,7 +122,7 @@ namespace testing.UI.Controls.EditStatusTablePage
 			// The checksum logic is executed only when the record is loaded from the database and 
 			// the "previous" checksum is not the same as the current one.
 			// This means that the record has been modified since the last time it was loaded.
-			if ((this.DataSource.GetCheckSumValue() != null) && this.CheckSum != null && this.CheckSum != this.DataSource.GetCheckSumValue().Value) {
+			if ((this.DataSource.GetCheckSumValue() != null) && this.CheckSum != null && this.CheckSum.Trim().Length > 0 && this.CheckSum != this.DataSource.GetCheckSumValue().Value) {
 				// The stored checksum differs from the one just loaded, so the record was changed
 				// after this page read it; saving stops here.
 				throw new Exception(this.Page.GetResourceValue("Err:RecChangedByOtherUser", "testing"));
