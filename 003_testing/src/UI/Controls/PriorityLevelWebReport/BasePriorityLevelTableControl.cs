@@ -438,7 +438,7 @@ public class BasePriorityLevelTableControl : BaseApplicationTableControl
 			if(StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && matchPosition != 0) {
 				
 				// Set the pattern to search word separators + search pattern
-				System.Text.RegularExpressions.Regex wordsPattern = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+				System.Text.RegularExpressions.Regex wordsPattern = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 					
 				// check search pattern match with wordseparators + search text
 				if(wordsPattern.IsMatch(resultItem)) {
@@ -449,10 +449,10 @@ public class BasePriorityLevelTableControl : BaseApplicationTableControl
 				}
 				
 				// check the AutoTypeAheadWordSeparators values and assign the substring to newResult variable if the matchPostion sub character is not space
-				if(!resultItem[(matchPosition)].ToString().Equals(" ")) {
+				if(matchPosition >= 0 && !resultItem[(matchPosition)].ToString().Equals(" ")) {
 						
 					// set the pattern to search any characters (not space before search pattern
-					System.Text.RegularExpressions.Regex notSpaceWordsPattern = new System.Text.RegularExpressions.Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+					System.Text.RegularExpressions.Regex notSpaceWordsPattern = new System.Text.RegularExpressions.Regex("\\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 					
 					// check search pattern match with word separator + search text
 					if(notSpaceWordsPattern.IsMatch(resultItem)) {
@@ -481,7 +481,7 @@ public class BasePriorityLevelTableControl : BaseApplicationTableControl
 				if(StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring")) {
 					
 					// Set the pattern for AutoTypeAheadDisplayFoundText = "atBeginningOfMatchedString"
-					anyWordsPattern = new System.Text.RegularExpressions.Regex("\\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+					anyWordsPattern = new System.Text.RegularExpressions.Regex("\\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 						
 					// Check search pattern match with the search text including characters (not space) in the beginning
 					if(StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && anyWordsPattern.IsMatch(resultItem)) {	
@@ -515,9 +515,9 @@ public class BasePriorityLevelTableControl : BaseApplicationTableControl
 					// placed around the match using half the column width, 10 for a width of 20.
 					newResult = resultItem;
 					} else if(matchPosition + prefixText.Length == columnLength) { // Check the totat match position is matching with the column width 
-						newResult = "..." + resultItem.Substring(matchPosition - columnLength, matchPosition);
-					} else if(resultItem.Length - matchPosition < halfAutoTypeAheadWithSize) { // CHeck if the result item is shorter than half of maximum alloweed length																	
-						newResult = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+						newResult = resultItem.Substring(0, columnLength) + "...";
+					} else if(resultItem.Length - matchPosition < (columnLength - halfAutoTypeAheadWithSize)) { // CHeck if the result item is shorter than half of maximum alloweed length																	
+						newResult = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
 					} else if(matchPosition <= halfAutoTypeAheadWithSize) { // Check the total match postion is matching with half of the max length
 						newResult = resultItem.Substring(0, columnLength) + "...";
 					} else { // Process to get whole string and start to substring with last
@@ -568,6 +568,7 @@ public class BasePriorityLevelTableControl : BaseApplicationTableControl
 					
 				// Get the position of search text in the newResult variable
 				int lineMatchPostion =	newResult.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+				if(lineMatchPostion < 0) lineMatchPostion = 0;
 						
 				// Set the pattern to search "[\r\n|\n]"
 				System.Text.RegularExpressions.Regex noLinesPattern = new System.Text.RegularExpressions.Regex("(\r\n|\n)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
