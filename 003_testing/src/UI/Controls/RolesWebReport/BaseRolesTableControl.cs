@@ -229,10 +229,10 @@ namespace testing.UI.Controls.RolesWebReport
 			if ( ( StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") ) 
 					&& (i != 0) )
 			{
-				// Separators and prefix are joined as regex text, so AutoTypeAheadWordSeparators
+				// Separators and the literal prefix are joined as regex text, so AutoTypeAheadWordSeparators
 				// is treated as a pattern fragment.
 				System.Text.RegularExpressions.Regex r = 
-						new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+						new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 				if ( r.IsMatch(resultItem) )
 				{
 					i = r.Match(resultItem).Index;
@@ -240,11 +240,11 @@ namespace testing.UI.Controls.RolesWebReport
 				}
 				// If the hit does not start at a space, retry while allowing non-space characters
 				// before the separator, as in "*sql".
-				if (!(resultItem[i].ToString()).Equals(" "))
+				if (i >= 0 && !(resultItem[i].ToString()).Equals(" "))
 				{
 					//handle case where first word begins with bad char. for example *sql
 					System.Text.RegularExpressions.Regex p
-							= new System.Text.RegularExpressions.Regex(@"\S*"+AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+							= new System.Text.RegularExpressions.Regex(@"\S*"+AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 					if(p.IsMatch(resultItem)){
 						i = p.Match(resultItem).Index;
 						bSkipFirst = true;
@@ -259,7 +259,7 @@ namespace testing.UI.Controls.RolesWebReport
 				if ( (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring")) )
 				{
 					System.Text.RegularExpressions.Regex r
-							= new System.Text.RegularExpressions.Regex(@"\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+							= new System.Text.RegularExpressions.Regex(@"\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 					if ( (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring" )) && (r.IsMatch(resultItem)) )
 					{
 						i = r.Match(resultItem).Index;
@@ -288,10 +288,10 @@ namespace testing.UI.Controls.RolesWebReport
 					if (resultItem.Length <= columnLength)
 						displayString = resultItem;
 					else if ((i + prefixText.Length) == columnLength)
-						displayString = "..." + resultItem.Substring(i - columnLength, i);
-					else if ((resultItem.Length - i) < half)
+						displayString = resultItem.Substring(0, columnLength) + "...";
+					else if ((resultItem.Length - i) < (columnLength - half))
 						displayString = "..." + resultItem.Substring(resultItem.Length - 
-								columnLength, resultItem.Length);
+								columnLength, columnLength);
 					else if (i <= half)
 						displayString = resultItem.Substring(0, columnLength) + "...";
 					else
@@ -326,6 +326,7 @@ namespace testing.UI.Controls.RolesWebReport
 				}
 
 				int j = displayString.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+				if (j < 0) j = 0;
 
 				// find out the first occurance of a linebreak of any kind to break off at that point.
 				System.Text.RegularExpressions.Regex rx1 = new System.Text.RegularExpressions.Regex("(\r\n|\n)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
