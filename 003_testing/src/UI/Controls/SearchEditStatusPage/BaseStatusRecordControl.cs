@@ -345,7 +345,7 @@ public class BaseStatusRecordControl : BaseApplicationRecordControl
 
         /// <summary>
         /// Concurrency check. CheckSum holds the value DataBind captured when it was empty, and
-        /// LoadData below re-reads the record. If the two differ, the row changed in between and
+        /// the record is read again below. If the two differ, the row changed in between and
         /// the save stops with an error before anything is written. The check is skipped when
         /// either side is null.
         /// </summary>
@@ -354,7 +354,10 @@ public class BaseStatusRecordControl : BaseApplicationRecordControl
                 // 1. Load the existing record from the database. Since we save the record and not the table
                 //    this will overwrite any changes that might have happened in the database since the last
                 //    time the record was loaded.
-                this.LoadData();
+                if (this.RecordUniqueId != null && this.RecordUniqueId.Length > 0)
+                        this.DataSource = StatusTable.GetRecord(this.RecordUniqueId, true);
+                else
+                        this.LoadData();
           
                 // 2. Validate the data.  Override in derived class to add custom validation.
                 //    Throws an ApplicationException containing the first error message encountered
@@ -690,7 +693,7 @@ public class BaseStatusRecordControl : BaseApplicationRecordControl
         if (BaseClasses.Utils.StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && offsetIndex != 0)
         {
             System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(
-                AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             if (regex.IsMatch(resultItem))
             {
                 offsetIndex = regex.Match(resultItem).Index;
@@ -699,11 +702,11 @@ public class BaseStatusRecordControl : BaseApplicationRecordControl
             }
 
             // ADDED BECAUSE REGEX MATCH DOES NOT IDENTIFY END OF STRING LIKE BEGINS WITH
-            if ((resultItem[offsetIndex]).ToString() != " ")
+            if (offsetIndex >= 0 && (resultItem[offsetIndex]).ToString() != " ")
             {
                 // See if the first regex id not found (i.e. case: Last 1 )
                 System.Text.RegularExpressions.Regex regex2 = new System.Text.RegularExpressions.Regex(
-                          @"\S*" + AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                          @"\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
                 // The second pattern allows any run of non-space characters before the separator,
                 // so the index moves back to the start of that run. Example: in "ab-open" with
@@ -731,7 +734,7 @@ public class BaseStatusRecordControl : BaseApplicationRecordControl
              if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
              {
                      System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(
-                               @"\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                               @"\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
                      // In anywhere-in-string mode the start moves back to the beginning of the
                      // word holding the prefix, so the suggestion does not begin mid-word.
@@ -770,9 +773,9 @@ public class BaseStatusRecordControl : BaseApplicationRecordControl
                  if (resultItem.Length <= columnLength)
                          addResultItem = resultItem;
                      else if ((offsetIndex + prefixText.Length) == columnLength)
-                         addResultItem = "..." + resultItem.Substring(((offsetIndex - columnLength)), offsetIndex);
-                     else if ((resultItem.Length - offsetIndex) < colLength2)
-                         addResultItem = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+                         addResultItem = resultItem.Substring(0, columnLength) + "...";
+                     else if ((resultItem.Length - offsetIndex) < (columnLength - colLength2))
+                         addResultItem = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
                      else if (offsetIndex <= colLength2)
                          addResultItem = resultItem.Substring(0, columnLength) + "...";
                      else
@@ -825,6 +828,7 @@ public class BaseStatusRecordControl : BaseApplicationRecordControl
              // IE and other browsers treat the new line string as a delimiter and it 
              // strips out the text after the new line character.
              int searchPos = addResultItem.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+             if (searchPos < 0) searchPos = 0;
 
              // Text after the first line break that follows the match is cut off. A trailing "..."
              // is kept if the result already had one. searchPos is the match position within the
