@@ -502,7 +502,10 @@ public class BaseBugsSummaryRecordControl  : BaseApplicationRecordControl
         {
             // The current record is reloaded first, so the stored checksum is compared against the
             // database copy and the edits are applied to that copy.
-            LoadData();
+            if (this.RecordUniqueId != null && this.RecordUniqueId.Length > 0)
+                this.DataSource = BugsSummaryTable.GetRecord(this.RecordUniqueId, true);
+            else
+                LoadData();
 			if (this.DataSource.GetCheckSumValue() != null)
 			{
 				// A mismatch means the record changed since it was shown, and the save is refused
@@ -847,19 +850,19 @@ public class BaseBugsSummaryRecordControl  : BaseApplicationRecordControl
 			// non-alphanumeric character, and the match index points at that separator character.
 			if ((StringUtils.InvariantLCase(autoTypeAheadSearch)).Equals("wordsstartingwithsearchstring") && indexOfPrefixText != 0)
 			{
-				System.Text.RegularExpressions.Regex r = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+				System.Text.RegularExpressions.Regex r = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 				if ((r.IsMatch(resultItem)))
 				{
 					indexOfPrefixText = r.Match(resultItem).Index;
 					foundMatch = true;
 				}
-				if (resultItem[indexOfPrefixText].ToString() != " ")
+				if (indexOfPrefixText >= 0 && resultItem[indexOfPrefixText].ToString() != " ")
 				{
 					// When the separator found is not a space, the leading \S* moves the index
 					// back to the start of the whitespace-delimited token. For example, "see
 					// x-disk" with prefix "disk" gives index 4, so the token is shown from "x".
 					// When the separator is a space, the index stays on that space.
-					r = new System.Text.RegularExpressions.Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+					r = new System.Text.RegularExpressions.Regex("\\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 					if ((r.IsMatch(resultItem)))
 					{
 						indexOfPrefixText = r.Match(resultItem).Index;
@@ -873,7 +876,7 @@ public class BaseBugsSummaryRecordControl  : BaseApplicationRecordControl
 			{
 				if ((StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText)).Equals("atbeginningofmatchedstring")  )
 				{
-					System.Text.RegularExpressions.Regex r = new System.Text.RegularExpressions.Regex("\\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+					System.Text.RegularExpressions.Regex r = new System.Text.RegularExpressions.Regex("\\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 					if ((StringUtils.InvariantLCase(autoTypeAheadSearch)).Equals("anywhereinstring") && r.IsMatch(resultItem))
 					{
 						indexOfPrefixText = r.Match(resultItem).Index;
@@ -915,11 +918,11 @@ public class BaseBugsSummaryRecordControl  : BaseApplicationRecordControl
 					}
 					else if (indexOfPrefixText + prefixText.Length == columnLength)
 					{
-						displayString = "..." + resultItem.Substring((indexOfPrefixText - columnLength), indexOfPrefixText);
+						displayString = resultItem.Substring(0, columnLength) + "...";
 					}
-					else if (resultItem.Length - indexOfPrefixText < halfColumnLength)
+					else if (resultItem.Length - indexOfPrefixText < (columnLength - halfColumnLength))
 					{
-						displayString = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+						displayString = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
 					}
 					else if (indexOfPrefixText <= halfColumnLength)
 					{
@@ -974,6 +977,7 @@ public class BaseBugsSummaryRecordControl  : BaseApplicationRecordControl
 				// The prefix is looked up again inside the shortened display string, because
 				// offsets in displayString no longer line up with offsets in resultItem.
 				int displayIndexOfPrefixText = displayString.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+				if (displayIndexOfPrefixText < 0) displayIndexOfPrefixText = 0;
 
 				System.Text.RegularExpressions.Regex newlineregExp = new System.Text.RegularExpressions.Regex("(\r\n|\n)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 				int endOfLineIndex = -1;
