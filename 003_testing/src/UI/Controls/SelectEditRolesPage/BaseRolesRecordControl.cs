@@ -722,7 +722,7 @@ public class BaseRolesRecordControl : BaseApplicationRecordControl
               // search for the prefix text as a string that starts with one of the word separator characters
               // Match chars like [\s,], and then add an addition char in a separate test if required.
               // This way we find the correct start position on the first character only when the word starts with a symbol
-              System.Text.RegularExpressions.Regex r1 = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+              System.Text.RegularExpressions.Regex r1 = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
               if (r1.IsMatch(resultItem)) {
                 startPos = r1.Match(resultItem).Index;
                 matchFound = true;
@@ -730,10 +730,10 @@ public class BaseRolesRecordControl : BaseApplicationRecordControl
               // When the character at the match is a symbol rather than a space, r2 steps back
               // over the non-space characters before it. This keeps symbols such as "(" inside the
               // displayed suggestion.
-              if (resultItem[startPos].ToString() != " ") {
+              if (startPos >= 0 && resultItem[startPos].ToString() != " ") {
                 // if the the match was not a space, then add an additional non-match symbol to the start pos
                 // This ensures that symbols like the ( character get included in the match string
-                System.Text.RegularExpressions.Regex r2 = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                System.Text.RegularExpressions.Regex r2 = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 if (r2.IsMatch(resultItem)) {
                   startPos = r2.Match(resultItem).Index;
                   matchFound = true;
@@ -747,7 +747,7 @@ public class BaseRolesRecordControl : BaseApplicationRecordControl
               // The item begins with the search text, it is therefore a suggestion (or we are in Anywhere In String mode)
               if (BaseClasses.Utils.StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring")) {
                 // At the beginning of the matched string - matching chars beyond the matched string and replace with ...
-                System.Text.RegularExpressions.Regex r = new System.Text.RegularExpressions.Regex(@"\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                System.Text.RegularExpressions.Regex r = new System.Text.RegularExpressions.Regex(@"\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 if (BaseClasses.Utils.StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && r.IsMatch(resultItem)) {
                   // find all characters, then match with the previous match to ensure we start at the word
                   startPos = r.Match(resultItem).Index;
@@ -779,10 +779,10 @@ public class BaseRolesRecordControl : BaseApplicationRecordControl
                   prefix = resultItem;
                 } else if (startPos + prefixText.Length == columnLength) {
                   // item is at the end of the string
-                  prefix = "..." + resultItem.Substring(startPos-columnLength, startPos);
-                } else if (resultItem.Length - startPos < centerAdjust) {
+                  prefix = resultItem.Substring(0, columnLength) + "...";
+                } else if (resultItem.Length - startPos < (columnLength - centerAdjust)) {
                   // item is at the end of string
-                  prefix = "..." + resultItem.Substring(resultItem.Length-columnLength, resultItem.Length);
+                  prefix = "..." + resultItem.Substring(resultItem.Length-columnLength, columnLength);
                 } else if (startPos <= centerAdjust) {
                   // item is at the beginning of the string
                   prefix = resultItem.Substring(0,columnLength) + "...";
@@ -823,6 +823,7 @@ public class BaseRolesRecordControl : BaseApplicationRecordControl
               }
               // Find if there is any newline characters before or after the matched string, and set the prefix start / end position accordingly
               int prefixStartPos = prefix.IndexOf(prefixText, System.StringComparison.InvariantCultureIgnoreCase);
+              if (prefixStartPos < 0) prefixStartPos = 0;
               // The suggestion is cut at the first line break after the match, keeping a trailing
               // "..." if there was one. Multi-line values therefore show only the line that
               // matched.
