@@ -554,7 +554,7 @@ public class BaseBugsSummaryRecordControl : BaseApplicationRecordControl
 		if ((Utils.StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring")) &&
 			(occur != 0))
 		{ 
-			System.Text.RegularExpressions.Regex autoTypeExp = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + prefixText, 
+			System.Text.RegularExpressions.Regex autoTypeExp = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), 
 				System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 			if (autoTypeExp.IsMatch(resultItem))
 			{
@@ -563,9 +563,9 @@ public class BaseBugsSummaryRecordControl : BaseApplicationRecordControl
 			}
 	
 			// If the resultItem contains only 1 string, it will never match. So call them again
-			if (resultItem[occur].ToString() != " ") 
+			if (occur >= 0 && resultItem[occur].ToString() != " ") 
 			{
-				System.Text.RegularExpressions.Regex autoTypeExp2 = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, 
+				System.Text.RegularExpressions.Regex autoTypeExp2 = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), 
 					System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 				if (autoTypeExp2.IsMatch(resultItem)) 
 				{
@@ -582,7 +582,7 @@ public class BaseBugsSummaryRecordControl : BaseApplicationRecordControl
 			if (Utils.StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
 			{
 				// We store it in a temp string tempResultItem. 
-				System.Text.RegularExpressions.Regex autoTypeExp = new System.Text.RegularExpressions.Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase); 
+				System.Text.RegularExpressions.Regex autoTypeExp = new System.Text.RegularExpressions.Regex(@"\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), RegexOptions.IgnoreCase); 
 				if ((Utils.StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring")) &&
 					(autoTypeExp.IsMatch(resultItem)))
 				{
@@ -612,9 +612,9 @@ public class BaseBugsSummaryRecordControl : BaseApplicationRecordControl
 				if (resultItem.Length <= columnLength)
 					appendStr = resultItem;
 				else if ((occur + prefixText.Length) == columnLength)
-					appendStr = "..." + resultItem.Substring(occur - columnLength, occur);
-				else if ((resultItem.Length - occur) < p) 
-					appendStr = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+					appendStr = resultItem.Substring(0, columnLength) + "...";
+				else if ((resultItem.Length - occur) < (columnLength - p)) 
+					appendStr = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
 				else if (occur <= p)
 					appendStr = resultItem.Substring(0, columnLength)+ "...";    
 				else
@@ -651,6 +651,7 @@ public class BaseBugsSummaryRecordControl : BaseApplicationRecordControl
 			}
 
 			int Occur2 = appendStr.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+			if (Occur2 < 0) Occur2 = 0;
 
 			// Consider return keys. do not display anything after the first return key in a string 
 			System.Text.RegularExpressions.Regex returnKeyExp1 = new System.Text.RegularExpressions.Regex("(\r\n|\n)", RegexOptions.IgnoreCase);
