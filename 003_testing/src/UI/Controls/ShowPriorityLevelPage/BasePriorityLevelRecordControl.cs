@@ -232,15 +232,15 @@ public class BasePriorityLevelRecordControl : BaseApplicationRecordControl
             if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && prefixIndex != 0)
             {
                 // Accommodate the apostrophe's
-                Regex r = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                Regex r = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                 if (r.IsMatch(resultItem))
                 {
                     prefixIndex = r.Match(resultItem).Index;
                     wordStartsWith = true;
                 }
-                if (resultItem[prefixIndex].ToString() != " ")
+                if (prefixIndex >= 0 && resultItem[prefixIndex].ToString() != " ")
                 {
-                    Regex r2 = new Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                    Regex r2 = new Regex("\\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     if (r2.IsMatch(resultItem))
                     {
                         prefixIndex = r2.Match(resultItem).Index;
@@ -252,7 +252,7 @@ public class BasePriorityLevelRecordControl : BaseApplicationRecordControl
             {
                 if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
                 {
-                    Regex rx1 = new Regex("\\S*" + prefixText, RegexOptions.IgnoreCase);
+                    Regex rx1 = new Regex("\\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 
                     if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && rx1.IsMatch(resultItem))
                     {
@@ -286,8 +286,8 @@ public class BasePriorityLevelRecordControl : BaseApplicationRecordControl
                     else
                     {
                         if (prefixIndex + prefixText.Length == columnLength)
-                            resultItemToAdd = "..." + resultItem.Substring(prefixIndex - columnLength, prefixIndex);
-                        else if (resultItem.Length - prefixIndex < midSize)
+                            resultItemToAdd = resultItem.Substring(0, columnLength) + "...";
+                        else if (resultItem.Length - prefixIndex < (columnLength - midSize))
                             resultItemToAdd = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
                         else if (prefixIndex <= midSize)
                             resultItemToAdd = resultItem.Substring(0, columnLength) + "...";
@@ -324,6 +324,7 @@ public class BasePriorityLevelRecordControl : BaseApplicationRecordControl
                     }
                 }
                 int prefixIn = resultItemToAdd.IndexOf((prefixText), StringComparison.InvariantCultureIgnoreCase);
+                if (prefixIn < 0) prefixIn = 0;
 
                 Regex r3 = new Regex("(\r\n|\n)", RegexOptions.IgnoreCase);
                 int trimIndex = -1;
