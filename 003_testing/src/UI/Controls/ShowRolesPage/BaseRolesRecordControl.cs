@@ -435,15 +435,15 @@ public class BaseRolesRecordControl : BaseApplicationRecordControl
 			{
 				// The separator pattern and the prefix are joined as regular-expression text.
 				// Separator characters therefore act as pattern syntax.
-				Regex autoTypeAheadRegularExpression = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+				Regex autoTypeAheadRegularExpression = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 				if(autoTypeAheadRegularExpression.IsMatch(resultItem))
 				{
 					itemIndex = autoTypeAheadRegularExpression.Match(resultItem).Index;
 					searchFlag = true;
 				}
-				if(resultItem[itemIndex].ToString() != " ")
+				if(itemIndex >= 0 && resultItem[itemIndex].ToString() != " ")
 				{
-					Regex autoTypeAheadStartRegularExpression = new Regex("\\S*"  +AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+					Regex autoTypeAheadStartRegularExpression = new Regex("\\S*"  +AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 					if(autoTypeAheadStartRegularExpression.IsMatch(resultItem))
 					{
 						itemIndex = autoTypeAheadStartRegularExpression.Match(resultItem).Index;
@@ -457,7 +457,7 @@ public class BaseRolesRecordControl : BaseApplicationRecordControl
 		{
 			if(StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
 			{
-				Regex regularExpression = new Regex("\\S*" + prefixText, RegexOptions.IgnoreCase);
+				Regex regularExpression = new Regex("\\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 			    if(StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring"))
 				{
 					if(regularExpression.IsMatch(resultItem))
@@ -495,11 +495,11 @@ public class BaseRolesRecordControl : BaseApplicationRecordControl
 				else
 				{		
 					if((itemIndex + prefixText.Length) == columnLength)
-						newItem = "..." + resultItem.Substring(itemIndex - columnLength,itemIndex);
+						newItem = resultItem.Substring(0,columnLength) + "...";
 					else
 					{
-						if((resultItem.Length - itemIndex) < characerHold)
-							newItem = "..." + resultItem.Substring(resultItem.Length-columnLength,resultItem.Length);
+						if((resultItem.Length - itemIndex) < (columnLength - characerHold))
+							newItem = "..." + resultItem.Substring(resultItem.Length-columnLength,columnLength);
 						else
 						{
 							if(itemIndex <= characerHold)
@@ -540,6 +540,7 @@ public class BaseRolesRecordControl : BaseApplicationRecordControl
 			// Text is cut at the first line break after the match, and everything before the last
 			// line break ahead of the match is dropped. Existing "..." markers are kept.
 			int indexnewline = newItem.IndexOf(prefixText, System.StringComparison.InvariantCultureIgnoreCase);
+			if(indexnewline < 0) indexnewline = 0;
 			Regex newlineRegExp = new Regex("(\r\n|\n)", RegexOptions.IgnoreCase);
 			int newlineMatchIndex = -1;
 			if(newlineRegExp.IsMatch(newItem, indexnewline))
