@@ -335,16 +335,16 @@ namespace testing.UI.Controls.ShowStatusPage
       // using the separator pattern before the prefix.
       if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && index != 0)
       {
-        reg = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+        reg = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
         if (reg.IsMatch(resultItem))
         {
           match = reg.Match(resultItem);
           index = match.Index;
           wordsStartingWithSearchString = true;
         }
-        if (resultItem[index].ToString() != " ")
+        if (index >= 0 && resultItem[index].ToString() != " ")
         {
-          reg = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+          reg = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
           if (reg.IsMatch(resultItem))
           {
             match = reg.Match(resultItem);
@@ -358,7 +358,7 @@ namespace testing.UI.Controls.ShowStatusPage
       {
         if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
         {
-          reg = new System.Text.RegularExpressions.Regex(@"\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+          reg = new System.Text.RegularExpressions.Regex(@"\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
           if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && reg.IsMatch(resultItem))
           {
@@ -404,11 +404,11 @@ namespace testing.UI.Controls.ShowStatusPage
           }
           else if ((index + prefixText.Length) == columnLength)
           {
-            outString = "..." + resultItem.Substring(index-columnLength, index);
+            outString = resultItem.Substring(0, columnLength) + "...";
           }
-          else if (resultItem.Length - index < colLenby2)
+          else if (resultItem.Length - index < (columnLength - colLenby2))
           {
-            outString = "..." + resultItem.Substring(resultItem.Length-columnLength, resultItem.Length);
+            outString = "..." + resultItem.Substring(resultItem.Length-columnLength, columnLength);
           }
           else if (index <= colLenby2)
           {
@@ -470,6 +470,7 @@ namespace testing.UI.Controls.ShowStatusPage
         // match. The first cuts at the first line break after the match. The second drops
         // everything up to the last line break before it. Dots already at either end are kept.
         found = outString.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+        if (found < 0) found = 0;
         reg = new System.Text.RegularExpressions.Regex(@"(\r\n|\n)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
         int fndNewLineString = -1;
         if (reg.IsMatch(outString, found))
