@@ -479,16 +479,16 @@ public class BaseStatusTableControl : BaseApplicationTableControl
       // separator, so the suggestion begins at a word rather than in the middle of one.
       if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && (indexFound != 0))
       {
-        System.Text.RegularExpressions.Regex r1 = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+        System.Text.RegularExpressions.Regex r1 = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
         if (r1.IsMatch(resultItem))
         {
           indexFound = r1.Match(resultItem).Index;
           RegExpPatternFound = true;
         }
 
-        if (resultItem[indexFound].ToString() != " ")
+        if (indexFound >= 0 && resultItem[indexFound].ToString() != " ")
         {
-          System.Text.RegularExpressions.Regex r2 = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+          System.Text.RegularExpressions.Regex r2 = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
           if (r2.IsMatch(resultItem))
           {
             indexFound = r2.Match(resultItem).Index;
@@ -501,7 +501,7 @@ public class BaseStatusTableControl : BaseApplicationTableControl
       {
         if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
         {
-          System.Text.RegularExpressions.Regex r3 = new System.Text.RegularExpressions.Regex(@"\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+          System.Text.RegularExpressions.Regex r3 = new System.Text.RegularExpressions.Regex(@"\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
           if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && r3.IsMatch(resultItem)) 
           {
             indexFound = r3.Match(resultItem).Index;
@@ -545,11 +545,11 @@ public class BaseStatusTableControl : BaseApplicationTableControl
           }
           else if ((indexFound + prefixText.Length) == columnLength)
           {
-            txtToAdd = "..." + resultItem.Substring(indexFound-columnLength, indexFound);
+            txtToAdd = resultItem.Substring(0, columnLength) + "...";
           }
-          else if ((resultItem.Length - indexFound) < middleSize) 
+          else if ((resultItem.Length - indexFound) < (columnLength - middleSize)) 
           {          
-            txtToAdd = "..." + resultItem.Substring(resultItem.Length-columnLength, resultItem.Length);
+            txtToAdd = "..." + resultItem.Substring(resultItem.Length-columnLength, columnLength);
           }
           else if (indexFound <= middleSize)
           {
@@ -602,6 +602,7 @@ public class BaseStatusTableControl : BaseApplicationTableControl
       
         // Eliminate everything after the first newline found
         int indexOfTextToHighLight =  txtToAdd.IndexOf(prefixText, System.StringComparison.InvariantCultureIgnoreCase);
+        if (indexOfTextToHighLight < 0) indexOfTextToHighLight = 0;
         System.Text.RegularExpressions.Regex rNewLine1 = new System.Text.RegularExpressions.Regex(@"(\r\n|\n)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
         int indexOfFirstNewLine = -1;
@@ -1419,7 +1420,7 @@ public class BaseStatusTableControl : BaseApplicationTableControl
               pageIndex++;
               recordCounter += itemList.Length;
             }
-          } while (itemList != null && recordCounter < totalRecords && wc.RunQuery);
+          } while (itemList != null && itemList.Length > 0 && recordCounter < totalRecords && wc.RunQuery);
 
           report.Close();
 
@@ -1535,7 +1536,7 @@ public class BaseStatusTableControl : BaseApplicationTableControl
               pageIndex++;
               recordCounter += itemList.Length;
             }
-          } while (itemList != null && recordCounter < totalRecords && wc.RunQuery);
+          } while (itemList != null && itemList.Length > 0 && recordCounter < totalRecords && wc.RunQuery);
 
           report.save();
 
