@@ -209,7 +209,7 @@ public class BaseUsersTableControlRow : BaseApplicationRecordControl
                     }
                 }
 
-                this.Password.Text = formattedValue;
+                this.Password.Text = "********";
             }
             else {
               this.Password.Text = UsersTable.Password.Format(
