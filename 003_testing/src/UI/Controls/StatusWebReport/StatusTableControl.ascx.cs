@@ -232,12 +232,12 @@ namespace testing.UI.Controls.StatusWebReport
 
             // word starting with search string is true only if first condition holds for searching against string which matches words starting with search string.
             if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && index != 0) {
-                Regex r1 = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                Regex r1 = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                 if (r1.IsMatch(resultItem)) {
                     index = r1.Match(resultItem).Index; hasWordStartingWithSearchString = true;
                 }
-                if (!resultItem[index].ToString().Equals(" ")) {
-                    Regex r2 = new Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                if (index >= 0 && !resultItem[index].ToString().Equals(" ")) {
+                    Regex r2 = new Regex("\\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     if (r2.IsMatch(resultItem)) {
                         index = r2.Match(resultItem).Index;
                         hasWordStartingWithSearchString = true;
@@ -248,7 +248,7 @@ namespace testing.UI.Controls.StatusWebReport
             // "anywhereinstring" mode. Any other item yields no suggestion.
             if (index == 0 || hasWordStartingWithSearchString || StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring")) {
                 if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring")) {
-                    Regex regex = new Regex("\\S*" + prefixText, RegexOptions.IgnoreCase);
+                    Regex regex = new Regex("\\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && regex.IsMatch(resultItem)) {
                         index = regex.Match(resultItem).Index; 
                         hasWordStartingWithSearchString = true;
@@ -274,9 +274,9 @@ namespace testing.UI.Controls.StatusWebReport
                     if (resultItem.Length <= columnLength) {
                         formattedResultItem = resultItem;
                     } else if ((index + prefixText.Length) == columnLength) {
-                        formattedResultItem = "..." + resultItem.Substring(index - columnLength, index);
-                    } else if (resultItem.Length - index < middleIndex) {
-                        formattedResultItem = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+                        formattedResultItem = resultItem.Substring(0, columnLength) + "...";
+                    } else if (resultItem.Length - index < (columnLength - middleIndex)) {
+                        formattedResultItem = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
                     } else if (index <= middleIndex) {
                         formattedResultItem = resultItem.Substring(0, columnLength) + "...";
                     } else {
@@ -315,6 +315,7 @@ namespace testing.UI.Controls.StatusWebReport
                 // Newline trimming is measured from where the prefix sits in the shortened text,
                 // so the line that holds the match is the one kept.
                 int initialIndex = formattedResultItem.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+                if (initialIndex < 0) initialIndex = 0;
                 // if there is new line charactor then shorten the string to removes string in newline
                 Regex r3 = new Regex("(\r\n|\n)", RegexOptions.IgnoreCase);
                 int indexOfNewLine = -1;
