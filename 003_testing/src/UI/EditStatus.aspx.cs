@@ -171,7 +171,7 @@ public static object[] GetRecordFieldValue_Base(string tableName, string recordI
 
 public static object[] GetImage_Base(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
 {
-           string columnValue = "<IMG src =\"../Shared/ExportFieldValue.aspx?Table=" + tableName + "&Field=" + columnName + "&Record=" + recordID + "\"/>";
+           string columnValue = "<IMG src =\"../Shared/ExportFieldValue.aspx?Table=" + HttpUtility.HtmlAttributeEncode(tableName) + "&Field=" + HttpUtility.HtmlAttributeEncode(columnName) + "&Record=" + HttpUtility.HtmlAttributeEncode(recordID) + "\"/>";
 
             return new object[] {title, columnValue, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar};
 }
