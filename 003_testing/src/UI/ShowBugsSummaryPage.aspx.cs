@@ -155,7 +155,7 @@ namespace testing.UI {
         
         public static object[] GetImage_Base(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
         {
-          string fieldValue = "<IMG src =\"../Shared/ExportFieldValue.aspx?Table=" + tableName + "&Field=" + columnName + "&Record=" + recordID + "\"/>";
+          string fieldValue = "<IMG src =\"../Shared/ExportFieldValue.aspx?Table=" + System.Web.HttpUtility.HtmlAttributeEncode(tableName) + "&Field=" + System.Web.HttpUtility.HtmlAttributeEncode(columnName) + "&Record=" + System.Web.HttpUtility.HtmlAttributeEncode(recordID) + "\"/>";
           object[] retVal = new object[6];
           retVal[0] = title;
           retVal[1] = fieldValue;
