@@ -248,7 +248,7 @@ public class SignOut
         public static object[] GetImage_Base(string tableName, string recordID, string columnName, 
                 string title, bool persist, int popupWindowHeight, int popupWindowWidth,  bool popupWindowScrollBar)
         {
-            string content = "<IMG src =\"../Shared/ExportFieldValue.aspx?Table=" + tableName + "&Field=" + columnName + "&Record=" + recordID + "\"/>";
+            string content = "<IMG src =\"../Shared/ExportFieldValue.aspx?Table=" + HttpUtility.HtmlAttributeEncode(tableName) + "&Field=" + HttpUtility.HtmlAttributeEncode(columnName) + "&Record=" + HttpUtility.HtmlAttributeEncode(recordID) + "\"/>";
             object[] result = { title, content, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar };
             return result;
         }
