@@ -253,7 +253,7 @@ public class SearchEditBugsSummaryPage : BaseApplicationPage, System.Web.Session
     public static object[] GetImage_Base(String tableName, String recordID, String columnName, String title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
     {
         
-        string imageUrl = "\u003cIMG src =\u0022../Shared/ExportFieldValue.aspx?Table=" + tableName + "&Field=" + columnName + "&Record=" + recordID + "\u0022/\u003e";
+        string imageUrl = "\u003cIMG src =\u0022../Shared/ExportFieldValue.aspx?Table=" + HttpUtility.UrlEncode(tableName) + "&Field=" + HttpUtility.UrlEncode(columnName) + "&Record=" + HttpUtility.UrlEncode(recordID) + "\u0022/\u003e";
         
         
         return new object[] { title, imageUrl, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar };

@@ -359,18 +359,18 @@ namespace velnelio.UI.Controls.AddRolesPage
         
         if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring")
             && strIndex != 0) {
-            // The separators and the prefix are joined unescaped into one pattern. The separators
-            // must therefore be regex syntax, typically a character class, and regex characters in
-            // the prefix act as syntax.
-            System.Text.RegularExpressions.Regex instance2 = new System.Text.RegularExpressions.Regex((AutoTypeAheadWordSeparators + prefixText), (System.Text.RegularExpressions.RegexOptions.IgnoreCase));
+            // The separators and the escaped prefix are joined into one pattern. The separators
+            // must therefore be regex syntax, typically a character class, and the prefix is read
+            // as literal text.
+            System.Text.RegularExpressions.Regex instance2 = new System.Text.RegularExpressions.Regex((AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText)), (System.Text.RegularExpressions.RegexOptions.IgnoreCase));
             if (instance2.IsMatch(resultItem)) {
                 strIndex = instance2.Match(resultItem).Index;
                 searchFoundInternalWord = true;
             }
-            if (! resultItem[strIndex].ToString().Equals(" ")) {
+            if (strIndex >= 0 && ! resultItem[strIndex].ToString().Equals(" ")) {
                 // If the match position is not a space, the leading \S* moves the start back to
                 // the beginning of the word that holds the separator.
-                System.Text.RegularExpressions.Regex instance3 = new System.Text.RegularExpressions.Regex((@"\S*" + AutoTypeAheadWordSeparators + prefixText), 
+                System.Text.RegularExpressions.Regex instance3 = new System.Text.RegularExpressions.Regex((@"\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText)), 
                     (System.Text.RegularExpressions.RegexOptions.IgnoreCase));
                 if (instance3.IsMatch(resultItem)) {
                     strIndex = instance3.Match(resultItem).Index;
@@ -385,7 +385,7 @@ namespace velnelio.UI.Controls.AddRolesPage
             || StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring")) {
             if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring")) {
                                 
-                System.Text.RegularExpressions.Regex instance4 = new System.Text.RegularExpressions.Regex(@"\S*" + prefixText, (System.Text.RegularExpressions.RegexOptions.IgnoreCase));
+                System.Text.RegularExpressions.Regex instance4 = new System.Text.RegularExpressions.Regex(@"\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), (System.Text.RegularExpressions.RegexOptions.IgnoreCase));
 
                 if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring")
                     && instance4.IsMatch(resultItem)) {
@@ -415,10 +415,10 @@ namespace velnelio.UI.Controls.AddRolesPage
                     addResultItem = resultItem;
                 } else {
                     if (strIndex + prefixText.Length == columnLength) {
-                        addResultItem = "..." + resultItem.Substring((strIndex - columnLength), strIndex);
+                        addResultItem = resultItem.Substring(0, columnLength) + "...";
                     } else {
-                        if ((resultItem.Length - strIndex) < halfLength) {
-                            addResultItem = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+                        if ((resultItem.Length - strIndex) < (columnLength - halfLength)) {
+                            addResultItem = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
                         } else if (strIndex <= halfLength) {
                             addResultItem = resultItem.Substring(0, columnLength) + "...";
                         } else {
@@ -460,6 +460,7 @@ namespace velnelio.UI.Controls.AddRolesPage
             
             // code to find carriage return in string and remove it if present
             int prefixPos = addResultItem.IndexOf(prefixText, System.StringComparison.InvariantCultureIgnoreCase);
+            if (prefixPos < 0) prefixPos = 0;
             
             // find and replace first carriage return
             System.Text.RegularExpressions.Regex instance7 = new System.Text.RegularExpressions.Regex((@"(\r\n|\n)"), (System.Text.RegularExpressions.RegexOptions.IgnoreCase));

@@ -506,7 +506,7 @@ namespace velnelio.UI.Controls.EditBugsSummaryTablePage
         // the assumption that the first word has some puncutation
         // before it that was not in the user's query. I.E. Searching for "Gone" will
         // produce "*Gone". Searching for "Pro" will produce "(Program Maint".
-        if(resultItem[wordPosition].ToString() != " ")
+        if(wordPosition >= 0 && resultItem[wordPosition].ToString() != " ")
         {
           Regex puncuationExpr = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
           if(puncuationExpr.IsMatch(resultItem))
@@ -555,13 +555,13 @@ namespace velnelio.UI.Controls.EditBugsSummaryTablePage
           //If colum length minus the postion of the word in the string is the same as the column length
           else if((wordPosition + prefixText.Length) == columnLength)
           {
-            resultValue = "..." + resultItem.Substring(wordPosition - (columnLength), wordPosition);
+            resultValue = resultItem.Substring(0, columnLength) + "...";
           }
           //If the length of the string minus the position of the word in the string is
           //less than the column length, display the string starting the length of the string minus the column length
-          else if(resultItem.Length - wordPosition < beforeMiddle)
+          else if(resultItem.Length - wordPosition < (columnLength - beforeMiddle))
           {
-            resultValue = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length );
+            resultValue = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
           }
           else if(wordPosition <= beforeMiddle)
           {
@@ -607,6 +607,7 @@ namespace velnelio.UI.Controls.EditBugsSummaryTablePage
         // The text is cut at the nearest line break after the match and the nearest one before it,
         // so a suggestion shows only the line that holds the match.
         int prefixTextIndex = resultValue.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+      if (prefixTextIndex < 0) prefixTextIndex = 0;
         Regex lineBreakExpr = new Regex(@"(\r\n|\n)", RegexOptions.IgnoreCase);
         int lineBreak = -1;
         if (lineBreakExpr.IsMatch(resultValue, prefixTextIndex))

@@ -282,16 +282,16 @@ public virtual bool FormatSuggestions(string prefixText, string resultItem, int 
     bool stringFound = false;
     if ((StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring")) && !(startIndex == 0))
     {
-        // The separators and the prefix are joined as regex syntax, not as literal text.
-        Regex expr_01 = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+        // The separators are joined as regex syntax and the prefix as literal text.
+        Regex expr_01 = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
         if (expr_01.IsMatch(resultItem))
         {
             startIndex = expr_01.Match(resultItem).Index;
             startPositionFound = true;
         }
-        if (!(resultItem[startIndex].ToString() == " "))
+        if (startIndex >= 0 && !(resultItem[startIndex].ToString() == " "))
         {
-            Regex expr_ReWordSeparator = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+            Regex expr_ReWordSeparator = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
             if (expr_ReWordSeparator.IsMatch(resultItem))
             {
                 startIndex = expr_ReWordSeparator.Match(resultItem).Index;
@@ -303,7 +303,7 @@ public virtual bool FormatSuggestions(string prefixText, string resultItem, int 
     {
         if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
         {
-            Regex expr_02 = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+            Regex expr_02 = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
             if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring"))
             {
                 if (expr_02.IsMatch(resultItem))
@@ -350,9 +350,9 @@ public virtual bool FormatSuggestions(string prefixText, string resultItem, int 
                 //partial text is at the end of string
             else if ((startIndex + prefixText.Length) == columnLength)
             {
-                displayString = "..." + resultItem.Substring(startIndex - columnLength, startIndex);
+                displayString = resultItem.Substring(0, columnLength) + "...";
             }
-            else if ((resultItem.Length - startIndex) < middleOfStringLength)
+            else if ((resultItem.Length - startIndex) < (columnLength - middleOfStringLength))
             {
                 displayString = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
             }
@@ -410,6 +410,7 @@ public virtual bool FormatSuggestions(string prefixText, string resultItem, int 
         // Keeps only the line holding the match. Text is cut at the first line break after it and
         // dropped up to the last break before it, keeping any "..." markers.
         int tempIndex = displayString.IndexOf(prefixText,StringComparison.InvariantCultureIgnoreCase);
+        if (tempIndex < 0) tempIndex = 0;
         Regex lookForNewLine = new Regex("(\r\n|\n)", RegexOptions.IgnoreCase);
         int newLineIndex = -1;
         if (lookForNewLine.IsMatch(displayString, tempIndex))

@@ -186,13 +186,13 @@ public class BasePriorityLevelRecordControl : BaseApplicationRecordControl
                 if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && indexFound != 0)
                 {
                    //check if the DB text contains the separator (default = " ") immediately followed by the search string
-                   System.Text.RegularExpressions.Regex nonStartingMatch = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                   System.Text.RegularExpressions.Regex nonStartingMatch = new System.Text.RegularExpressions.Regex(AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                    //  if there is such a match, get the index of the beginning of that match
                    //  also set the markerFound as this entry is to be included in the Suggestion list
                   if (nonStartingMatch.IsMatch(resultItem))
                   {
-                        // Separators and prefix are joined into the pattern unescaped, so regex
-                        // metacharacters in either act as pattern syntax. The match index is that
+                        // Separators are joined into the pattern unescaped, so regex
+                        // metacharacters in them act as pattern syntax. The match index is that
                         // of the separator. For "High Priority", prefix "pri" and separator " ",
                         // indexFound becomes 4, the space.
                         indexFound = nonStartingMatch.Match(resultItem).Index;
@@ -202,11 +202,11 @@ public class BasePriorityLevelRecordControl : BaseApplicationRecordControl
 
                   // else we will check if there is separator other than a " " before the beginning
                      //     if so, get the index of the beginning of the match and set the marker true
-                  if (resultItem[indexFound].ToString() != " ")
+                  if (indexFound >= 0 && resultItem[indexFound].ToString() != " ")
                   {
                      // This pattern allows a run of non-whitespace before the separator, and
                      // indexFound moves to the start of that run.
-                     System.Text.RegularExpressions.Regex startingMatch = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                     System.Text.RegularExpressions.Regex startingMatch = new System.Text.RegularExpressions.Regex(@"\S*" + AutoTypeAheadWordSeparators + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
                      if(startingMatch.IsMatch(resultItem))
                      {
@@ -230,7 +230,7 @@ public class BasePriorityLevelRecordControl : BaseApplicationRecordControl
                            {
                                   // In anywhere mode, \S* pulls indexFound back to the start of
                                   // the word that contains the match.
-                                  reg = new System.Text.RegularExpressions.Regex(@"\S*" + prefixText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                                  reg = new System.Text.RegularExpressions.Regex(@"\S*" + System.Text.RegularExpressions.Regex.Escape(prefixText), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
                                    if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && reg.IsMatch(resultItem))
                                    {
@@ -274,9 +274,9 @@ public class BasePriorityLevelRecordControl : BaseApplicationRecordControl
                                    if (resultItem.Length <= columnLength)
                                        resultItemToDisplay = resultItem;
                                    else if ((indexFound + prefixText.Length == columnLength)) //if the search string ends exactly at columnLength, do not show anything beginning it
-                                         resultItemToDisplay = "..." + resultItem.Substring(indexFound - columnLength, indexFound);
-                                   else if (resultItem.Length - indexFound < segmentLength)
-                                        resultItemToDisplay = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+                                         resultItemToDisplay = resultItem.Substring(0, columnLength) + "...";
+                                   else if (resultItem.Length - indexFound < (columnLength - segmentLength))
+                                        resultItemToDisplay = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
                                    else if (indexFound <= segmentLength)
                                         resultItemToDisplay = resultItem.Substring(0, columnLength) + "...";
                                    else resultItemToDisplay = "..." + resultItem.Substring(indexFound - segmentLength, columnLength) + "...";
@@ -315,6 +315,7 @@ public class BasePriorityLevelRecordControl : BaseApplicationRecordControl
 
               
                int indexOfPrefixText = resultItemToDisplay.IndexOf(prefixText, System.StringComparison.InvariantCultureIgnoreCase);
+               if (indexOfPrefixText < 0) indexOfPrefixText = 0;
                int indexOfSegregator;
                int indexOfSegregatorFromEnd;
                System.Text.RegularExpressions.Regex reg4, reg5;

@@ -263,11 +263,11 @@ namespace velnelio.UI.Controls.ShowStatusPage
           bool isItemAlreadyInArray = false;
             
           // In word-start mode, a match that is not at position 0 counts only when it follows one
-          // of the separators. AutoTypeAheadWordSeparators and prefixText are both used as
-          // regular-expression text, not as literal strings.
+          // of the separators. AutoTypeAheadWordSeparators is used as regular-expression text,
+          // prefixText as a literal string.
           if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && indexOfFirstInstance != 0)
           {
-              Regex wordsStartingWithFilter = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+              Regex wordsStartingWithFilter = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
               if (wordsStartingWithFilter.IsMatch(resultItem))
               {
                   indexOfFirstInstance = wordsStartingWithFilter.Match(resultItem).Index;
@@ -275,9 +275,9 @@ namespace velnelio.UI.Controls.ShowStatusPage
               }
               // When the character at the match is not a space, the match is widened back over the
               // preceding non-space run, so the suggestion starts at the beginning of that run.
-              if (resultItem[indexOfFirstInstance].ToString() != " ")
+              if (indexOfFirstInstance >= 0 && resultItem[indexOfFirstInstance].ToString() != " ")
               {
-                  Regex wordsStartingWithFilter2 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                  Regex wordsStartingWithFilter2 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                   if (wordsStartingWithFilter2.IsMatch(resultItem))
                   {
                       indexOfFirstInstance = wordsStartingWithFilter2.Match(resultItem).Index;
@@ -293,7 +293,7 @@ namespace velnelio.UI.Controls.ShowStatusPage
               // counting any "..." that is added.
               if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
               {
-                      Regex beginnigAtFirstMatchFilter = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+                      Regex beginnigAtFirstMatchFilter = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                   if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && beginnigAtFirstMatchFilter.IsMatch(resultItem))
                   {
                       indexOfFirstInstance = beginnigAtFirstMatchFilter.Match(resultItem).Index;
@@ -338,11 +338,11 @@ namespace velnelio.UI.Controls.ShowStatusPage
                   }
                   else if ((indexOfFirstInstance + prefixText.Length) == columnLength)
                   {
-                      formattedResultItem = "..." + resultItem.Substring(indexOfFirstInstance - columnLength, indexOfFirstInstance);
+                      formattedResultItem = resultItem.Substring(0, columnLength) + "...";
                   }
-                  else if ((resultItem.Length - indexOfFirstInstance) < halfLenth)
+                  else if ((resultItem.Length - indexOfFirstInstance) < (columnLength - halfLenth))
                   {
-                      formattedResultItem = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+                      formattedResultItem = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
                   }
                   else if (indexOfFirstInstance <= halfLenth)
                   {
@@ -400,6 +400,7 @@ namespace velnelio.UI.Controls.ShowStatusPage
               // The suggestion is cut to the single line that holds the match. Text from the first
               // line break after the match is dropped, and a trailing "..." is kept.
               int indexOfprefixText = formattedResultItem.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+              if (indexOfprefixText < 0) indexOfprefixText = 0;
               Regex firstLineBreak = new Regex("(\r\n|\n)", RegexOptions.IgnoreCase);
               int firstLineBreakIndex = -1;
 
