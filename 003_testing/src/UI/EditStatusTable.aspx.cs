@@ -184,7 +184,7 @@ public static object[] GetRecordFieldValue_Base(string tableName, string recordI
 
 public static object[] GetImage_Base(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
 {
-           string columnValue = "<IMG src =\"../Shared/ExportFieldValue.aspx?Table=" + tableName + "&Field=" + columnName + "&Record=" + recordID + "\"/>";
+           string columnValue = "<IMG src =\"../Shared/ExportFieldValue.aspx?Table=" + HttpUtility.UrlEncode(tableName) + "&Field=" + HttpUtility.UrlEncode(columnName) + "&Record=" + HttpUtility.UrlEncode(recordID) + "\"/>";
 
             return new object[] {title, columnValue, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar};
 }

@@ -431,7 +431,7 @@ namespace testing.UI.Controls.EditStatusTablePage
 					findPosition = rMatch.Match(resultItem).Index;
 					bWordStartMatch = true;
 		        }
-		        if (resultItem[findPosition].ToString() != " ") {// second try for beginning blank too
+		        if (findPosition >= 0 && resultItem[findPosition].ToString() != " ") {// second try for beginning blank too
 					// This second pass widens the match back to the start of the non-space run
 					// before the separator. For "abc-def" with prefix "def", the first pattern
 					// finds "-def" at 3 and this one finds "abc-def" at 0, so the suggestion shows
@@ -485,9 +485,9 @@ namespace testing.UI.Controls.EditStatusTablePage
 			    if (resultItem.Length <= columnLength) //Shorter than column width
 				    suggestionItem = resultItem; //Do entire string
 			    else if ((findPosition + prefixText.Length) == columnLength) //lucky way to begin
-				    suggestionItem = "..." + resultItem.Substring((findPosition - columnLength), findPosition); //back dots since entire string is not being shown - beginning is missing
-			    else if ((resultItem.Length - findPosition) < halfWidth) //Match is found too close to end of string
-				    suggestionItem = "..." + resultItem.Substring((resultItem.Length - columnLength), resultItem.Length); //end first and last of string - front dots since beginning is missing
+				    suggestionItem = resultItem.Substring(0, columnLength) + "..."; //back dots since entire string is not being shown - end is missing
+			    else if ((resultItem.Length - findPosition) < (columnLength - halfWidth)) //Match is found too close to end of string
+				    suggestionItem = "..." + resultItem.Substring((resultItem.Length - columnLength), columnLength); //end first and last of string - front dots since beginning is missing
 			    else if (findPosition <= halfWidth) //Match is found in beginning half
                     suggestionItem = resultItem.Substring(0, columnLength) + "...";
                 else                                //Match is found in middle
@@ -522,6 +522,7 @@ namespace testing.UI.Controls.EditStatusTablePage
 		    }// End here for AtEndOfMatchedString
 		    //evaluate returned substring for CR LF and remove if found
 		    int ifind = suggestionItem.IndexOf(prefixText,StringComparison.InvariantCultureIgnoreCase);
+		    if (ifind < 0) ifind = 0;
 		    Regex q = new Regex(@"(\r\n|\n)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 		    int i = -1;
 		    if (q.IsMatch(suggestionItem, ifind))

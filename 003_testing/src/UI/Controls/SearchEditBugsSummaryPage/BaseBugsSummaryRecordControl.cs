@@ -405,7 +405,10 @@ public class BaseBugsSummaryRecordControl : BaseApplicationRecordControl
     // The record is reloaded first so its stored checksum can be compared with the one captured
     // when the form was bound. A mismatch means the row changed after this user loaded it, and the
     // save is refused with an exception.
-    LoadData();
+    if (this.RecordUniqueId != null && this.RecordUniqueId.Length > 0)
+      this.DataSource = BugsSummaryTable.GetRecord(this.RecordUniqueId, true);
+    else
+      LoadData();
 
     // Make sure no other user has updated this record in the meantime.
     if (this.DataSource.GetCheckSumValue() != null && CheckSum != null && CheckSum != this.DataSource.GetCheckSumValue().Value)
@@ -675,7 +678,7 @@ public class BaseBugsSummaryRecordControl : BaseApplicationRecordControl
               prefixIndex = firstRegex.Match(resultItem).Index;
               PatternMatched = true;
           }
-          if (resultItem[prefixIndex].ToString() != " ")  {
+          if (prefixIndex >= 0 && resultItem[prefixIndex].ToString() != " ")  {
               Regex secondRegex=new Regex("\\S*"+AutoTypeAheadWordSeparators+Regex.Escape(prefixText), RegexOptions.IgnoreCase);
               if(secondRegex.IsMatch(resultItem)) {
                   prefixIndex = secondRegex.Match(resultItem).Index;
@@ -712,9 +715,9 @@ public class BaseBugsSummaryRecordControl : BaseApplicationRecordControl
               if (resultItem.Length <= columnLength)
                   suggestionRecord = resultItem;
               else if (prefixIndex + prefixText.Length == columnLength)
-                  suggestionRecord = "..." + resultItem.Substring(prefixIndex - columnLength, prefixIndex);
-              else if (resultItem.Length - prefixIndex < halfLength)
-                  suggestionRecord = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+                  suggestionRecord = resultItem.Substring(0, columnLength) + "...";
+              else if (resultItem.Length - prefixIndex < (columnLength - halfLength))
+                  suggestionRecord = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
               else if (prefixIndex <= halfLength)
                   suggestionRecord = resultItem.Substring(0, columnLength) + "...";
               else
@@ -747,6 +750,7 @@ public class BaseBugsSummaryRecordControl : BaseApplicationRecordControl
           // keeping any "..." markers. Example: "...step one\nlogin fails\nthen..." with "login"
           // becomes "...login fails...".
           int matchIndex = suggestionRecord.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+          if (matchIndex < 0) matchIndex = 0;
           Regex rgx = new Regex(@"(\r\n|\n)", RegexOptions.IgnoreCase);
           int StopIndex = -1;
           if (rgx.IsMatch(suggestionRecord, matchIndex))

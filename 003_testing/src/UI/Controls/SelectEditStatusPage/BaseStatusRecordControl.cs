@@ -303,14 +303,17 @@ public class BaseStatusRecordControl
         }
 
         /// <summary>
-        /// LoadData finds the record from the current filters and PageIndex, not from
-        /// RecordUniqueId. Both must still point at the shown record when saving.
+        /// The shown record is read again by RecordUniqueId; LoadData, which finds it from the
+        /// current filters and PageIndex, is used only when no record is shown.
         /// </summary>
         public virtual void SaveData()
         {
             // 1. Load the existing record from the database. Since we save the entire record, this ensures 
             // that fields that are not displayed also properly initialized.
-            this.LoadData();
+            if (this.RecordUniqueId != null && this.RecordUniqueId.Length > 0)
+                this.DataSource = testing.Business.StatusTable.GetRecord(this.RecordUniqueId, true);
+            else
+                this.LoadData();
 
             // 2. Validate the data.  Override in StatusRecordControl to add custom validation.
             
@@ -619,7 +622,7 @@ public class BaseStatusRecordControl
             // In word-start mode a match not at position 0 is moved back to the start of the word
             // it belongs to.
             if(StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && indexOfBeggining != 0){
-                Regex wordsSeparators = new Regex(AutoTypeAheadWordSeparators + prefixText,RegexOptions.IgnoreCase);
+                Regex wordsSeparators = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText),RegexOptions.IgnoreCase);
                 if(wordsSeparators.IsMatch(resultItem)){
                     indexOfBeggining = wordsSeparators.Match(resultItem).Index;
                     matchFound = true;
@@ -628,8 +631,8 @@ public class BaseStatusRecordControl
                 // not a space, the start moves further back over non-space characters. For
                 // example, "in-progress" with prefix "pro" matches "-pro" at 2, and
                 // \S*[^a-zA-Z0-9]pro then starts at 0.
-                if(resultItem[indexOfBeggining].ToString() != " "){
-                    Regex wordsSeparatorsBeforeString = new Regex(@"\S*".ToString() + AutoTypeAheadWordSeparators + prefixText,RegexOptions.IgnoreCase);
+                if(indexOfBeggining >= 0 && resultItem[indexOfBeggining].ToString() != " "){
+                    Regex wordsSeparatorsBeforeString = new Regex(@"\S*".ToString() + AutoTypeAheadWordSeparators + Regex.Escape(prefixText),RegexOptions.IgnoreCase);
                     if(wordsSeparatorsBeforeString.IsMatch(resultItem)){
                         indexOfBeggining = wordsSeparatorsBeforeString.Match(resultItem).Index;
                         matchFound = true;
@@ -645,7 +648,7 @@ public class BaseStatusRecordControl
                 // GetAutoCompletionList_StatusSearchArea passes AtBeginningOfMatchedString, so
                 // this is the branch it takes.
                 if(StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring")){
-                    Regex spacesBefore = new Regex(@"\S*".ToString() + prefixText,RegexOptions.IgnoreCase);
+                    Regex spacesBefore = new Regex(@"\S*".ToString() + Regex.Escape(prefixText),RegexOptions.IgnoreCase);
                     if(StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && spacesBefore.IsMatch(resultItem)){
                         indexOfBeggining = spacesBefore.Match(resultItem).Index;
                         matchFound = true;
@@ -679,11 +682,11 @@ public class BaseStatusRecordControl
                     }
                     else{
                         if(indexOfBeggining + prefixText.Length == columnLength){
-                            resultItemDisplayed = "..." + resultItem.Substring(indexOfBeggining - columnLength,indexOfBeggining);
+                            resultItemDisplayed = resultItem.Substring(0, columnLength) + "...";
                         }
                         else{
-                            if(resultItem.Length - indexOfBeggining < halfOfColumn){
-                                resultItemDisplayed = "..." + resultItem.Substring(resultItem.Length - columnLength,resultItem.Length);
+                            if(resultItem.Length - indexOfBeggining < (columnLength - halfOfColumn)){
+                                resultItemDisplayed = "..." + resultItem.Substring(resultItem.Length - columnLength,columnLength);
                             }
                             else if(indexOfBeggining <= halfOfColumn){
                                 resultItemDisplayed = resultItem.Substring(0,columnLength) + "...";
@@ -727,6 +730,7 @@ public class BaseStatusRecordControl
                 // first line break after the match and after the last line break before it, and a
                 // "..." mark already present is kept.
                 int indexOfFound = resultItemDisplayed.IndexOf(prefixText,StringComparison.InvariantCultureIgnoreCase);
+                if(indexOfFound < 0) indexOfFound = 0;
                 Regex endOfLine = new Regex(@"(\r\n|\n)",RegexOptions.IgnoreCase);
                 int matchIndexAfterFound = -1;
                 if(endOfLine.IsMatch(resultItemDisplayed,indexOfFound)){
