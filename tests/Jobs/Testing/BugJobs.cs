@@ -109,6 +109,29 @@ namespace Tests.Jobs.Testing
             Assert.Equal(id, Scalar("testing", "SELECT BugId FROM BugsSummary WHERE Description = @p0", tag + " saved"));
         }
 
+        [Theory, InlineData("SearchEdit"), InlineData("SelectEdit")]
+        public void OneAtATime_SavesTheShownBugAfterAnEarlierOneIsDeleted(string page)
+        {
+            string tag = Tag();
+            sites.NewBug(tag + " a");
+            long second = sites.NewBug(tag + " b");
+            sites.NewBug(tag + " c");
+            var b = sites.Open("testing/BugsSummary/" + page + "BugsSummaryPage.aspx", SignIn).Search("BugsSummary", tag).Click("BugsSummaryPagination$_NextPage");
+            Assert.Equal(tag + " b", b.Fields[b.Resolve("Description")]);
+            List(tag + " a").Click("BugsSummaryRowDeleteButton");
+            b.Click("BugsSummarySaveButton", Set("Description", tag + " b saved"));
+            Assert.Equal(second, Scalar("testing", "SELECT BugId FROM BugsSummary WHERE Description = @p0", tag + " b saved"));
+        }
+
+        [Fact]
+        public void SelectEditTypeAhead_SuggestsABugStartingWithCPlusPlus()
+        {
+            string typed = "C++ " + Tag();
+            sites.NewBug(typed + " build fails");
+            Assert.Contains(typed + " build fails", sites.Open("testing/BugsSummary/SelectEditBugsSummaryPage.aspx", SignIn).PageMethod("GetAutoCompletionList_BugsSummarySearchArea",
+                "{\"prefixText\":\"" + typed + "\",\"count\":10}"));
+        }
+
         [Theory, InlineData("BugsSummaryExportButton", "text/csv"), InlineData("BugsSummaryExportExcelButton", "application/vnd.ms-excel"),
             InlineData("BugsSummaryPDFButton", "application/pdf"), InlineData("BugsSummaryWordButton", "application/msword")]
         public void Export_DownloadsTheFoundBugs(string button, string type)

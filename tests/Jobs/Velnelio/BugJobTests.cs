@@ -203,6 +203,31 @@ namespace Tests.Jobs.Velnelio
             Assert.Equal("one-" + tag, Scalar("velnelio", "select Environment from BugsSummary where Description=@p0", tag + "-mine"));
         }
 
+
+        [Theory]
+        [InlineData(List)]
+        [InlineData("BugsSummary/SelectEditBugsSummaryPage.aspx")]
+        public void SearchBoxSuggestsABugTypedWithAPlusSign(string page)
+        {
+            string tag = Tag("cp");
+            AddBug(_sites, tag + " C++ build");
+            Assert.Contains(tag + " C++ build", _sites.Open("velnelio/" + page).PageMethod("GetAutoCompletionList_BugsSummarySearchArea", "{\"prefixText\":\"" + tag + " C++\",\"count\":10}"));
+        }
+
+        [Theory]
+        [InlineData("SearchEditBugsSummaryPage.aspx")]
+        [InlineData("SelectEditBugsSummaryPage.aspx")]
+        public void GoingToAPageSavesTheShownBugFirst(string page)
+        {
+            string tag = Tag("gp");
+            AddBug(_sites, tag + "-1");
+            AddBug(_sites, tag + "-2");
+            var b = _sites.Open("velnelio/BugsSummary/" + page).Search("BugsSummary", tag);
+            string shown = b.Fields[b.Resolve("Description")];
+            b.Link("BugsSummaryPagination$_PageSizeButton", Set("Environment", "go-" + tag, "BugsSummaryPagination$_CurrentPage", "2"));
+            Assert.Equal("go-" + tag, Scalar("velnelio", "select Environment from BugsSummary where Description=@p0", shown));
+        }
+
         [Fact]
         public void DeleteSelectedRowsOneRowAndTheCurrentRecordAfterConfirming()
         {
@@ -356,6 +381,20 @@ namespace Tests.Jobs.Velnelio
             var first = _sites.Open("velnelio/BugsSummary/EditBugsSummaryPage.aspx?BugsSummary=" + id);
             _sites.Open("velnelio/BugsSummary/EditBugsSummaryPage.aspx?BugsSummary=" + id).Link(Save, Set("Environment", "second"));
             first.Link(Save, Set("Environment", "first"));
+            Assert.Equal("second", Scalar("velnelio", "select Environment from BugsSummary where BugId=@p0", id));
+            Assert.Contains("changed by another user", first.Html);
+        }
+
+        [Theory]
+        [InlineData("SearchEditBugsSummaryPage.aspx")]
+        [InlineData("SelectEditBugsSummaryPage.aspx")]
+        public void StaleRecordIsRefusedWhereBugsAreEditedOneAtATime(string page)
+        {
+            string tag = Tag("so");
+            string id = AddBug(_sites, tag);
+            var first = _sites.Open("velnelio/BugsSummary/" + page).Search("BugsSummary", tag);
+            _sites.Open("velnelio/BugsSummary/" + page).Search("BugsSummary", tag).Click("BugsSummarySaveButton", Set("Environment", "second"));
+            first.Click("BugsSummarySaveButton", Set("Environment", "first"));
             Assert.Equal("second", Scalar("velnelio", "select Environment from BugsSummary where BugId=@p0", id));
             Assert.Contains("changed by another user", first.Html);
         }
