@@ -180,7 +180,7 @@ public class EditPriorityLevelPage : BaseApplicationPage, System.Web.SessionStat
     public static object[] GetImage_Base(string tableName, string recordID, string columnName, 
         string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
     {
-        string url = "<IMG src =\"../Shared/ExportFieldValue.aspx?Table=" + tableName + "&Field=" + columnName + "&Record=" + recordID + "\"/>"; 
+        string url = "<IMG src =\"../Shared/ExportFieldValue.aspx?Table=" + HttpUtility.UrlEncode(tableName) + "&Field=" + HttpUtility.UrlEncode(columnName) + "&Record=" + HttpUtility.UrlEncode(recordID) + "\"/>"; 
         object[] result = new object[]{title, url, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar}; 
         return result;
     }

@@ -169,7 +169,7 @@ public class Header : BaseApplicationUserControl, IHeader
     public static object[] GetImage_Base(string tableName, string recordID, string columnName, 
         string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
     {
-        string url = "<IMG src =\"../Shared/ExportFieldValue.aspx?Table=" + tableName + "&Field=" + columnName + "&Record=" + recordID + "\"/>"; 
+        string url = "<IMG src =\"../Shared/ExportFieldValue.aspx?Table=" + HttpUtility.UrlEncode(tableName) + "&Field=" + HttpUtility.UrlEncode(columnName) + "&Record=" + HttpUtility.UrlEncode(recordID) + "\"/>"; 
         object[] result = new object[]{title, url, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar}; 
         return result;
     }

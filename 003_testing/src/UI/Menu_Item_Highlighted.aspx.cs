@@ -114,8 +114,8 @@ public class Menu_Item_Highlighted : BaseApplicationUserControl, IMenu_Item_High
 
 		// Retrieve the Field value
 		string fieldData = "<IMG" + " src =\"" + 
-			"../Shared/ExportFieldValue.aspx?Table=" + tableName +
-			"&Field=" + columnName + "&Record=" + recordID + 
+			"../Shared/ExportFieldValue.aspx?Table=" + HttpUtility.UrlEncode(tableName) +
+			"&Field=" + HttpUtility.UrlEncode(columnName) + "&Record=" + HttpUtility.UrlEncode(recordID) + 
 			"\"/>";
 
 		return new object[] {title, fieldData, persist, 

@@ -155,7 +155,7 @@ protected virtual void Page_Load(object sender, System.EventArgs e) {
         }
         
         public static object[] GetImage_Base(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar) { 
-          string displayValue = "<IMG src =\"../Shared/ExportFieldValue.aspx?Table=" + tableName + "&Field=" + columnName + "&Record=" + recordID + "\"/>";
+          string displayValue = "<IMG src =\"../Shared/ExportFieldValue.aspx?Table=" + HttpUtility.UrlEncode(tableName) + "&Field=" + HttpUtility.UrlEncode(columnName) + "&Record=" + HttpUtility.UrlEncode(recordID) + "\"/>";
           object[] fieldValue = new object[] { title, displayValue, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar };
           return fieldValue;
         }

@@ -165,7 +165,7 @@ namespace testing.UI {
 			string val;
 			val = "<IMG src =\""
 			 + "../Shared/ExportFieldValue.aspx?Table="
-+ tableName+"&Field="+columnName+"&Record="+recordID
++ HttpUtility.UrlEncode(tableName)+"&Field="+HttpUtility.UrlEncode(columnName)+"&Record="+HttpUtility.UrlEncode(recordID)
 + "\"/>";
 			object[] result = {title, val, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar};
 			return result;

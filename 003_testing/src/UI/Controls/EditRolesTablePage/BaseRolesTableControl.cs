@@ -469,7 +469,7 @@ public class BaseRolesTableControl : BaseApplicationTableControl
               formattedWithWordSeparator = true;
             }
             
-            if(resultItem[currentMatch].ToString() != " ")
+            if(currentMatch >= 0 && resultItem[currentMatch].ToString() != " ")
             {
               Regex regex1 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
               if(regex1.IsMatch(resultItem))
@@ -531,11 +531,11 @@ public class BaseRolesTableControl : BaseApplicationTableControl
               }
               else if(currentMatch + prefixText.Length == columnLength)
               {
-                formattedText = "..." + resultItem.Substring(currentMatch-columnLength, currentMatch);
+                formattedText = resultItem.Substring(0, columnLength) + "...";
               }
-              else if((resultItem.Length - currentMatch) < desiredPosition)
+              else if((resultItem.Length - currentMatch) < (columnLength - desiredPosition))
               {
-                formattedText = (@"...") + resultItem.Substring(resultItem.Length-columnLength, resultItem.Length);
+                formattedText = (@"...") + resultItem.Substring(resultItem.Length-columnLength, columnLength);
               }
               else if(currentMatch <= desiredPosition)
               {
@@ -591,6 +591,7 @@ public class BaseRolesTableControl : BaseApplicationTableControl
             // Text after the first line break past the match is dropped, and so is text before the
             // last line break ahead of it. Any "..." marker is kept.
             int indexOfMatch = formattedText.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+            if(indexOfMatch < 0) indexOfMatch = 0;
             
             Regex newLineMatch = new Regex(@"(\r\n|\n)", RegexOptions.IgnoreCase);
             int firstIndexOfNewLine = -1;

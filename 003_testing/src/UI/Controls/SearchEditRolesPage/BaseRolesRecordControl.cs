@@ -726,7 +726,7 @@ if(Utils.MiscUtils.IsValueSelected(temp_Try_UserIDFilter))
               // If the separator found is not a space, the start is moved back over the run of
               // non-space characters before it. For "x-admin" with prefix "admin", the suggestion
               // then starts at "x" rather than at "-".
-              if (resultItem[foundAt].ToString() != " ")
+              if (foundAt >= 0 && resultItem[foundAt].ToString() != " ")
               {
                   Regex wordStartsWithRegex1 = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                   if (wordStartsWithRegex1.IsMatch(resultItem))
@@ -777,9 +777,9 @@ if(Utils.MiscUtils.IsValueSelected(temp_Try_UserIDFilter))
                 if (resultItem.Length <= columnLength)
                 { itemToBeDisplayed = resultItem; }
                 else if ((foundAt + prefixText.Length) == columnLength)
-                { itemToBeDisplayed = "..." + resultItem.Substring((foundAt - columnLength), foundAt); }
-                else if ((resultItem.Length - foundAt) < half)
-                { itemToBeDisplayed = "..." + resultItem.Substring((resultItem.Length - columnLength), resultItem.Length); }
+                { itemToBeDisplayed = resultItem.Substring(0, columnLength) + "..."; }
+                else if ((resultItem.Length - foundAt) < (columnLength - half))
+                { itemToBeDisplayed = "..." + resultItem.Substring((resultItem.Length - columnLength), columnLength); }
                 else if (foundAt <= half)
                 { itemToBeDisplayed = resultItem.Substring(0, columnLength) + "..."; }
                 else
@@ -819,6 +819,7 @@ if(Utils.MiscUtils.IsValueSelected(temp_Try_UserIDFilter))
             // The first line break at or after the match ends the suggestion. A trailing "..." is
             // kept if the text already had one.
             int indexOfSearchText = itemToBeDisplayed.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+            if (indexOfSearchText < 0) indexOfSearchText = 0;
             Regex findPreviousLineBreak = new Regex("(\r\n|\n)", RegexOptions.IgnoreCase);
             int previousLineBreak = -1;
             if (findPreviousLineBreak.IsMatch(itemToBeDisplayed, indexOfSearchText))

@@ -229,6 +229,7 @@ ArrayList PriorityLevelFilter_filter = null;
           string filter = this.GetFromSession(this.PriorityLevelFilter);                
                 if (filter != null)
                 {
+                    PriorityLevelFilter_filter = new ArrayList();
                     string[] values = filter.Split('$');               
                     foreach (string v in values)
                     {
@@ -669,7 +670,7 @@ ArrayList PriorityLevelFilter_filter = null;
                         // at 5, the separator match "-High" starts at 4, and '-' is not a space.
                         // So the \S* pattern moves the start back to 0 and the whole word
                         // "Very-High" is shown.
-                        if (resultItem[index].ToString() != " ")
+                        if (index >= 0 && resultItem[index].ToString() != " ")
                         {
 
                             Regex regExSpace = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
@@ -743,11 +744,11 @@ ArrayList PriorityLevelFilter_filter = null;
                             }
                             else if (index + prefixText.Length == columnLength)
                             {
-                                formattedResult = "..." + resultItem.Substring(index - columnLength, index);
+                                formattedResult = resultItem.Substring(0, columnLength) + "...";
                             }
-                            else if (resultItem.Length - index < displayMiddle)
+                            else if (resultItem.Length - index < (columnLength - displayMiddle))
                             {
-                                formattedResult = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+                                formattedResult = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
                             }
                             else if (index <= displayMiddle)
                             {
@@ -800,6 +801,7 @@ ArrayList PriorityLevelFilter_filter = null;
 
                         // if matched text is not in the result then add another regex check to ensure that resultItem can be highligted.
                         int highlightMatch = formattedResult.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+                        if (highlightMatch < 0) highlightMatch = 0;
 
                         // A suggestion must be a single line. The text is cut at the first line
                         // break after the match, and a trailing "..." is kept if the result had

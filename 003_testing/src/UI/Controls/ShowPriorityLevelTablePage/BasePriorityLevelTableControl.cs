@@ -464,7 +464,7 @@ public class BasePriorityLevelTableControl : BaseApplicationTableControl
                         }
         
                         //there can be words with start with separator as well as words not starting with separator, for e.g. " search","search"
-                        if(resultItem[foundItemStartIndex].ToString() != " ")
+                        if(foundItemStartIndex >= 0 && resultItem[foundItemStartIndex].ToString() != " ")
                         {
                         // Backs up to the start of the run of non-space characters that holds the
                         // match, so "very-high" with "hi" starts at 0 and the whole word is shown.
@@ -517,9 +517,9 @@ public class BasePriorityLevelTableControl : BaseApplicationTableControl
                                 if (resultItem.Length <= columnLength)
                                         formatedResult = resultItem;
                                 else if (foundItemStartIndex + prefixText.Length == columnLength)
-                                        formatedResult = "..." + resultItem.Substring((foundItemStartIndex - columnLength), foundItemStartIndex);
-                                else if (resultItem.Length - foundItemStartIndex < midLength)
-                                        formatedResult = "..." + resultItem.Substring((resultItem.Length - columnLength), resultItem.Length);
+                                        formatedResult = resultItem.Substring(0, columnLength) + "...";
+                                else if (resultItem.Length - foundItemStartIndex < (columnLength - midLength))
+                                        formatedResult = "..." + resultItem.Substring((resultItem.Length - columnLength), columnLength);
                                 else if (foundItemStartIndex <= midLength)
                                         formatedResult = resultItem.Substring(0, columnLength) + "...";
                         else
@@ -559,6 +559,7 @@ public class BasePriorityLevelTableControl : BaseApplicationTableControl
                 // searching backwards. Any "..." marker is kept.
                 Regex newLineRegExp = new Regex(@"(\r\n|\n)", RegexOptions.IgnoreCase);
                 int index1 = formatedResult.IndexOf(prefixText,StringComparison.InvariantCultureIgnoreCase);
+                if (index1 < 0) index1 = 0;
                 int indexPos1 = -1;
                 if (newLineRegExp.IsMatch(formatedResult, index1))
                         indexPos1 = newLineRegExp.Match(formatedResult, index1).Index;   

@@ -462,7 +462,7 @@ public class BaseRolesTableControl : BaseApplicationTableControl
                                 index = regexp.Match(resultItem).Index;
                                 isIndexSet = true;
                         }
-                        if (resultItem[index].ToString() != " ") {
+                        if (index >= 0 && resultItem[index].ToString() != " ") {
                                 Regex regexp1 = new Regex(("\\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText)), RegexOptions.IgnoreCase);
                                 if (regexp1.IsMatch(resultItem)) {
                                         index = regexp1.Match(resultItem).Index;
@@ -506,9 +506,9 @@ public class BaseRolesTableControl : BaseApplicationTableControl
                                         autoCompleteValue = resultItem;
                                 } else {
                                         if ((index + prefixText.Length) == columnLength) {
-                                                autoCompleteValue = ("..." + resultItem.Substring((index - columnLength), index));
-                                        } else if ((resultItem.Length - index) < num) {
-                                                autoCompleteValue = ("..." + resultItem.Substring((resultItem.Length - columnLength), resultItem.Length));
+                                                autoCompleteValue = (resultItem.Substring(0, columnLength) + "...");
+                                        } else if ((resultItem.Length - index) < (columnLength - num)) {
+                                                autoCompleteValue = ("..." + resultItem.Substring((resultItem.Length - columnLength), columnLength));
                                         } else if (index <= num) {
                                                 autoCompleteValue = (resultItem.Substring(0, columnLength) + "...");
                                         } else {
@@ -542,6 +542,9 @@ public class BaseRolesTableControl : BaseApplicationTableControl
 
                         // Remove any new lines from the autocompletion
                         int matchedIndex = autoCompleteValue.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+                        if (matchedIndex < 0) {
+                                matchedIndex = 0;
+                        }
                         Regex newLineCharacters = new Regex("(\r\n|\n)", RegexOptions.IgnoreCase);
                         int matchInNewLineSpot = -1;
                         if (newLineCharacters.IsMatch(autoCompleteValue, matchedIndex)) {
