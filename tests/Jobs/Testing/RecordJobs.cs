@@ -96,6 +96,26 @@ namespace Tests.Jobs.Testing
             Assert.Contains(tag, sites.Open("testing/" + table + "/" + table + "WebReport.aspx", SignIn).Text());
         }
 
+        [Theory, InlineData("SearchEditPriorityLevelPage"), InlineData("EditPriorityLevelTablePage")]
+        public void PriorityLevelAutoComplete_SuggestsALevelNamedLikeCPlusPlus(string page)
+        {
+            string tag = Tag() + "++";
+            sites.Open("testing/PriorityLevel/AddPriorityLevelPage.aspx", SignIn).Link("SaveButton$_Button", Set("PriorityLevel", tag));
+            Assert.Contains("\"" + tag + "\"", sites.Open("testing/PriorityLevel/" + page + ".aspx", SignIn).PageMethod("GetAutoCompletionList_PriorityLevelSearchArea", "{\"prefixText\":\"" + tag + "\",\"count\":10}"));
+        }
+
+        [Fact]
+        public void UsersListAndView_DoNotShowThePassword()
+        {
+            string tag = Tag(), password = Tag("pw");
+            sites.Open("testing/Users/AddUsersPage.aspx", SignIn).Link("SaveButton$_Button", Set("UserName1", tag, "Password", password, "FirstName", "F", "LastName", tag, "EmailAddress", tag + "@test", "Role", "Administrator"));
+            foreach (var b in new[] { Find("Users", "ShowUsersTablePage", tag), sites.Open("testing/Users/ShowUsersPage.aspx?Users=" + Id("Users", tag), SignIn) })
+            {
+                Assert.Contains(tag, b.Text());
+                Assert.DoesNotContain(password, b.Text());
+            }
+        }
+
         [Fact]
         public void AddStatus_TakenStatusIdIsRefusedAndReported()
         {
