@@ -194,7 +194,7 @@ public class ShowTestCasesPage : BaseApplicationPage, System.Web.SessionState.IR
 
   public static object[] GetImage_Base(string tableName, string recordID, string columnName, string title, bool persist, System.Int32 popupWindowHeight,System.Int32 popupWindowWidth, bool popupWindowScrollBar)
   {
-      string value = "<IMG src =\"../Shared/ExportFieldValue.aspx?Table=" + tableName + "&Field=" + columnName +"&Record=" + recordID +"\"/>";         
+      string value = "<IMG src =\"../Shared/ExportFieldValue.aspx?Table=" + HttpUtility.UrlEncode(tableName) + "&Field=" + HttpUtility.UrlEncode(columnName) +"&Record=" + HttpUtility.UrlEncode(recordID) +"\"/>";         
       return new object[] {title, value, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar};
   }
 

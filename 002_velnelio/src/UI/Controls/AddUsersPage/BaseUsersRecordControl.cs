@@ -298,16 +298,16 @@ public class BaseUsersRecordControl : BaseApplicationRecordControl
             bool rValue = false;
             if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && foundIndex != 0) 
             {
-                Regex expr = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                Regex expr = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                 if (expr.IsMatch(resultItem))
                 {
                     foundIndex = expr.Match(resultItem).Index;
                     newRec = true;
                 }
 
-                if (resultItem[foundIndex].ToString() != " ")
+                if (foundIndex >= 0 && resultItem[foundIndex].ToString() != " ")
                 {
-                    expr = new Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+                    expr = new Regex("\\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     if (expr.IsMatch(resultItem))
                     {
                         foundIndex = expr.Match(resultItem).Index;
@@ -320,7 +320,7 @@ public class BaseUsersRecordControl : BaseApplicationRecordControl
             {
                 if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
                 {
-                    Regex expr = new Regex("\\S*" + prefixText, RegexOptions.IgnoreCase);
+                    Regex expr = new Regex("\\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
                     if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring")) 
                     {
                         if (expr.IsMatch(resultItem))
@@ -359,11 +359,11 @@ public class BaseUsersRecordControl : BaseApplicationRecordControl
                     }
                     else if (foundIndex + prefixText.Length == columnLength) 
                     {
-                        addTerm = "..." + resultItem.Substring(foundIndex - columnLength, foundIndex);        
+                        addTerm = resultItem.Substring(0, columnLength) + "...";        
                     }
-                    else if (resultItem.Length - foundIndex < centerOfColumn)
+                    else if (resultItem.Length - foundIndex < (columnLength - centerOfColumn))
                     {
-                        addTerm = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);        
+                        addTerm = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);        
                     }
                     else if (foundIndex <= centerOfColumn)
                     {
@@ -411,6 +411,7 @@ public class BaseUsersRecordControl : BaseApplicationRecordControl
                     }
                 }
                 int searchStringIndex = addTerm.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+                if (searchStringIndex < 0) searchStringIndex = 0;
                 Regex carriageReturnExpr = new Regex("(\r\n|\n)", RegexOptions.IgnoreCase);
                 int fList = -1;
                 if (carriageReturnExpr.IsMatch(addTerm, searchStringIndex)) 

@@ -250,15 +250,15 @@ public class BaseUsersRecordControl : BaseApplicationRecordControl
       bool added = false;
       if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("wordsstartingwithsearchstring") && indexOfSearchString != 0)
       {
-        Regex wordRegex = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+        Regex wordRegex = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
         if (wordRegex.IsMatch(resultItem))
         {
           indexOfSearchString = wordRegex.Match(resultItem).Index;
           found = true;
         }
-        if (resultItem[indexOfSearchString].ToString() != " ")
+        if (indexOfSearchString >= 0 && resultItem[indexOfSearchString].ToString() != " ")
         {
-          Regex wordRegex1 = new Regex("\\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+          Regex wordRegex1 = new Regex("\\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
           if (wordRegex1.IsMatch(resultItem))
           {
             indexOfSearchString = wordRegex1.Match(resultItem).Index;
@@ -271,7 +271,7 @@ public class BaseUsersRecordControl : BaseApplicationRecordControl
         if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals("atbeginningofmatchedstring"))
         {
 
-          Regex wordRegex11 = new Regex("\\S*" + prefixText, RegexOptions.IgnoreCase);
+          Regex wordRegex11 = new Regex("\\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
           if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals("anywhereinstring") && wordRegex11.IsMatch(resultItem))
           {
             indexOfSearchString = wordRegex11.Match(resultItem).Index;
@@ -297,8 +297,8 @@ public class BaseUsersRecordControl : BaseApplicationRecordControl
           if (resultItem.Length <= columnLength)
             formattedString = resultItem;
           else if (indexOfSearchString + prefixText.Length == columnLength)
-            formattedString = "..." + resultItem.Substring(indexOfSearchString - columnLength, indexOfSearchString);
-          else if (resultItem.Length - indexOfSearchString < width)
+            formattedString = resultItem.Substring(0, columnLength) + "...";
+          else if (resultItem.Length - indexOfSearchString < (columnLength - width))
             formattedString = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
           else if (indexOfSearchString <= width)
             formattedString = resultItem.Substring(0, columnLength) + "...";
@@ -332,6 +332,7 @@ public class BaseUsersRecordControl : BaseApplicationRecordControl
         }
 
         int SearchTextIndex = formattedString.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+        if (SearchTextIndex < 0) SearchTextIndex = 0;
         Regex wordRegexNewLine = new Regex(@"(\r\n|\n)");
         int newLineindex = -1;
         if (wordRegexNewLine.IsMatch(formattedString, SearchTextIndex))

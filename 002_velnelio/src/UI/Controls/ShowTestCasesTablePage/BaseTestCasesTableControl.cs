@@ -509,7 +509,7 @@ public class BaseTestCasesTableControl : BaseApplicationTableControl
             // When the character at the match is not a space, the match is widened back over the
             // non-space run before the separator. The suggestion then starts at the beginning of
             // that token and not at the separator itself.
-            if (resultItem[matchIndex].ToString() != " ")
+            if (matchIndex >= 0 && resultItem[matchIndex].ToString() != " ")
             {
               reg = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
               if (reg.IsMatch(resultItem))
@@ -571,12 +571,12 @@ public class BaseTestCasesTableControl : BaseApplicationTableControl
               // right boundary
               else if ((matchIndex + prefixText.Length) == columnLength)
               {
-                formattedResult = "..." + resultItem.Substring(matchIndex - columnLength, matchIndex);
+                formattedResult = resultItem.Substring(0, columnLength) + "...";
               }
               // Remaining string from matchindex is small.
-              else if ((resultItem.Length - matchIndex) < startIndex)
+              else if ((resultItem.Length - matchIndex) < (columnLength - startIndex))
               {
-                  formattedResult = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+                  formattedResult = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
               }
               // left boundary
               else if (matchIndex <= startIndex)
@@ -628,6 +628,7 @@ public class BaseTestCasesTableControl : BaseApplicationTableControl
             // The item text can be multi-line. The next steps keep only the line that holds the
             // match, and the markers are put back when the text was already trimmed at that end.
             int formattedResultMatchIndex = formattedResult.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+            if (formattedResultMatchIndex < 0) formattedResultMatchIndex = 0;
             Regex reg1 = new Regex(@"(\r\n|\n)", RegexOptions.IgnoreCase);
             int carriageReturnIndex = -1;
             // remove carriage return from right most occurance to the end of the string.

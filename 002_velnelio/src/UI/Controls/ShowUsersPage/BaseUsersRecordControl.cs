@@ -106,6 +106,7 @@ namespace velnelio.UI.Controls.ShowUsersPage
       this.BindLiteral(this.RegistrationDate, this.DataSource.RegistrationDateSpecified, UsersTable.RegistrationDate);
       this.BindLiteral(this.UserName1, this.DataSource.UserName0Specified, UsersTable.UserName0);
       this.BindLiteral(this.Password, this.DataSource.PasswordSpecified, UsersTable.Password);
+      if (this.DataSource.PasswordSpecified) this.Password.Text = "********";
       this.BindLiteral(this.FirstName, this.DataSource.FirstNameSpecified, UsersTable.FirstName);
       this.BindLiteral(this.LastName, this.DataSource.LastNameSpecified, UsersTable.LastName);
       this.BindLiteral(this.EmailAddress, this.DataSource.EmailAddressSpecified, UsersTable.EmailAddress);

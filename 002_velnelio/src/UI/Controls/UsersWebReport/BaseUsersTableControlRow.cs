@@ -152,7 +152,7 @@ public class BaseUsersTableControlRow : BaseApplicationRecordControl
                        strValue += "...";
                     }
                 }	
-                this.Password.Text = strValue;
+                this.Password.Text = "********";
 			}
 			else
 			{				this.Password.Text = UsersTable.Password.Format(UsersTable.Password.DefaultValue);
