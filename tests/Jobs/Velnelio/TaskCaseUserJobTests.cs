@@ -55,6 +55,15 @@ namespace Tests.Jobs.Velnelio
         }
 
         [Fact]
+        public void ImportKeepsAnApostropheInAQuotedField()
+        {
+            string tag = Tag("ia") + "'s";
+            _sites.Open("velnelio/Task/ShowTaskTablePage.aspx").Click("TaskImportButton").FollowPopup("SelectFileToImport.aspx")
+                .PostWithFile("InputFile", "import.csv", Encoding.UTF8.GetBytes("Started Date,Task Dscription,Expected End Date,User\r\n01/03/2026,\"" + tag + "\",,admin\r\n"), null, "ImportButton$_Button");
+            Assert.NotNull(Scalar("velnelio", "select 1 from Task where TaskDscription=@p0", tag));
+        }
+
+        [Fact]
         public void RecordAddedInItsPopupIsChosenAndTheAddFormKeepsWhatWasTyped()
         {
             string tag = Tag("tp"), result = Tag("tr"), task = Lookup(_sites, "Task");
@@ -105,6 +114,53 @@ namespace Tests.Jobs.Velnelio
             var b = _sites.Open("velnelio/TestCases/SelectEditTestCasesPage.aspx").Search("TestCases", tag);
             Assert.Equal(tag, b.Fields["TestCaseName"]);
             Assert.Contains(tag + "-bug", b.Html);
+        }
+
+        [Theory]
+        [InlineData("SearchEditTestCasesPage.aspx")]
+        [InlineData("SelectEditTestCasesPage.aspx")]
+        public void TestCaseEditIsSavedWhenGoingToATypedPage(string page)
+        {
+            string tag = Tag("tg");
+            string id = Add(_sites, "TestCases", tag);
+            _sites.Open("velnelio/TestCases/" + page).Search("TestCases", tag)
+                .Link("TestCasesPagination$_PageSizeButton", Set("Requirements", "req-" + tag, "TestCasesPagination$_CurrentPage", "1"));
+            Assert.Equal("req-" + tag, Col("TestCases", "Requirements", id));
+        }
+
+        [Fact]
+        public void StaleTestCaseIsRefused()
+        {
+            string tag = Tag("ts");
+            string id = Add(_sites, "TestCases", tag);
+            var first = _sites.Open("velnelio/TestCases/SelectEditTestCasesPage.aspx").Search("TestCases", tag);
+            _sites.Open("velnelio/TestCases/SelectEditTestCasesPage.aspx").Search("TestCases", tag).Click("TestCasesSaveButton", Set("Requirements", "second"));
+            first.Click("TestCasesSaveButton", Set("Requirements", "first"));
+            Assert.Equal("second", Col("TestCases", "Requirements", id));
+            Assert.Contains("changed by another user", first.Html);
+        }
+
+        [Theory]
+        [InlineData("SearchEditTestCasesPage.aspx")]
+        [InlineData("EditTestCasesTablePage.aspx")]
+        [InlineData("SelectEditTestCasesPage.aspx")]
+        public void TestCaseSearchSuggestsANameWithPlusSigns(string page)
+        {
+            string name = "C++ " + Tag("ta");
+            Add(_sites, "TestCases", name);
+            Assert.Contains("\"" + name + "\"", _sites.Open("velnelio/TestCases/" + page).PageMethod("GetAutoCompletionList_TestCasesSearchArea", "{\"prefixText\":\"" + name + "\",\"count\":10}"));
+        }
+
+        [Fact]
+        public void UserViewAndReportHideThePassword()
+        {
+            string user = Tag("pu"), password = Tag("pp");
+            _sites.SaveForm("Users/AddUsersPage.aspx", Set("RegistrationDate", "02/03/2026", "UserName1", user, "Password", password,
+                "FirstName", "F" + user, "LastName", "L" + user, "EmailAddress", user + "@x.org", "Role", "Admin"));
+            var report = _sites.Open("velnelio/Users/UsersWebReport.aspx").LastPage();
+            Assert.Contains(user, report.Html);
+            Assert.DoesNotContain(password, report.Html);
+            Assert.DoesNotContain(password, _sites.Open("velnelio/Users/ShowUsersPage.aspx?Users=" + Scalar("velnelio", "select UserID from Users where UserName=@p0", user)).Html);
         }
 
         // Roles: the list and view show the seeded Admin role (RoleID 1).
