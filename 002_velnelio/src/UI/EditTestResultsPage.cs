@@ -152,7 +152,7 @@ public class EditTestResultsPage : BaseApplicationPage, System.Web.SessionState.
 
   public static object[] GetImage_Base(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
   {
-      string imageUrl = @"<IMG src =""../Shared/ExportFieldValue.aspx?Table=" + tableName + "&Field=" + columnName + "&Record=" + recordID + @"""/>";
+      string imageUrl = @"<IMG src =""../Shared/ExportFieldValue.aspx?Table=" + HttpUtility.UrlEncode(tableName) + "&Field=" + HttpUtility.UrlEncode(columnName) + "&Record=" + HttpUtility.UrlEncode(recordID) + @"""/>";
       object[] result = { title, imageUrl, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar };
       return result;
   }

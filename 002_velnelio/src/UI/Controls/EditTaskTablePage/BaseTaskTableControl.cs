@@ -214,10 +214,9 @@ protected virtual void PopulateUserIDFilter(string selectedValue, int maxItems)
                     pseudoFegex = true;
                 }
 
-                // This reads resultItem at foundLocation. foundLocation must be a valid index
-                // here, and it is -1 when neither IndexOf nor the regex found anything, which
-                // makes the indexer throw.
-                if (resultItem[foundLocation].ToString() != " "){   // Found words in the MIDDLE of a sentance (attempt to mimic normal regular expressions)
+                // This reads resultItem at foundLocation, which is -1 when neither IndexOf nor
+                // the regex found anything; then the character is not read.
+                if (foundLocation >= 0 && resultItem[foundLocation].ToString() != " "){   // Found words in the MIDDLE of a sentance (attempt to mimic normal regular expressions)
 
                     // The leading \S* pulls the start back to the beginning of the
                     // whitespace-delimited token holding the separator. For "abc-def" with prefix
@@ -298,12 +297,12 @@ protected virtual void PopulateUserIDFilter(string selectedValue, int maxItems)
                     else if (foundLocation + prefixText.Length == columnLength)
                     {
                         // prefixText falls directly at end
-                        foundString = "..." + resultItem.Substring(foundLocation - columnLength, foundLocation);
+                        foundString = resultItem.Substring(0, columnLength) + "...";
                     }
-                    else if ((resultItem.Length - foundLocation) < half)
+                    else if ((resultItem.Length - foundLocation) < (columnLength - half))
                     {
                         // prefixText occurs within last half column
-                        foundString = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+                        foundString = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
                     }
                     else if (foundLocation <= half)
                     {
@@ -371,6 +370,7 @@ protected virtual void PopulateUserIDFilter(string selectedValue, int maxItems)
 
                 // remove newline characters, i.e. display in a single line
                 int matchedLocation = foundString.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+                if (matchedLocation < 0) matchedLocation = 0;
                 Regex newLineA = new Regex(@"(\r\n|\n)", RegexOptions.IgnoreCase);
                 int newLineMatch = -1;
                 // The first pass drops everything from the first line break after the match

@@ -516,7 +516,7 @@ namespace velnelio.UI.Controls.ShowTaskTablePage
                         indx = WordBeginsWithPattern.Match(resultItem).Index;
                         doContinue = true;
                     }
-                    if(resultItem[indx].ToString() != " " )
+                    if(indx >= 0 && resultItem[indx].ToString() != " " )
                     {
                         // \S* extends the match back over the non-space characters before the
                         // separator, so the suggestion starts at the beginning of the whole token.
@@ -581,11 +581,11 @@ namespace velnelio.UI.Controls.ShowTaskTablePage
                         {
                             if(indx + prefixText.Length == columnLength)
                             {
-                                formattedString = @"..." + resultItem.Substring(indx - columnLength, indx);
+                                formattedString = resultItem.Substring(0,columnLength) + @"...";
                             }
-                            else if(resultItem.Length - indx < halfColumnLength)
+                            else if(resultItem.Length - indx < (columnLength - halfColumnLength))
                             {
-                                formattedString = @"..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+                                formattedString = @"..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
                             }
                             else if(indx <= halfColumnLength)
                             {
@@ -639,6 +639,7 @@ namespace velnelio.UI.Controls.ShowTaskTablePage
                     }
                     // We need to search for carriage returns starting from the prefix text index
                     int prefixIndex = formattedString.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+                    if(prefixIndex < 0) prefixIndex = 0;
 
 					Regex FirstOccurOfResultRtnPattern = new Regex(@"(\r\n|\n)", RegexOptions.IgnoreCase);
 					int resultRtnPfx = -1;
