@@ -70,7 +70,7 @@ namespace buglog.UI
     [System.Web.Services.WebMethod()]
     public static object[] GetImage(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
     {
-      string imageTag = "<IMG src =\"../Shared/ExportFieldValue.aspx?Table=" + tableName + "&Field=" + columnName + "&Record=" + recordID + "\"/>";
+      string imageTag = "<IMG src =\"../Shared/ExportFieldValue.aspx?Table=" + System.Web.HttpUtility.UrlEncode(tableName) + "&Field=" + System.Web.HttpUtility.UrlEncode(columnName) + "&Record=" + System.Web.HttpUtility.UrlEncode(recordID) + "\"/>";
       return new object[] {title, imageTag, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar};
     }
 

@@ -190,7 +190,7 @@ namespace buglog.UI {
                          , int    popupWindowWidth
                          , bool   popupWindowScrollBar) {
       string result = null;
-              result = "<IMG src =\"../Shared/ExportFieldValue.aspx?Table=" + tableName + "&Field=" + columnName + "&Record=" + recordID + "\"/>";
+              result = "<IMG src =\"../Shared/ExportFieldValue.aspx?Table=" + System.Web.HttpUtility.UrlEncode(tableName) + "&Field=" + System.Web.HttpUtility.UrlEncode(columnName) + "&Record=" + System.Web.HttpUtility.UrlEncode(recordID) + "\"/>";
               return new object[] {title, result, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar};
     } // GetImage
     

@@ -324,8 +324,8 @@ namespace buglog.UI
         public static object[] GetImage_Base(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
         {
             // To customize, override this method in ShowUsersPage.aspx.cs
-            string value = "<IMG src =\"../Shared/ExportFieldValue.aspx?Table=" + tableName +
-                "&Field=" + columnName + "&Record=" + recordID + "\"/>";
+            string value = "<IMG src =\"../Shared/ExportFieldValue.aspx?Table=" + HttpUtility.UrlEncode(tableName) +
+                "&Field=" + HttpUtility.UrlEncode(columnName) + "&Record=" + HttpUtility.UrlEncode(recordID) + "\"/>";
             
             return new object[] { title, value, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar };
         }

@@ -508,7 +508,7 @@ public class BaseBugsTraceTableControl1 : BaseApplicationTableControl
 			bool added = false;
 			if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals(StringUtils.InvariantLCase("WordsStartingWithSearchString")) && index != 0)
 			{
-				Regex wordSearch = new Regex(AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+				Regex wordSearch = new Regex(AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 				if (wordSearch.IsMatch(resultItem))
 				{
 					index = wordSearch.Match(resultItem).Index;
@@ -519,9 +519,9 @@ public class BaseBugsTraceTableControl1 : BaseApplicationTableControl
 				// the start of the whole non-space run. For example, with "x-abc" and prefix
 				// "abc", the first pattern matches "-abc" at 1, and this pattern matches from 0,
 				// so the suggestion starts at "x".
-				if (resultItem[index].ToString() != " ")
+				if (index >= 0 && resultItem[index].ToString() != " ")
 				{
-					Regex separatorBeforeSearchText = new Regex(@"\S*" + AutoTypeAheadWordSeparators + prefixText, RegexOptions.IgnoreCase);
+					Regex separatorBeforeSearchText = new Regex(@"\S*" + AutoTypeAheadWordSeparators + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 					if (separatorBeforeSearchText.IsMatch(resultItem))
 					{
 						index = separatorBeforeSearchText.Match(resultItem).Index;
@@ -536,7 +536,7 @@ public class BaseBugsTraceTableControl1 : BaseApplicationTableControl
 			{
 				if (StringUtils.InvariantLCase(AutoTypeAheadDisplayFoundText).Equals(StringUtils.InvariantLCase("AtBeginningOfMatchedString")))
 				{
-					Regex searchTextWord = new Regex(@"\S*" + prefixText, RegexOptions.IgnoreCase);
+					Regex searchTextWord = new Regex(@"\S*" + Regex.Escape(prefixText), RegexOptions.IgnoreCase);
 					if (StringUtils.InvariantLCase(autoTypeAheadSearch).Equals(StringUtils.InvariantLCase("AnywhereInString")) && searchTextWord.IsMatch(resultItem))
 					{
 						index = searchTextWord.Match(resultItem).Index;
@@ -573,11 +573,11 @@ public class BaseBugsTraceTableControl1 : BaseApplicationTableControl
 					{
 						if (index + prefixText.Length == columnLength)
 						{
-							itemFormatted = "..." + resultItem.Substring(index - columnLength, index);
+							itemFormatted = resultItem.Substring(0, columnLength) + "...";
 						}
-						else if ((resultItem.Length - index) < croppedStringLength)
+						else if ((resultItem.Length - index) < (columnLength - croppedStringLength))
 						{
-							itemFormatted = "..." + resultItem.Substring(resultItem.Length - columnLength, resultItem.Length);
+							itemFormatted = "..." + resultItem.Substring(resultItem.Length - columnLength, columnLength);
 						}
 						else if (index <= croppedStringLength)
 						{
@@ -621,6 +621,7 @@ public class BaseBugsTraceTableControl1 : BaseApplicationTableControl
 				// ahead of the match is dropped. Each "..." marker survives the cut on its own
 				// side.
 				int	prefixTextIndex = itemFormatted.IndexOf(prefixText, StringComparison.InvariantCultureIgnoreCase);
+				if (prefixTextIndex < 0) prefixTextIndex = 0;
 				Regex crLf = new Regex(@"(\r\n|\n)", RegexOptions.IgnoreCase);
 				int indexEOL = -1;
 				if (crLf.IsMatch(itemFormatted, prefixTextIndex))
