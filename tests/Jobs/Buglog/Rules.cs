@@ -56,6 +56,22 @@ namespace Tests.Jobs.Buglog
         }
 
         [Fact]
+        public void OneAtATime_StaleRecord_Refused()
+        {
+            string tag = Tag();
+            long u = sites.NewUser(tag), id = sites.NewBug("stale " + tag, u);
+            foreach (var page in new[] { "SelectEditBugsTracePage.aspx", "SearchEditBugsTracePage.aspx" })
+            {
+                var first = sites.Open("buglog/BugsTrace/" + page, SignIn).Link("BugsTraceFilterButton1$_Button", Set("AssignedToFilter1", u));
+                var second = sites.Open("buglog/BugsTrace/" + page, SignIn).Link("BugsTraceFilterButton1$_Button", Set("AssignedToFilter1", u));
+                first.Click("BugsTraceSaveButton1", Set("Note1", "first " + page));
+                second.Click("BugsTraceSaveButton1", Set("Note1", "second " + page));
+                Assert.Contains("changed by another user", second.Html);
+                Assert.Equal("first " + page, Scalar("buglog", "SELECT Note FROM BugsTrace WHERE BugID = @p0", id));
+            }
+        }
+
+        [Fact]
         public void EditBug_WithoutKey_ReportsMissingParameter()
         {
             Assert.Contains("The URL parameter BugsTrace is missing.", sites.Open("buglog/bugsTrace/EditBugsTracePage.aspx", SignIn).Html);

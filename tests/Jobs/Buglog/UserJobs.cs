@@ -69,6 +69,7 @@ namespace Tests.Jobs.Buglog
             string tag = Tag();
             long id = sites.NewUser(tag);
             var b = UserList(tag);
+            Assert.DoesNotContain("pw" + tag, b.Html);
             b.Click(b.Row(tag + "@test") + "UsersRowViewButton");
             Assert.Contains("ShowUsersPage.aspx?Users=" + id, b.Url);
             Assert.Contains("L" + tag, b.Text());
@@ -155,7 +156,9 @@ namespace Tests.Jobs.Buglog
         {
             string tag = Tag();
             sites.NewUser(tag);
-            Assert.Contains(tag + "@test", sites.Open("buglog/Users/UsersWebReport.aspx").Text());
+            var report = sites.Open("buglog/Users/UsersWebReport.aspx").Text();
+            Assert.Contains(tag + "@test", report);
+            Assert.DoesNotContain("pw" + tag, report);
         }
 
         [Fact]
