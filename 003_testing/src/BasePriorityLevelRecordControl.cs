@@ -1094,7 +1094,7 @@ public class BasePriorityLevelRecordControl : BaseApplicationRecordControl
             DbUtils.StartTransaction();
             
             // The record is saved only when a record is loaded.
-            if(DataSource != null)
+            if(this.RecordUniqueId != null)
                 this.SaveDataOnPage();
             
             this.DataChanged = true;

@@ -1371,7 +1371,7 @@ this.CheckSum = "";
                 DbUtils.StartTransaction();
 
   // Edits are saved only when a record has been loaded into DataSource during this request.
-  if ((this.DataSource != null)) 
+  if ((this.RecordUniqueId != null)) 
   {
       SaveDataOnPage();
   }

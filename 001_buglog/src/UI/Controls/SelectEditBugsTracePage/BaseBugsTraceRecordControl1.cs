@@ -1238,7 +1238,7 @@ public virtual void BugsTracePagination1_PageSizeButton_Click(object sender, Sys
     {
       DbUtils.StartTransaction();
 
-      if (this.DataSource != null)
+      if (this.RecordUniqueId != null)
         SaveDataOnPage();
       this.DataChanged = true;
       this.PageIndex = Convert.ToInt32(BugsTracePagination1.CurrentPage.Text) - 1;

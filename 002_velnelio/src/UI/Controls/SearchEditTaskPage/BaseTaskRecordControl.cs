@@ -1247,7 +1247,7 @@ public class BaseTaskRecordControl : BaseApplicationRecordControl
       {
         DbUtils.StartTransaction();
 
-        if (this.DataSource != null)
+        if (this.RecordUniqueId != null)
         {
           this.SaveDataOnPage();
         }

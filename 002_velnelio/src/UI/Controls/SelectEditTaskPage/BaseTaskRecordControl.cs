@@ -1206,7 +1206,7 @@ public class BaseTaskRecordControl : BaseApplicationRecordControl
 
                 // Step 2. Write event handler code in transacted manner.
 
-          if (this.DataSource != null)
+          if (this.RecordUniqueId != null)
               this.SaveDataOnPage();
 
                 this.DataChanged = true;

@@ -1211,7 +1211,7 @@ public class BaseBugsSummaryRecordControl : BaseApplicationRecordControl
     try {
       DbUtils.StartTransaction();
       // The save is attempted only when a record is loaded.
-      if (this.DataSource != null)
+      if (this.RecordUniqueId != null)
         this.SaveDataOnPage();
       this.DataChanged = true;
       // The pager's page box is 1-based, so "3" gives PageIndex 2. Non-numeric text makes

@@ -1469,7 +1469,7 @@ this.DataChanged = true;
               DbUtils.StartTransaction();
 
       // The record is saved only when one is bound.
-      if (this.DataSource != null) {
+      if (this.RecordUniqueId != null) {
         this.SaveDataOnPage();
       }
       this.DataChanged = true;

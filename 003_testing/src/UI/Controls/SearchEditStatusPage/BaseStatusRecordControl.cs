@@ -1504,7 +1504,7 @@ public class BaseStatusRecordControl : BaseApplicationRecordControl
                           {
                              DbUtils.StartTransaction();
                              //save data displayed on page before changing page
-                                        if (this.DataSource != null)
+                                        if (this.RecordUniqueId != null)
                                                 this.SaveDataOnPage();             
 
                                 this.DataChanged = true;

@@ -1591,7 +1591,7 @@ public class BaseBugsSummaryRecordControl  : BaseApplicationRecordControl
 				// The save is attempted only when a record is bound.
 				DbUtils.StartTransaction();
 				// Save UI controls to a session structure
-				if (this.DataSource != null)
+				if (this.RecordUniqueId != null)
 					this.SaveDataOnPage();
 		        this.DataChanged = true;
 

@@ -1239,7 +1239,7 @@ ArrayList PriorityLevelFilter_filter = null;
                 DbUtils.StartTransaction();
 
             	   // The record is saved only when one is loaded.
-            	   if (this.DataSource != null)
+            	   if (this.RecordUniqueId != null)
             	   {
             		   SaveDataOnPage();
             	    }

@@ -1465,7 +1465,7 @@ public class BaseRolesRecordControl : BaseApplicationRecordControl
                 BaseClasses.Utils.DbUtils.StartTransaction();
                 
                 // Save changes made to the data, but only if the data source not empty
-                if (this.DataSource != null)
+                if (this.RecordUniqueId != null)
                     this.SaveDataOnPage();
                 
                 // Repopulate the datasource with the new page size

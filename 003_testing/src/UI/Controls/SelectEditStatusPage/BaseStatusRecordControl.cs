@@ -1142,7 +1142,7 @@ public class BaseStatusRecordControl
             try {
                 DbUtils.StartTransaction();
 
-                if (this.DataSource != null)
+                if (this.RecordUniqueId != null)
                     this.SaveDataOnPage();
                 this.DataChanged = true;
         
