@@ -123,6 +123,17 @@ namespace Tests.Jobs.Testing
             Assert.Equal(second, Scalar("testing", "SELECT BugId FROM BugsSummary WHERE Description = @p0", tag + " b saved"));
         }
 
+        [Theory, InlineData("SearchEdit"), InlineData("SelectEdit")]
+        public void OneAtATime_GoingToATypedPageSavesTheShownBugFirst(string page)
+        {
+            string tag = Tag();
+            long first = sites.NewBug(tag + " a");
+            sites.NewBug(tag + " b");
+            sites.Open("testing/BugsSummary/" + page + "BugsSummaryPage.aspx", SignIn).Search("BugsSummary", tag)
+                .Link("BugsSummaryPagination$_PageSizeButton", Set("Description", tag + " a saved", "BugsSummaryPagination$_CurrentPage", "2"));
+            Assert.Equal(first, Scalar("testing", "SELECT BugId FROM BugsSummary WHERE Description = @p0", tag + " a saved"));
+        }
+
         [Fact]
         public void SelectEditTypeAhead_SuggestsABugStartingWithCPlusPlus()
         {
