@@ -6,7 +6,7 @@ using static Tests.Jobs.Sites;
 
 namespace Tests.Jobs.Buglog
 {
-    /// <summary>The bug jobs of issue 9, driven as a user does them: in Chromium where the page's script takes part, else over HTTP.</summary>
+    /// <summary>The bug jobs, driven as a user does them: in Chromium where the page's script takes part, else over HTTP.</summary>
     [Collection("sites")]
     public class BugJobs
     {

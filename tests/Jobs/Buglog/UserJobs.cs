@@ -6,7 +6,7 @@ using static Tests.Jobs.Sites;
 
 namespace Tests.Jobs.Buglog
 {
-    /// <summary>The user, role and sign-out jobs of issue 10, driven as a user does them: in Chromium where the page's script takes part, else over HTTP.</summary>
+    /// <summary>The user, role and sign-out jobs, driven as a user does them: in Chromium where the page's script takes part, else over HTTP.</summary>
     [Collection("sites")]
     public class UserJobs
     {

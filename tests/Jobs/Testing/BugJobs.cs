@@ -6,7 +6,7 @@ using static Tests.Jobs.Testing.Site;
 
 namespace Tests.Jobs.Testing
 {
-    /// <summary>The bug-summary jobs of issue 14, driven as a user does them: the form saves and the delete in Chrome, the rest over HTTP.</summary>
+    /// <summary>The bug-summary jobs, driven as a user does them: the form saves and the delete in Chrome, the rest over HTTP.</summary>
     [Collection("sites")]
     public class BugJobs
     {

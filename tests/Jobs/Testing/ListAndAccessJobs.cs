@@ -7,7 +7,7 @@ using static Tests.Jobs.Testing.Site;
 
 namespace Tests.Jobs.Testing
 {
-    /// <summary>The jobs of issue 21: Status import of its own export, partial-text select-edit search, the refusal page, the header greeting.</summary>
+    /// <summary>The Status import of its own export, partial-text select-edit search, the refusal page, the header greeting.</summary>
     [Collection("sites")]
     public class ListAndAccessJobs
     {

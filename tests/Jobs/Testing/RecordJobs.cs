@@ -6,7 +6,7 @@ using static Tests.Jobs.Testing.Site;
 
 namespace Tests.Jobs.Testing
 {
-    /// <summary>The user, role, status and priority-level jobs of issue 15: each page kind, for each table, as a user drives it
+    /// <summary>The user, role, status and priority-level jobs: each page kind, for each table, as a user drives it
     /// (the form saves in Chrome, the rest over HTTP).</summary>
     [Collection("sites")]
     public class RecordJobs

@@ -4,7 +4,7 @@ using static Tests.Jobs.Testing.Site;
 
 namespace Tests.Jobs.Testing
 {
-    /// <summary>Sign-in, sign-out, the menu and the role rules of issues 14 and 15, driven over HTTP.</summary>
+    /// <summary>Sign-in, sign-out, the menu and the role rules, driven over HTTP.</summary>
     [Collection("sites")]
     public class SignInJobs
     {

@@ -7,7 +7,7 @@ using static Tests.Jobs.Velnelio.Steps;
 
 namespace Tests.Jobs.Velnelio
 {
-    // Issue 11: the bug-summary jobs of 002_velnelio, as a user does them in a browser.
+    // The bug-summary jobs of 002_velnelio, as a user does them in a browser.
     [Collection("sites")]
     public class BugJobTests
     {
@@ -202,7 +202,6 @@ namespace Tests.Jobs.Velnelio
             }
             Assert.Equal("one-" + tag, Scalar("velnelio", "select Environment from BugsSummary where Description=@p0", tag + "-mine"));
         }
-
 
         [Theory]
         [InlineData(List)]

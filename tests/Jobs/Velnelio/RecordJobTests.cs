@@ -4,7 +4,7 @@ using static Tests.Jobs.Velnelio.Steps;
 
 namespace Tests.Jobs.Velnelio
 {
-    // Issues 12 and 13: the same jobs on the task, test-case, test-result, user, priority-level and status pages:
+    // The same jobs on the task, test-case, test-result, user, priority-level and status pages:
     // list/report and view. Each record is made through its add page (saving, editing and deleting forms are
     // tried in the browser on the bug pages, BugJobTests).
     [Collection("sites")]

@@ -8,8 +8,8 @@ using static Tests.Jobs.Velnelio.Steps;
 
 namespace Tests.Jobs.Velnelio
 {
-    // Issues 12 and 13: the jobs that only some pages have: the task list's date filter, exports and import,
-    // the test-case import, "Add" popup and bugs tab, the roles add page's user popup (issue 25), the roles list and view
+    // The jobs that only some pages have: the task list's date filter, exports and import,
+    // the test-case import, "Add" popup and bugs tab, the roles add page's user popup, the roles list and view
     // (on the seeded Admin role) and the site-map menu.
     [Collection("sites")]
     public class TaskCaseUserJobTests
@@ -85,7 +85,7 @@ namespace Tests.Jobs.Velnelio
             Assert.Equal(Scalar("velnelio", "select TestResultID from TestResults where TestResult=@p0", result), Scalar("velnelio", "select TestResult from TestCases where TestCaseName=@p0", tag));
             Assert.Equal("req-" + tag, Scalar("velnelio", "select Requirements from TestCases where TestCaseName=@p0", tag));
 
-            // Issue 25: the "Add" popup beside User on the roles add page wiped the typed Role.
+            // The "Add" popup beside User on the roles add page must keep the typed Role.
             string role = Tag("ro"), user = Tag("Us");
             using (var c = Chrome.Open(_sites, "velnelio/Roles/AddRolesPage.aspx").Type("Role", role))
             {
