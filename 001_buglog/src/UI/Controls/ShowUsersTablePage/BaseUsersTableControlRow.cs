@@ -120,17 +120,6 @@ public class BaseUsersTableControlRow : BaseApplicationRecordControl
 		}
 		if (this.LastName.Text == null || this.LastName.Text.Trim().Length == 0) this.LastName.Text = "&nbsp;";
 		if (this.DataSource.PasswordSpecified) {
-			 tmpstr = this.DataSource.Format(BaseUsersTable.Password);
-			tmpstr = HttpUtility.HtmlEncode(tmpstr);
-
-			if (tmpstr != null) {
-				int maxLength = tmpstr.Length;
-				if (maxLength > 100) maxLength = 100;
-				if (maxLength == 100) {
-					tmpstr = NetUtils.EncodeStringForHtmlDisplay(tmpstr.Substring(0, maxLength));
-					tmpstr += "...";
-				}
-			}
 			this.Password.Text = "********";
 		} else {
 			this.Password.Text = BaseUsersTable.Password.Format(BaseUsersTable.Password.DefaultValue);

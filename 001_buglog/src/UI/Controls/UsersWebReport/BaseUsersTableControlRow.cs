@@ -183,17 +183,6 @@ public class BaseUsersTableControlRow : BaseApplicationRecordControl
 				this.LastName.Text = "&nbsp;";
 
 			if (this.DataSource.PasswordSpecified) {
-				str = this.DataSource.Format(UsersTable.Password);
-				str = System.Web.HttpUtility.HtmlEncode(str);
-				if (str != null) {
-					int maxLength = str.Length;
-					if (maxLength > 100)
-						maxLength = 100;
-					if (maxLength == 100) {
-						str = BaseClasses.Utils.NetUtils.EncodeStringForHtmlDisplay(str.Substring(0, maxLength));
-						str += "...";
-					}
-				}
 				this.Password.Text = "********";
 			} else
 				this.Password.Text = UsersTable.Password.Format(UsersTable.Password.DefaultValue);

@@ -134,24 +134,6 @@ public class BaseUsersTableControlRow : BaseApplicationRecordControl
 
             if (this.DataSource.PasswordSpecified)
             {
-                string formattedValue = this.DataSource.Format(UsersTable.Password);
-                string strValue = formattedValue;
-				strValue = HttpUtility.HtmlEncode(strValue);
-                    
-                 if (strValue != null)
-                 {
-                    // Limit displayed characters to 100.
-                    int maxChars = 100;
-                    int length = strValue.Length;
-                    if(length > maxChars)
-                       length = maxChars;
-                          
-                    if(length == maxChars)
-                    {
-                       strValue = NetUtils.EncodeStringForHtmlDisplay(strValue.Substring(0, length));
-                       strValue += "...";
-                    }
-                }	
                 this.Password.Text = "********";
 			}
 			else

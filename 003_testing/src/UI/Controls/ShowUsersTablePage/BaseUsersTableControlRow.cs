@@ -190,25 +190,6 @@ public class BaseUsersTableControlRow : BaseApplicationRecordControl
             // Session and label formatting logic for Password.
             if (this.DataSource.PasswordSpecified)
             {
-                string formattedValue = this.DataSource.Format(UsersTable.Password);
-            formattedValue = HttpUtility.HtmlEncode(formattedValue);
-             
-                if (formattedValue != null)
-                {
-                    int maxLength = formattedValue.Length;
-
-                    if (maxLength > 100)
-                        maxLength = 100;
-
-                    if (maxLength == 100)
-                    {
-                        // Truncate the remaining string and add elipses.
-                        string elipses = "...";
-                        formattedValue = NetUtils.EncodeStringForHtmlDisplay(formattedValue.Substring(0, maxLength));
-                        formattedValue += elipses;
-                    }
-                }
-
                 this.Password.Text = "********";
             }
             else {
