@@ -128,18 +128,6 @@ namespace Tests.Jobs.Velnelio
             Assert.Equal("req-" + tag, Col("TestCases", "Requirements", id));
         }
 
-        [Fact]
-        public void StaleTestCaseIsRefused()
-        {
-            string tag = Tag("ts");
-            string id = Add(_sites, "TestCases", tag);
-            var first = _sites.Open("velnelio/TestCases/SelectEditTestCasesPage.aspx").Search("TestCases", tag);
-            _sites.Open("velnelio/TestCases/SelectEditTestCasesPage.aspx").Search("TestCases", tag).Click("TestCasesSaveButton", Set("Requirements", "second"));
-            first.Click("TestCasesSaveButton", Set("Requirements", "first"));
-            Assert.Equal("second", Col("TestCases", "Requirements", id));
-            Assert.Contains("changed by another user", first.Html);
-        }
-
         [Theory]
         [InlineData("SearchEditTestCasesPage.aspx")]
         [InlineData("EditTestCasesTablePage.aspx")]

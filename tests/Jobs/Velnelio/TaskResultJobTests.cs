@@ -4,7 +4,7 @@ using static Tests.Jobs.Velnelio.Steps;
 
 namespace Tests.Jobs.Velnelio
 {
-    // The task and test-result pages: the search box's suggestions and the check against saving over another user's change.
+    // The task, test-result and test-case pages: the task search box's suggestions and the check against saving over another user's change.
     [Collection("sites")]
     public class TaskResultJobTests
     {
@@ -24,6 +24,7 @@ namespace Tests.Jobs.Velnelio
         [InlineData("Task/SearchEditTaskPage.aspx", "Task", "TaskDscription")]
         [InlineData("Task/SelectEditTaskPage.aspx", "Task", "TaskDscription")]
         [InlineData("TestResults/SearchEditTestResultsPage.aspx", "TestResults", "TestResult")]
+        [InlineData("TestCases/SelectEditTestCasesPage.aspx", "TestCases", "Requirements")]
         public void StaleRecordIsRefused(string page, string table, string column)
         {
             string tag = Tag("sr");
