@@ -245,10 +245,10 @@ namespace Tests.Jobs
             return _http.GetAsync(new Uri(new Uri(Url), WebUtility.HtmlDecode(url))).Result.Content.ReadAsByteArrayAsync().Result;
         }
 
-        /// <summary>Calls a web method of the page shown as the page's script does (JSON POST, with the browser's cookies); returns the response body.</summary>
-        public string PageMethod(string method, string json)
+        /// <summary>Calls a web method of the page shown (or of <paramref name="page"/>, relative to it) as the page's script does (JSON POST, with the browser's cookies); returns the response body.</summary>
+        public string PageMethod(string method, string json, string page = null)
         {
-            var url = new Uri(Url).GetLeftPart(UriPartial.Path) + "/" + method;
+            var url = new Uri(new Uri(Url), page ?? "").GetLeftPart(UriPartial.Path) + "/" + method;
             return _http.PostAsync(url, new StringContent(json, System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
         }
 

@@ -62,6 +62,7 @@ namespace buglog.UI
     [System.Web.Services.WebMethod()]
     public static object[] GetRecordFieldValue(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
     {
+      AuthorizePageMethod();
       string plainValue = NetUtils.EncodeStringForHtmlDisplay(MiscUtils.GetFieldData(tableName, recordID, columnName));
       return new object[] {title, plainValue, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar};
     }

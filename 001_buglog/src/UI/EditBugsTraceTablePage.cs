@@ -127,6 +127,7 @@ public class EditBugsTraceTablePage : BaseApplicationPage, IRequiresSessionState
   
     public static object[] GetRecordFieldValue_Base(String tableName, String recordID, String columnName, String title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar) {
       object[] results = new object[6];
+      AuthorizePageMethod();
       string value = NetUtils.EncodeStringForHtmlDisplay(MiscUtils.GetFieldData(tableName, recordID, columnName));
       results[0] = title;
       results[1] = value;

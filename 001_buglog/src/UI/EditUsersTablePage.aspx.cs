@@ -130,6 +130,7 @@ namespace buglog.UI
 		}
 		public static object[] GetRecordFieldValue_Base(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
 		{
+			AuthorizePageMethod();
 			string plainValue = NetUtils.EncodeStringForHtmlDisplay(MiscUtils.GetFieldData(tableName, recordID, columnName));
 			return new object[]{title, plainValue, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar};
 		}

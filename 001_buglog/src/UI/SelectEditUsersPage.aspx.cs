@@ -324,6 +324,7 @@ namespace buglog.UI
         public static object [] GetRecordFieldValue_Base(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
         {
             // To customize, override this method in SelectEditUsersPage.aspx.cs
+            AuthorizePageMethod();
             string value = NetUtils.EncodeStringForHtmlDisplay(MiscUtils.GetFieldData(tableName, recordID, columnName));
             
             return new object[] {title, value, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar};

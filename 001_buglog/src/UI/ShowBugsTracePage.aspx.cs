@@ -166,6 +166,7 @@ namespace buglog.UI {
                          , int    popupWindowWidth
                          , bool   popupWindowScrollBar) {
       string result = null;
+              AuthorizePageMethod();
               result = NetUtils.EncodeStringForHtmlDisplay(MiscUtils.GetFieldData(tableName, recordID, columnName));
               return new object[] {title, result, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar};
     } // GetRecordFieldValue

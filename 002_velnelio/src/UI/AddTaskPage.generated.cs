@@ -147,6 +147,7 @@ public partial class AddTaskPage : System.Web.SessionState.IRequiresSessionState
 
   public static object[] GetRecordFieldValue_Base(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
   {
+      AuthorizePageMethod();
       string value = NetUtils.EncodeStringForHtmlDisplay(MiscUtils.GetFieldData(tableName, recordID, columnName));
       object[] result = { title, value, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar};
       return result;

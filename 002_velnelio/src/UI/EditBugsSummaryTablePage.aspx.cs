@@ -96,6 +96,7 @@ public partial class EditBugsSummaryTablePage : BaseApplicationPage
           string recordID, string columnName, string title, bool persist, int popupWindowHeight, 
           int popupWindowWidth, bool popupWindowScrollBar)
           {
+            AuthorizePageMethod();
             string value = BaseClasses.Utils.NetUtils.EncodeStringForHtmlDisplay(
               MiscUtils.GetFieldData(tableName, recordID, columnName));
 

@@ -142,6 +142,7 @@ public partial class EditRolesPage
 
     public static object[] GetRecordFieldValue_Base(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
     {
+        AuthorizePageMethod();
         string content = NetUtils.EncodeStringForHtmlDisplay(MiscUtils.GetFieldData(tableName, recordID, columnName));
         return new object[] { title, content, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar };
     }

@@ -116,6 +116,7 @@ public class PriorityLevelWebReport
 
   public static object[] GetRecordFieldValue_Base(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
   {
+      AuthorizePageMethod();
       string value = NetUtils.EncodeStringForHtmlDisplay(MiscUtils.GetFieldData(tableName, recordID, columnName));
       object[] result = { title, value, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar};
       return result;

@@ -244,6 +244,7 @@ public class SelectEditBugsSummaryPage : BaseApplicationPage, System.Web.Session
     public static object[] GetRecordFieldValue_Base(String tableName, String recordID, String columnName, String title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
     {
         
+        AuthorizePageMethod();
         System.Object fieldValue = MiscUtils.GetFieldData(tableName, recordID, columnName);
         string fieldDisplayValue = NetUtils.EncodeStringForHtmlDisplay(fieldValue);
         

@@ -96,6 +96,7 @@ public class SelectEditTestResultsPage : BaseApplicationPage, System.Web.Session
 
     public static object[] GetRecordFieldValue_Base(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
     {
+        AuthorizePageMethod();
         string content = NetUtils.EncodeStringForHtmlDisplay(MiscUtils.GetFieldData(tableName, recordID, columnName));
         return new object[] { title, content, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar };
     }

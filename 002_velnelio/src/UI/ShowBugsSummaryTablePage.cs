@@ -258,6 +258,7 @@ public class ShowBugsSummaryTablePage
     public static object[] GetRecordFieldValue_Base(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
     {
         
+        AuthorizePageMethod();
         String displayValue = BaseClasses.Utils.NetUtils.EncodeStringForHtmlDisplay(BaseClasses.Utils.MiscUtils.GetFieldData(tableName, recordID, columnName));
         
         Object[] retVal = new Object[] {title, displayValue, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar};

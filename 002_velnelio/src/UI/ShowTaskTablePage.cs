@@ -157,6 +157,7 @@ public partial class ShowTaskTablePage
     
     public static object[] GetRecordFieldValue_Base(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
     {
+        AuthorizePageMethod();
         string columnValue = NetUtils.EncodeStringForHtmlDisplay(MiscUtils.GetFieldData(tableName, recordID, columnName));
         return new object[] { title, columnValue, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar };
     }

@@ -188,6 +188,7 @@ public class ShowTestCasesPage : BaseApplicationPage, System.Web.SessionState.IR
 
   public static object[] GetRecordFieldValue_Base(string tableName, string recordID, string columnName, string title, bool persist, System.Int32 popupWindowHeight,System.Int32 popupWindowWidth, bool popupWindowScrollBar)
   {
+      AuthorizePageMethod();
       string value = BaseClasses.Utils.NetUtils.EncodeStringForHtmlDisplay(BaseClasses.Utils.MiscUtils.GetFieldData(tableName, recordID, columnName));
       return new object[] {title, value, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar};
   }

@@ -261,6 +261,7 @@ namespace velnelio.UI
 
     public static object[] GetRecordFieldValue_Base(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
     {
+      AuthorizePageMethod();
       string value = NetUtils.EncodeStringForHtmlDisplay(MiscUtils.GetFieldData(tableName, recordID,columnName));
       return new object[] {title, value, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar};
     }

@@ -34,7 +34,7 @@ namespace testing.UI
 		/// </summary>
 		public override string[] GetAuthorizedRoles() {
 			SiteMapProvider siteMap = RolesSiteMap;
-			SiteMapNode node = siteMap == null ? null : siteMap.FindSiteMapNode(this.Context);
+			SiteMapNode node = siteMap == null ? null : siteMap.FindSiteMapNode(this.Context.Request.FilePath);
 			if (node == null) {
 				return base.GetAuthorizedRoles();
 			}

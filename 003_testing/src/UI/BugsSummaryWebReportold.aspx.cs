@@ -162,6 +162,7 @@ namespace testing.UI {
         }
         public static object[] GetRecordFieldValue_Base(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
         {
+          AuthorizePageMethod();
           string fieldValue = NetUtils.EncodeStringForHtmlDisplay(MiscUtils.GetFieldData(tableName, recordID, columnName));
           object[] retVal = new object[6];
           retVal[0] = title;

@@ -171,6 +171,7 @@ public class EditPriorityLevelPage : BaseApplicationPage, System.Web.SessionStat
     public static object[] GetRecordFieldValue_Base(string tableName, string recordID, string columnName, 
         string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
     {
+        AuthorizePageMethod();
         string fieldValue = MiscUtils.GetFieldData(tableName, recordID, columnName); 
         fieldValue = NetUtils.EncodeStringForHtmlDisplay(fieldValue);
         object[] result = new object[]{title, fieldValue, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar}; 

@@ -164,6 +164,7 @@ private void Initialize()
 
 public static object[] GetRecordFieldValue_Base(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
 {
+           AuthorizePageMethod();
            string columnValue = BaseClasses.Utils.NetUtils.EncodeStringForHtmlDisplay(BaseClasses.Utils.MiscUtils.GetFieldData(tableName, recordID, columnName));
 
             return new object[] {title, columnValue, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar};

@@ -178,6 +178,7 @@ override protected void BasePage_PreRender(Object sender, System.EventArgs e)
 
     public static object[] GetRecordFieldValue_Base(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
     {
+        AuthorizePageMethod();
         string content = BaseClasses.Utils.NetUtils.EncodeStringForHtmlDisplay(BaseClasses.Utils.MiscUtils.GetFieldData(tableName, recordID, columnName));
         return new object[] { title, content, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar };
     }

@@ -163,6 +163,7 @@ public class ShowPriorityLevelPage
 
     public static object[] GetRecordFieldValue_Base(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
     {
+        AuthorizePageMethod();
         string content = BaseClasses.Utils.NetUtils.EncodeStringForHtmlDisplay(BaseClasses.Utils.MiscUtils.GetFieldData(tableName, recordID, columnName));
         return new object[] { title, content, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar };
     }

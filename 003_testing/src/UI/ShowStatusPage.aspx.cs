@@ -255,6 +255,7 @@ public static object[] GetRecordFieldValue_Base(string tableName, string recordI
         bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
     {
                     
+        AuthorizePageMethod();
         string HTML = BaseClasses.Utils.NetUtils.EncodeStringForHtmlDisplay(BaseClasses.Utils.MiscUtils.GetFieldData(tableName, recordID, columnName));        
         return new object[]{title, HTML, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar};
    

@@ -163,6 +163,7 @@ namespace testing.UI {
 		
 		
 		public static  object[] GetRecordFieldValue_Base(string tableName, string recordID,string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar) {
+			AuthorizePageMethod();
 			string val = BaseClasses.Utils.MiscUtils.GetFieldData(tableName, recordID, columnName);
 			val = BaseClasses.Utils.NetUtils.EncodeStringForHtmlDisplay(val);
 			object[] result = {title, val, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar};

@@ -149,6 +149,7 @@ protected virtual void Page_Load(object sender, System.EventArgs e) {
       
         // Single-Record
         public static object[] GetRecordFieldValue_Base(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar) { 
+          AuthorizePageMethod();
           string displayValue = NetUtils.EncodeStringForHtmlDisplay(MiscUtils.GetFieldData(tableName, recordID, columnName));
           object[] fieldValue = new object[] { title, displayValue, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar };
           return fieldValue;

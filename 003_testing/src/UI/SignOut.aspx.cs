@@ -233,6 +233,7 @@ public class SignOut
         public static object[] GetRecordFieldValue_Base(string tableName, string recordID, string columnName, 
                 string title, bool persist, int popupWindowHeight, int popupWindowWidth,  bool popupWindowScrollBar)
         {
+            AuthorizePageMethod();
             string content = NetUtils.EncodeStringForHtmlDisplay(MiscUtils.GetFieldData(tableName, recordID, columnName));
             object[] result = { title, content, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar };
             return result;

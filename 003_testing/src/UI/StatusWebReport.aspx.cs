@@ -84,6 +84,7 @@ public class StatusWebReport
     [System.Web.Services.WebMethod()]
     public static object[] GetRecordFieldValue(string tableName, string recordID, string columnName, string title, bool persist, int popupWindowHeight, int popupWindowWidth, bool popupWindowScrollBar)
     {
+        AuthorizePageMethod();
         string content = NetUtils.EncodeStringForHtmlDisplay(MiscUtils.GetFieldData(tableName, recordID, columnName));
         return new object[] {title, content, persist, popupWindowWidth, popupWindowHeight, popupWindowScrollBar};
     }

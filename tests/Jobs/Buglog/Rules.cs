@@ -80,7 +80,11 @@ namespace Tests.Jobs.Buglog
         [Fact]
         public void AddBug_Anonymous_SentToSignIn()
         {
-            Assert.Contains("Security/SignIn.aspx?ReturnUrl=", sites.Open("buglog/BugsTrace/AddBugsTracePage.aspx").Url);
+            var b = sites.Open("buglog/BugsTrace/AddBugsTracePage.aspx");
+            Assert.Contains("Security/SignIn.aspx?ReturnUrl=", b.Url);
+            var field = b.PageMethod("GetRecordFieldValue", "{\"tableName\":\"buglog.Business.UsersTable, App_Code\",\"recordID\":\"1\",\"columnName\":\"UserName\",\"title\":\"T\",\"persist\":false,\"popupWindowHeight\":200,\"popupWindowWidth\":300,\"popupWindowScrollBar\":true}", "../BugsTrace/AddBugsTracePage.aspx");
+            Assert.Contains("You are not authorized to view this page.", field);
+            Assert.DoesNotContain("\"admin\"", field);
         }
 
         [Fact]

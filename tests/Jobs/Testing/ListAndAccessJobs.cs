@@ -40,10 +40,14 @@ namespace Tests.Jobs.Testing
         public void PageNeedsARole_Answers403WithTheMessage()
         {
             string tag = Tag();
-            sites.NewUser(tag);
+            long id = sites.NewUser(tag);
             var b = sites.Open("testing/Users/ShowUsersTablePage.aspx", SignIn, tag);
             Assert.Equal(HttpStatusCode.Forbidden, b.Status);
             Assert.Equal("You are not authorized to view this page.", b.Html.Trim());
+            // the page's field popup (a page method, served without the page's load) refuses the same user
+            string args = "{\"tableName\":\"testing.Business.UsersTable, App_Code\",\"recordID\":\"" + id + "\",\"columnName\":\"EmailAddress\",\"title\":\"T\",\"persist\":false,\"popupWindowHeight\":200,\"popupWindowWidth\":300,\"popupWindowScrollBar\":true}";
+            Assert.DoesNotContain(tag + "@test", b.PageMethod("GetRecordFieldValue", args));
+            Assert.Contains(tag + "@test", sites.Open("testing/Users/ShowUsersTablePage.aspx", SignIn).PageMethod("GetRecordFieldValue", args));
         }
 
         [Fact]

@@ -1,13 +1,15 @@
 // Stand-in for the runtime library's BaseClasses.Web.UI.BasePage: base of the sites' BaseApplicationPage.
-// It gives the pages: authorisation (roles from the page's BasePageSettings control, see Authorize), the
-// signed-in user (CurrentSecurity, SystemUtils), global resource look-up, URL placeholder filling from a
-// record and URL-parameter encryption, commit/roll back of the request's DbUtils transaction, going back or
-// closing a popup, F5-refresh detection and the client script of the generated "more"/image popups.
+// It gives the pages: authorisation (roles from the page's BasePageSettings control, see Authorize, and of the
+// pages' static web methods, see AuthorizePageMethod), the signed-in user (CurrentSecurity, SystemUtils), global
+// resource look-up, URL placeholder filling from a record and URL-parameter encryption, commit/roll back of the
+// request's DbUtils transaction, going back or closing a popup, F5-refresh detection and the client script of the
+// generated "more"/image popups.
 using System;
 using System.Collections.Generic;
 using System.Resources;
 using System.Text;
 using System.Web;
+using System.Web.Compilation;
 using System.Web.SessionState;
 using System.Web.UI;
 using BaseClasses.Configuration;
@@ -169,6 +171,20 @@ namespace BaseClasses.Web.UI
             this.Response.StatusCode = 403;
             this.Response.Write("You are not authorized to view this page.");
             this.Response.End();
+        }
+
+        // Page methods (the pages' static web methods) are served without Page_Load and its Authorize: this
+        // refuses such a call unless the user may open the page that it is addressed to.
+        public static void AuthorizePageMethod()
+        {
+            HttpContext context = HttpContext.Current;
+            BasePage page = (BasePage)BuildManager.CreateInstanceFromVirtualPath(context.Request.FilePath, typeof(BasePage));
+            page.FrameworkInitialize();
+            string[] roles = page.GetAuthorizedRoles();
+            if (roles != null && roles.Length > 0 && !SecurityControls.IsUserInRole(context, roles))
+            {
+                throw new HttpException(403, "You are not authorized to view this page.");
+            }
         }
 
         private static BasePageSettings FindPageSettings(Control ctl)
