@@ -154,6 +154,7 @@ namespace buglog.UI
     }
 		public static string[] GetAutoCompletionList_UsersSearchArea_Base(string prefixText, int count)
 		{
+			AuthorizePageMethod();
 			buglog.UI.Controls.EditUsersTablePage.UsersTableControl ctl = new buglog.UI.Controls.EditUsersTablePage.UsersTableControl();
 			return ctl.GetAutoCompletionList_UsersSearchArea(prefixText, count);
 		}

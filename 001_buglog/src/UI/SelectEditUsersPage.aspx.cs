@@ -388,6 +388,7 @@ namespace buglog.UI
         ///  limited to <i>count</i> items in the array.</returns>
         public static string[] GetAutoCompletionList_UsersSearchArea_Base(string prefixText, int count)
         {
+            AuthorizePageMethod();
             UsersRecordControl ctl = new UsersRecordControl();
             return ctl.GetAutoCompletionList_UsersSearchArea(prefixText, count);
         }

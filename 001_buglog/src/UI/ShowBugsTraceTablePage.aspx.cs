@@ -196,6 +196,7 @@ namespace buglog.UI {
     } // GetImage
     
     public static string[] GetAutoCompletionList_BugsTraceSearchArea_Base(string prefixText, int count) {
+      AuthorizePageMethod();
       buglog.UI.Controls.ShowBugsTraceTablePage.BugsTraceTableControl1 ctl = new buglog.UI.Controls.ShowBugsTraceTablePage.BugsTraceTableControl1();
       return ctl.GetAutoCompletionList_BugsTraceSearchArea(prefixText, count);
     } // GetAutoCompletionList_BugsTraceSearchArea

@@ -160,6 +160,7 @@ namespace buglog.UI
     }
 		public static string[] GetAutoCompletionList_UsersSearchArea_Base(string prefixText, int count)
 		{
+			AuthorizePageMethod();
 			buglog.UI.Controls.ShowUsersTablePage.UsersTableControl ctl = new buglog.UI.Controls.ShowUsersTablePage.UsersTableControl();
 			return ctl.GetAutoCompletionList_UsersSearchArea(prefixText, count);
 		}

@@ -117,6 +117,7 @@ public partial class EditBugsSummaryTablePage : BaseApplicationPage
   // To customize, override this method in EditBugsSummaryTablePage.aspx.cs.
   public static string[] GetAutoCompletionList_BugsSummarySearchArea_Base(String prefixText, Int32 count)
   {
+    AuthorizePageMethod();
     UI.Controls.EditBugsSummaryTablePage.BugsSummaryTableControl instance = new UI.Controls.EditBugsSummaryTablePage.BugsSummaryTableControl();
     return instance.GetAutoCompletionList_BugsSummarySearchArea(prefixText, count);
   }

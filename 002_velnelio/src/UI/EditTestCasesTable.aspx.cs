@@ -159,6 +159,7 @@ namespace velnelio.UI
 
         public static string[] GetAutoCompletionList_TestCasesSearchArea_Base(string prefixText, int count)
         {
+            AuthorizePageMethod();
             velnelio.UI.Controls.EditTestCasesTablePage.TestCasesTableControl tableControl = new velnelio.UI.Controls.EditTestCasesTablePage.TestCasesTableControl();
             return tableControl.GetAutoCompletionList_TestCasesSearchArea(prefixText, count);
         }

@@ -263,6 +263,7 @@ public class SearchEditBugsSummaryPage : BaseApplicationPage, System.Web.Session
     public static string[] GetAutoCompletionList_BugsSummarySearchArea_Base(String prefixText, int count)
     {
         
+        AuthorizePageMethod();
         velnelio.UI.Controls.SearchEditBugsSummaryPage.BugsSummaryRecordControl ctrl = new velnelio.UI.Controls.SearchEditBugsSummaryPage.BugsSummaryRecordControl();
         return ctrl.GetAutoCompletionList_BugsSummarySearchArea(prefixText, count);
     }

@@ -178,6 +178,7 @@ public class SearchEditTaskPage
 
 	public static string[] GetAutoCompletionList_TaskSearchArea_Base(string prefixText, int count)
 	{
+		AuthorizePageMethod();
 		velnelio.UI.Controls.SearchEditTaskPage.TaskRecordControl ctl = new velnelio.UI.Controls.SearchEditTaskPage.TaskRecordControl();
 		return ctl.GetAutoCompletionList_TaskSearchArea(prefixText, count);
 	}

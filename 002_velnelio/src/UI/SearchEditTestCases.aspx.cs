@@ -179,6 +179,7 @@ namespace velnelio.UI
 
         public static string[] GetAutoCompletionList_TestCasesSearchArea_Base(string prefixText, int count)
         {
+            AuthorizePageMethod();
             velnelio.UI.Controls.SearchEditTestCasesPage.TestCasesRecordControl recordControl = new velnelio.UI.Controls.SearchEditTestCasesPage.TestCasesRecordControl();
             return recordControl.GetAutoCompletionList_TestCasesSearchArea(prefixText, count);
         }

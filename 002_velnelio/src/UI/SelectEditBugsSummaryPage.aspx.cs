@@ -263,6 +263,7 @@ public class SelectEditBugsSummaryPage : BaseApplicationPage, System.Web.Session
     public static string[] GetAutoCompletionList_BugsSummarySearchArea_Base(String prefixText, int count)
     {
         
+        AuthorizePageMethod();
         velnelio.UI.Controls.SelectEditBugsSummaryPage.BugsSummaryRecordControl ctrl = new velnelio.UI.Controls.SelectEditBugsSummaryPage.BugsSummaryRecordControl();
         return ctrl.GetAutoCompletionList_BugsSummarySearchArea(prefixText, count);
     }

@@ -279,6 +279,7 @@ public class ShowBugsSummaryTablePage
     public static string[] GetAutoCompletionList_BugsSummarySearchArea_Base(string prefixText, int count)
     {
         
+        AuthorizePageMethod();
         BugsSummaryTableControl ctl = new BugsSummaryTableControl();
         return ctl.GetAutoCompletionList_BugsSummarySearchArea(prefixText, count);
 

@@ -170,6 +170,7 @@ public partial class ShowTaskTablePage
 
 	public static string[] GetAutoCompletionList_TaskSearchArea_Base(string prefixText, int count)
 	{
+		AuthorizePageMethod();
 		velnelio.UI.Controls.ShowTaskTablePage.TaskTableControl ctl = new velnelio.UI.Controls.ShowTaskTablePage.TaskTableControl();
 		return ctl.GetAutoCompletionList_TaskSearchArea(prefixText, count);
 	}

@@ -206,6 +206,7 @@ namespace velnelio.UI
 
         public static string[] GetAutoCompletionList_TestCasesSearchArea_Base(string prefixText, int count)
         {
+            AuthorizePageMethod();
             velnelio.UI.Controls.SelectEditTestCasesPage.TestCasesRecordControl recordControl = new velnelio.UI.Controls.SelectEditTestCasesPage.TestCasesRecordControl();
             return recordControl.GetAutoCompletionList_TestCasesSearchArea(prefixText, count);
         }

@@ -188,6 +188,7 @@ namespace testing.UI {
         }
 		public static string[] GetAutoCompletionList_BugsSummarySearchArea_Base(string prefixText, int count)
 		{
+			AuthorizePageMethod();
 			testing.UI.Controls.BugsSummaryWebReport.BugsSummaryTableControl ctrl1 = new testing.UI.Controls.BugsSummaryWebReport.BugsSummaryTableControl();
 			return ctrl1.GetAutoCompletionList_BugsSummarySearchArea(prefixText, count);
 		}

@@ -99,6 +99,7 @@ public class EditPriorityLevelTablePage
     [System.Web.Services.WebMethod()]
     public static string[] GetAutoCompletionList_PriorityLevelSearchArea(string prefixText, int count)
     {
+        AuthorizePageMethod();
         testing.UI.Controls.EditPriorityLevelTablePage.PriorityLevelTableControl ctl = new testing.UI.Controls.EditPriorityLevelTablePage.PriorityLevelTableControl();
         return ctl.GetAutoCompletionList_PriorityLevelSearchArea(prefixText, count);
     }

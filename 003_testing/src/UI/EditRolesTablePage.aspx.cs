@@ -99,6 +99,7 @@ public class EditRolesTablePage
     [System.Web.Services.WebMethod()]
     public static string[] GetAutoCompletionList_RolesSearchArea(string prefixText, int count)
     {
+        AuthorizePageMethod();
         testing.UI.Controls.EditRolesTablePage.RolesTableControl ctl = new testing.UI.Controls.EditRolesTablePage.RolesTableControl();
         return ctl.GetAutoCompletionList_RolesSearchArea(prefixText, count);
     }

@@ -192,6 +192,7 @@ public static object[] GetImage_Base(string tableName, string recordID, string c
 
 public static string[] GetAutoCompletionList_StatusSearchArea_Base(string prefixText, int count)
 {
+       AuthorizePageMethod();
        testing.UI.Controls.EditStatusTablePage.StatusTableControl ctl = new testing.UI.Controls.EditStatusTablePage.StatusTableControl();
        return ctl.GetAutoCompletionList_StatusSearchArea(prefixText, count);
 }

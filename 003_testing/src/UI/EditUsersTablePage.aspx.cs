@@ -99,6 +99,7 @@ public class EditUsersTablePage
     [System.Web.Services.WebMethod()]
     public static string[] GetAutoCompletionList_UsersSearchArea(string prefixText, int count)
     {
+        AuthorizePageMethod();
         testing.UI.Controls.EditUsersTablePage.UsersTableControl ctl = new testing.UI.Controls.EditUsersTablePage.UsersTableControl();
         return ctl.GetAutoCompletionList_UsersSearchArea(prefixText, count);
     }

@@ -215,6 +215,7 @@ namespace testing.UI {
 
     public static string[] GetAutoCompletionList_BugsSummarySearchArea_Base(string prefixText, int count)
     {
+      AuthorizePageMethod();
       testing.UI.Controls.SearchEditBugsSummaryPage.BugsSummaryRecordControl c;
       c = new testing.UI.Controls.SearchEditBugsSummaryPage.BugsSummaryRecordControl();
       return c.GetAutoCompletionList_BugsSummarySearchArea(prefixText, count);

@@ -188,6 +188,7 @@ public class SearchEditRolesPage
       
         public static string[] GetAutoCompletionList_RolesSearchArea_Base(string prefixText, int count)
         {
+            AuthorizePageMethod();
             testing.UI.Controls.SearchEditRolesPage.RolesRecordControl TheControl = new testing.UI.Controls.SearchEditRolesPage.RolesRecordControl();
             return TheControl.GetAutoCompletionList_RolesSearchArea(prefixText, count);
         }

@@ -196,6 +196,7 @@ public static object[] GetImage_Base(string tableName, string recordID, string c
 
 public static string[] GetAutoCompletionList_StatusSearchArea_Base(string prefixText, int count)
 {
+       AuthorizePageMethod();
        testing.UI.Controls.SearchEditStatusPage.StatusRecordControl ctl = new testing.UI.Controls.SearchEditStatusPage.StatusRecordControl();
        return ctl.GetAutoCompletionList_StatusSearchArea(prefixText, count);
 }

@@ -242,6 +242,7 @@ public class SearchEditUsersPage
 
         public static string[] GetAutoCompletionList_UsersSearchArea_Base(string prefixText, int count)
         {
+            AuthorizePageMethod();
             testing.UI.Controls.SearchEditUsersPage.UsersRecordControl recordControl = new testing.UI.Controls.SearchEditUsersPage.UsersRecordControl();
             return recordControl.GetAutoCompletionList_UsersSearchArea(prefixText, count);
         }

@@ -197,6 +197,7 @@ namespace testing.UI
         }
 		public static string[] GetAutoCompletionList_BugsSummarySearchArea_Base(string prefixText, int count)
 		{
+			AuthorizePageMethod();
 			testing.UI.Controls.SelectEditBugsSummaryPage.BugsSummaryRecordControl ctrl1 = new testing.UI.Controls.SelectEditBugsSummaryPage.BugsSummaryRecordControl();
 			return ctrl1.GetAutoCompletionList_BugsSummarySearchArea(prefixText, count);
 		}

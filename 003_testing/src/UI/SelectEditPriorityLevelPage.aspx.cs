@@ -192,6 +192,7 @@ override protected void BasePage_PreRender(Object sender, System.EventArgs e)
 
     public static string[] GetAutoCompletionList_PriorityLevelSearchArea_Base(string prefixText, int count)
     {
+        AuthorizePageMethod();
         testing.UI.Controls.SelectEditPriorityLevelPage.PriorityLevelRecordControl recordControl = new testing.UI.Controls.SelectEditPriorityLevelPage.PriorityLevelRecordControl();
         return recordControl.GetAutoCompletionList_PriorityLevelSearchArea(prefixText, count);
     }

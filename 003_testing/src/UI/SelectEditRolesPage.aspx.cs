@@ -99,6 +99,7 @@ public class SelectEditRolesPage
     [System.Web.Services.WebMethod()]
     public static string[] GetAutoCompletionList_RolesSearchArea(string prefixText, int count)
     {
+        AuthorizePageMethod();
         testing.UI.Controls.SelectEditRolesPage.RolesRecordControl ctl = new testing.UI.Controls.SelectEditRolesPage.RolesRecordControl();
         return ctl.GetAutoCompletionList_RolesSearchArea(prefixText, count);
     }

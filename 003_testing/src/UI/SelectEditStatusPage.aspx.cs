@@ -286,6 +286,7 @@ public static object[] GetImage_Base(string tableName, string recordID, string c
 public static string[] GetAutoCompletionList_StatusSearchArea_Base(string prefixText, int count)
     {
         
+            AuthorizePageMethod();
             testing.UI.Controls.SelectEditStatusPage.StatusRecordControl ctl = new testing.UI.Controls.SelectEditStatusPage.StatusRecordControl();
             return ctl.GetAutoCompletionList_StatusSearchArea(prefixText, count);
     }

@@ -212,6 +212,7 @@ namespace testing.UI {
 
         public static string[] GetAutoCompletionList_UsersSearchArea_Base(string prefixText, int count)
         {
+            AuthorizePageMethod();
             testing.UI.Controls.SelectEditUsersPage.UsersRecordControl ctl = new testing.UI.Controls.SelectEditUsersPage.UsersRecordControl();
             return ctl.GetAutoCompletionList_UsersSearchArea(prefixText, count);
         }		

@@ -204,6 +204,7 @@ namespace testing.UI {
 
     public static string[] GetAutoCompletionList_BugsSummarySearchArea_Base(string prefixText, int count)
     {
+      AuthorizePageMethod();
       testing.UI.Controls.ShowBugsSummaryTablePage.BugsSummaryTableControl c;
       c = new testing.UI.Controls.ShowBugsSummaryTablePage.BugsSummaryTableControl();
       return c.GetAutoCompletionList_BugsSummarySearchArea(prefixText, count);

@@ -99,6 +99,7 @@ public class ShowPriorityLevelTablePage
     [System.Web.Services.WebMethod()]
     public static string[] GetAutoCompletionList_PriorityLevelSearchArea(string prefixText, int count)
     {
+        AuthorizePageMethod();
         testing.UI.Controls.ShowPriorityLevelTablePage.PriorityLevelTableControl ctl = new testing.UI.Controls.ShowPriorityLevelTablePage.PriorityLevelTableControl();
         return ctl.GetAutoCompletionList_PriorityLevelSearchArea(prefixText, count);
     }

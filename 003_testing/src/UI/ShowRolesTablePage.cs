@@ -189,6 +189,7 @@ public class ShowRolesTablePage
       
         public static string[] GetAutoCompletionList_RolesSearchArea_Base(string prefixText, int count)
         {
+            AuthorizePageMethod();
             testing.UI.Controls.ShowRolesTablePage.RolesTableControl TheControl = new testing.UI.Controls.ShowRolesTablePage.RolesTableControl();
             return TheControl.GetAutoCompletionList_RolesSearchArea(prefixText, count);
         }

@@ -287,6 +287,7 @@ public static object[] GetImage_Base(string tableName, string recordID, string c
 public static string[] GetAutoCompletionList_StatusSearchArea_Base(string prefixText, int count)
     {
         
+            AuthorizePageMethod();
             testing.UI.Controls.ShowStatusTablePage.StatusTableControl ctl = new testing.UI.Controls.ShowStatusTablePage.StatusTableControl();
             return ctl.GetAutoCompletionList_StatusSearchArea(prefixText, count);
     }

@@ -163,6 +163,7 @@ protected virtual void Page_Load(object sender, System.EventArgs e) {
 
       // Custom Autocompletion
       public static string[] GetAutoCompletionList_UsersSearchArea_Base(string prefixText, int count) { 
+        AuthorizePageMethod();
         testing.UI.Controls.ShowUsersTablePage.UsersTableControl ctl=new testing.UI.Controls.ShowUsersTablePage.UsersTableControl();
         return ctl.GetAutoCompletionList_UsersSearchArea(  prefixText,  count);
       }

@@ -174,6 +174,7 @@ namespace testing.UI {
 
         public static string[] GetAutoCompletionList_UsersSearchArea_Base(string prefixText, int count)
         {
+            AuthorizePageMethod();
             testing.UI.Controls.UsersWebReport.UsersTableControl ctl = new testing.UI.Controls.UsersWebReport.UsersTableControl();
             return ctl.GetAutoCompletionList_UsersSearchArea(prefixText, count);
         }		

@@ -44,7 +44,8 @@ namespace Tests.Jobs.Testing
             var b = sites.Open("testing/Users/ShowUsersTablePage.aspx", SignIn, tag);
             Assert.Equal(HttpStatusCode.Forbidden, b.Status);
             Assert.Equal("You are not authorized to view this page.", b.Html.Trim());
-            // the page's field popup (a page method, served without the page's load) refuses the same user
+            // the page's methods (served without the page's load): its search suggestions and field popup refuse the same user
+            Assert.DoesNotContain(tag + "@test", b.PageMethod("GetAutoCompletionList_UsersSearchArea", "{\"prefixText\":\"" + tag + "\",\"count\":10}"));
             string args = "{\"tableName\":\"testing.Business.UsersTable, App_Code\",\"recordID\":\"" + id + "\",\"columnName\":\"EmailAddress\",\"title\":\"T\",\"persist\":false,\"popupWindowHeight\":200,\"popupWindowWidth\":300,\"popupWindowScrollBar\":true}";
             Assert.DoesNotContain(tag + "@test", b.PageMethod("GetRecordFieldValue", args));
             Assert.Contains(tag + "@test", sites.Open("testing/Users/ShowUsersTablePage.aspx", SignIn).PageMethod("GetRecordFieldValue", args));
